@@ -120,7 +120,7 @@ namespace pellavel.Module.Public
             // The header/footer list is limited to the notes of the current period, matched by the
             // period Oid.
             string mAddStr = " ZPPUBAUDZJBB_SearchClass='" + mZJBBOid.ToString() + "'";
-            ZPUtilsXaf.ShowListObject(os, mObjectType, "ZPPUBAUDFZ_ListView_TW", mAddStr,false,true);
+            XafUtils.ShowListObject(os, mObjectType, "ZPPUBAUDFZ_ListView_TW", mAddStr,false,true);
         }
         void ZPPUBAUDFZ_SimpleAction_Execute(object sender, SimpleActionExecuteEventArgs e)
         {

@@ -76,7 +76,7 @@ namespace pellavel.Module.Public {
 
                 Criteria = " ZPPUBAUDZJBB_SearchClass='" + OidZJBB + "'";
 
-                ZPUtilsXaf.ShowListObject(Application.CreateObjectSpace(), typeof(ZPPUBAUDFZ), "ZPPUBAUDFZ_ListView_BN", Criteria, false, true);
+                XafUtils.ShowListObject(Application.CreateObjectSpace(), typeof(ZPPUBAUDFZ), "ZPPUBAUDFZ_ListView_BN", Criteria, false, true);
                 return true;
             } else if (funID == "Get_FZTFZW") {
                 EnumAudQSMBBDSLX AudQSMBBDSLX = (EnumAudQSMBBDSLX)para1;
@@ -96,14 +96,14 @@ namespace pellavel.Module.Public {
                                        object para4, object para5) {
             AppEnumViewSSMK SSMK = (AppEnumViewSSMK)para1;
             // If the view-access test handles the request, nothing more runs here.
-            if (ZPUtilsaudZT.ModelView_Test_Acc_New(detailViewID, SSMK)) {
+            if (AuditUtils.ModelView_Test_Acc_New(detailViewID, SSMK)) {
                 return true;
             }
 
             if (detailViewID == "ZPPUBAUDFZ_ListView_BN") {
                 IObjectSpace objSpace = Application.CreateObjectSpace();
                 string Criteria;
-                ZPPUBMBGroup objGroup = ZPUtilsaudZT.Get_ZPPUBMBGroup(ZPUtilsaudZT.Get_ZPAUDAccountBook(null));
+                ZPPUBMBGroup objGroup = AuditUtils.Get_ZPPUBMBGroup(AuditUtils.Get_ZPAUDAccountBook(null));
                 // The notes list needs the subject mapping template from the work template group;
                 // without it the user is told and navigation stops.
                 if (objGroup.ZPPUBSubjectTPLMaster == null || objGroup.ZPPUBSubjectTPLMaster.Oid == Guid.Empty) {
@@ -118,7 +118,7 @@ namespace pellavel.Module.Public {
 
                 Criteria = " ZPPUBAUDZJBB_SearchClass='" + OidZJBB.ToString() + "'";
 
-                ZPUtilsXaf.ShowListObject(objSpace, typeof(ZPPUBAUDFZ), detailViewID, Criteria, false, true);
+                XafUtils.ShowListObject(objSpace, typeof(ZPPUBAUDFZ), detailViewID, Criteria, false, true);
                 return true;
             } else if (funID == "AUDFZ_SC") {
                 bool bl = false;

@@ -1,0 +1,12 @@
+using System;
+
+namespace pellavel.Module
+{
+    /// <summary>Marks the functional module a class belongs to.</summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
+    public sealed class ZPEnumMKAttribute : Attribute
+    {
+        public ZPEnumMKAttribute(EnumMK value) { EnumMK = value; }
+        public EnumMK EnumMK { get; }
+    }
+}

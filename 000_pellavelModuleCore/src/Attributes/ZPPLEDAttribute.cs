@@ -1,0 +1,12 @@
+using System;
+
+namespace pellavel.Module
+{
+    /// <summary>Marks a member that batch editing may set.</summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
+    public sealed class ZPPLEDAttribute : Attribute
+    {
+        public ZPPLEDAttribute(EnumPledType value) { PledType = value; }
+        public EnumPledType PledType { get; }
+    }
+}

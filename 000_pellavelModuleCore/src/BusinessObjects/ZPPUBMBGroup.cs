@@ -1,0 +1,21 @@
+using System.ComponentModel;
+using DevExpress.Xpo;
+
+namespace pellavel.Module
+{
+    /// <summary>
+    /// A work template group (工作模版组合): the templates an account book works with.
+    /// </summary>
+    [System.ComponentModel.DisplayName("工作模版组合")]
+    [DefaultProperty("Name")]
+    public class ZPPUBMBGroup : ZPPLiteBase
+    {
+        private string _Name;
+        private ZPPUBSubjectTPLMaster _ZPPUBSubjectTPLMaster;
+        public ZPPUBMBGroup(Session session) : base(session) { }
+
+        public string Name { get { return _Name; } set { SetPropertyValue<string>("Name", ref _Name, value); } }
+        [System.ComponentModel.DisplayName("对应科目对照模版")]
+        public ZPPUBSubjectTPLMaster ZPPUBSubjectTPLMaster { get { return _ZPPUBSubjectTPLMaster; } set { SetPropertyValue<ZPPUBSubjectTPLMaster>("ZPPUBSubjectTPLMaster", ref _ZPPUBSubjectTPLMaster, value); } }
+    }
+}

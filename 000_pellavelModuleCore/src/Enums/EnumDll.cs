@@ -1,0 +1,17 @@
+namespace pellavel.Module
+{
+    /// <summary>
+    /// The library (module) a call by function id goes to. Several values name the same module:
+    /// ZPUtilsFun maps each to the module class that handles it.
+    /// </summary>
+    public enum EnumDll
+    {
+        _97 = 97,
+        _104 = 104,
+        audBS,
+        audDG,
+        audHB,
+        winBS,
+        资金结算
+    }
+}

@@ -1,0 +1,11 @@
+namespace pellavel.Module
+{
+    /// <summary>Kind of a notes template column: the year and period-amount kinds are kept as text.</summary>
+    public enum EnumFZColType
+    {
+        其他 = 0,
+        DSEYEAR = 1,
+        BQAMT = 2,
+        SQAMT = 3
+    }
+}

@@ -1,0 +1,8 @@
+namespace pellavel.Module
+{
+    /// <summary>Kind of a field.</summary>
+    public enum EnumFieldType
+    {
+        Other = 0
+    }
+}

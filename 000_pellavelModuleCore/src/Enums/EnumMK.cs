@@ -1,0 +1,8 @@
+namespace pellavel.Module
+{
+    /// <summary>Functional module of a class.</summary>
+    public enum EnumMK
+    {
+        Common = 0
+    }
+}

@@ -1,0 +1,8 @@
+namespace pellavel.Module
+{
+    /// <summary>How batch editing treats a member.</summary>
+    public enum EnumPledType
+    {
+        Save = 0
+    }
+}

@@ -1,0 +1,9 @@
+namespace pellavel.Module
+{
+    /// <summary>The user-interface platform the application runs on.</summary>
+    public enum EnumXAF
+    {
+        XAF = 0,
+        Web = 1
+    }
+}

@@ -1,0 +1,12 @@
+using DevExpress.ExpressApp;
+
+namespace pellavel.Module
+{
+    /// <summary>
+    /// The module of notes templates, which the modules of this program name as required. Its code is not
+    /// part of this program.
+    /// </summary>
+    public sealed class zperpaudFZMBModule : ModuleBase
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using DevExpress.Data.Filtering;
+using DevExpress.ExpressApp;
+using DevExpress.Xpo;
+
+namespace pellavel.Module
+{
+    /// <summary>
+    /// Helpers over XPO sessions.
+    /// </summary>
+    public static class ZPUtilsSession
+    {
+        /// <summary>
+        /// The objects that a list view shows, read again in the given session so that they can be
+        /// changed and committed apart from the view; extra criteria narrow them.
+        /// </summary>
+        public static XPCollection XPCollectionNewSession(Session session, View view, CriteriaOperator criteria)
+        {
+            ListView lv = (ListView)view;
+            CriteriaOperator all = CriteriaOperator.And(new CriteriaOperator[] { CriteriaOperator.And(lv.CollectionSource.Criteria.Values), criteria });
+            return new XPCollection(session, lv.ObjectTypeInfo.Type, all);
+        }
+    }
+}

@@ -1,0 +1,239 @@
+// Stand-in for DevExpress.Data.Filtering (criteria language): parser, operator classes and in-memory evaluation.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DevExpress.Data.Filtering
+{
+    public class CriteriaParserException : Exception
+    {
+        public CriteriaParserException(string message) : base(message) { }
+        public CriteriaParserException(string message, Exception innerException) : base(message, innerException) { }
+    }
+
+    public class CriteriaOperatorCollection : List<CriteriaOperator>
+    {
+        public CriteriaOperatorCollection() { }
+        public CriteriaOperatorCollection(IEnumerable<CriteriaOperator> operands) : base(operands ?? Enumerable.Empty<CriteriaOperator>()) { }
+    }
+
+    public abstract class CriteriaOperator
+    {
+        /// <summary>Reads XPO criteria text; `?` placeholders take <paramref name="parameters"/> in order. Blank text gives null.</summary>
+        public static CriteriaOperator Parse(string criteria, params object[] parameters)
+        {
+            return string.IsNullOrWhiteSpace(criteria) ? null : new CriteriaParser(criteria, parameters).ParseAll();
+        }
+
+        public static CriteriaOperator And(params CriteriaOperator[] operands) { return GroupOperator.Combine(GroupOperatorType.And, operands); }
+        public static CriteriaOperator And(IEnumerable<CriteriaOperator> operands) { return GroupOperator.Combine(GroupOperatorType.And, operands); }
+        public static CriteriaOperator Or(params CriteriaOperator[] operands) { return GroupOperator.Combine(GroupOperatorType.Or, operands); }
+        public static CriteriaOperator Or(IEnumerable<CriteriaOperator> operands) { return GroupOperator.Combine(GroupOperatorType.Or, operands); }
+
+        public static CriteriaOperator operator &(CriteriaOperator left, CriteriaOperator right) { return And(left, right); }
+        public static CriteriaOperator operator |(CriteriaOperator left, CriteriaOperator right) { return Or(left, right); }
+        public static CriteriaOperator operator !(CriteriaOperator operand) { return operand is null ? null : new NotOperator(operand); }
+
+        public override string ToString() { return CriteriaFormatter.Format(this); }
+        public string LegacyToString() { return ToString(); }
+        public static string ToString(CriteriaOperator criteria) { return criteria is null ? string.Empty : criteria.ToString(); }
+
+        public override bool Equals(object obj) { return obj is CriteriaOperator other && other.ToString() == ToString(); }
+        public override int GetHashCode() { return ToString().GetHashCode(); }
+
+        internal static CriteriaOperator Wrap(object value) { return value as CriteriaOperator ?? new OperandValue(value); }
+    }
+
+    public enum GroupOperatorType { And, Or }
+
+    public class GroupOperator : CriteriaOperator
+    {
+        public GroupOperator(params CriteriaOperator[] operands) : this(GroupOperatorType.And, operands) { }
+        public GroupOperator(GroupOperatorType type, params CriteriaOperator[] operands) : this(type, (IEnumerable<CriteriaOperator>)operands) { }
+        public GroupOperator(GroupOperatorType type, IEnumerable<CriteriaOperator> operands)
+        {
+            OperatorType = type;
+            Operands = new CriteriaOperatorCollection((operands ?? Enumerable.Empty<CriteriaOperator>()).Where(o => !(o is null)));
+        }
+
+        public GroupOperatorType OperatorType { get; set; }
+        public CriteriaOperatorCollection Operands { get; }
+
+        internal static CriteriaOperator Combine(GroupOperatorType type, IEnumerable<CriteriaOperator> operands)
+        {
+            var present = (operands ?? Enumerable.Empty<CriteriaOperator>()).Where(o => !(o is null)).ToList();
+            if (present.Count == 0) return null;
+            if (present.Count == 1) return present[0];
+            var flat = new List<CriteriaOperator>();
+            foreach (var op in present)
+            {
+                if (op is GroupOperator g && g.OperatorType == type) flat.AddRange(g.Operands);
+                else flat.Add(op);
+            }
+            return new GroupOperator(type, flat);
+        }
+    }
+
+    public enum BinaryOperatorType { Equal, NotEqual, Greater, Less, LessOrEqual, GreaterOrEqual, Like, BitwiseAnd, BitwiseOr, BitwiseXor, Divide, Modulo, Multiply, Plus, Minus }
+
+    public class BinaryOperator : CriteriaOperator
+    {
+        public BinaryOperator(CriteriaOperator leftOperand, CriteriaOperator rightOperand, BinaryOperatorType type)
+        {
+            LeftOperand = leftOperand;
+            RightOperand = rightOperand;
+            OperatorType = type;
+        }
+        public BinaryOperator(string propertyName, object value, BinaryOperatorType type) : this(new OperandProperty(propertyName), Wrap(value), type) { }
+        public BinaryOperator(string propertyName, object value) : this(propertyName, value, BinaryOperatorType.Equal) { }
+
+        public CriteriaOperator LeftOperand { get; set; }
+        public CriteriaOperator RightOperand { get; set; }
+        public BinaryOperatorType OperatorType { get; set; }
+    }
+
+    public enum UnaryOperatorType { Not, IsNull, Minus, Plus, BitwiseNot }
+
+    public class UnaryOperator : CriteriaOperator
+    {
+        public UnaryOperator(UnaryOperatorType type, CriteriaOperator operand)
+        {
+            OperatorType = type;
+            Operand = operand;
+        }
+        public UnaryOperator(UnaryOperatorType type, string propertyName) : this(type, new OperandProperty(propertyName)) { }
+
+        public CriteriaOperator Operand { get; set; }
+        public UnaryOperatorType OperatorType { get; set; }
+    }
+
+    public class NotOperator : UnaryOperator
+    {
+        public NotOperator(CriteriaOperator operand) : base(UnaryOperatorType.Not, operand) { }
+    }
+
+    public class NullOperator : UnaryOperator
+    {
+        public NullOperator(string propertyName) : base(UnaryOperatorType.IsNull, propertyName) { }
+        public NullOperator(CriteriaOperator operand) : base(UnaryOperatorType.IsNull, operand) { }
+    }
+
+    public class InOperator : CriteriaOperator
+    {
+        public InOperator(CriteriaOperator leftOperand, params CriteriaOperator[] operands) : this(leftOperand, (IEnumerable<CriteriaOperator>)operands) { }
+        public InOperator(CriteriaOperator leftOperand, IEnumerable<CriteriaOperator> operands)
+        {
+            LeftOperand = leftOperand;
+            Operands = new CriteriaOperatorCollection(operands);
+        }
+        public InOperator(string propertyName, ICollection values)
+            : this(new OperandProperty(propertyName), (values ?? new object[0]).Cast<object>().Select(Wrap)) { }
+        public InOperator(string propertyName, params object[] values) : this(propertyName, (ICollection)values) { }
+
+        public CriteriaOperator LeftOperand { get; set; }
+        public CriteriaOperatorCollection Operands { get; }
+    }
+
+    public class BetweenOperator : CriteriaOperator
+    {
+        public BetweenOperator(CriteriaOperator testExpression, CriteriaOperator beginExpression, CriteriaOperator endExpression)
+        {
+            TestExpression = testExpression;
+            BeginExpression = beginExpression;
+            EndExpression = endExpression;
+        }
+        public BetweenOperator(string propertyName, object beginValue, object endValue)
+            : this(new OperandProperty(propertyName), Wrap(beginValue), Wrap(endValue)) { }
+
+        public CriteriaOperator TestExpression { get; set; }
+        public CriteriaOperator BeginExpression { get; set; }
+        public CriteriaOperator EndExpression { get; set; }
+    }
+
+    public class OperandProperty : CriteriaOperator
+    {
+        public OperandProperty() { }
+        public OperandProperty(string propertyName) { PropertyName = propertyName; }
+        public string PropertyName { get; set; }
+    }
+
+    public class OperandValue : CriteriaOperator
+    {
+        public OperandValue() { }
+        public OperandValue(object value) { Value = value; }
+        public virtual object Value { get; set; }
+    }
+
+    public class ConstantValue : OperandValue
+    {
+        public ConstantValue() { }
+        public ConstantValue(object value) : base(value) { }
+    }
+
+    public class OperandParameter : OperandValue
+    {
+        public OperandParameter() { }
+        public OperandParameter(string parameterName) { ParameterName = parameterName; }
+        public OperandParameter(string parameterName, object value) : base(value) { ParameterName = parameterName; }
+        public string ParameterName { get; set; }
+    }
+
+    public enum FunctionOperatorType
+    {
+        None, Custom, Iif, IsNull, IsNullOrEmpty, Trim, Len, Substring, Upper, Lower, Concat, Ascii, Char, ToStr, Replace, Reverse, Insert,
+        CharIndex, Remove, Abs, Round, Floor, Ceiling, ToInt, ToLong, ToFloat, ToDouble, ToDecimal, StartsWith, EndsWith, Contains,
+        GetDate, GetDay, GetMonth, GetYear, GetDayOfWeek, GetDayOfYear, LocalDateTimeToday, LocalDateTimeNow, Now, Today,
+        AddDays, AddMonths, AddYears, PadLeft, PadRight
+    }
+
+    public class FunctionOperator : CriteriaOperator
+    {
+        public FunctionOperator(FunctionOperatorType type, params CriteriaOperator[] operands) : this(type, (IEnumerable<CriteriaOperator>)operands) { }
+        public FunctionOperator(FunctionOperatorType type, IEnumerable<CriteriaOperator> operands)
+        {
+            OperatorType = type;
+            Operands = new CriteriaOperatorCollection(operands);
+        }
+        /// <summary>A custom function: the first operand holds the name as an <see cref="OperandValue"/>.</summary>
+        public FunctionOperator(string customFunctionName, params CriteriaOperator[] operands)
+            : this(FunctionOperatorType.Custom, new CriteriaOperator[] { new OperandValue(customFunctionName) }.Concat(operands ?? new CriteriaOperator[0])) { }
+
+        public FunctionOperatorType OperatorType { get; set; }
+        public CriteriaOperatorCollection Operands { get; }
+        internal string CustomName { get { return OperatorType == FunctionOperatorType.Custom && Operands.Count > 0 ? Convert.ToString((Operands[0] as OperandValue)?.Value) : null; } }
+    }
+
+    public enum Aggregate { Exists, Count, Max, Min, Avg, Sum, Single }
+
+    /// <summary>An aggregate over a collection property; with a null <see cref="CollectionProperty"/> it is top-level (over the queried objects).</summary>
+    public class AggregateOperand : CriteriaOperator
+    {
+        public AggregateOperand(OperandProperty collectionProperty, CriteriaOperator aggregatedExpression, Aggregate type, CriteriaOperator condition)
+        {
+            CollectionProperty = collectionProperty is null || string.IsNullOrEmpty(collectionProperty.PropertyName) ? null : collectionProperty;
+            AggregatedExpression = aggregatedExpression;
+            AggregateType = type;
+            Condition = condition;
+        }
+        public AggregateOperand(string collectionProperty, Aggregate type) : this(collectionProperty, type, null) { }
+        public AggregateOperand(string collectionProperty, Aggregate type, CriteriaOperator condition)
+            : this(string.IsNullOrEmpty(collectionProperty) ? null : new OperandProperty(collectionProperty), null, type, condition) { }
+        public AggregateOperand(string collectionProperty, string aggregatedExpression, Aggregate type, CriteriaOperator condition)
+            : this(string.IsNullOrEmpty(collectionProperty) ? null : new OperandProperty(collectionProperty),
+                   string.IsNullOrEmpty(aggregatedExpression) ? null : Parse(aggregatedExpression), type, condition) { }
+
+        public OperandProperty CollectionProperty { get; set; }
+        public CriteriaOperator AggregatedExpression { get; set; }
+        public Aggregate AggregateType { get; set; }
+        public CriteriaOperator Condition { get; set; }
+        public bool IsTopLevel { get { return CollectionProperty is null; } }
+    }
+
+    /// <summary>True when some element of the collection fits the condition (Exists).</summary>
+    public class ContainsOperator : AggregateOperand
+    {
+        public ContainsOperator(OperandProperty collectionProperty, CriteriaOperator condition) : base(collectionProperty, null, Aggregate.Exists, condition) { }
+        public ContainsOperator(string collectionProperty, CriteriaOperator condition) : this(new OperandProperty(collectionProperty), condition) { }
+    }
+}

@@ -1,0 +1,204 @@
+// Stand-in for XafApplication and WinApplication of DevExpress.ExpressApp (the host program that
+// loads the modules). It collects the modules' controllers and types, makes object spaces and
+// views, and Start() runs the text shell instead of a window.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using DevExpress.ExpressApp.Actions;
+using DevExpress.ExpressApp.Templates;
+using DevExpress.Xpo;
+
+namespace DevExpress.ExpressApp
+{
+    public class ModuleList : List<ModuleBase>
+    {
+        public T FindModule<T>() where T : ModuleBase { return this.OfType<T>().FirstOrDefault(); }
+    }
+
+    public class ModuleTypeList : List<Type> { }
+
+    public class ModuleBase : Component
+    {
+        public XafApplication Application { get; internal set; }
+        public ModuleTypeList RequiredModuleTypes { get; } = new ModuleTypeList();
+        public string Name { get { return GetType().Name; } }
+
+        protected virtual IEnumerable<Type> GetRegularTypes() { return null; }
+        protected virtual IEnumerable<Type> GetDeclaredExportedTypes() { return Type.EmptyTypes; }
+        protected virtual IEnumerable<Type> GetDeclaredControllerTypes() { return Type.EmptyTypes; }
+        public virtual void Setup(XafApplication application) { Application = application; }
+
+        internal IEnumerable<Type> ControllerTypes { get { return GetDeclaredControllerTypes() ?? Type.EmptyTypes; } }
+        internal IEnumerable<Type> ExportedTypes { get { return GetDeclaredExportedTypes() ?? Type.EmptyTypes; } }
+
+        // The product's extension of the module: module metadata and string-keyed calls between modules.
+        public bool isXml { get; set; }
+        public int CurVersionNum { get; set; }
+
+        public virtual bool ZP_GetObject(string funID, object para1, object para2, object para3, object para4, object para5,
+            ref object result1, ref object result2, ref object result3, ref object result4, ref object result5) { return false; }
+
+        public virtual bool ZP_GetObjectM(string funID, object para1, object para2, object para3, object para4,
+            object para5, object para6, object para7, object para8,
+            ref object result1, ref object result2, ref object result3, ref object result4,
+            ref object result5, ref object result6, ref object result7, ref object result8) { return false; }
+
+        public virtual bool ZPRun_NAV(object curZPPUBFunAll, string funID, string detailViewID,
+            object para1, object para2, object para3, object para4, object para5) { return false; }
+
+        public virtual bool ZPViewObjCreate(Type curType, string linkViewID, object newZPLiteObject) { return false; }
+    }
+
+    public enum TargetWindow { Default, Current, NewWindow, NewModalWindow }
+
+    public class ShowViewParameters
+    {
+        public ShowViewParameters() { }
+        public ShowViewParameters(View view) { CreatedView = view; }
+        public View CreatedView { get; set; }
+        public TargetWindow TargetWindow { get; set; }
+        public TemplateContext Context { get; set; }
+        public List<Controller> Controllers { get; } = new List<Controller>();
+    }
+
+    public class ShowViewSource
+    {
+        public ShowViewSource(Frame sourceFrame, ActionBase sourceAction) { SourceFrame = sourceFrame; SourceAction = sourceAction; }
+        public Frame SourceFrame { get; }
+        public ActionBase SourceAction { get; }
+    }
+
+    public class ShowViewStrategyBase
+    {
+        readonly XafApplication application;
+        internal ShowViewStrategyBase(XafApplication application) { this.application = application; }
+
+        public void ShowView(ShowViewParameters parameters, ShowViewSource showViewSource)
+        {
+            if (parameters?.CreatedView == null) return;
+            bool dialog = parameters.TargetWindow == TargetWindow.NewModalWindow || parameters.Controllers.OfType<DialogController>().Any();
+            var w = new Window(application, dialog ? TemplateContextKind.Popup : TemplateContextKind.Main, false);
+            w.AddControllers(parameters.Controllers);
+            Shell.Push(w);
+            w.SetView(parameters.CreatedView);
+            Shell.Announce(parameters.CreatedView);
+        }
+
+        public void ShowViewInPopupWindow(View view, Action okDelegate = null, Action cancelDelegate = null, string okButtonCaption = null, string cancelButtonCaption = null)
+        {
+            var dc = new DialogController();
+            if (okDelegate != null) dc.AcceptAction.Execute += (s, e) => okDelegate();
+            if (cancelDelegate != null) dc.CancelAction.Execute += (s, e) => cancelDelegate();
+            var p = new ShowViewParameters(view) { TargetWindow = TargetWindow.NewModalWindow };
+            p.Controllers.Add(dc);
+            ShowView(p, new ShowViewSource(null, null));
+        }
+    }
+
+    public abstract class XafApplication : IDisposable
+    {
+        readonly List<Type> controllerTypes = new List<Type>();
+        readonly List<Type> exportedTypes = new List<Type>();
+        IDataLayer dataLayer;
+
+        protected XafApplication() { ShowViewStrategy = new ShowViewStrategyBase(this); }
+
+        public ModuleList Modules { get; } = new ModuleList();
+        public string ConnectionString { get; set; }
+        public string ApplicationName { get; set; }
+        public string Title { get; set; }
+        public ShowViewStrategyBase ShowViewStrategy { get; }
+        public Window MainWindow { get; private set; }
+        public IEnumerable<Type> ControllerTypes { get { return controllerTypes; } }
+        public IEnumerable<Type> ExportedTypes { get { return exportedTypes; } }
+        public event EventHandler SetupComplete;
+
+        /// <summary>Adds the modules that the given ones require, then collects each module's
+        /// controllers and exported types and hands the module this application.</summary>
+        public virtual void Setup()
+        {
+            XpoDefault.ConnectionString = ConnectionString;
+            dataLayer = XpoDefault.DataLayer = new SimpleDataLayer(ConnectionString ?? "");
+            for (int i = 0; i < Modules.Count; i++)
+                foreach (Type t in Modules[i].RequiredModuleTypes)
+                    if (!Modules.Any(m => m.GetType() == t)) Modules.Add((ModuleBase)Activator.CreateInstance(t));
+            foreach (ModuleBase m in Modules)
+            {
+                m.Setup(this);
+                controllerTypes.AddRange(m.ControllerTypes.Where(t => !controllerTypes.Contains(t)));
+                exportedTypes.AddRange(m.ExportedTypes.Where(t => !exportedTypes.Contains(t)));
+            }
+            MainWindow = new Window(this, TemplateContextKind.Main, true);
+            SetupComplete?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>Runs the text shell on standard input.</summary>
+        public virtual void Start() { Shell.Run(this); }
+
+        public IObjectSpace CreateObjectSpace() { return new Xpo.XPObjectSpace(new UnitOfWork(dataLayer ?? XpoDefault.DataLayer)); }
+        public IObjectSpace CreateObjectSpace(Type objectType) { return CreateObjectSpace(); }
+
+        public string FindListViewId(Type type) { return type.Name + "_ListView"; }
+        public string FindDetailViewId(Type type) { return type.Name + "_DetailView"; }
+        public string GetListViewId(Type type) { return FindListViewId(type); }
+        public string GetDetailViewId(Type type) { return FindDetailViewId(type); }
+        public string FindLookupListViewId(Type type) { return type.Name + "_LookupListView"; }
+
+        public CollectionSourceBase CreateCollectionSource(IObjectSpace objectSpace, Type objectType, string listViewId)
+        {
+            return new CollectionSource(objectSpace, objectType);
+        }
+
+        public CollectionSourceBase CreateCollectionSource(IObjectSpace objectSpace, Type objectType, string listViewId, bool isServerMode, CollectionSourceMode mode)
+        {
+            return new CollectionSource(objectSpace, objectType);
+        }
+
+        public ListView CreateListView(IObjectSpace objectSpace, Type objectType, bool isRoot)
+        {
+            return new ListView(FindListViewId(objectType), new CollectionSource(objectSpace, objectType), isRoot);
+        }
+
+        public ListView CreateListView(string listViewId, CollectionSourceBase collectionSource, bool isRoot)
+        {
+            return new ListView(listViewId, collectionSource, isRoot);
+        }
+
+        public DetailView CreateDetailView(IObjectSpace objectSpace, object obj) { return CreateDetailView(objectSpace, obj, true); }
+        public DetailView CreateDetailView(IObjectSpace objectSpace, object obj, bool isRoot)
+        {
+            return new DetailView(FindDetailViewId(obj.GetType()), objectSpace, obj, isRoot);
+        }
+        public DetailView CreateDetailView(IObjectSpace objectSpace, string detailViewId, bool isRoot, object obj)
+        {
+            return new DetailView(detailViewId ?? FindDetailViewId(obj.GetType()), objectSpace, obj, isRoot);
+        }
+        public DetailView CreateDetailView(IObjectSpace objectSpace, string detailViewId, bool isRoot)
+        {
+            Type t = Shell.TypeOfViewId(this, detailViewId);
+            return CreateDetailView(objectSpace, detailViewId, isRoot, objectSpace.CreateObject(t));
+        }
+
+        public virtual void Exit() { Shell.Quit(); }
+        public virtual void Dispose() { }
+    }
+
+    public enum CollectionSourceMode { Normal, Proxy }
+
+    public static class SecuritySystem
+    {
+        public static object CurrentUserId { get; set; }
+        public static object CurrentUser { get; set; }
+        public static string CurrentUserName { get; set; }
+    }
+}
+
+namespace DevExpress.ExpressApp.Win
+{
+    public class WinApplication : XafApplication
+    {
+        public bool UseOldTemplates { get; set; }
+        public void HandleException(Exception e) { Shell.WriteLine("Error: " + e.Message); }
+    }
+}

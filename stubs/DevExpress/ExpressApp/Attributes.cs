@@ -1,0 +1,91 @@
+// Stand-in for the attributes of DevExpress.ExpressApp (application framework) and
+// DevExpress.Persistent.Base that the classes carry; the shell reads captions and visibility.
+using System;
+
+namespace DevExpress.ExpressApp.Model
+{
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public sealed class ModelDefaultAttribute : Attribute
+    {
+        public ModelDefaultAttribute(string propertyName, string propertyValue) { PropertyName = propertyName; PropertyValue = propertyValue; }
+        public string PropertyName { get; }
+        public string PropertyValue { get; }
+    }
+}
+
+namespace DevExpress.ExpressApp.ConditionalAppearance
+{
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property, AllowMultiple = true)]
+    public sealed class AppearanceAttribute : Attribute
+    {
+        public AppearanceAttribute(string id) { Id = id; }
+        public string Id { get; }
+        public string TargetItems { get; set; }
+        public int Priority { get; set; }
+        public string BackColor { get; set; }
+        public string FontColor { get; set; }
+        public string Criteria { get; set; }
+        public string Context { get; set; }
+        public bool Enabled { get; set; }
+    }
+}
+
+namespace DevExpress.Persistent.Base
+{
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class ImageNameAttribute : Attribute
+    {
+        public ImageNameAttribute(string imageName) { ImageName = imageName; }
+        public string ImageName { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.Property)]
+    public sealed class IndexAttribute : Attribute
+    {
+        public IndexAttribute(int index) { Index = index; }
+        public int Index { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.Property)]
+    public sealed class VisibleInListViewAttribute : Attribute
+    {
+        public VisibleInListViewAttribute(bool visible) { Visible = visible; }
+        public bool Visible { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.Property)]
+    public sealed class VisibleInDetailViewAttribute : Attribute
+    {
+        public VisibleInDetailViewAttribute(bool visible) { Visible = visible; }
+        public bool Visible { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.Property)]
+    public sealed class VisibleInLookupListViewAttribute : Attribute
+    {
+        public VisibleInLookupListViewAttribute(bool visible) { Visible = visible; }
+        public bool Visible { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class DefaultClassOptionsAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
+    public sealed class NavigationItemAttribute : Attribute
+    {
+        public NavigationItemAttribute() { }
+        public NavigationItemAttribute(bool visible) { }
+        public NavigationItemAttribute(string group) { }
+    }
+}
+
+namespace DevExpress.ExpressApp.Templates
+{
+    public enum ActionItemPaintStyle { Default, Caption, Image, CaptionAndImage }
+    public enum TemplateContext { View, PopupWindow, ApplicationWindow, LookupWindow, LookupControl }
+}
+
+namespace DevExpress.Data
+{
+    public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
+}

@@ -1,0 +1,182 @@
+// Stand-in for the controllers and frames of DevExpress.ExpressApp (application framework): a frame
+// creates every registered controller for its view; a view controller is active when its target
+// type, view type, view id and nesting fit and its Active list holds.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using DevExpress.ExpressApp.Actions;
+using DevExpress.ExpressApp.Utils;
+
+namespace DevExpress.ExpressApp
+{
+    public enum TemplateContextKind { Main, Popup, Nested }
+
+    public class Controller : Component
+    {
+        readonly List<ActionBase> actions = new List<ActionBase>();
+        public string Name { get { return GetType().FullName; } }
+        public BoolList Active { get; } = new BoolList();
+        public XafApplication Application { get; internal set; }
+        public Frame Frame { get; internal set; }
+        public IList<ActionBase> Actions { get { return actions; } }
+        public event EventHandler Activated;
+        public event EventHandler Deactivated;
+
+        public void RegisterActions(params ActionBase[] list)
+        {
+            foreach (ActionBase a in list) if (!actions.Contains(a)) { actions.Add(a); a.Controller = this; }
+        }
+
+        public void RegisterActions(IContainer container)
+        {
+            if (container != null) RegisterActions(container.Components.OfType<ActionBase>().ToArray());
+        }
+
+        protected virtual void OnActivated() { }
+        protected virtual void OnDeactivated() { }
+        protected virtual void OnFrameAssigned() { }
+        internal virtual bool Fits() { return true; }
+
+        internal void Activate() { OnActivated(); Activated?.Invoke(this, EventArgs.Empty); }
+        internal void Deactivate() { OnDeactivated(); Deactivated?.Invoke(this, EventArgs.Empty); }
+        internal void AssignFrame(Frame frame) { Frame = frame; Application = frame.Application; OnFrameAssigned(); }
+        internal virtual void ControlsCreated() { }
+    }
+
+    public class ViewController : Controller
+    {
+        public View View { get { return Frame?.View; } }
+        public IObjectSpace ObjectSpace { get { return View?.ObjectSpace; } }
+        public ViewType TargetViewType { get; set; } = ViewType.Any;
+        public string TargetViewId { get; set; }
+        public Type TargetObjectType { get; set; }
+        public Nesting TargetViewNesting { get; set; } = Nesting.Any;
+        public Type TypeOfView { get; set; }
+        public event EventHandler ViewControlsCreated;
+        protected virtual void OnViewControlsCreated() { }
+        protected virtual void OnViewChanging(View view) { }
+
+        internal override bool Fits()
+        {
+            View v = View;
+            if (v == null || !Active) return false;
+            if (TargetViewType == ViewType.ListView && !(v is ListView)) return false;
+            if (TargetViewType == ViewType.DetailView && !(v is DetailView)) return false;
+            if (TypeOfView != null && !TypeOfView.IsInstanceOfType(v)) return false;
+            if (!string.IsNullOrEmpty(TargetViewId) && !TargetViewId.Split(';', ',').Select(s => s.Trim()).Contains(v.Id)) return false;
+            if (TargetObjectType != null && !(v is ObjectView && TargetObjectType.IsAssignableFrom(((ObjectView)v).ObjectTypeInfo.Type))) return false;
+            if (TargetViewNesting == Nesting.Root && !v.IsRoot) return false;
+            if (TargetViewNesting == Nesting.Nested && v.IsRoot) return false;
+            return true;
+        }
+
+        internal override void ControlsCreated() { OnViewControlsCreated(); ViewControlsCreated?.Invoke(this, EventArgs.Empty); }
+    }
+
+    public class ViewController<ViewT> : ViewController where ViewT : View
+    {
+        public ViewController() { TypeOfView = typeof(ViewT); }
+        public new ViewT View { get { return (ViewT)base.View; } }
+    }
+
+    public class ObjectViewController<ViewT, ObjectT> : ViewController<ViewT> where ViewT : ObjectView
+    {
+        public ObjectViewController() { TargetObjectType = typeof(ObjectT); }
+    }
+
+    public class WindowController : Controller
+    {
+        public Window Window { get { return Frame as Window; } }
+    }
+
+    public class DialogController : WindowController
+    {
+        public DialogController()
+        {
+            AcceptAction = new SimpleAction(this, "DialogOK", "PopupActions") { Caption = "OK" };
+            CancelAction = new SimpleAction(this, "DialogCancel", "PopupActions") { Caption = "Cancel" };
+        }
+        public SimpleAction AcceptAction { get; }
+        public SimpleAction CancelAction { get; }
+        public bool SaveOnAccept { get; set; } = true;
+        public bool CanCloseWindow { get; set; } = true;
+        public event EventHandler<CancelEventArgs> Accepting;
+        public event EventHandler Cancelling;
+
+        internal void Accept()
+        {
+            var e = new CancelEventArgs();
+            Accepting?.Invoke(this, e);
+            if (e.Cancel) return;
+            if (SaveOnAccept && Window?.View?.ObjectSpace != null && Window.View is DetailView) Window.View.ObjectSpace.CommitChanges();
+            AcceptAction.DoExecute();
+        }
+
+        internal void CancelDialog() { Cancelling?.Invoke(this, EventArgs.Empty); CancelAction.DoExecute(); }
+    }
+
+    public class Frame
+    {
+        readonly List<Controller> controllers = new List<Controller>();
+        public Frame(XafApplication application, TemplateContextKind context) { Application = application; Context = context; }
+        public XafApplication Application { get; }
+        public TemplateContextKind Context { get; }
+        public View View { get; private set; }
+        public IList<Controller> Controllers { get { return controllers; } }
+        public T GetController<T>() where T : Controller { return controllers.OfType<T>().FirstOrDefault(); }
+        public event EventHandler ViewChanged;
+
+        internal void AddControllers(IEnumerable<Controller> extra)
+        {
+            foreach (Controller c in extra) { controllers.Add(c); c.AssignFrame(this); }
+        }
+
+        /// <summary>Shows a view in this frame: every registered controller is made for it and the
+        /// fitting ones are activated, then the view's controls and nested views are created.</summary>
+        public void SetView(View view)
+        {
+            foreach (Controller c in controllers.Where(c => c.Active.Contains("FitsView") && c.Active["FitsView"])) c.Deactivate();
+            controllers.RemoveAll(c => !(c is WindowController));
+            View = view;
+            if (view == null) return;
+            view.Frame = this;
+            foreach (Type t in Application.ControllerTypes)
+            {
+                var c = (Controller)Activator.CreateInstance(t);
+                controllers.Add(c);
+                c.AssignFrame(this);
+            }
+            var active = new List<Controller>();
+            foreach (Controller c in controllers)
+            {
+                if (!c.Fits()) { c.Active.SetItemValue("FitsView", false); continue; }
+                c.Active.SetItemValue("FitsView", true);
+                c.Activate();
+                active.Add(c);
+            }
+            view.CreateControls();
+            foreach (Controller c in active) if (c.Active) c.ControlsCreated();
+            var dv = view as DetailView;
+            if (dv != null) foreach (ListPropertyEditor e in dv.Items) e.Create(Application);
+            ViewChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>The actions that can run now: active and enabled, fitting the view and its selection.</summary>
+        public IEnumerable<ActionBase> ActiveActions
+        {
+            get
+            {
+                foreach (Controller c in controllers.Where(c => c.Active || c is WindowController))
+                    foreach (ActionBase a in c.Actions.Where(a => a.Fits(View))) yield return a;
+            }
+        }
+    }
+
+    public class Window : Frame
+    {
+        public Window(XafApplication application, TemplateContextKind context, bool isMain) : base(application, context) { IsMain = isMain; }
+        public bool IsMain { get; }
+        public bool Close() { Shell.CloseWindow(this); return true; }
+    }
+}

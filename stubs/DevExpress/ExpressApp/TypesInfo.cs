@@ -1,0 +1,115 @@
+// Stand-in for DevExpress.ExpressApp.DC (application framework): type and member descriptions
+// read from the classes by reflection.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+
+namespace DevExpress.ExpressApp.DC
+{
+    public interface ITypeInfo
+    {
+        Type Type { get; }
+        string Name { get; }
+        string FullName { get; }
+        IEnumerable<IMemberInfo> Members { get; }
+        IMemberInfo FindMember(string name);
+        IMemberInfo KeyMember { get; }
+        bool IsPersistent { get; }
+    }
+
+    public interface IMemberInfo
+    {
+        string Name { get; }
+        string DisplayName { get; }
+        Type MemberType { get; }
+        ITypeInfo Owner { get; }
+        bool IsPersistent { get; }
+        bool IsList { get; }
+        bool IsVisible { get; }
+        Type ListElementType { get; }
+        object GetValue(object obj);
+        void SetValue(object obj, object value);
+        T FindAttribute<T>() where T : Attribute;
+    }
+
+    public static class XafTypesInfo
+    {
+        public static TypesInfo Instance { get; } = new TypesInfo();
+    }
+
+    public class TypesInfo
+    {
+        readonly Dictionary<Type, ITypeInfo> infos = new Dictionary<Type, ITypeInfo>();
+        public ITypeInfo FindTypeInfo(Type type)
+        {
+            if (type == null) return null;
+            lock (infos)
+            {
+                ITypeInfo i;
+                if (!infos.TryGetValue(type, out i)) infos[type] = i = new ReflectionTypeInfo(type);
+                return i;
+            }
+        }
+        public ITypeInfo FindTypeInfo(string fullName) { return FindTypeInfo(DevExpress.Xpo.ClassInfoCache.FindType(fullName)); }
+        public IEnumerable<ITypeInfo> PersistentTypes { get { lock (infos) return infos.Values.Where(i => i.IsPersistent).ToList(); } }
+    }
+
+    internal sealed class ReflectionTypeInfo : ITypeInfo
+    {
+        List<IMemberInfo> members;
+        public ReflectionTypeInfo(Type type) { Type = type; }
+        public Type Type { get; }
+        public string Name { get { return Type.Name; } }
+        public string FullName { get { return Type.FullName; } }
+        public bool IsPersistent { get { return DevExpress.Xpo.ClassInfoCache.IsPersistentType(Type); } }
+        public IEnumerable<IMemberInfo> Members
+        {
+            get
+            {
+                if (members == null)
+                    members = DevExpress.Xpo.ClassInfoCache.Get(Type).Properties.Values
+                        .OrderBy(p => { var a = p.GetCustomAttribute<Persistent.Base.IndexAttribute>(true); return a == null ? int.MaxValue : a.Index; })
+                        .Select(p => (IMemberInfo)new ReflectionMemberInfo(this, p)).ToList();
+                return members;
+            }
+        }
+        public IMemberInfo FindMember(string name) { return Members.FirstOrDefault(m => m.Name == name); }
+        public IMemberInfo KeyMember { get { var k = DevExpress.Xpo.ClassInfoCache.Get(Type).Key; return k == null ? null : FindMember(k.Name); } }
+    }
+
+    internal sealed class ReflectionMemberInfo : IMemberInfo
+    {
+        readonly PropertyInfo p;
+        public ReflectionMemberInfo(ITypeInfo owner, PropertyInfo p) { Owner = owner; this.p = p; }
+        public string Name { get { return p.Name; } }
+        public string DisplayName
+        {
+            get
+            {
+                var x = p.GetCustomAttribute<DevExpress.Xpo.DisplayNameAttribute>(true);
+                if (x != null) return x.DisplayName;
+                var c = p.GetCustomAttribute<System.ComponentModel.DisplayNameAttribute>(true);
+                return c != null ? c.DisplayName : p.Name;
+            }
+        }
+        public Type MemberType { get { return p.PropertyType; } }
+        public ITypeInfo Owner { get; }
+        public bool IsPersistent { get { return DevExpress.Xpo.ClassInfoCache.Get(Owner.Type).Stored.Contains(p); } }
+        public bool IsList { get { return typeof(IList).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(byte[]); } }
+        public Type ListElementType { get { return IsList && p.PropertyType.IsGenericType ? p.PropertyType.GetGenericArguments()[0] : null; } }
+        public bool IsVisible
+        {
+            get
+            {
+                var b = p.GetCustomAttribute<BrowsableAttribute>(true);
+                return (b == null || b.Browsable) && p.DeclaringType.Assembly != typeof(ReflectionMemberInfo).Assembly;
+            }
+        }
+        public object GetValue(object obj) { return p.GetValue(obj, null); }
+        public void SetValue(object obj, object value) { p.SetValue(obj, DevExpress.Xpo.Session.ConvertTo(value, p.PropertyType), null); }
+        public T FindAttribute<T>() where T : Attribute { return p.GetCustomAttribute<T>(true); }
+    }
+}

@@ -1,0 +1,191 @@
+// Stand-in for the views of DevExpress.ExpressApp (application framework): list and detail views
+// over an object space. A view id names its object type by its prefix.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.Data.Filtering;
+using DevExpress.ExpressApp.DC;
+using DevExpress.ExpressApp.Model;
+using DevExpress.ExpressApp.Utils;
+
+namespace DevExpress.ExpressApp
+{
+    public enum ViewType { Any, ListView, DetailView, DashboardView }
+    public enum Nesting { Any, Root, Nested }
+    public enum ViewEditMode { View, Edit }
+
+    /// <summary>The model node of a view: the values the code reads and writes by name.</summary>
+    public class ModelNode
+    {
+        readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        public string Id { get; set; }
+        public string Caption { get; set; }
+        public T GetValue<T>(string name) { object v; return values.TryGetValue(name, out v) && v is T ? (T)v : default(T); }
+        public void SetValue<T>(string name, T value) { values[name] = value; }
+    }
+
+    public abstract class View : IDisposable
+    {
+        object current;
+        protected View(string id, IObjectSpace objectSpace, bool isRoot)
+        {
+            Id = id; ObjectSpace = objectSpace; IsRoot = isRoot;
+            Model = new ModelNode { Id = id, Caption = id };
+        }
+        public string Id { get; }
+        public ITypeInfo ObjectTypeInfo { get; protected set; }
+        public string Caption { get { return Model.Caption; } set { Model.Caption = value; } }
+        public IObjectSpace ObjectSpace { get; }
+        public bool IsRoot { get; }
+        public ModelNode Model { get; }
+        public BoolList AllowEdit { get; } = new BoolList();
+        public BoolList AllowNew { get; } = new BoolList();
+        public BoolList AllowDelete { get; } = new BoolList();
+        public bool IsControlCreated { get; private set; }
+        public Frame Frame { get; internal set; }
+        public virtual object CurrentObject { get { return current; } set { current = value; CurrentObjectChanged?.Invoke(this, EventArgs.Empty); } }
+        public virtual IList SelectedObjects { get { return current == null ? new ArrayList() : new ArrayList { current }; } }
+        public event EventHandler CurrentObjectChanged;
+        public event EventHandler Closing;
+        public event EventHandler Closed;
+        public event EventHandler ControlsCreated;
+
+        internal void CreateControls()
+        {
+            if (IsControlCreated) return;
+            OnCreateControls();
+            IsControlCreated = true;
+            ControlsCreated?.Invoke(this, EventArgs.Empty);
+        }
+        protected virtual void OnCreateControls() { }
+        public void Close() { Closing?.Invoke(this, EventArgs.Empty); Shell.CloseView(this); Closed?.Invoke(this, EventArgs.Empty); }
+        public void Refresh() { ObjectSpace.Refresh(); }
+        public virtual void Dispose() { }
+    }
+
+    public abstract class ObjectView : View
+    {
+        protected ObjectView(string id, IObjectSpace objectSpace, Type objectType, bool isRoot) : base(id, objectSpace, isRoot)
+        {
+            ObjectTypeInfo = XafTypesInfo.Instance.FindTypeInfo(objectType);
+        }
+    }
+
+    public class DetailView : ObjectView
+    {
+        readonly List<ListPropertyEditor> nested = new List<ListPropertyEditor>();
+        public DetailView(string id, IObjectSpace objectSpace, object obj, bool isRoot)
+            : base(id, objectSpace, obj.GetType(), isRoot) { CurrentObject = obj; }
+        public ViewEditMode ViewEditMode { get; set; } = ViewEditMode.Edit;
+        public IList<ListPropertyEditor> Items { get { return nested; } }
+        public IList<T> GetItems<T>() { return nested.OfType<T>().ToList(); }
+        public T FindItem<T>(string id) where T : class { return nested.FirstOrDefault(n => n.PropertyName == id) as T; }
+
+        /// <summary>Each collection member becomes a nested list view in a frame of its own.</summary>
+        protected override void OnCreateControls()
+        {
+            foreach (IMemberInfo m in ObjectTypeInfo.Members.Where(m => m.IsList && m.IsVisible && m.ListElementType != null))
+                nested.Add(new ListPropertyEditor(this, m));
+        }
+    }
+
+    public class ListPropertyEditor
+    {
+        readonly DetailView owner;
+        readonly IMemberInfo member;
+        internal ListPropertyEditor(DetailView owner, IMemberInfo member) { this.owner = owner; this.member = member; }
+        public string PropertyName { get { return member.Name; } }
+        public string Caption { get { return member.DisplayName; } }
+        public Frame Frame { get; private set; }
+        public ListView ListView { get { return Frame == null ? null : (ListView)Frame.View; } }
+        public event EventHandler<EventArgs> ControlCreated;
+
+        internal void Create(XafApplication app)
+        {
+            var source = new PropertyCollectionSource(owner.ObjectSpace, owner.CurrentObject, member);
+            var view = new ListView(member.ListElementType.Name + "_ListView", source, false);
+            Frame = new Frame(app, TemplateContextKind.Nested);
+            Frame.SetView(view);
+            ControlCreated?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    public abstract class CollectionSourceBase
+    {
+        protected CollectionSourceBase(IObjectSpace objectSpace, Type objectType)
+        {
+            ObjectSpace = objectSpace; ObjectTypeInfo = XafTypesInfo.Instance.FindTypeInfo(objectType);
+        }
+        public IObjectSpace ObjectSpace { get; }
+        public ITypeInfo ObjectTypeInfo { get; }
+        public Type ObjectType { get { return ObjectTypeInfo.Type; } }
+        public Dictionary<string, CriteriaOperator> Criteria { get; } = new Dictionary<string, CriteriaOperator>();
+        public List<DevExpress.Xpo.SortProperty> Sorting { get; } = new List<DevExpress.Xpo.SortProperty>();
+        public abstract IList List { get; }
+        public void Reload() { }
+        protected CriteriaOperator CombinedCriteria { get { return CriteriaOperator.And(Criteria.Values.ToArray()); } }
+    }
+
+    public class CollectionSource : CollectionSourceBase
+    {
+        public CollectionSource(IObjectSpace objectSpace, Type objectType) : base(objectSpace, objectType) { }
+        public CollectionSource(IObjectSpace objectSpace, Type objectType, bool isServerMode) : base(objectSpace, objectType) { }
+        public override IList List
+        {
+            get
+            {
+                var xos = (ExpressApp.Xpo.XPObjectSpace)ObjectSpace;
+                return DevExpress.Xpo.Session.Sort(xos.Session.Query(ObjectType, CombinedCriteria, null, 0), new DevExpress.Xpo.SortingCollection(Sorting.ToArray()));
+            }
+        }
+    }
+
+    public class PropertyCollectionSource : CollectionSourceBase
+    {
+        object master;
+        public PropertyCollectionSource(IObjectSpace objectSpace, object masterObject, IMemberInfo memberInfo)
+            : base(objectSpace, memberInfo.ListElementType) { master = masterObject; MemberInfo = memberInfo; }
+        public IMemberInfo MemberInfo { get; }
+        public object MasterObject { get { return master; } set { master = value; MasterObjectChanged?.Invoke(this, EventArgs.Empty); } }
+        public event EventHandler MasterObjectChanged;
+        public override IList List
+        {
+            get
+            {
+                if (master == null) return new ArrayList();
+                var ev = new Data.Filtering.Helpers.ExpressionEvaluator(CombinedCriteria);
+                return ((IEnumerable)MemberInfo.GetValue(master)).Cast<object>().Where(ev.Fit).ToList();
+            }
+        }
+    }
+
+    public class ListEditor
+    {
+        internal ListEditor(ListView view)
+        {
+            var grid = new XtraGrid.GridControl();
+            var gv = (XtraGrid.Views.Grid.GridView)grid.FocusedView;
+            foreach (IMemberInfo m in view.ObjectTypeInfo.Members.Where(m => m.IsVisible && !m.IsList))
+            {
+                var hidden = m.FindAttribute<Persistent.Base.VisibleInListViewAttribute>();
+                gv.Columns.Add(new XtraGrid.Columns.GridColumn { FieldName = m.Name, Caption = m.DisplayName, Visible = hidden == null || hidden.Visible });
+            }
+            Control = grid;
+        }
+        public object Control { get; }
+    }
+
+    public class ListView : ObjectView
+    {
+        IList selected = new ArrayList();
+        public ListView(string id, CollectionSourceBase collectionSource, bool isRoot)
+            : base(id, collectionSource.ObjectSpace, collectionSource.ObjectType, isRoot) { CollectionSource = collectionSource; }
+        public CollectionSourceBase CollectionSource { get; }
+        public ListEditor Editor { get; private set; }
+        public IList Objects { get { return CollectionSource.List; } }
+        public override IList SelectedObjects { get { return selected; } }
+        public void Select(IList objects) { selected = objects; CurrentObject = objects.Count > 0 ? objects[0] : null; }
+        protected override void OnCreateControls() { Editor = new ListEditor(this); }
+    }
+}

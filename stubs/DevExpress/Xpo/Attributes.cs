@@ -1,0 +1,61 @@
+// Stand-in for DevExpress.Xpo (persistence library): the attributes that mark persistent members.
+using System;
+
+namespace DevExpress.Xpo
+{
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Class)]
+    public sealed class PersistentAttribute : Attribute
+    {
+        public PersistentAttribute() { }
+        public PersistentAttribute(string mapTo) { }
+    }
+
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Class)]
+    public sealed class NonPersistentAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class KeyAttribute : Attribute
+    {
+        public KeyAttribute() { }
+        public KeyAttribute(bool autoGenerate) { AutoGenerate = autoGenerate; }
+        public bool AutoGenerate { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class SizeAttribute : Attribute
+    {
+        public const int Unlimited = -1;
+        public SizeAttribute(int size) { Size = size; }
+        public int Size { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class AssociationAttribute : Attribute
+    {
+        public AssociationAttribute() { }
+        public AssociationAttribute(string name) { Name = name; }
+        public AssociationAttribute(string name, Type elementType) { Name = name; }
+        public string Name { get; }
+    }
+
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class AggregatedAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class NoForeignKeyAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Class)]
+    public sealed class IndexedAttribute : Attribute
+    {
+        public IndexedAttribute() { }
+        public IndexedAttribute(params string[] additionalFields) { }
+        public bool Unique { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class DisplayNameAttribute : Attribute
+    {
+        public DisplayNameAttribute(string displayName) { DisplayName = displayName; }
+        public string DisplayName { get; }
+    }
+}

@@ -1,0 +1,64 @@
+// Stand-in for DevExpress.XtraGrid (grid control): it holds the columns, captions, visibility
+// and summaries given to it and draws nothing.
+using System.Collections.Generic;
+using DevExpress.Data;
+
+namespace DevExpress.XtraGrid
+{
+    public class GridControl
+    {
+        public GridControl() { MainView = new Views.Grid.GridView(this); }
+        public Views.Base.BaseView MainView { get; set; }
+        public Views.Base.BaseView FocusedView { get { return MainView; } }
+        public object DataSource { get; set; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public class BaseView
+    {
+        public GridControl GridControl { get; internal set; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+    public class GridView : Base.BaseView
+    {
+        public GridView() { }
+        public GridView(GridControl grid) { GridControl = grid; }
+        public Columns.GridColumnCollection Columns { get; } = new Columns.GridColumnCollection();
+        public int UpdateDepth { get; private set; }
+        public void BeginUpdate() { UpdateDepth++; }
+        public void EndUpdate() { UpdateDepth--; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Columns
+{
+    public class GridSummaryItem
+    {
+        public SummaryItemType SummaryType { get; set; } = SummaryItemType.None;
+        public string DisplayFormat { get; set; }
+    }
+
+    public class GridColumn
+    {
+        bool visible = true;
+        int visibleIndex = -1;
+        public string FieldName { get; set; }
+        public string Caption { get; set; }
+        public string Name { get; set; }
+        public bool Visible { get { return visible; } set { visible = value; if (!value) visibleIndex = -1; } }
+        public int VisibleIndex { get { return visibleIndex; } set { visibleIndex = value; visible = value >= 0; } }
+        public int Width { get; set; }
+        public GridSummaryItem SummaryItem { get; } = new GridSummaryItem();
+    }
+
+    public class GridColumnCollection : List<GridColumn>
+    {
+        public GridColumn this[string fieldName] { get { return Find(c => c.FieldName == fieldName); } }
+        public GridColumn ColumnByFieldName(string fieldName) { return this[fieldName]; }
+    }
+}
