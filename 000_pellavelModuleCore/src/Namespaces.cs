@@ -14,3 +14,11 @@ namespace pellavel.Module.ic { internal static class NamespaceHolder { } }
 namespace pellavel.Module.dev { internal static class NamespaceHolder { } }
 namespace pellavel.Module.hal { internal static class NamespaceHolder { } }
 namespace pellavel.Module.pur { internal static class NamespaceHolder { } }
+namespace pellavel.Module.FIN { internal static class NamespaceHolder { } }
+namespace pellavel.Module.PUB { internal static class NamespaceHolder { } }
+namespace pellavel.Module.audMB { internal static class NamespaceHolder { } }
+namespace pellavel.Module.share { internal static class NamespaceHolder { } }
+namespace zhHZmdb { internal static class NamespaceHolder { } }
+namespace zhHZsdk { internal static class NamespaceHolder { } }
+namespace zpBaseDLL.ZPCORE.Project { internal static class NamespaceHolder { } }
+namespace zsUtils { internal static class NamespaceHolder { } }

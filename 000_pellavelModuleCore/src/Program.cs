@@ -24,6 +24,7 @@ namespace pellavel.Module
             AuditWinApplication app = new AuditWinApplication();
             app.ApplicationName = "Audit";
             app.Modules.Add(new zperpaudFZModule());
+            app.Modules.Add(new zperpaudZTModule());
             app.ConnectionString = "XpoProvider=XmlDataSet;Data Source=" + Path.GetFullPath(dataFile);
             ZpmainRemoteClient.ZPApplication = app;
             app.Setup();

@@ -263,8 +263,8 @@ namespace pellavel.Module.Public
             {
                 return;
             }
-            // This returns the cached GlobalAuditVars ledger first when one is set, so the refresh
-            // may re-apply that cached object.
+            // This returns the cached GlobalAuditVars ledger first when it is the current one, so
+            // the refresh may re-apply that cached object.
             ZPAUDAccountBook objZPAUDAccountBook = Get_ZPAUDAccountBook(null);
             if (objZPAUDAccountBook == null || objZPAUDAccountBook.Oid == Guid.Empty)
             {
@@ -480,7 +480,7 @@ namespace pellavel.Module.Public
                 ZPPUBParaUser objZPPUBParaUser = os.GetObjectByKey<ZPPUBParaUser>(GVar.SVar.CurrentZPPUBParaUserOid);
                 objZPPUBParaUser.ZPPUBDBCWCXOid = GVar.SVar.CurrentZPPUBDBCWCXOid.ToString();
                 objZPPUBParaUser.ZPAUDAccountBookOid = GVar.SVar.CurrentZPAUDAccountBookOid.ToString();
-                objZPPUBParaUser.LastCZMode = EnumXAFLastCZMode.无;
+                objZPPUBParaUser.LastCZMode = EnumXAFLastCZMode.None;
                 objZPPUBParaUser.LastSelOid = String.Empty;
                 objZPPUBParaUser.Save();
                 os.CommitChanges();
@@ -497,7 +497,7 @@ namespace pellavel.Module.Public
             ZPUtilsRunPara.Remove_DictViewXXCT(EnumViewXXCT.往来辅助科目信息.ToString(), EnumViewXXCT.往来辅助科目信息);
             ((ILogOut)ZpmainRemoteClient.ZPApplication).SetStatus(ZPUtilsCore.ZPGetStatusBarText(true));
             // This object belongs to the object space created above, not the caller's.
-            // Get_ZPAUDAccountBook will return it ahead of any lookup.
+            // Get_ZPAUDAccountBook will return it ahead of any lookup while it is the current book.
             GlobalAuditVars.SVar.JYZPAUDAccountBook = objZPAUDAccountBook;
         }
         /// <summary>
@@ -1152,13 +1152,17 @@ namespace pellavel.Module.Public
             }
             return impSession.FindObject<ZPAUDAccountBook>(CriteriaOperator.Parse(tmpFilterStr, ZPAUDAccountBookOid));
         }
+        public static ZPAUDAccountBook Get_ZPAUDAccountBook()
+        {
+            return Get_ZPAUDAccountBook((DevExpress.Xpo.Session)null);
+        }
         /// <summary>
-        /// The cached ledger takes priority over the current Oid and is returned from whatever
-        /// object space set it.
+        /// The cached ledger, while it is the current one, takes priority and is returned from
+        /// whatever object space set it.
         /// </summary>
         public static ZPAUDAccountBook Get_ZPAUDAccountBook(DevExpress.Xpo.Session impSession)
         {
-            if (GlobalAuditVars.SVar.JYZPAUDAccountBook != null)
+            if (GlobalAuditVars.SVar.JYZPAUDAccountBook != null && GlobalAuditVars.SVar.JYZPAUDAccountBook.Oid == GVar.SVar.CurrentZPAUDAccountBookOid)
             {
                 return GlobalAuditVars.SVar.JYZPAUDAccountBook;
             }
@@ -1360,7 +1364,7 @@ namespace pellavel.Module.Public
                             tmpZPPUBCWCXBook2.ZPAUDAccountBookOid = tmpAudOid;
                             if (!string.IsNullOrEmpty(tmpZPAUDAccountBook.ZPPUBDBCWCXOid))
                             {
-                                AuditProject zPPUBDBCWCX = ((XPObjectSpace)os).Session.GetObjectByKey<AuditProject>(new BinaryOperator("Oid", tmpZPAUDAccountBook.ZPPUBDBCWCXOid));
+                                AuditProject zPPUBDBCWCX = ((XPObjectSpace)os).Session.FindObject<AuditProject>(new BinaryOperator("Oid", tmpZPAUDAccountBook.ZPPUBDBCWCXOid));
                                 if (zPPUBDBCWCX != null)
                                 {
                                     tmpZPPUBCWCXBook2.ZPPUBDBCWCX = zPPUBDBCWCX;
@@ -1374,6 +1378,7 @@ namespace pellavel.Module.Public
                             tmpZPPUBCWCXBook2.ZPAUDAccountBookName = tmpZPAUDAccountBook.Name;
                         }
                     }
+                    os.CommitChanges();
 
                 }
                 catch

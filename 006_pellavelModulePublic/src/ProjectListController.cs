@@ -131,14 +131,17 @@ namespace pellavel.Module.Public
 
 				View.ObjectSpace.CommitChanges();
 				ZPUtilsCore.ShowSuccMsg();
+				return;
 			}
 			if (efun.Equals("5"))
 			{
 				ZPUtilsFun.RunFunAll("257b90d5-f9a4-4e21-ab5c-88d3062b6696");
+				return;
 			}
 			if (efun.Equals("6"))
 			{
 				ZPUtilsFun.RunFunAll("2363587e-7887-467a-cb3b-d14e3f6bd208");
+				return;
 			}
 			// Both MySQL migrations run only on a local install; migrating the main database is
 			// refused once the main server is already MySQL.
@@ -193,10 +196,10 @@ namespace pellavel.Module.Public
 			if (efun.Equals("3"))
 			{
 				ZPPUBSignClass paraSignClass = ZpmainRemoteClient.sys_ZPPUBSignClass;
-				EnumDataZHMode defDataZHMode = EnumDataZHMode.Mysql;
+				EnumDataZHMode defDataZHMode = EnumDataZHMode.MysqlZB;
 				// The target defaults to Mysql and takes the main data mode only when that mode is
 				// Mysql or higher.
-				if (paraSignClass.MainDataZHMode >= EnumDataZHMode.Mysql)
+				if (paraSignClass.MainDataZHMode >= EnumDataZHMode.MysqlZB)
 				{
 					defDataZHMode = paraSignClass.MainDataZHMode;
 				}
@@ -207,7 +210,7 @@ namespace pellavel.Module.Public
 					AuditProject aoneZPPUBDBCWCX = os.GetObjectByKey<AuditProject>(oneZPPUBDBCWCX.Oid);
 					// Projects already stored at Mysql or higher are skipped, so running this
 					// again does not migrate them twice.
-					if (aoneZPPUBDBCWCX.DataZHMode >= EnumDataZHMode.Mysql) continue;
+					if (aoneZPPUBDBCWCX.DataZHMode >= EnumDataZHMode.MysqlZB) continue;
 
 					if (AuditUtils.ZPPUBDBCWCX_Select(aoneZPPUBDBCWCX, false))
 					{
@@ -306,7 +309,7 @@ namespace pellavel.Module.Public
 					strFileBase = ZPUtilsCore.ZPObjToString(retObject);
 					if (efun.Equals("1.1") && !string.IsNullOrEmpty(strFileBase))
 					{
-						if (zpPUBDBCWCX.DataZHMode >= EnumDataZHMode.Mysql)
+						if (zpPUBDBCWCX.DataZHMode >= EnumDataZHMode.MysqlZB)
 						{
 							// A Mysql-stored project is handed off whole and the method returns,
 							// ending the loop for the rest of the selection.
@@ -418,7 +421,7 @@ namespace pellavel.Module.Public
 				{
 					IObjectSpace os = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
 					AuditProject zpPUBDBCWCX = os.FindObject<AuditProject>(CriteriaOperator.Parse("Oid=?", dr_oid));
-					if (zpPUBDBCWCX.DataZHMode >= EnumDataZHMode.Mysql)
+					if (zpPUBDBCWCX.DataZHMode >= EnumDataZHMode.MysqlZB)
 					{
 						ZPUtilsFun.ZP_GetObject(EnumDll.Ave, "Mysql_XMHF_Pro", zpPUBDBCWCX, Path.GetDirectoryName(strFileFrom2S));
 						return;
@@ -483,7 +486,7 @@ namespace pellavel.Module.Public
 								ImportTask zpTSB = os.CreateObject<ImportTask>();
 								zpTSB.ImpFileName = strFileBase;
 								ZPUtilsFun.ZP_GetObject(EnumDll.Remote, "BDYCSB_Pro", zpTSB);
-								if (zpTSB.CZWC == EnumXAFYesNo.Is)
+								if (zpTSB.CZWC == EnumXAFYesNo.Yes)
 								{
 									string strFromX = zpTSB.SvrFileName;
 									strPath = ZpmainRemoteClient.GetSvrRootPath() + strPath;
@@ -549,7 +552,7 @@ namespace pellavel.Module.Public
 				if (!ZPUtilsCore.IsAdmin()) return;
 				ZPUtilsFun.ZP_GetObject(EnumDll.ZPDLLsetup, "ZPDllSetup");
 				//刷新审计账套表分区清单
-				XafUtils.ShowListObject(null, typeof(AuditProject), "ZPPUBDBCWCX_Mysql_ListView", "DataZHMode>=" + (int)EnumDataZHMode.Mysql);
+				XafUtils.ShowListObject(null, typeof(AuditProject), "ZPPUBDBCWCX_Mysql_ListView", "DataZHMode>=" + (int)EnumDataZHMode.MysqlZB);
 				return;
 			}
 
@@ -578,7 +581,7 @@ namespace pellavel.Module.Public
 				{
 					GVar.SVar.IsDbDr = true;
 					AuditUtils.ZPPUBDBCWCX_Select(zpPUBDBCWCXDR, false);
-					if (zpPUBDBCWCXDR.DataZHMode >= EnumDataZHMode.Mysql)
+					if (zpPUBDBCWCXDR.DataZHMode >= EnumDataZHMode.MysqlZB)
 					{
 						XPCollection<ZPAUDAccountBook> zpAUDAccountBooks = new XPCollection<ZPAUDAccountBook>(((XPObjectSpace)View.ObjectSpace).Session);
 						Dictionary<string, string> zpDicAudAccountBook = new Dictionary<string, string>(StringComparer.Ordinal);
@@ -686,7 +689,7 @@ namespace pellavel.Module.Public
 							}
 							anZPPUBDBCWCXAllBook.ZPAUDAccountBookName = anZPAUDAccountBook.Name;
 							anZPPUBDBCWCXAllBook.ModifiedDate = DQTime;
-							anZPPUBDBCWCXAllBook.SFCZ = EnumXAFYesNo.Is;
+							anZPPUBDBCWCXAllBook.SFCZ = EnumXAFYesNo.Yes;
 							// Each book row is committed as soon as it is updated.
 							os.CommitChanges();
 						}
@@ -694,7 +697,7 @@ namespace pellavel.Module.Public
 
 					// Rows still marked absent are deleted only for projects stored below Mysql;
 					// Mysql projects keep all rows.
-					if (azpPUBDBCWCX.DataZHMode < EnumDataZHMode.Mysql)
+					if (azpPUBDBCWCX.DataZHMode < EnumDataZHMode.MysqlZB)
 					{
 						//删除无数据的账套清单
 						foreach (KeyValuePair<string, ProjectAccountBook> keyBookPair in zpDicAudAccountBook)
@@ -708,7 +711,9 @@ namespace pellavel.Module.Public
 						}
 					}
 					os.CommitChanges();
+					AllBook_os.CommitChanges();
 				}
+				GVar.SVar.IsDbDr = false;
 			}
 
 			// Options not handled above, and lists 2 and 3 after they finish, end here with a

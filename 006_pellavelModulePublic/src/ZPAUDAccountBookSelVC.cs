@@ -46,7 +46,7 @@ namespace pellavel.Module.Public {
             if (!ZPUtilsCore.IsAdmin()) {
                 AuditProject _SrvDBCWCXCurr1 = AuditUtils.GetCurrentProject(null);
                 if ((_SrvDBCWCXCurr1 != null)
-                    && (AuditUtils.Get_SrvDataZHMode(_SrvDBCWCXCurr1) >= EnumMode.ReadWrite)) {
+                    && (AuditUtils.Get_SrvDataZHMode(_SrvDBCWCXCurr1) >= EnumDataZHMode.MysqlZB)) {
                     ZPUtilsCore.ShowErrMsg("你没有操作权限!");
                     return;
                 }

@@ -134,7 +134,7 @@ namespace pellavel.Module.Public
             Object obj = false;
             if (yy == "0")
             {
-                ZPUtilsFun.ZP_GetObject(EnumDll.sys, "YWSJ_CJ", null,false, zu.EntityCompany, out obj);
+                ZPUtilsFun.ZP_GetObject(EnumDll.sys, "YWSJ_CJ", null,false, zu.EntityCompany, ref obj);
             }
             else
             {
@@ -145,7 +145,7 @@ namespace pellavel.Module.Public
                   ZPUtilsCore.ZPShowErrMessage ("只能是网络版才能执行！");
                   return; 
                 }
-                ZPUtilsFun.ZP_GetObject(EnumDll.sys, "YWSJ_CJ", null,true, zu.EntityCompany, out obj);
+                ZPUtilsFun.ZP_GetObject(EnumDll.sys, "YWSJ_CJ", null,true, zu.EntityCompany, ref obj);
             }
 
             if ((bool)obj)

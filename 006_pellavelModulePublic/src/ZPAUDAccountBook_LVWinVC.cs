@@ -69,7 +69,7 @@ namespace pellavel.Module.Public
             {
                 // MySQL-backed projects are handed to a separate move routine, and the SQLite copy
                 // below is not attempted.
-                if (SetCWCXObj.DataZHMode >= ZHMode.Mysql57)
+                if (SetCWCXObj.DataZHMode >= EnumDataZHMode.MysqlZB)
                 {
                     ZPUtilsFun.ZP_GetObject(EnumDll.zp_com10, "Mysql_ZTMove_Pro", CurObj.Oid.ToString(), CurObj.Name, SetCWCXObj);
                     return;
@@ -94,7 +94,7 @@ namespace pellavel.Module.Public
                 string AccountBook_Oids = "'" + CurObj.Oid.ToString() + "'";
 
                 string DRFilePath = ZPUtilsFile.GetDCPath(EnumXAFDCTYPE.JSON, CurObj.Name);
-                ZPUtilsFun.ZP_GetObjectM(zsUtils.EnumDll.zp_com10, "Book_BF", SetCWCXObj, AccountBook_Oids, DRFilePath, CurObj.Name + ".DB", true, false, true, CurObj.Name);
+                ZPUtilsFun.ZP_GetObjectM(EnumDll.zp_com10, "Book_BF", SetCWCXObj, AccountBook_Oids, DRFilePath, CurObj.Name + ".DB", true, false, true, CurObj.Name);
             }
         }
 
@@ -211,7 +211,7 @@ namespace pellavel.Module.Public
 
             // For MySQL projects only the financial-data restore takes this path. A work-record
             // restore still goes through the JSON import below.
-            if (SetCWCXObj.DataZHMode >= ZHMode.Mysql57)
+            if (SetCWCXObj.DataZHMode >= EnumDataZHMode.MysqlZB)
             {
                 if (typeStr.Equals("ZTSJHF"))
                 {        
@@ -265,7 +265,7 @@ namespace pellavel.Module.Public
             AuditProject SetCWCXObj = AuditUtils.GetCurrentProject(null);
             // The EY export reads the project's SQLite file directly, so MySQL-backed projects are
             // refused.
-            if (SetCWCXObj.DataZHMode >= ZHMode.Mysql57)
+            if (SetCWCXObj.DataZHMode >= EnumDataZHMode.MysqlZB)
             {
                 ZPUtilsCore.ZPShowErrMessage("EY 工具只支持项目数据存放为Sqlite文件！");
                 return;

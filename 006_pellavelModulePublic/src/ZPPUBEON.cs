@@ -65,6 +65,7 @@ namespace pellavel.Module.Public
 
     public enum EnumAudRYXZ
     {
+        零时组 = 11,
         Nature0 = 0,
         Nature1 = 1,
         Nature2 = 2,

@@ -171,7 +171,7 @@ namespace pellavel.Module.Public
                 ZPPUBParaUser impZPPUBParaUser = objectSpace.GetObjectByKey<ZPPUBParaUser>(GVar.SVar.CurrentZPPUBParaUserOid);
                 impZPPUBParaUser.ZPPUBDBCWCXOid = GVar.SVar.CurrentZPPUBDBCWCXOid.ToString();
                 impZPPUBParaUser.ZPAUDAccountBookOid = "";
-                impZPPUBParaUser.LastCZMode = EnumXAFLastCZMode.Nothing;
+                impZPPUBParaUser.LastCZMode = EnumXAFLastCZMode.None;
                 impZPPUBParaUser.LastSelOid = String.Empty;
                 impZPPUBParaUser.Save();
                 objectSpace.CommitChanges();

@@ -193,6 +193,7 @@ namespace pellavel.Module.Public
                 // Broadcasts to all modules that the data source changed so each reloads its own
                 // cached state; it must come last, after the globals are refreshed.
                 ZPUtilsFun.RunFunAll("773e914e-ed55-40e4-9d79-3d5b353f1a3e"); //所有模块设置数据库变动，各自刷新自已的typeouped
+                return true;
             }
             else if (funID == "AutoLJ_CWbook")
             {
@@ -232,10 +233,10 @@ namespace pellavel.Module.Public
             }
             else if (funID == "BookTest")
             {
-                // When the book test passes, this branch falls through and the method returns
-                // false.
+                // The request is answered as handled whether the book test passes or not.
                 if (!ZPUtilsSelZT.ZPAUDAccountBookTest(""))
                     return true;
+                return true;
             }
             else if (funID == "CWXM_SrvDbType")
             {
@@ -403,17 +404,17 @@ namespace pellavel.Module.Public
 
                 //写选择项目
                 IObjectSpace os = Application.CreateObjectSpace();
-                // The lookup key is the user key with the operation name appended, but a new
-                // record stores only the user key, so a record created here is not found by this
-                // criteria on a later call.
+                // The lookup key is the user key with the operation name appended, and a new
+                // record stores the same key and is saved, so a later call finds it.
                 string cri = "UserOid='" + GVar.SVar.UserMACBS + JSPTCZ.ToString() + "'";
                 ZPPUB_JSPTJH_Sel curJSPT = os.FindObject<ZPPUB_JSPTJH_Sel>(CriteriaOperator.Parse(cri));
                 if (curJSPT == null)
                 {
                     curJSPT = os.CreateObject<ZPPUB_JSPTJH_Sel>();
-                    curJSPT.UserOid = GVar.SVar.UserMACBS;
+                    curJSPT.UserOid = GVar.SVar.UserMACBS + JSPTCZ.ToString();
                 }
                 curJSPT.JSPTCZ = JSPTCZ;
+                os.CommitChanges();
                 result1 = ZPUtils_JSPT_XMDR.ZPPUBDBCWCX_DR_XML(curJSPT, false, false);
 
                 return true;
@@ -841,10 +842,10 @@ namespace pellavel.Module.Public
                             {
                                 if (t.CreateUser != null && t.AudRYXZ == myZPPUBCWCXTeam.AudRYXZ)
                                 {
-                                    // Keys are added as Guid here but the current user as a
-                                    // string, so the IndexOf check below does not match these
-                                    // entries and the current user may be listed twice.
-                                    curUS.Add(t.CreateUser.Oid);
+                                    // Keys are added as text, like the current user's, so the
+                                    // IndexOf check below keeps the current user from being
+                                    // listed twice.
+                                    curUS.Add(t.CreateUser.Oid.ToString());
                                 }
                             }
                             if (curUS.IndexOf(SecuritySystem.CurrentUserId.ToString()) < 0)

@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using DevExpress.Xpo;
 
@@ -12,10 +13,16 @@ namespace pellavel.Module
     {
         private string _Name;
         private ZPPUBSubjectTPLMaster _ZPPUBSubjectTPLMaster;
+        private Guid _ZPPUBZLFXQJTPLMaster;
+        private Guid _ZPPUBZNCZTPLMaster;
         public ZPPUBMBGroup(Session session) : base(session) { }
 
         public string Name { get { return _Name; } set { SetPropertyValue<string>("Name", ref _Name, value); } }
         [System.ComponentModel.DisplayName("对应科目对照模版")]
         public ZPPUBSubjectTPLMaster ZPPUBSubjectTPLMaster { get { return _ZPPUBSubjectTPLMaster; } set { SetPropertyValue<ZPPUBSubjectTPLMaster>("ZPPUBSubjectTPLMaster", ref _ZPPUBSubjectTPLMaster, value); } }
+        [System.ComponentModel.DisplayName("账龄分析区间模版")]
+        public Guid ZPPUBZLFXQJTPLMaster { get { return _ZPPUBZLFXQJTPLMaster; } set { SetPropertyValue<Guid>("ZPPUBZLFXQJTPLMaster", ref _ZPPUBZLFXQJTPLMaster, value); } }
+        [System.ComponentModel.DisplayName("智能查账模版")]
+        public Guid ZPPUBZNCZTPLMaster { get { return _ZPPUBZNCZTPLMaster; } set { SetPropertyValue<Guid>("ZPPUBZNCZTPLMaster", ref _ZPPUBZNCZTPLMaster, value); } }
     }
 }

@@ -12,6 +12,23 @@ namespace pellavel.Module
         audDG,
         audHB,
         winBS,
-        资金结算
+        资金结算,
+        Ave,
+        Remote,
+        SQLite_BJ_DR,
+        ZPDLLsetup,
+        ZPFun_SvrCore1,
+        audFZLWJL,
+        audGZT,
+        audMB,
+        audTZ,
+        audYW,
+        audZT,
+        pub,
+        sys,
+        zaud,
+        zp_com10,
+        zpaud,
+        分系统_账套相关模块
     }
 }

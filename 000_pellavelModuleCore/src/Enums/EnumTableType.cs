@@ -3,6 +3,8 @@ namespace pellavel.Module
     /// <summary>Table category of a class.</summary>
     public enum EnumTableType
     {
-        PubAudFZ = 0
+        PubAudFZ = 0,
+        /// <summary>Account-book data: kept in the data store of the current project.</summary>
+        AudZTDB = 1
     }
 }

@@ -11,10 +11,16 @@ namespace pellavel.Module
     {
         /// <summary>
         /// Shows a list of objects of the type that fit the criteria, in the list view with the given
-        /// id (the type's default list when empty); a popup window is modal.
+        /// id (the type's default list when empty); a popup window is modal. A type that is not part
+        /// of this program (null) opens nothing, and the user is told.
         /// </summary>
         public static void ShowListObject(IObjectSpace os, Type type, string listViewId, string criteria, bool popupWin, bool newWin)
         {
+            if (type == null)
+            {
+                ZPUtilsCore.ZPShowErrMessage("此功能的数据不在本程序中");
+                return;
+            }
             XafApplication app = ZpmainRemoteClient.ZPApplication;
             if (os == null)
             {
@@ -32,6 +38,68 @@ namespace pellavel.Module
             ShowViewParameters svp = new ShowViewParameters(app.CreateListView(listViewId, cs, true));
             svp.TargetWindow = popupWin ? TargetWindow.NewModalWindow : TargetWindow.NewWindow;
             app.ShowViewStrategy.ShowView(svp, new ShowViewSource(null, null));
+        }
+
+        /// <summary>Shows all objects of the type in its default list, in a new window.</summary>
+        public static void ShowListObject(Type type)
+        {
+            ShowListObject(null, type, "", "", false, true);
+        }
+
+        /// <summary>Shows all objects of the type in the given list view, in a new window.</summary>
+        public static void ShowListObject(IObjectSpace os, Type type, string listViewId)
+        {
+            ShowListObject(os, type, listViewId, "", false, true);
+        }
+
+        /// <summary>Shows the objects of the type that fit the criteria in the given list view, in a new window.</summary>
+        public static void ShowListObject(IObjectSpace os, Type type, string listViewId, string criteria)
+        {
+            ShowListObject(os, type, listViewId, criteria, false, true);
+        }
+
+        /// <summary>Shows an object (read again in a new object space) in its detail view, in a new window.</summary>
+        public static void ShowObject(object obj, EnumXAFWin win)
+        {
+            if (obj == null)
+            {
+                return;
+            }
+            XafApplication app = ZpmainRemoteClient.ZPApplication;
+            IObjectSpace os = app.CreateObjectSpace();
+            ShowViewParameters svp = new ShowViewParameters(app.CreateDetailView(os, os.GetObject(obj)));
+            svp.TargetWindow = TargetWindow.NewWindow;
+            app.ShowViewStrategy.ShowView(svp, new ShowViewSource(null, null));
+        }
+
+        /// <summary>Makes the view of the parameters a popup: a modal window with OK and Cancel that saves on OK.</summary>
+        public static void ZPPopupDVView(ShowViewParameters svp)
+        {
+            svp.TargetWindow = TargetWindow.NewModalWindow;
+            svp.Context = TemplateContext.PopupWindow;
+            DialogController dc = new DialogController();
+            ZPUtilsCore.SetDialogController(dc);
+            svp.Controllers.Add(dc);
+        }
+
+        /// <summary>True on a standalone install: the server's files are on this machine.</summary>
+        public static bool Test_OnlyAlone()
+        {
+            return ZpmainRemoteClient.ConnectChanel <= EnumConnectChanel.无;
+        }
+
+        /// <summary>
+        /// True, after telling the user, when the installation's licence does not grant the function
+        /// of the given number: it grants none, as it is not registered.
+        /// </summary>
+        public static bool ZPTestXAFZCSQ(int funNo)
+        {
+            if (ZPUtilsCore.ZPGetSubString(ZPUtilsSelfW.SysSQM, funNo, 1) == "1" && !ZPUtilsCore.ZPTestZCSQ())
+            {
+                return false;
+            }
+            ZPUtilsCore.ShowErrMsg(ZPUtilsCore.ZPGetEnumXXX(EnumXXX.ZK004));
+            return true;
         }
     }
 }

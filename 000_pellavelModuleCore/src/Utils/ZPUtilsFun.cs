@@ -18,6 +18,10 @@ namespace pellavel.Module
             { EnumDll._104, "zperpaudoffModule" },
             { EnumDll.audDG, "zperpaudoffModule" },
             { EnumDll.资金结算, "zperpaudFZModule" },
+            { EnumDll.zaud, "zperpaudZTModule" },
+            { EnumDll.audZT, "zperpaudZTModule" },
+            { EnumDll.audTZ, "zperpaudSJJYModule" },
+            { EnumDll.audGZT, "zperpaudBBModule" },
         };
 
         public static ModuleBase FindModule(EnumDll dll)
@@ -43,6 +47,55 @@ namespace pellavel.Module
         {
             ModuleBase m = FindModule(dll);
             return m != null && m.ZP_GetObject(funID, para1, para2, para3, para4, para5, ref result1, ref result2, ref result3, ref result4, ref result5);
+        }
+
+        public static bool ZP_GetObject(EnumDll dll, string funID)
+        {
+            return ZP_GetObject(dll, funID, null, null, null, null);
+        }
+
+        public static bool ZP_GetObject(EnumDll dll, string funID, ref object result1)
+        {
+            object r2 = null, r3 = null, r4 = null, r5 = null;
+            return ZP_GetObject(dll, funID, null, null, null, null, null, ref result1, ref r2, ref r3, ref r4, ref r5);
+        }
+
+        public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2, object para3)
+        {
+            return ZP_GetObject(dll, funID, para1, para2, para3, null);
+        }
+
+        public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2, object para3, ref object result1)
+        {
+            object r2 = null, r3 = null, r4 = null, r5 = null;
+            return ZP_GetObject(dll, funID, para1, para2, para3, null, null, ref result1, ref r2, ref r3, ref r4, ref r5);
+        }
+
+        public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2, object para3, object para4, ref object result1)
+        {
+            object r2 = null, r3 = null, r4 = null, r5 = null;
+            return ZP_GetObject(dll, funID, para1, para2, para3, para4, null, ref result1, ref r2, ref r3, ref r4, ref r5);
+        }
+
+        public static bool ZP_GetObjectM(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5, object para6,
+            object para7, object para8, ref object result1, ref object result2, ref object result3, ref object result4,
+            ref object result5, ref object result6, ref object result7, ref object result8)
+        {
+            ModuleBase m = FindModule(dll);
+            return m != null && m.ZP_GetObjectM(funID, para1, para2, para3, para4, para5, para6, para7, para8,
+                ref result1, ref result2, ref result3, ref result4, ref result5, ref result6, ref result7, ref result8);
+        }
+
+        public static bool ZP_GetObjectM(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5, object para6,
+            object para7, object para8)
+        {
+            object r1 = null, r2 = null, r3 = null, r4 = null, r5 = null, r6 = null, r7 = null, r8 = null;
+            return ZP_GetObjectM(dll, funID, para1, para2, para3, para4, para5, para6, para7, para8, ref r1, ref r2, ref r3, ref r4, ref r5, ref r6, ref r7, ref r8);
+        }
+
+        public static bool ZP_GetObjectM(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5, object para6)
+        {
+            return ZP_GetObjectM(dll, funID, para1, para2, para3, para4, para5, para6, null, null);
         }
 
         public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2, object para3, object para4)

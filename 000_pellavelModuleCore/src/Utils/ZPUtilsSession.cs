@@ -1,5 +1,6 @@
 using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp;
+using DevExpress.ExpressApp.Xpo;
 using DevExpress.Xpo;
 
 namespace pellavel.Module
@@ -18,6 +19,12 @@ namespace pellavel.Module
             ListView lv = (ListView)view;
             CriteriaOperator all = CriteriaOperator.And(new CriteriaOperator[] { CriteriaOperator.And(lv.CollectionSource.Criteria.Values), criteria });
             return new XPCollection(session, lv.ObjectTypeInfo.Type, all);
+        }
+
+        /// <summary>All the objects that a list view shows, in the view's own session.</summary>
+        public static XPCollection GetViewXPCollection(ListView view)
+        {
+            return XPCollectionNewSession(((XPObjectSpace)view.ObjectSpace).Session, view, null);
         }
     }
 }

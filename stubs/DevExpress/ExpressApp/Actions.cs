@@ -72,7 +72,7 @@ namespace DevExpress.ExpressApp.Actions
         public Nesting TargetViewNesting { get; set; } = Nesting.Any;
         public Type TypeOfView { get; set; }
         public object Tag { get; set; }
-        public System.Windows.Forms.Keys Shortcut { get; set; }
+        public string Shortcut { get; set; }
         public ActionItemPaintStyle PaintStyle { get; set; }
         public SelectionDependencyType SelectionDependencyType { get; set; }
         public ActionMeaning ActionMeaning { get; set; }

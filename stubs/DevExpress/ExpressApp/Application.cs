@@ -74,6 +74,9 @@ namespace DevExpress.ExpressApp
         readonly XafApplication application;
         internal ShowViewStrategyBase(XafApplication application) { this.application = application; }
 
+        /// <summary>The windows the application has open.</summary>
+        public IList<Window> Windows { get { return Shell.Windows; } }
+
         public void ShowView(ShowViewParameters parameters, ShowViewSource showViewSource)
         {
             if (parameters?.CreatedView == null) return;

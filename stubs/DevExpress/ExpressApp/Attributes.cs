@@ -82,6 +82,10 @@ namespace DevExpress.Persistent.Base
 namespace DevExpress.ExpressApp.Templates
 {
     public enum ActionItemPaintStyle { Default, Caption, Image, CaptionAndImage }
+}
+
+namespace DevExpress.ExpressApp
+{
     public enum TemplateContext { View, PopupWindow, ApplicationWindow, LookupWindow, LookupControl }
 }
 

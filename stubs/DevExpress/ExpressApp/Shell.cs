@@ -83,8 +83,17 @@ namespace DevExpress.ExpressApp
         static Type FindType(XafApplication app, string name)
         {
             return app.ExportedTypes.FirstOrDefault(t => t.Name == name || t.FullName == name)
+                ?? app.ExportedTypes.FirstOrDefault(t => ViewIdName(t) == name)
                 ?? AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
                     .FirstOrDefault(t => (t.Name == name || t.FullName == name) && DevExpress.Xpo.ClassInfoCache.IsPersistentType(t));
+        }
+
+        /// <summary>The name that view ids of a class start with: the table name the class is kept
+        /// under ([Persistent("...")] on the class), else the class name.</summary>
+        public static string ViewIdName(Type type)
+        {
+            var p = (DevExpress.Xpo.PersistentAttribute)Attribute.GetCustomAttribute(type, typeof(DevExpress.Xpo.PersistentAttribute), false);
+            return p != null && !string.IsNullOrEmpty(p.MapTo) ? p.MapTo : type.Name;
         }
 
         public static void Run(XafApplication app)
@@ -122,7 +131,12 @@ namespace DevExpress.ExpressApp
                     {
                         Type t = FindType(Application, rest) ?? throw new ArgumentException("no type " + rest);
                         IObjectSpace os = Application.CreateObjectSpace();
-                        ShowNew(Application.CreateDetailView(os, os.CreateObject(t)));
+                        object obj = os.CreateObject(t);
+                        // New from a list: the modules fill the new object's defaults for that list.
+                        if (view is ListView)
+                            foreach (ModuleBase m in Application.Modules)
+                                if (m.ZPViewObjCreate(t, view.Id, obj)) break;
+                        ShowNew(Application.CreateDetailView(os, obj));
                         break;
                     }
                 case "set": Set(view, rest); break;

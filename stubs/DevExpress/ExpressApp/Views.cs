@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp.DC;
+using DevExpress.ExpressApp.Editors;
 using DevExpress.ExpressApp.Model;
 using DevExpress.ExpressApp.Utils;
 
@@ -13,10 +14,9 @@ namespace DevExpress.ExpressApp
 {
     public enum ViewType { Any, ListView, DetailView, DashboardView }
     public enum Nesting { Any, Root, Nested }
-    public enum ViewEditMode { View, Edit }
 
     /// <summary>The model node of a view: the values the code reads and writes by name.</summary>
-    public class ModelNode
+    public class ModelNode : IModelObjectView
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
         public string Id { get; set; }
@@ -90,11 +90,11 @@ namespace DevExpress.ExpressApp
         }
     }
 
-    public class ListPropertyEditor
+    public class ListPropertyEditor : ViewItem
     {
         readonly DetailView owner;
         readonly IMemberInfo member;
-        internal ListPropertyEditor(DetailView owner, IMemberInfo member) { this.owner = owner; this.member = member; }
+        internal ListPropertyEditor(DetailView owner, IMemberInfo member) : base(owner) { this.owner = owner; this.member = member; }
         public string PropertyName { get { return member.Name; } }
         public string Caption { get { return member.DisplayName; } }
         public Frame Frame { get; private set; }
@@ -104,8 +104,9 @@ namespace DevExpress.ExpressApp
         internal void Create(XafApplication app)
         {
             var source = new PropertyCollectionSource(owner.ObjectSpace, owner.CurrentObject, member);
-            var view = new ListView(member.ListElementType.Name + "_ListView", source, false);
-            Frame = new Frame(app, TemplateContextKind.Nested);
+            // A nested list's id is <owner>_<member>_ListView, the owner named as in view ids.
+            var view = new ListView(Shell.ViewIdName(owner.ObjectTypeInfo.Type) + "_" + member.Name + "_ListView", source, false);
+            Frame = new NestedFrame(app, TemplateContextKind.Nested, this);
             Frame.SetView(view);
             ControlCreated?.Invoke(this, EventArgs.Empty);
         }
@@ -184,6 +185,7 @@ namespace DevExpress.ExpressApp
         public CollectionSourceBase CollectionSource { get; }
         public ListEditor Editor { get; private set; }
         public IList Objects { get { return CollectionSource.List; } }
+        public event EventHandler ProcessSelectedItem;
         public override IList SelectedObjects { get { return selected; } }
         public void Select(IList objects) { selected = objects; CurrentObject = objects.Count > 0 ? objects[0] : null; }
         protected override void OnCreateControls() { Editor = new ListEditor(this); }

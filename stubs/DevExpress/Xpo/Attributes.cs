@@ -7,7 +7,9 @@ namespace DevExpress.Xpo
     public sealed class PersistentAttribute : Attribute
     {
         public PersistentAttribute() { }
-        public PersistentAttribute(string mapTo) { }
+        public PersistentAttribute(string mapTo) { MapTo = mapTo; }
+        /// <summary>The table (or column) name the class (or member) is kept under.</summary>
+        public string MapTo { get; }
     }
 
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Class)]

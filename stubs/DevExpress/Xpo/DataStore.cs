@@ -28,6 +28,17 @@ namespace DevExpress.Xpo
         public SimpleDataLayer(string connectionString) { Store = ObjectStore.For(connectionString); }
         public string ConnectionString => Store.ConnectionString;
         public void Dispose() { }
+
+        /// <summary>Sends the objects of some classes to another data layer, as a data store proxy
+        /// does with their tables: the answer for a class is that layer, or null for this one. It is
+        /// asked each time a class's objects are read or written.</summary>
+        public Func<Type, IDataLayer> ClassDataLayer { get; set; }
+
+        internal ObjectStore StoreOf(Type type)
+        {
+            var other = ClassDataLayer == null ? null : ClassDataLayer(type) as SimpleDataLayer;
+            return other != null && other != this ? other.Store : Store;
+        }
     }
 
     public class ThreadSafeDataLayer : SimpleDataLayer
@@ -78,8 +89,11 @@ namespace DevExpress.Xpo
         {
             lock (stores)
             {
+                // Connection strings that name the same file share its store.
+                string file = FileOf(connectionString ?? "");
+                string id = file != null ? "file:" + Path.GetFullPath(file) : connectionString ?? "";
                 ObjectStore s;
-                if (!stores.TryGetValue(connectionString ?? "", out s)) stores[connectionString ?? ""] = s = new ObjectStore(connectionString ?? "");
+                if (!stores.TryGetValue(id, out s)) stores[id] = s = new ObjectStore(connectionString ?? "");
                 return s;
             }
         }
@@ -101,7 +115,8 @@ namespace DevExpress.Xpo
             if (file == null) file = cs.IndexOf('=') < 0 ? cs : null;
             if (string.IsNullOrEmpty(file) || file == ":memory:") return null;
             file = file.Replace('\\', Path.DirectorySeparatorChar);
-            return file.EndsWith(".xml", StringComparison.OrdinalIgnoreCase) ? file : file + ".xml";
+            // A file with an extension is the store file itself; a bare name gets ".xml".
+            return Path.HasExtension(file) ? file : file + ".xml";
         }
 
         public IEnumerable<string> TypeNames { get { return rows.Keys.ToList(); } }

@@ -26,6 +26,7 @@ namespace DevExpress.Xpo
 
         public IDataLayer DataLayer { get; }
         internal ObjectStore Store { get { return ((SimpleDataLayer)DataLayer).Store; } }
+        internal ObjectStore StoreOf(Type type) { return ((SimpleDataLayer)DataLayer).StoreOf(type); }
         public bool IsObjectsLoading { get; private set; }
         public bool InTransaction { get; private set; }
         public XPDictionary Dictionary { get { return dictionary ?? (dictionary = new XPDictionary()); } }
@@ -60,8 +61,8 @@ namespace DevExpress.Xpo
             if (key == null) throw new InvalidOperationException("No key member on " + obj.GetType().FullName);
             object v = key.GetValue(obj, null);
             if (v is Guid && (Guid)v == Guid.Empty) key.SetValue(obj, Guid.NewGuid(), null);
-            else if (v is int && (int)v == 0) key.SetValue(obj, ++Store.LastIntKey, null);
-            else if (v is int && (int)v > Store.LastIntKey) Store.LastIntKey = (int)v;
+            else if (v is int && (int)v == 0) key.SetValue(obj, ++StoreOf(obj.GetType()).LastIntKey, null);
+            else if (v is int && (int)v > StoreOf(obj.GetType()).LastIntKey) StoreOf(obj.GetType()).LastIntKey = (int)v;
         }
 
         static string Id(Type t, object key) { return t.FullName + "|" + ObjectStore.KeyText(key); }
@@ -113,7 +114,10 @@ namespace DevExpress.Xpo
             return v;
         }
 
-        IEnumerable<Type> StoredTypes(Type t) { return ClassInfoCache.ConcreteTypes(t, Store.TypeNames); }
+        IEnumerable<Type> StoredTypes(Type t)
+        {
+            return ClassInfoCache.ConcreteTypes(t, Store.TypeNames.Union(StoreOf(t).TypeNames)).Where(c => StoreOf(c).TypeNames.Contains(c.FullName));
+        }
 
         public object GetObjectByKey(Type type, object key)
         {
@@ -128,7 +132,7 @@ namespace DevExpress.Xpo
                 string text = ObjectStore.KeyText(k);
                 PersistentBase obj;
                 if (identity.TryGetValue(t.FullName + "|" + text, out obj)) return obj;
-                var row = Store.Row(t.FullName, text);
+                var row = StoreOf(t).Row(t.FullName, text);
                 if (row != null) return Materialize(t, text, row);
             }
             return null;
@@ -149,7 +153,7 @@ namespace DevExpress.Xpo
         {
             var all = new List<object>();
             foreach (Type t in StoredTypes(type))
-                foreach (var r in Store.Rows(t.FullName))
+                foreach (var r in StoreOf(t).Rows(t.FullName))
                     all.Add(Materialize(t, r.Key, r.Value));
             foreach (PersistentBase o in created) if (type.IsInstanceOfType(o) && !all.Contains(o)) all.Add(o);
             var eval = new ExpressionEvaluator(criteria);
@@ -243,8 +247,10 @@ namespace DevExpress.Xpo
             foreach (PersistentBase o in saving) EnsureKey(o);
             foreach (PersistentBase o in saving)
             {
+                // A class marked [NonPersistent] itself has no table: its objects are not written.
+                if (o.GetType().IsDefined(typeof(NonPersistentAttribute), false)) { created.Remove(o); changed.Remove(o); continue; }
                 string text = ObjectStore.KeyText(KeyOf(o));
-                Store.Write(o.GetType().FullName, text, RowOf(o));
+                StoreOf(o.GetType()).Write(o.GetType().FullName, text, RowOf(o));
                 identity[o.GetType().FullName + "|" + text] = o;
                 created.Remove(o);
                 changed.Remove(o);
@@ -254,14 +260,14 @@ namespace DevExpress.Xpo
                 object key = KeyOf(o);
                 if (!created.Remove(o) && key != null)
                 {
-                    Store.Remove(o.GetType().FullName, ObjectStore.KeyText(key));
+                    StoreOf(o.GetType()).Remove(o.GetType().FullName, ObjectStore.KeyText(key));
                     identity.Remove(Id(o.GetType(), key));
                 }
                 deleted.Remove(o);
                 changed.Remove(o);
                 o.OnDeleted();
             }
-            Store.Save();
+            foreach (ObjectStore st in saving.Concat(toDelete).Select(o => StoreOf(o.GetType())).Concat(new[] { Store }).Distinct()) st.Save();
             foreach (PersistentBase o in saving) o.OnSaved();
         }
 
@@ -302,7 +308,7 @@ namespace DevExpress.Xpo
         {
             var p = (PersistentBase)obj;
             object key = KeyOf(p);
-            var row = key == null ? null : Store.Row(p.GetType().FullName, ObjectStore.KeyText(key));
+            var row = key == null ? null : StoreOf(p.GetType()).Row(p.GetType().FullName, ObjectStore.KeyText(key));
             if (row != null) Apply(p, row);
             changed.Remove(p);
         }
@@ -314,7 +320,7 @@ namespace DevExpress.Xpo
             foreach (var kv in identity.ToList())
             {
                 object key = KeyOf(kv.Value);
-                var row = Store.Row(kv.Value.GetType().FullName, ObjectStore.KeyText(key));
+                var row = StoreOf(kv.Value.GetType()).Row(kv.Value.GetType().FullName, ObjectStore.KeyText(key));
                 if (row == null) { identity.Remove(kv.Key); kv.Value.IsDeleted = true; }
                 else Apply(kv.Value, row);
             }

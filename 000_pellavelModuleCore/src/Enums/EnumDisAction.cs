@@ -1,0 +1,8 @@
+namespace pellavel.Module
+{
+    /// <summary>Which actions a user is shown.</summary>
+    public enum EnumDisAction
+    {
+        Management = 1
+    }
+}

@@ -1,0 +1,8 @@
+namespace pellavel.Module
+{
+    /// <summary>How a sequence number restarts.</summary>
+    public enum EnumXAFSeqMode
+    {
+        Month = 1
+    }
+}

@@ -1,0 +1,9 @@
+namespace pellavel.Module
+{
+    /// <summary>Yes/no.</summary>
+    public enum EnumXAFYesNo
+    {
+        No = 0,
+        Yes = 1
+    }
+}

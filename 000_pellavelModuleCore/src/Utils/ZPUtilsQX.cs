@@ -1,0 +1,12 @@
+namespace pellavel.Module
+{
+    /// <summary>Rights given by roles.</summary>
+    public static class ZPUtilsQX
+    {
+        /// <summary>The approval level the current user's roles give. Users hold no roles in this program: none.</summary>
+        public static AccessLevel Get_SHQ_Role()
+        {
+            return AccessLevel.NoLaunch;
+        }
+    }
+}

@@ -1,0 +1,149 @@
+using System;
+using System.Linq;
+using DevExpress.Data.Filtering;
+using DevExpress.ExpressApp;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
+using pellavel.Module;
+using pellavel.Module.Public;
+using Xunit;
+
+namespace Audit.Tests
+{
+    /// <summary>The jobs of the notes module (001), run as the program joins them.</summary>
+    public class NotesTests
+    {
+        static ZPPUBFZTPLitem Item(IObjectSpace os, string code, ZPPUBFZTPLitem parent)
+        {
+            var i = os.CreateObject<ZPPUBFZTPLitem>();
+            i.Code = code;
+            i.Name = "项目" + code;
+            i.Parent = parent;
+            return i;
+        }
+
+        static ZPPUBAUDFZ Note(IObjectSpace os, Guid period, ZPPUBFZTPLitem item, string text)
+        {
+            var n = os.CreateObject<ZPPUBAUDFZ>();
+            n.ZPPUBAUDZJBB_SearchClass = period;
+            n.ZPPUBFZTPLitem = item;
+            if (text != null)
+            {
+                var row = os.CreateObject<ZPPUBAUDFZThree>();
+                row.ZPPUBAUDFZ = n;
+                row.S1 = text;
+            }
+            return n;
+        }
+
+        [Fact]
+        public void F1_NoteListOfAPeriodOpensByItsOid()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            Guid period = Guid.NewGuid();
+            ZPPUBFZTPLitem item = Item(os, "01", null);
+            Note(os, period, item, null);
+            Note(os, period, Item(os, "02", null), null);
+            Note(os, Guid.NewGuid(), item, null);
+            os.CommitChanges();
+
+            Assert.True(ZPUtilsFun.ZP_GetObject(EnumDll.资金结算, "Dis_ZPPUBAUDFZ", period));
+
+            var lv = (ListView)Shell.Current.View;
+            Assert.Equal("ZPPUBAUDFZ_ListView_BN", lv.Id);
+            Assert.Equal(2, lv.Objects.Count);
+            Assert.Contains(Shell.Current.ActiveActions, a => a.Id == "ZPPUBAUDFZ_SCXH_SimpleAction");
+        }
+
+        [Fact]
+        public void F5_NumberingByCodeLevelCreatesHeadingsAndNumbersIncludedNotes()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            Guid period = Guid.NewGuid();
+            ZPPUBFZTPLitem top = Item(os, "01", null);
+            ZPPUBFZTPLitem mid = Item(os, "0101", top);
+            Note(os, period, Item(os, "010101", mid), "a");
+            Note(os, period, Item(os, "010102", mid), "b");
+            Note(os, period, Item(os, "0102", top), "c");
+            Note(os, period, Item(os, "0103", top), null);
+            os.CommitChanges();
+            ZPUtilsFun.ZP_GetObject(EnumDll.资金结算, "Dis_ZPPUBAUDFZ", period);
+
+            string output = t.Run("select 1", "do ZPPUBAUDFZ_SCXH_SimpleAction");
+
+            Assert.Contains("done ZPPUBAUDFZ_SCXH_SimpleAction", output);
+            var numbers = t.NewObjectSpace().GetObjects<ZPPUBAUDFZ>().ToDictionary(n => n.Code, n => n);
+            Assert.Equal(6, numbers.Count);
+            Assert.Equal("(一)", numbers["01"].FZXH);
+            Assert.Equal("(1)", numbers["0101"].FZXH);
+            Assert.Equal("1)", numbers["010101"].FZXH);
+            Assert.Equal("2)", numbers["010102"].FZXH);
+            Assert.Equal("(2)", numbers["0102"].FZXH);
+            Assert.Equal(EnumAudFZRDG.YES, numbers["0101"].AudFZRDG);
+            Assert.Equal(EnumAudFZRDG.NO, numbers["0103"].AudFZRDG);
+        }
+
+        [Fact]
+        public void F8_RowEditsRecountTheNoteUnlessImporting()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            ZPPUBAUDFZ note = Note(os, Guid.NewGuid(), Item(os, "01", null), null);
+            var row = os.CreateObject<ZPPUBAUDFZThree>();
+            row.ZPPUBAUDFZ = note;
+            Assert.Equal(0, note.ItemsCount);
+            Assert.Equal(EnumAudFZRDG.NO, note.AudFZRDG);
+
+            row.J3 = 12.5m;
+            Assert.Equal(1, note.ItemsCount);
+            Assert.Equal(EnumAudFZRDG.YES, note.AudFZRDG);
+
+            GVar.SVar.IsDbDr = true;
+            var second = os.CreateObject<ZPPUBAUDFZThree>();
+            second.ZPPUBAUDFZ = note;
+            second.S2 = "x";
+            Assert.Equal(1, note.ItemsCount);
+            GVar.SVar.IsDbDr = false;
+
+            note.AudFZRDG = EnumAudFZRDG.TSY;
+            row.J3 = 0;
+            Assert.Equal(1, note.ItemsCount);
+            second.S2 = "";
+            Assert.Equal(0, note.ItemsCount);
+            Assert.Equal(EnumAudFZRDG.NO, note.AudFZRDG);
+        }
+
+        [Fact]
+        public void F9_BodyRowColumnsFollowTheNoteTemplate()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            ZPPUBFZTPLitem item = Item(os, "01", null);
+            foreach (var c in new[] { Tuple.Create(3, EnumFZColType.其他, "金额"), Tuple.Create(2, EnumFZColType.BQAMT, "本期"), Tuple.Create(3, EnumFZColType.其他, "重复"), Tuple.Create(41, EnumFZColType.其他, "越界") })
+            {
+                var col = os.CreateObject<ZPPUBFZTPLThree>();
+                col.ZPPUBFZTPLitem = item;
+                col.ExcelCol = c.Item1;
+                col.FZColType = c.Item2;
+                col.Name = c.Item3;
+            }
+            ZPPUBAUDFZ note = Note(os, Guid.NewGuid(), item, "x");
+            os.CommitChanges();
+
+            t.Run("open ZPPUBAUDFZ_DetailView Oid='" + note.Oid + "'");
+
+            var nested = ((DetailView)Shell.Current.View).Items.Single(i => i.PropertyName == "ZPPUBAUDFZThrees").ListView;
+            var grid = (GridView)((DevExpress.XtraGrid.GridControl)nested.Editor.Control).FocusedView;
+            GridColumn s1 = grid.Columns["S1"], j2 = grid.Columns["J2"], j1 = grid.Columns["J1"];
+            Assert.True(s1.Visible && s1.Caption == "本期" && s1.VisibleIndex == 3);
+            Assert.Equal(DevExpress.Data.SummaryItemType.None, s1.SummaryItem.SummaryType);
+            Assert.True(j2.Visible && j2.Caption == "金额" && j2.VisibleIndex == 4);
+            Assert.Equal(DevExpress.Data.SummaryItemType.Sum, j2.SummaryItem.SummaryType);
+            Assert.False(j1.Visible);
+            Assert.False(grid.Columns["J40"].Visible);
+            Assert.True(grid.Columns["Name"].Visible);
+        }
+    }
+}
