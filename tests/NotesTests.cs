@@ -107,11 +107,12 @@ namespace Audit.Tests
             Assert.Equal(1, note.ItemsCount);
             GVar.SVar.IsDbDr = false;
 
-            note.AudFZRDG = EnumAudFZRDG.TSY;
             row.J3 = 0;
             Assert.Equal(1, note.ItemsCount);
             second.S2 = "";
             Assert.Equal(0, note.ItemsCount);
+            Assert.Equal(EnumAudFZRDG.YES, note.AudFZRDG);
+            note.AudFZRDG = EnumAudFZRDG.TSY;
             Assert.Equal(EnumAudFZRDG.NO, note.AudFZRDG);
         }
 

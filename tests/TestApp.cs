@@ -29,7 +29,7 @@ namespace Audit.Tests
         public IObjectSpace NewObjectSpace() { return App.CreateObjectSpace(); }
 
         /// <summary>Runs shell commands; answers to Yes/No questions are read from the given input.</summary>
-        public string Run(string answers, params string[] lines)
+        public string RunAnswering(string answers, params string[] lines)
         {
             Shell.In = new StringReader(answers ?? "");
             int start = output.GetStringBuilder().Length;
@@ -37,6 +37,6 @@ namespace Audit.Tests
             return output.ToString().Substring(start);
         }
 
-        public string Run(params string[] lines) { return Run("", lines); }
+        public string Run(params string[] lines) { return RunAnswering("", lines); }
     }
 }
