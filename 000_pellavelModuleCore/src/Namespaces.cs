@@ -22,3 +22,9 @@ namespace zhHZmdb { internal static class NamespaceHolder { } }
 namespace zhHZsdk { internal static class NamespaceHolder { } }
 namespace zpBaseDLL.ZPCORE.Project { internal static class NamespaceHolder { } }
 namespace zsUtils { internal static class NamespaceHolder { } }
+namespace pellavel.ZPGENERAL { internal static class NamespaceHolder { } }
+namespace pellavel.Module.audZT { internal static class NamespaceHolder { } }
+namespace pellavel.Module.BaseData { internal static class NamespaceHolder { } }
+namespace pellavel.Module.pub.Resources { internal static class NamespaceHolder { } }
+namespace talneRen.ZSModule.BusinessObjects { internal static class NamespaceHolder { } }
+namespace talneRen.ZSModule.DAL.ZKLib { internal static class NamespaceHolder { } }

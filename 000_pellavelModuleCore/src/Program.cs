@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using DevExpress.ExpressApp;
 using pellavel.Module.Public;
+using pellavel.Module.pub;
 
 namespace pellavel.Module
 {
@@ -25,6 +26,7 @@ namespace pellavel.Module
             app.ApplicationName = "Audit";
             app.Modules.Add(new zperpaudFZModule());
             app.Modules.Add(new zperpaudZTModule());
+            app.Modules.Add(new zperpaudBBModule());
             app.ConnectionString = "XpoProvider=XmlDataSet;Data Source=" + Path.GetFullPath(dataFile);
             ZpmainRemoteClient.ZPApplication = app;
             app.Setup();

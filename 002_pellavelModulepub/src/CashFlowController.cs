@@ -15,6 +15,7 @@ using DevExpress.ExpressApp.Xpo;
 using SpreadsheetGear;
 using System;
 using System.Collections.Generic;
+using pellavel.Module.Public;
 
 #endregion
 
@@ -185,10 +186,10 @@ namespace pellavel.Module.pub
 
             // "1=1" matches every category when the account book has no category master.
             String condition = "1=1";
-            ZPAUDAccountBook grjgbo = AccountBookUtils.Get_ZPAUDAccountBook(null);
-            if (grjgbo != null && AccountBookUtils.Get_ZPPUBMBGroup(grjgbo).ZPPUBXJLLMaster != null)
+            ZPAUDAccountBook grjgbo = AuditUtils.Get_ZPAUDAccountBook(null);
+            if (grjgbo != null && AuditUtils.Get_ZPPUBMBGroup(grjgbo).ZPPUBXJLLMaster != null)
             {
-                condition = "  ZPPUBXJLLMaster.Oid='" + AccountBookUtils.Get_ZPPUBMBGroup(grjgbo).ZPPUBXJLLMaster.Oid.ToString() + "'";
+                condition = "  ZPPUBXJLLMaster.Oid='" + AuditUtils.Get_ZPPUBMBGroup(grjgbo).ZPPUBXJLLMaster.Oid.ToString() + "'";
             }
             
             XPCollection<CashFlowCategory> keMuH =
@@ -369,7 +370,7 @@ namespace pellavel.Module.pub
                 msgStr = msgStr + "  现金净流入(流入-流出):" + dif.ToString() + "\r\n";
                 msgStr = msgStr + "\r\n";
                 ZPAUDAccountBook grjgbo =
-                    AccountBookUtils.Get_ZPAUDAccountBook(null);
+                    AuditUtils.Get_ZPAUDAccountBook(null);
                 //现金借方合计
                 SubjectTotals objhz = ZPUtilsAud.ZPAUD_DKMTZHJ_Pro(true, grjgbo, iYear, obizhon.KMCode, JtczMode.无);
                 // Without account totals the message shows only the flow figures.
@@ -399,10 +400,10 @@ namespace pellavel.Module.pub
                 CashFlowDirection eDCFX = newObj.JDFX;
                 // The opposite direction is taken to find the counterpart report, so the current
                 // report and its counterpart together cover both inflow and outflow.
-                if (eDCFX == CashFlowDirection.借方输入)
-                    eDCFX = CashFlowDirection.借方输出;
+                if (eDCFX == CashFlowDirection.In)
+                    eDCFX = CashFlowDirection.Out;
                 else
-                    eDCFX = CashFlowDirection.借方输入;
+                    eDCFX = CashFlowDirection.In;
                 //取统计结果
                 string conditionStr = ZPUtilsAudALL.Get_Current_CWCX_Account_TJ() 
                     + string.Format("  && End_Year={0} && JDFX='{1}'  ",iYear,eDCFX);
@@ -442,19 +443,19 @@ namespace pellavel.Module.pub
                 int tempMonth = 1;
                 foreach (ViewRecord obVR in obRpV)
                 {
-                    Object tempData = obVR["Month"];
-                    if (tempData == null)
+                    Object monthData = obVR["Month"];
+                    if (monthData == null)
                         continue;
                     CashFlowDirection tempFX = (CashFlowDirection)obVR["JDFX"];
                     // Months outside 1 to 12 have no row and are dropped.
-                    tempMonth = Convert.ToInt16(tempData);
+                    tempMonth = Convert.ToInt16(monthData);
                     Decimal sumJE = Convert.ToDecimal(obVR["CFJE"]);
                     if (dictPZLX.ContainsKey(tempMonth))
                     {
                         subJ = dictPZLX[tempMonth];
                         // The inflow direction adds to CashInflow; any other direction adds to
                         // CashOutflow.
-                        if (tempFX == CashFlowDirection.借方输入)
+                        if (tempFX == CashFlowDirection.In)
                         {
                             subJ.CashInflow = subJ.CashInflow + sumJE;
                         }
@@ -465,7 +466,7 @@ namespace pellavel.Module.pub
                     }
                 }
                 //科目余额
-                ZPAUDAccountBook zPAccountBook = AccountBookUtils.Get_ZPAUDAccountBook(null);
+                ZPAUDAccountBook zPAccountBook = AuditUtils.Get_ZPAUDAccountBook(null);
 
                 // The cash subject is matched by its code for the report year in the current
                 // account book. Several subjects can match, and their figures are added together.

@@ -49,6 +49,7 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraPivotGrid.Customization;
 using DevExpress.Data.Filtering;
 using talneRen.ZSModule.DAL.ZKLib;
+using pellavel.Module.Public;
 
 namespace pellavel.Module.pub
 {
@@ -245,13 +246,13 @@ namespace pellavel.Module.pub
             // && binds tighter than ||, so the Remote version always activates this action,
             // whatever the query-view test says. The later SetItemValue on the same key replaces
             // this value.
-            this.ZPPUBAUDZJBB_SearchClass_LVVC_FZ_SimpleAction.Active.SetItemValue("ZPEnaled", (!ZPUtilsCore.Test_QueryView(View) && pellavel.ZPGENERAL.ZpmainRemoteClient.XTVersion == EnumVersion.Local || pellavel.ZPGENERAL.ZpmainRemoteClient.XTVersion == EnumVersion.Remote ));
+            this.ZPPUBAUDZJBB_SearchClass_LVVC_FZ_SimpleAction.Active.SetItemValue("ZPEnaled", (!ZPUtilsCore.Test_QueryView(View) && ZpmainRemoteClient.XTVersion == EnumVersion.本机数据版 || ZpmainRemoteClient.XTVersion == EnumVersion.服务端数据版 ));
             
             // Views whose Id ends in "_CW" hide the batch menu and the open actions; the _CW
             // batch-create action is not switched off here.
             bool _bUploadCW = View.Id.EndsWith("_CW");
             bool _visible_GX = View.Id.Equals("ZPPUBAUDZJBB_SearchClass_ListView_GX");
-            bool _bGXJXPJ = (ZPGENERAL.ZpmainRemoteClient.XTVersion == EnumVersion.远程_bradavik || ZPGENERAL.ZpmainRemoteClient.XTVersion == EnumVersion.Local_LORLEVIO) && _visible_GX;
+            bool _bGXJXPJ = (ZpmainRemoteClient.XTVersion == EnumVersion.远程_bradavik || ZpmainRemoteClient.XTVersion == EnumVersion.Local_LORLEVIO) && _visible_GX;
 
             ZPPUBAUDZJBB_SearchClass_LVVC_singleChoiceAction.Active.SetItemValue("ZPEnaled", (!_bUploadCW));
             //未审报表主表记录
@@ -322,7 +323,7 @@ namespace pellavel.Module.pub
             // variant below filters on ReportType alone.
             string sXA = String.Format("[ZPPUBAUDZJBB_SearchClass]='{0}' && [ZPPUBReportTPL.ReportType]='{1}' && [ZPPUBReportTPL.ReportZBType]={2} ", 
                 currentObject.Oid, "Q", 4);
-            XafUtils.ShowListObject(null, typeof(AuditReportLine), "ZPPUBAUDZJBB_HYZB_JXPJ_ListView",sXA,false, true);
+            XafUtils.ShowListObject(null, typeof(AuditReport), "ZPPUBAUDZJBB_HYZB_JXPJ_ListView",sXA,false, true);
         }
 
         void ZPPUBAUDZJBB_SearchClass_LVVC_GXJXPJ_SimpleAction_Execute(object sender, SimpleActionExecuteEventArgs e)
@@ -334,7 +335,7 @@ namespace pellavel.Module.pub
             }
             string sXA = String.Format("[ZPPUBAUDZJBB_SearchClass]='{0}' && [ZPPUBReportTPL.ReportType]='{1}' ",
                 currentObject.Oid, "Q");
-            XafUtils.ShowListObject(null, typeof(AuditReportLine), "ZPPUBAUDZJBB_GX_JXPJ_ListView", sXA, false, true);
+            XafUtils.ShowListObject(null, typeof(AuditReport), "ZPPUBAUDZJBB_GX_JXPJ_ListView", sXA, false, true);
         }
 
         private void ZPPUBAUDZJBB_SearchClass_LVVC_RQMB_SimpleAction_Execute(object sender, SimpleActionExecuteEventArgs e)
@@ -364,9 +365,9 @@ namespace pellavel.Module.pub
                     GVar.SVar.CurrentZPAUDAccountBookOid = new Guid(ss.ZPAUDAccountBookOid);
                 }
                 // The 未审 pass runs first and then the 被审 pass; the 被审 call is made twice in a row.
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.未审, ss,true,false);
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.被审, ss, true, false);
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.被审, ss, true, false);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.重新运算, ss,true,false);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, ss, true, false);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, ss, true, false);
             }
             View.ObjectSpace.Refresh();
         }
@@ -395,7 +396,7 @@ namespace pellavel.Module.pub
                 {
                     ZPPUBAUDZJBB_SearchClass ssr = objSpace.GetObjectByKey<ZPPUBAUDZJBB_SearchClass>(ss.Oid);
                     ZPUtilsCore.DisplayMsg("正在更新报表公式：" + ssr.BBName);
-                    foreach (AuditReportLine zpC in ssr.ZPPUBAUDZJBBs)
+                    foreach (AuditReport zpC in ssr.ZPPUBAUDZJBBs)
                     {
                         // Lines with no template are left unchanged.
                         if (zpC.ZPPUBReportTPL != null)
@@ -432,7 +433,7 @@ namespace pellavel.Module.pub
             }
             _EndYear = GVar.SVar.ZPAUDAccountEndYear;
 
-            ZPAUDAccountBook _ZPAUDAccountBook = AccountBookUtils.Get_ZPAUDAccountBook(null);
+            ZPAUDAccountBook _ZPAUDAccountBook = AuditUtils.Get_ZPAUDAccountBook(null);
             string sXA = ZPUtilsAudALL.Get_Current_CWCX_Account_TJ();
             // Only periods in All mode are read here, so periods made in other modes do not stop a
             // period from being created for the same month.
@@ -456,7 +457,7 @@ namespace pellavel.Module.pub
                 }
             }
 
-            sXA = "ZPPUBReportTPLMaster.Oid='" + AccountBookUtils.Get_ZPPUBMBGroup(_ZPAUDAccountBook).ZPPUBReportTPLMaster.Oid.ToString() + "'";
+            sXA = "ZPPUBReportTPLMaster.Oid='" + AuditUtils.Get_ZPPUBMBGroup(_ZPAUDAccountBook).ZPPUBReportTPLMaster.Oid.ToString() + "'";
             XPCollection<ZPPUBReportTPL> _ZPPUBReportTPL = new XPCollection<ZPPUBReportTPL>(((XPObjectSpace)objSpace).Session, DevExpress.Data.Filtering.CriteriaOperator.Parse(sXA));
 
             ushort iStartYue = 1;
@@ -486,10 +487,10 @@ namespace pellavel.Module.pub
                         _ZPPUBAUDZJBB_SearchClass.End_Year = iyear;
                         _ZPPUBAUDZJBB_SearchClass.End_Month = im;
                         _ZPPUBAUDZJBB_SearchClass.KJQJMode = AuditCutoffMode.All;
-                        _ZPPUBAUDZJBB_SearchClass.ZPPUBReportTPLMaster = objSpace.GetObjectByKey<ZPPUBReportTPLMaster>(AccountBookUtils.Get_ZPPUBMBGroup(_ZPAUDAccountBook).ZPPUBReportTPLMaster.Oid);
+                        _ZPPUBAUDZJBB_SearchClass.ZPPUBReportTPLMaster = objSpace.GetObjectByKey<ZPPUBReportTPLMaster>(AuditUtils.Get_ZPPUBMBGroup(_ZPAUDAccountBook).ZPPUBReportTPLMaster.Oid);
                         foreach (ZPPUBReportTPL zc in _ZPPUBReportTPL)
                         {
-                            AuditReportLine _ZPPUBAUDZJBB = objSpace.CreateObject<AuditReportLine>();
+                            AuditReport _ZPPUBAUDZJBB = objSpace.CreateObject<AuditReport>();
                             _ZPPUBAUDZJBB.ZPPUBReportTPL = zc;
                             _ZPPUBAUDZJBB.Kmmc = zc.Kmmc;
                             _ZPPUBAUDZJBB.HYPJZ = zc.HYPJZ;
@@ -529,7 +530,7 @@ namespace pellavel.Module.pub
                 _Chlx=AuditCutoffMode.只要年底报表_EnoueAppStd;
             }
 
-            ZPPUBMBGroup _ZPPUBMBGroup = AccountBookUtils.Get_ZPPUBMBGroup(AccountBookUtils.Get_ZPAUDAccountBook(null));
+            ZPPUBMBGroup _ZPPUBMBGroup = AuditUtils.Get_ZPPUBMBGroup(AuditUtils.Get_ZPAUDAccountBook(null));
 
             string sXA = "ZPPUBReportTPLMaster.Oid='" + _ZPPUBMBGroup.ZPPUBReportTPLMaster.Oid.ToString() + "'";
             XPCollection<ZPPUBReportTPL> _ZPPUBReportTPL = new XPCollection<ZPPUBReportTPL>(((XPObjectSpace)objSpace).Session, DevExpress.Data.Filtering.CriteriaOperator.Parse(sXA));
@@ -615,7 +616,7 @@ namespace pellavel.Module.pub
                             _ZPPUBAUDZJBB_SearchClass_NEW.ZPPUBReportTPLMaster = objSpace.GetObjectByKey<ZPPUBReportTPLMaster>(_ZPPUBMBGroup.ZPPUBReportTPLMaster.Oid);
                             foreach (ZPPUBReportTPL zc in _ZPPUBReportTPL)
                             {
-                                AuditReportLine _ZPPUBAUDZJBB = objSpace.CreateObject<AuditReportLine>();
+                                AuditReport _ZPPUBAUDZJBB = objSpace.CreateObject<AuditReport>();
                                 _ZPPUBAUDZJBB.ZPPUBReportTPL = zc;
                                 _ZPPUBAUDZJBB.Kmmc = zc.Kmmc;
                                 _ZPPUBAUDZJBB.HYPJZ = zc.HYPJZ;

@@ -7,6 +7,7 @@ using DevExpress.Persistent.Base;
 using DevExpress.ExpressApp.Actions;
 using DevExpress.ExpressApp.Editors;
 using DevExpress.Xpo;
+using pellavel.Module.Public;
 
 namespace pellavel.Module.pub
 {
@@ -43,7 +44,7 @@ namespace pellavel.Module.pub
             this.ZPPUBAUDZJBB_SearchClass_WS_DVVC_ZSBB_SimpleAction.Active.SetItemValue("ZPEnaled", bEnaled);
 
 
-            AccountingLevel sysKJZD = AccountingLevel.SE ;
+            AccountingLevel sysKJZD = AccountingLevel.企业会计准则 ;
             object objVal = null;
             ZPUtilsFun.ZP_GetObject(EnumDll.Module_Client_XypMsg, "Get_KJZD", ref objVal);
             if(objVal != null)
@@ -53,7 +54,7 @@ namespace pellavel.Module.pub
   
             // The cash-flow display flag is set only at accounting level SF or above and only for
             // the listed editions. Other cases clear it.
-            if(sysKJZD >= AccountingLevel.SF)
+            if(sysKJZD >= AccountingLevel.小企业会计准则)
             {
                 if((ZpmainRemoteClient.SysVersionJC == EnumVersionJC.JWSD) ||
                     (ZpmainRemoteClient.SysVersionJC == EnumVersionJC.XJYQ) ||
@@ -81,7 +82,7 @@ namespace pellavel.Module.pub
 
                 // At level SF or above, the income-statement tab and menu captions switch to the
                 // revenue-and-expenditure wording.
-                if(sysKJZD >= AccountingLevel.SF)
+                if(sysKJZD >= AccountingLevel.小企业会计准则)
                     lrpe.Caption = "收入支出表(S)";
                 else
                     lrpe.Caption = "利润表(S)";
@@ -91,7 +92,7 @@ namespace pellavel.Module.pub
 
             if(pdItem != null)
             {
-                if(sysKJZD >= AccountingLevel.SF)
+                if(sysKJZD >= AccountingLevel.小企业会计准则)
                     pdItem.Caption = "1、比较百分比_收入支出表";
                 else
                     pdItem.Caption = "1、比较百分比_利润表";
@@ -551,14 +552,14 @@ namespace pellavel.Module.pub
             // sheet with no matches leaves the stored values as they were.
             if (bxmmc)
             {
-                this.curZPPUBAUDZJBB_SearchClass.ReadSBOK = EnumXAFYesNo.No;
+                this.curZPPUBAUDZJBB_SearchClass.ReadSBOK = EnumXAFYesNo.Yes;
                     
                 ZPUtilsCore.StopDisplayMsg();
                 os.CommitChanges();
                 bool ISSBNCQM = ZpmainRemoteClient.sys_ZPPUBSignClass.ISSBNCQM;
                 // The recalculation runs after the commit, so it sees the imported values. The
                 // view's own space is then refreshed to show them.
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.YYYS, this.curZPPUBAUDZJBB_SearchClass, ISSBNCQM, false);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, this.curZPPUBAUDZJBB_SearchClass, ISSBNCQM, false);
                 this.View.ObjectSpace.Refresh();
 
             }
@@ -621,12 +622,12 @@ namespace pellavel.Module.pub
                     return;
 
                 bool ISSBNCQM = ZpmainRemoteClient.sys_ZPPUBSignClass.ISSBNCQM;
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.YYZB, aud_SearchClass, ISSBNCQM, true);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.重新运算, aud_SearchClass, ISSBNCQM, true);
 
                 // YYZB2 runs twice in a row. Any change to it should keep the result the same
                 // however many times it is applied.
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.YYZB2, aud_SearchClass, ISSBNCQM, true);
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.YYZB2, aud_SearchClass, ISSBNCQM, true);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, aud_SearchClass, ISSBNCQM, true);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, aud_SearchClass, ISSBNCQM, true);
                 View.ObjectSpace.CommitChanges();
                 View.ObjectSpace.Refresh();
 
@@ -642,11 +643,11 @@ namespace pellavel.Module.pub
             {
 
                 ZPUtilsaudXJLL.ZPPUBAUDXJLL_Make(GVar.SVar.ZPAUDAccountEndYear);
-                CashFlowDirection YSFX = CashFlowDirection.JF;
+                CashFlowDirection YSFX = CashFlowDirection.In;
 
                 if(stype == "2.2")
                 {
-                    YSFX = CashFlowDirection.DF;
+                    YSFX = CashFlowDirection.Out;
 
                 }
 
@@ -1057,9 +1058,9 @@ namespace pellavel.Module.pub
             if(stype == "ZBYS")
             {
                 bool ISSBNCQM = ZpmainRemoteClient.sys_ZPPUBSignClass.ISSBNCQM;
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.ZBYS, XAFZPPUBAUDZJBB_SearchClass, ISSBNCQM, false);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, XAFZPPUBAUDZJBB_SearchClass, ISSBNCQM, false);
                 // ZBYS runs twice in a row before the commit.
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.ZBYS, XAFZPPUBAUDZJBB_SearchClass, ISSBNCQM, false);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, XAFZPPUBAUDZJBB_SearchClass, ISSBNCQM, false);
                 View.ObjectSpace.CommitChanges();
                 View.ObjectSpace.Refresh();
                 return;
@@ -1126,7 +1127,7 @@ namespace pellavel.Module.pub
             View.ObjectSpace.CommitChanges();
             ZPPUBAUDZJBB_SearchClass XAFZPPUBAUDZJBB_SearchClass = (ZPPUBAUDZJBB_SearchClass)ZPUtilsCore.CurrentObj(View);
             bool ISSBNCQM = ZpmainRemoteClient.sys_ZPPUBSignClass.ISSBNCQM;
-            ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.YYZB2, XAFZPPUBAUDZJBB_SearchClass, ISSBNCQM, false);
+            ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, XAFZPPUBAUDZJBB_SearchClass, ISSBNCQM, false);
 
 
 
@@ -1142,9 +1143,9 @@ namespace pellavel.Module.pub
             }
 
             ZPAUDAccountBook zPPUBAccountBook =
-                AccountBookUtils.Get_ZPAUDAccountBook(null);
+                AuditUtils.Get_ZPAUDAccountBook(null);
 
-            ZPPUBMBGroup impAud_Template = AccountBookUtils.Get_ZPPUBMBGroup(zPPUBAccountBook);
+            ZPPUBMBGroup impAud_Template = AuditUtils.Get_ZPPUBMBGroup(zPPUBAccountBook);
             ZPPUBMBGroup curZPPUBMBGroup = this.ObjectSpace.GetObject<ZPPUBMBGroup>(impAud_Template);
 
             // Formal report generation needs the template group to name a report working-paper

@@ -7,6 +7,7 @@ using DevExpress.ExpressApp.Actions;
 using DevExpress.ExpressApp.SystemModule;
 using DevExpress.ExpressApp.Xpo;
 using DevExpress.Persistent.Base;
+using pellavel.Module.Public;
 namespace pellavel.Module.pub
 {
     /// <summary>
@@ -40,7 +41,7 @@ namespace pellavel.Module.pub
              // shown and nothing is saved or recalculated.
              if (!ZPUtilsOther.GetSvrCore1_FunRand(5))  
             {
-                ZPUtilsCore.ZPShowErrMessage(ZPUtilsCore.ZPGetEnumXXX(EnumXXX._9001));
+                ZPUtilsCore.ZPShowErrMessage(ZPUtilsCore.ZPGetEnumXXX(EnumXXX.InsufficientPermission));
                 return;
             }
             // Pending edits on the search object are committed first so the recalculation reads
@@ -48,7 +49,7 @@ namespace pellavel.Module.pub
             View.ObjectSpace.CommitChanges();
             ZPPUBAUDZJBB_SearchClass vObj = (ZPPUBAUDZJBB_SearchClass)ZPUtilsCore.CurrentObj(View);
             bool vISSBNCQM = ZpmainRemoteClient.sys_ZPPUBSignClass.ISSBNCQM;
-            ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.RQTZ, vObj, vISSBNCQM, false);
+            ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, vObj, vISSBNCQM, false);
             View.ObjectSpace.Refresh();
         }
 
@@ -56,10 +57,10 @@ namespace pellavel.Module.pub
         {
             if (!ZPUtilsOther.GetSvrCore1_FunRand(5))
             {
-                ZPUtilsCore.ZPShowErrMessage(ZPUtilsCore.ZPGetEnumXXX(EnumXXX._9001));
+                ZPUtilsCore.ZPShowErrMessage(ZPUtilsCore.ZPGetEnumXXX(EnumXXX.InsufficientPermission));
                 return;
             }
-            ZPPUBMBGroup vZPPUBMBGroup = AccountBookUtils.Get_ZPPUBMBGroup(AccountBookUtils.Get_ZPAUDAccountBook((Session)null));
+            ZPPUBMBGroup vZPPUBMBGroup = AuditUtils.Get_ZPPUBMBGroup(AuditUtils.Get_ZPAUDAccountBook((Session)null));
             // An empty Guid means no report template was chosen for the account book, so there is
             // nothing to build the workpaper from.
             if (vZPPUBMBGroup.ZPPUBGZDGTPLItemBB == Guid.Empty )
@@ -72,21 +73,21 @@ namespace pellavel.Module.pub
             // The workpaper name is the template name plus a period suffix: the whole account-book
             // span for UCZQJ, only the end year and month for TFMR, and nothing for any other
             // mode.
-            if (vObj.KJQJMode == AuditCutoffMode.UCZQJ)
+            if (vObj.KJQJMode == AuditCutoffMode.Range)
             {
                 vStr += ZPUtilsDate.ZPYearMonthStr(GVar.SVar.ZPAUDAccountBeginYear, GVar.SVar.ZPAUDAccountBeginMonth,
                     GVar.SVar.ZPAUDAccountEndYear, GVar.SVar.ZPAUDAccountEndMonth);
             }
-            else if (vObj.KJQJMode == AuditCutoffMode.TFMR)
+            else if (vObj.KJQJMode == AuditCutoffMode.Month)
             {
                 vStr += ZPUtilsDate.ZPYearMonthStr(vObj.End_Year, vObj.End_Month);
             }
-            ZPUtilsFun.ZP_GetObjectM(EnumDll.audBB, "MakeGZDGOidDGMC", vZPPUBMBGroup.ZPPUBGZDGTPLItemBB.ToString(), vObj.KJQJMode,
-                vObj.End_Year, vObj.End_Month, EnumXAFWin.Win, true, false,
+            ZPUtilsFun.ZP_GetObjectM(EnumDll.Module_Client_GZDG, "MakeGZDGOidDGMC", vZPPUBMBGroup.ZPPUBGZDGTPLItemBB.ToString(), vObj.KJQJMode,
+                vObj.End_Year, vObj.End_Month, EnumXAFWin.DV, true, false,
                 vStr);
             // The success message is shown only under the Sybase variant; other variants finish
             // silently.
-            if (ZpmainRemoteClient.XAFVer == EnumXAF.Ver_Sybase)
+            if (ZpmainRemoteClient.XAFVer == EnumXAF.ZP40_WS)
             {
                 ZPUtilsCore.ShowSuccMsg("操作成功！在底稿窗口能够看到结果");
             }

@@ -24,6 +24,7 @@ using DevExpress.Xpo;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo.DB;
+using pellavel.Module.Public;
 
 
 namespace pellavel.Module.pub
@@ -242,7 +243,7 @@ namespace pellavel.Module.pub
                 ff.ZPAUDAccountBookOid = impZPAUDAccountBook.ToString();
                 // New lines come from the report template master of the book's template group. One
                 // line is made for each template row.
-                string MBGrop = "ZPPUBReportTPLMaster.Oid='" + AccountBookUtils.Get_ZPPUBMBGroup(ab).ZPPUBReportTPLMaster.Oid.ToString() + "'";
+                string MBGrop = "ZPPUBReportTPLMaster.Oid='" + AuditUtils.Get_ZPPUBMBGroup(ab).ZPPUBReportTPLMaster.Oid.ToString() + "'";
                 XPCollection<ZPPUBReportTPL> tmpde = new XPCollection<ZPPUBReportTPL>(impSession, CriteriaOperator.Parse(MBGrop, new object[] { }));
                 ff.End_Year = Year;
                 ff.End_Month = Month;
@@ -261,8 +262,8 @@ namespace pellavel.Module.pub
                 // balance sheet and cash flow passes work on stored lines.
                 impSession.CommitTransaction();
                 bool CalRate_IsShowQM = true;
-                 ZPUtilsaudBBCal.ZJBB_DoRecal( EnumYSMode.资产负债表, ff, CalRate_IsShowQM,false);
-                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.现金流量表, ff, CalRate_IsShowQM,false);
+                 ZPUtilsaudBBCal.ZJBB_DoRecal( EnumYSMode.重新运算, ff, CalRate_IsShowQM,false);
+                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, ff, CalRate_IsShowQM,false);
             }
             return ff;
         }
@@ -278,7 +279,7 @@ namespace pellavel.Module.pub
             if (tmpZPAUDAccountBook == null) { return; }
             // The subject mapping template must be chosen in the template group first. Without it
             // the user gets a message and nothing is created.
-            if (AccountBookUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook).ZPPUBSubjectTPLMaster == null || AccountBookUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook).ZPPUBSubjectTPLMaster.Oid == Guid.Empty)
+            if (AuditUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook).ZPPUBSubjectTPLMaster == null || AuditUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook).ZPPUBSubjectTPLMaster.Oid == Guid.Empty)
             {
                 ZPUtilsCore.ShowErrMsg("请先执行【工作模版组合】，选择“对应科目对照模版”");
                 return;
@@ -289,7 +290,7 @@ namespace pellavel.Module.pub
                 tmpZPPUBMBGroup = tmpObjectSpace.CreateObject<ZPPUBAUDZJBB_SearchClass>();
                 tmpZPPUBMBGroup.ZPAUDAccountBookOid = GVar.SVar.CurrentZPAUDAccountBookOid.ToString();
                 tmpZPPUBMBGroup.KJQJMode = AuditCutoffMode.年度最后一个会计期;
-                tmpZPPUBMBGroup.ZPPUBReportTPLMaster = tmpObjectSpace.GetObjectByKey<ZPPUBReportTPLMaster>(AccountBookUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook).ZPPUBReportTPLMaster.Oid);
+                tmpZPPUBMBGroup.ZPPUBReportTPLMaster = tmpObjectSpace.GetObjectByKey<ZPPUBReportTPLMaster>(AuditUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook).ZPPUBReportTPLMaster.Oid);
             }
             // The period is always reset to the book's current end year and month, even for an
             // object that already existed.
@@ -304,8 +305,8 @@ namespace pellavel.Module.pub
                 // Whether the closing column is shown comes from the sign settings here. Other
                 // callers pass true.
                 bool CalRate_IsShowQM = ZPUtilsCore.Get_ZPPUBSignClass(((XPObjectSpace)tmpObjectSpace).Session).ISSBNCQM;
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.资产负债表, tmpZPPUBMBGroup, CalRate_IsShowQM, false);
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.现金流量表, tmpZPPUBMBGroup, CalRate_IsShowQM, false);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.重新运算, tmpZPPUBMBGroup, CalRate_IsShowQM, false);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, tmpZPPUBMBGroup, CalRate_IsShowQM, false);
             }
             if (!string.IsNullOrEmpty(detailViewID))
             {
@@ -371,11 +372,11 @@ namespace pellavel.Module.pub
             ZPPUBAUDZJBB_SearchClass tmp11 = ((XPObjectSpace)tmpObjectSpace).Session.GetObjectByKey<ZPPUBAUDZJBB_SearchClass>(impobj);
             // Any report type other than asset or profit and loss is treated as the cash flow
             // statement.
-            if (reportType == EnumReportType.资产)
+            if (reportType == EnumReportType.Z)
             {
                 temXPCollection = tmp11.SearchClassResultZC;
             }
-            else if (reportType == EnumReportType.损益)
+            else if (reportType == EnumReportType.S)
             {
                 temXPCollection = tmp11.SearchClassResultLR;
             }
@@ -573,7 +574,7 @@ namespace pellavel.Module.pub
 
             string tmpcriteri = string.Empty;
             UnitOfWork tmpUnitOfWork = new UnitOfWork(((XPObjectSpace)ZpmainRemoteClient.ZPApplication.CreateObjectSpace()).Session.DataLayer);
-            ZPAUDAccountBook tmpZPAUDAccountBook = AccountBookUtils.Get_ZPAUDAccountBook();
+            ZPAUDAccountBook tmpZPAUDAccountBook = AuditUtils.Get_ZPAUDAccountBook();
             // With delbz set, the old lines are deleted in the same unit before the new ones are
             // added. Both steps land in the single commit below.
             if (delbz)
@@ -593,7 +594,7 @@ namespace pellavel.Module.pub
                 // template group is used.
                 if (ttppzj==null )
                 {
-                    ttppzj = tmpUnitOfWork.GetObjectByKey<ZPPUBReportTPLMaster>(AccountBookUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook).ZPPUBReportTPLMaster.Oid);
+                    ttppzj = tmpUnitOfWork.GetObjectByKey<ZPPUBReportTPLMaster>(AuditUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook).ZPPUBReportTPLMaster.Oid);
                 }
 
                 tmpcriteri = "ZPPUBReportTPLMaster.Oid='" + ttppzj.Oid.ToString() + "'";
@@ -872,7 +873,7 @@ namespace pellavel.Module.pub
             ZPPUBAUDZJBB_SearchClass impobject = null;
             //检测总试算版是否存在
             string tmpDcriteria = string.Format("ZPPUBDBCWCX='{0}' && ZPAUDAccountBookOid='{1}'  && End_Year={2} && KJQJMode=0", GVar.SVar.CurrentZPPUBDBCWCXOid, GVar.SVar.CurrentZPAUDAccountBookOid, Year);
-            ZPAUDAccountBook tmpZPAUDAccountBook = AccountBookUtils.Get_ZPAUDAccountBook();
+            ZPAUDAccountBook tmpZPAUDAccountBook = AuditUtils.Get_ZPAUDAccountBook();
 
             impobject = tmpObjectSpace.FindObject<ZPPUBAUDZJBB_SearchClass>(CriteriaOperator.Parse(tmpDcriteria, new object[] { }));
             if (impobject == null)
@@ -883,14 +884,14 @@ namespace pellavel.Module.pub
                 // A new annual object starts at month 12 before any line is built.
                 impobject.End_Month = 12;
                 impobject.KJQJMode = AuditCutoffMode.年度最后一个会计期;
-                ZPPUBMBGroup tmpZPPUBMBGroup = AccountBookUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook);
+                ZPPUBMBGroup tmpZPPUBMBGroup = AuditUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook);
                 impobject.ZPPUBReportTPLMaster = tmpObjectSpace.GetObjectByKey<ZPPUBReportTPLMaster>(tmpZPPUBMBGroup.ZPPUBReportTPLMaster.Oid);
                 tmpObjectSpace.CommitChanges();
 
                 ZPUtilsaudBB.RebuildReportLines(true, impobject);
                 bool CalRate_IsShowQM = true;
-                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.资产负债表, impobject, CalRate_IsShowQM,false );
-                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.现金流量表, impobject, CalRate_IsShowQM,false);
+                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.重新运算, impobject, CalRate_IsShowQM,false );
+                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, impobject, CalRate_IsShowQM,false);
 
             }
             // The month is always reset on return: the book's end month for its current year,
@@ -967,7 +968,7 @@ namespace pellavel.Module.pub
             if (string.IsNullOrEmpty(impFormula)) { return Decimal.Zero; }
             // Parts after the third are scanned for N (year) and Y (month) markers. When a marker
             // appears more than once, the last one wins.
-            List<string> proplist = ZPUtilsCore.ZPStringToListsplit(impFormula, ",");
+            List<string> proplist = ZPUtilsCore.ZPStringToListsplit(impFormula, ",").ToList();
             if (proplist.Count < 3) { DevExpress.Persistent.Base.Tracing.Tracer.LogSeparator("无效的取数公式类型:会计报表至少3个参数：数据类型，报表代码，行次号”，公式为:" + impFormula); return Decimal.Zero; }
             string impType = proplist[0];
             string impReportCode = proplist[1];
@@ -1056,7 +1057,7 @@ namespace pellavel.Module.pub
             // descriptions.
             EnumAudHYBBZD tmpEnumAudHYBBZD = (EnumAudHYBBZD)ZPUtilsEnum.ZPGetEnumDesToValue(typeof(EnumAudHYBBZD), impType);
             IObjectSpace tmpObjectSpace = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
-            ZPPUBMBGroup tmpZPPUBMBGroup = AccountBookUtils.Get_ZPPUBMBGroup(AccountBookUtils.Get_ZPAUDAccountBook());
+            ZPPUBMBGroup tmpZPPUBMBGroup = AuditUtils.Get_ZPPUBMBGroup(AuditUtils.Get_ZPAUDAccountBook());
             // The report code and line number are escaped because they come straight from the
             // formula text.
             string tmpcriteri = string.Format("ZPPUBReportTPLMaster.Oid='{0}' && ReportType='{1}' && Code='{2}' ", tmpZPPUBMBGroup.ZPPUBReportTPLMaster.Oid, EscapeCriteriaValue(impReportCode), EscapeCriteriaValue(impLineCode));

@@ -6,6 +6,7 @@ using DevExpress.Xpo;
 using DevExpress.ExpressApp.Xpo;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo.DB;
+using pellavel.Module.Public;
 
 namespace pellavel.Module.pub
 {
@@ -59,14 +60,14 @@ namespace pellavel.Module.pub
             Dictionary<string, AuditReport> dicItemsHSJY = new Dictionary<string, AuditReport>(StringComparer.Ordinal);
             List<string> CCFields = new List<string>();
             var mPIS = impZPPUBAUDZJBB_SearchClass.KJQJMode;
-            // Balance-table formulas are evaluated by year and month only in 非损益类科目会计期间 mode. In
+            // Balance-table formulas are evaluated by year and month only in 年度最后一个会计期 mode. In
             // every other cutoff mode they are evaluated by year alone.
             EnumBDSDTCal tmpcal = EnumBDSDTCal.年月;
-            if (mPIS != AuditCutoffMode.非损益类科目会计期间)
+            if (mPIS != AuditCutoffMode.年度最后一个会计期)
             {
                 tmpcal = EnumBDSDTCal.年;
             }
-            string msg1 = "正在计算行业报表：" + impZPPUBAUDZJBB_SearchClass.ZPAUDAccountBookName + "_" + ZPUtilsDate.ZPYearMonthStr(impZPPUBAUDZJBB_SearchClass.End_Year, impZPPUBAUDZJBB_SearchClass.End_Month) + " 会计期间模式:" + Utility.ZPUtilsEnum.ZPGetEnumDes(typeof(AuditCutoffMode), mPIS);
+            string msg1 = "正在计算行业报表：" + impZPPUBAUDZJBB_SearchClass.ZPAUDAccountBookName + "_" + ZPUtilsDate.ZPYearMonthStr(impZPPUBAUDZJBB_SearchClass.End_Year, impZPPUBAUDZJBB_SearchClass.End_Month) + " 会计期间模式:" + ZPUtilsEnum.ZPGetEnumDes(typeof(AuditCutoffMode), mPIS);
             ZPUtilsCore.DisplayMsg(msg1);
             try
             {
@@ -108,7 +109,7 @@ namespace pellavel.Module.pub
                             // When only opening changes are being confirmed, only check lines from
                             // the balance table are queued for re-evaluation. Check lines of every
                             // other report type are left as they are.
-                            if (ReQS == EnumYSMode.仅确认期初修改 && item.ReportType != EnumReportType.余额表)
+                            if (ReQS == EnumYSMode.仅确认期初修改 && item.ReportType != EnumReportType.B)
                             {
                             }
                             else
@@ -148,7 +149,7 @@ namespace pellavel.Module.pub
                                 // 取报表值
                                 if (ReQS == EnumYSMode.重新运算)
                                 {
-                                    if (ss.ReportType == EnumReportType.资产负债表)
+                                    if (ss.ReportType == EnumReportType.Z)
                                     {                                        
                                         if (ss.FDC == EnumReportFDC1.借)
                                         {
@@ -240,7 +241,7 @@ namespace pellavel.Module.pub
                                         d = ZPWordExcelFun.GetBDSValue(zd, EnumBDSDTCal.年月);
                                         ss.QC = d;
                                     }
-                                    else if (ss.ReportType == EnumReportType.利润表)
+                                    else if (ss.ReportType == EnumReportType.S)
                                     {                                        
                                         if (ss.FDC == EnumReportFDC1.借)
                                         {
@@ -331,7 +332,7 @@ namespace pellavel.Module.pub
                                         d = ZPWordExcelFun.GetBDSValue(zd, EnumBDSDTCal.年, impZPPUBAUDZJBB_SearchClass.End_Year.ToString());
                                         ss.BY = d;
                                     }
-                                    else if (ss.ReportType == EnumReportType.现金流量表)
+                                    else if (ss.ReportType == EnumReportType.X)
                                     {                                        
                                         if (zz1.IndexOf("@") < 0)
                                         {
@@ -374,14 +375,14 @@ namespace pellavel.Module.pub
                                         d = ZPWordExcelFun.GetBDSValue(zd, EnumBDSDTCal.年, impZPPUBAUDZJBB_SearchClass.End_Year.ToString(), impZPPUBAUDZJBB_SearchClass.End_Month.ToString());
                                         ss.QMWS = d;
                                     }
-                                    else if (ss.ReportType == EnumReportType.余额表)
+                                    else if (ss.ReportType == EnumReportType.B)
                                     {
                                         zd = zz1;
                                         string ptmonth = impZPPUBAUDZJBB_SearchClass.End_Month.ToString();
                                         // An empty month makes the balance-table formula evaluate
                                         // for the whole year. This matches tmpcal, which is 年 in
                                         // those modes.
-                                        if (mPIS != AuditCutoffMode.非损益类科目会计期间)
+                                        if (mPIS != AuditCutoffMode.年度最后一个会计期)
                                         {
                                             ptmonth = string.Empty;
                                         }
@@ -391,9 +392,9 @@ namespace pellavel.Module.pub
                                 }
                                 // The reported columns follow the working columns when ISCWJK is
                                 // set. They also follow when the line is not of type 模型到报表过滤 and
-                                // the figures are not reported figures read under the 非损益类科目会计期间
+                                // the figures are not reported figures read under the 年度最后一个会计期
                                 // cutoff. Otherwise SBNC/SBQM keep the values already stored.
-                                if (ISCWJK || ((impZPPUBAUDZJBB_SearchClass.ReadSBOK != EnumXAFYesNo.Yes || impZPPUBAUDZJBB_SearchClass.KJQJMode != AuditCutoffMode.非损益类科目会计期间) && ss.ReportType != EnumReportType.模型到报表过滤))
+                                if (ISCWJK || ((impZPPUBAUDZJBB_SearchClass.ReadSBOK != EnumXAFYesNo.Yes || impZPPUBAUDZJBB_SearchClass.KJQJMode != AuditCutoffMode.年度最后一个会计期) && ss.ReportType != EnumReportType.模型到报表过滤))
                                 {
                                     ss.SBNC = ss.NCWS;
                                     ss.SBQM = ss.QMWS;
@@ -440,11 +441,11 @@ namespace pellavel.Module.pub
                         {
                             d_cf = d_is;
                         }
-                        else if (mZTZLX == EnumAUDTZFLType.期初计提资本公积B)
+                        else if (mZTZLX == EnumAUDTZFLType.QCZBCY)
                         {
                             d_NCZBCYJE = d_is;
                         }
-                        else if (mZTZLX == EnumAUDTZFLType.本年计提资本公积B)
+                        else if (mZTZLX == EnumAUDTZFLType.QMZBCY)
                         {
                             d_QMZBCYJE = d_is;
                         }
@@ -452,7 +453,7 @@ namespace pellavel.Module.pub
                         // Each linked line that exists in this report gets the same amounts.
                         for (short i = 1; i <= 7; i++)
                         {
-                            string sTZXJC1 = pellavel.Module.pub.ZPUtils.GetZPPUBAUDTZFLItem_ZPPUBReportTPL_Filed(i);
+                            string sTZXJC1 = ZPUtils.GetZPPUBAUDTZFLItem_ZPPUBReportTPL_Filed(i);
                             ZPPUBReportTPL ZPPUBReportTPL1 = (ZPPUBReportTPL)ZPPUBAUDTZFLItem1.GetMemberValue(sTZXJC1);
                             if (ZPPUBReportTPL1 != null)
                             {
@@ -583,7 +584,7 @@ namespace pellavel.Module.pub
                                                 {
                                                     sz1 = "SBNC";
                                                 }
-                                                if (ss.ReportType == EnumReportType.余额表)
+                                                if (ss.ReportType == EnumReportType.B)
                                                 {
                                                     if (sTZXJC1 == "SBQM")
                                                     {
@@ -611,7 +612,7 @@ namespace pellavel.Module.pub
                                                 {
                                                     sz1 = "SBQM";
                                                 }
-                                                if (ss.ReportType == EnumReportType.余额表)
+                                                if (ss.ReportType == EnumReportType.B)
                                                 {
                                                     if (sTZXJC1 == "SBQM")
                                                     {
@@ -641,7 +642,7 @@ namespace pellavel.Module.pub
                                                 // On cash-flow lines, an explicit opening or closing
                                                 // reference only counts for QMWS, SBQM and NCWS. For
                                                 // all other fields it evaluates as 0.
-                                                if (ss.ReportType == EnumReportType.现金流量表 && ISNY == true)
+                                                if (ss.ReportType == EnumReportType.X && ISNY == true)
                                                 {
                                                     if (sTZXJC1 != "QMWS" && sTZXJC1 != "SBQM" && sTZXJC1 != "NCWS")
                                                     {
@@ -675,7 +676,7 @@ namespace pellavel.Module.pub
                                         // line 6^15.1.5.1.1 in BZGT1. When the two differ, the
                                         // evaluated result is appended after "≠". For example, 100
                                         // against 90 gives "100≠90".
-                                        if (ss.ReportType == EnumReportType.现金流量表 && ss.Code.IndexOf(".5.2.1") >= 0 && dicItems.ContainsKey("6^15.1.5.1.1"))
+                                        if (ss.ReportType == EnumReportType.X && ss.Code.IndexOf(".5.2.1") >= 0 && dicItems.ContainsKey("6^15.1.5.1.1"))
                                         {
                                             ss.BZGT1 = dicItems["6^15.1.5.1.1"].QMWS.ToString();
                                             if (d != dicItems["6^15.1.5.1.1"].QMWS)
@@ -686,7 +687,7 @@ namespace pellavel.Module.pub
                                         // This copies the current working values into SBNC/SBQM
                                         // before the field is set. When the field being set is
                                         // SBNC or SBQM, the evaluated result wins.
-                                        if (ISCWJK || ((impZPPUBAUDZJBB_SearchClass.ReadSBOK != EnumXAFYesNo.Yes || impZPPUBAUDZJBB_SearchClass.KJQJMode != AuditCutoffMode.非损益类科目会计期间) &&
+                                        if (ISCWJK || ((impZPPUBAUDZJBB_SearchClass.ReadSBOK != EnumXAFYesNo.Yes || impZPPUBAUDZJBB_SearchClass.KJQJMode != AuditCutoffMode.年度最后一个会计期) &&
                                             ss.ReportType != EnumReportType.模型到报表过滤))
                                         {
                                             ss.SBNC = ss.NCWS;

@@ -2,9 +2,11 @@ using System;
 using DevExpress.Xpo;
 using System.Collections.Generic;
 using DevExpress.ExpressApp;
+using DevExpress.ExpressApp.Xpo;
 using DevExpress.Persistent.Base;
 using DevExpress.Data.Filtering;
 using System.Windows.Forms;
+using pellavel.Module.Public;
 
 
 namespace pellavel.Module.pub
@@ -33,7 +35,7 @@ namespace pellavel.Module.pub
             // 2015 to 2020 inclusive.
             if (LastYear > FirstYear + 5) FirstYear = (ushort)(LastYear - 5);
             IObjectSpace impOS = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
-            ZPAUDAccountBook curZPAUDAccountBook = AccountBookUtils.Get_ZPAUDAccountBook(null);
+            ZPAUDAccountBook curZPAUDAccountBook = AuditUtils.Get_ZPAUDAccountBook(null);
 
 
 
@@ -55,7 +57,7 @@ namespace pellavel.Module.pub
                 }
             }
 
-            CriteriaString = "ZPPUBReportTPLMaster.Oid='" + ((ZPLiteBase)AccountBookUtils.Get_ZPPUBMBGroup(curZPAUDAccountBook).ZPPUBReportTPLMaster).Oid.ToString()  + "'";
+            CriteriaString = "ZPPUBReportTPLMaster.Oid='" + ((ZPLiteBase)AuditUtils.Get_ZPPUBMBGroup(curZPAUDAccountBook).ZPPUBReportTPLMaster).Oid.ToString()  + "'";
             XPCollection<ZPPUBReportTPL> ZPPUBReportTPLs;
             ZPPUBReportTPLs = new XPCollection<ZPPUBReportTPL>(((XPObjectSpace)impOS).Session, CriteriaOperator.Parse(CriteriaString), null);
 
@@ -78,8 +80,8 @@ namespace pellavel.Module.pub
                     {
                         curZPPUBAUDZJBB_SearchClass.End_Month = GVar.SVar.ZPAUDAccountEndMonth;
                     }
-                    curZPPUBAUDZJBB_SearchClass.KJQJMode = AuditCutoffMode.KnowMonth;
-                    curZPPUBAUDZJBB_SearchClass.ZPPUBReportTPLMaster = impOS.GetObjectByKey<ZPPUBReportTPLMaster>(((ZPLiteBase)AccountBookUtils.Get_ZPPUBMBGroup(curZPAUDAccountBook).ZPPUBReportTPLMaster).Oid);
+                    curZPPUBAUDZJBB_SearchClass.KJQJMode = AuditCutoffMode.年度最后一个会计期;
+                    curZPPUBAUDZJBB_SearchClass.ZPPUBReportTPLMaster = impOS.GetObjectByKey<ZPPUBReportTPLMaster>(((ZPLiteBase)AuditUtils.Get_ZPPUBMBGroup(curZPAUDAccountBook).ZPPUBReportTPLMaster).Oid);
                     foreach (ZPPUBReportTPL curZPPUBReportTPL in ZPPUBReportTPLs)
                     {
                         AuditReport curZPPUBAUDZJBB = impOS.CreateObject<AuditReport>();
@@ -101,16 +103,16 @@ namespace pellavel.Module.pub
 
                 bool SNCQMbz = ZpmainRemoteClient.sys_ZPPUBSignClass.ISSBNCQM;
                 // The TBQM recalculation is issued twice in a row, after the Plan pass.
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.Plan, curZPPUBAUDZJBB_SearchClass, SNCQMbz, false);
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.TBQM, curZPPUBAUDZJBB_SearchClass, SNCQMbz, false);
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.TBQM, curZPPUBAUDZJBB_SearchClass, SNCQMbz, false);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.重新运算, curZPPUBAUDZJBB_SearchClass, SNCQMbz, false);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, curZPPUBAUDZJBB_SearchClass, SNCQMbz, false);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, curZPPUBAUDZJBB_SearchClass, SNCQMbz, false);
 
                 // The first pass recalculates the financial statement lines, the second the
                 // cash-flow statement lines.
                 for (ushort WCqs = 1; WCqs <= 2; WCqs++)
                 {
-                    EnumReportType curRType = EnumReportType.FinaceStatement;
-                    if (WCqs == 2) curRType = EnumReportType.CashFolowStatement;
+                    EnumReportType curRType = EnumReportType.Z;
+                    if (WCqs == 2) curRType = EnumReportType.X;
                     CriteriaString = string.Format("[ZPPUBAUDZJBB_SearchClass]='{0}' && [ZPPUBReportTPL.ReportType]='{1}' ", curZPPUBAUDZJBB_SearchClass.Oid, curRType.ToString());
                     ZPUtilsaudBB.ReportZYXcal(false, null, curRType, curZPPUBAUDZJBB_SearchClass.Oid, CriteriaString, true);
                 }
@@ -139,7 +141,7 @@ namespace pellavel.Module.pub
 
 
             IObjectSpace impOS = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
-            ZPAUDAccountBook curZPAUDAccountBook = AccountBookUtils.Get_ZPAUDAccountBook(null);
+            ZPAUDAccountBook curZPAUDAccountBook = AuditUtils.Get_ZPAUDAccountBook(null);
 
             string CriteriaString = ZPUtilsAudALL.Get_Current_CWCX_Account_TJ() ;
             XPCollection<ZPPUBAUDZBFX_DB> AudZBFX_DBs = new XPCollection<ZPPUBAUDZBFX_DB>(((XPObjectSpace)impOS).Session, CriteriaOperator.Parse(CriteriaString), new SortProperty[0]);

@@ -4,9 +4,11 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.ExpressApp;
+using DevExpress.ExpressApp.Xpo;
 using DevExpress.Data.Filtering;
 using DevExpress.Persistent.Base;
 using DevExpress.ExpressApp.ConditionalAppearance;
+using pellavel.Module.Public;
 
 
 namespace pellavel.Module.pub
@@ -104,7 +106,7 @@ namespace pellavel.Module.pub
                 decimal curJecl = 0;
                 decimal hasadd = 0;
                 decimal recalJE = 0;
-                ZPAUDAccountBook curZPAUDAccountBook = AccountBookUtils.Get_ZPAUDAccountBook(null);
+                ZPAUDAccountBook curZPAUDAccountBook = AuditUtils.Get_ZPAUDAccountBook(null);
                 string kmdm;
                 List<string> kmdmlist = new List<string>();
                 kmdmlist = ZPUtilsAudCX.ZPAudKMMCTOKMDMList(curZPAUDAccountBook.Oid.ToString(), AudXjll.End_Year.ToString(), AudXjll.KMCode.Trim());
@@ -395,9 +397,9 @@ namespace pellavel.Module.pub
 
                 // Marks the report as built for its direction.
                 if (AudXjll.JDFX == CashFlowDirection.In)
-                    AudXjll.LCOK = true;
-                else
                     AudXjll.LROK = true;
+                else
+                    AudXjll.LCOK = true;
 
             }
             finally
@@ -500,7 +502,7 @@ namespace pellavel.Module.pub
                     iOI.FLTJ = 0;
                     iOI.JEBFB = 0;
                 }
-                ZPAUDAccountBook curZPAUDAccountBook = AccountBookUtils.Get_ZPAUDAccountBook(null);
+                ZPAUDAccountBook curZPAUDAccountBook = AuditUtils.Get_ZPAUDAccountBook(null);
 
                 List<string> kmdmlist = new List<string>();
                 kmdmlist = ZPUtilsAudCX.ZPAudKMMCTOKMDMList(impZPPUBAUDXJLL.ZPAUDAccountBookOid, curzpksadcjl.End_Year.ToString(), curzpksadcjl.KMCode.Trim());
@@ -539,8 +541,8 @@ namespace pellavel.Module.pub
                 // Categories are limited to the report's direction and, when the template group
                 // names a cash-flow master, to that master.
                 string strSQL = "XJLLDC=" + (int)impZPPUBAUDXJLL.JDFX;
-                if (curZPAUDAccountBook != null && AccountBookUtils.Get_ZPPUBMBGroup(curZPAUDAccountBook).ZPPUBXJLLMaster != null)
-                    strSQL += "  && ZPPUBXJLLMaster.Oid='" + ((ZPLiteBase)AccountBookUtils.Get_ZPPUBMBGroup(curZPAUDAccountBook).ZPPUBXJLLMaster).Oid.ToString() + "'";
+                if (curZPAUDAccountBook != null && AuditUtils.Get_ZPPUBMBGroup(curZPAUDAccountBook).ZPPUBXJLLMaster != null)
+                    strSQL += "  && ZPPUBXJLLMaster.Oid='" + ((ZPLiteBase)AuditUtils.Get_ZPPUBMBGroup(curZPAUDAccountBook).ZPPUBXJLLMaster).Oid.ToString() + "'";
                 XPCollection<CashFlowCategory> ZPPUBXJLLs = new XPCollection<CashFlowCategory>(PersistUOW, CriteriaOperator.Parse(strSQL));
 
 
@@ -596,7 +598,7 @@ namespace pellavel.Module.pub
             // Formula form is "code[,Nn]". The first part is the cash-flow category code and an
             // optional N part picks the year.
             if (string.IsNullOrEmpty(impFormula)) return 0;
-            List<string> xs = ZPUtilsCore.ZPStringToListsplit(impFormula, ",");
+            List<string> xs = ZPUtilsCore.ZPStringToListsplit(impFormula, ",").ToList();
             if (xs.Count < 1)
             {
                 DevExpress.Persistent.Base.Tracing.Tracer.LogSeparator("无效的取数公式类型:现金流量至少1个参数：现金流量代码”，公式为:" + impFormula);
@@ -622,7 +624,7 @@ namespace pellavel.Module.pub
             }
 
             //自动计算时，取年度
-            if (BDSDTCal == EnumBDSDTCal.DueNext || BDSDTCal == EnumBDSDTCal.NextExit)
+            if (BDSDTCal == EnumBDSDTCal.年月 || BDSDTCal == EnumBDSDTCal.年)
             {
                 // In the DueNext and NextExit modes the year comes from param1 and any N part is
                 // ignored.

@@ -13,6 +13,7 @@ using DevExpress.Xpo;
 using pellavel.Module.audDB;
 
 using pellavel.Module.audZT;
+using pellavel.Module.Public;
 
 namespace pellavel.Module.pub
 {
@@ -417,7 +418,7 @@ namespace pellavel.Module.pub
             }
             // Drill-down to the account summary only applies to basic report lines that carry an
             // account name. Other lines return without any message.
-            if (curZPPUBAUDZJBB.ReportXMSX != EnumReportXMSX.Basic)
+            if (curZPPUBAUDZJBB.ReportXMSX != EnumReportXMSX.空)
             {
                 return;
             }
@@ -426,7 +427,7 @@ namespace pellavel.Module.pub
                 return;
             }
             ShowViewParameters showViewParameters = new ShowViewParameters();
-            ZPAUDAccountBook ZPAUDAccountBook = AccountBookUtils.Get_ZPAUDAccountBook(null);
+            ZPAUDAccountBook ZPAUDAccountBook = AuditUtils.Get_ZPAUDAccountBook(null);
 
             ushort Begin_Year = curZPPUBAUDZJBB.ZPPUBAUDZJBB_SearchClass.End_Year;
             ushort End_Year = curZPPUBAUDZJBB.ZPPUBAUDZJBB_SearchClass.End_Year;

@@ -12,6 +12,8 @@ using DevExpress.Persistent.Base;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo.Metadata;
 using DevExpress.Xpo.Helpers;
+using pellavel.Module.Public;
+using pellavel.Module.audDB;
 
 namespace pellavel.Module.pub
 {
@@ -106,7 +108,7 @@ namespace pellavel.Module.pub
                     // Modes below One are silent runs, so a missing report produces no message.
                     // The method still returns true, so the caller must treat unset results as "no
                     // data".
-                    if (EnumCurXLS_KZ < EnumExcelMakeModel.One)
+                    if (EnumCurXLS_KZ < EnumExcelMakeModel.ShowMessage)
                     {
                         return true;
                     }
@@ -132,7 +134,7 @@ namespace pellavel.Module.pub
                 }
                 // OneN only opens the matching rows in a list view and returns before any results
                 // are set.
-                if (EnumCurXLS_KZ == EnumExcelMakeModel.OneN)
+                if (EnumCurXLS_KZ == EnumExcelMakeModel.ShowObject)
                 {
                     string caption = begYear.ToString() + "年_" + begMonth + "月[" + ZPUtilsEnum.ZPGetEnumDes(typeof(EnumReportType), QSMBitem.ReportType) + "]";
                     XafUtils.ShowListObject(setFJ_os, typeof(AuditReport), "ZPPUBAUDZJBB_ListView_CTCX", str1, true, false, caption);
@@ -150,19 +152,19 @@ namespace pellavel.Module.pub
                 TempXPCollection1.Sorting = sortings1;
                 if (TempXPCollection1.Count == 0)
                 {
-                    if (EnumCurXLS_KZ < EnumExcelMakeModel.One)
+                    if (EnumCurXLS_KZ < EnumExcelMakeModel.ShowMessage)
                     {
                         return true;
                     }
                     ZPUtilsCore.ZPShowErrMessage("还没有生成会计报表数据：" + begYear + "年_" + begMonth + "月");
                     return true;
                 }
-                ZPAUDAccountBook pAcc = AccountBookUtils.Get_ZPAUDAccountBook(null);
+                ZPAUDAccountBook pAcc = AuditUtils.Get_ZPAUDAccountBook(null);
                 // With no current account book, or a template group without a template master, the
                 // method returns true with the ref results untouched.
                 if (GVar.SVar.CurrentZPAUDAccountBookOid == Guid.Empty
-                    || AccountBookUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBReportTPLMaster == null
-                    || AccountBookUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBReportTPLMaster.Oid == Guid.Empty)
+                    || AuditUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBReportTPLMaster == null
+                    || AuditUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBReportTPLMaster.Oid == Guid.Empty)
                 {
                     return true;
                 }
@@ -170,25 +172,25 @@ namespace pellavel.Module.pub
                 // master. Report types not listed here keep maxSeqid at 0.
                 if (QSMBitem.AudQSMBLX == EnumAudQSMBLX.Auditreport)
                 {
-                    if (QSMBitem.ReportType == EnumReportType.ZC)
+                    if (QSMBitem.ReportType == EnumReportType.Z)
                     {
-                        maxSeqid = AccountBookUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBReportTPLMaster.QSSeqIDZC;
+                        maxSeqid = AuditUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBReportTPLMaster.QSSeqIDZC;
                     }
-                    else if (QSMBitem.ReportType == EnumReportType.LR)
+                    else if (QSMBitem.ReportType == EnumReportType.S)
                     {
-                        maxSeqid = AccountBookUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBReportTPLMaster.QSSeqIDLR;
+                        maxSeqid = AuditUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBReportTPLMaster.QSSeqIDLR;
                     }
-                    else if (QSMBitem.ReportType == EnumReportType.XJLL)
+                    else if (QSMBitem.ReportType == EnumReportType.X)
                     {
-                        maxSeqid = AccountBookUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBReportTPLMaster.QSSeqIDXJLL;
+                        maxSeqid = AuditUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBReportTPLMaster.QSSeqIDXJLL;
                     }
                     else if (QSMBitem.ReportType == EnumReportType.ZBFX)
                     {
-                        maxSeqid = AccountBookUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBReportTPLMaster.QSSeqIDZBFX;
+                        maxSeqid = AuditUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBReportTPLMaster.QSSeqIDZBFX;
                     }
-                    else if (QSMBitem.ReportType == EnumReportType.QYBD)
+                    else if (QSMBitem.ReportType == EnumReportType.Q)
                     {
-                        maxSeqid = AccountBookUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBReportTPLMaster.QSSeqIDQYBD;
+                        maxSeqid = AuditUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBReportTPLMaster.QSSeqIDQYBD;
                     }
                     if (maxSeqid > 0)
                     {
@@ -232,7 +234,7 @@ namespace pellavel.Module.pub
                 // An empty template Oid stops here. Silent modes get no message.
                 if (string.IsNullOrEmpty(ZPPUBCWZBMBMasterOid))
                 {
-                    if (EnumCurXLS_KZ < EnumExcelMakeModel.One)
+                    if (EnumCurXLS_KZ < EnumExcelMakeModel.ShowMessage)
                     {
                         return true;
                     }
@@ -255,7 +257,7 @@ namespace pellavel.Module.pub
                 // because both come from the search.
                 TempSearchClass.DoSearch();
 
-                if (EnumCurXLS_KZ == EnumExcelMakeModel.OneN)
+                if (EnumCurXLS_KZ == EnumExcelMakeModel.ShowObject)
                 {
                     XafUtils.ShowObject(setFJ_os, TempSearchClass, EnumXAFWin.Listwin);
                     return true;
@@ -307,7 +309,7 @@ namespace pellavel.Module.pub
 
                 TempSearchClass.DoSearch();
 
-                if (EnumCurXLS_KZ == EnumExcelMakeModel.OneN)
+                if (EnumCurXLS_KZ == EnumExcelMakeModel.ShowObject)
                 {
                     XafUtils.ShowObject(setFJ_os, TempSearchClass, EnumXAFWin.Listwin);
                     return true;
@@ -373,12 +375,12 @@ namespace pellavel.Module.pub
             #region ZPAPP_pub_CWBB
 
             string Str = "";
-            // Brings each year's year-end report set (cutoff mode six, month 12) into line with
+            // Brings each year's year-end report set (cutoff mode 年度最后一个会计期, month 12) into line with
             // the template. Missing search classes and report rows are created, and every row's
             // Kmmc is refreshed from its template line.
             if (funID == "BB_MB_SX")//BB_MB_SX
             {
-                ZPPUBDBCWCX curZPPUBDBCWCX = (ZPPUBDBCWCX)para1;
+                AuditProject curZPPUBDBCWCX = (AuditProject)para1;
                 string curAccOid = (string)para2;
                 ushort curbegYear = (ushort)((ushort)para3);
                 ushort curendYear = (ushort)((ushort)para4);
@@ -401,8 +403,8 @@ namespace pellavel.Module.pub
                         tempZPPUBAUDZJBB_SearchClass = curos.CreateObject<ZPPUBAUDZJBB_SearchClass>();
                         tempZPPUBAUDZJBB_SearchClass.End_Year = i;
                         tempZPPUBAUDZJBB_SearchClass.End_Month = 12;
-                        tempZPPUBAUDZJBB_SearchClass.KJQJMode = AuditCutoffMode.six;
-                        tempZPPUBAUDZJBB_SearchClass.ZPPUBReportTPLMaster = curos.GetObjectByKey<ZPPUBReportTPLMaster>(AccountBookUtils.Get_ZPPUBMBGroup(tempZPAUDAccountBook).ZPPUBReportTPLMaster.Oid);
+                        tempZPPUBAUDZJBB_SearchClass.KJQJMode = AuditCutoffMode.年度最后一个会计期;
+                        tempZPPUBAUDZJBB_SearchClass.ZPPUBReportTPLMaster = curos.GetObjectByKey<ZPPUBReportTPLMaster>(AuditUtils.Get_ZPPUBMBGroup(tempZPAUDAccountBook).ZPPUBReportTPLMaster.Oid);
                     }
                     // Falls back to the query's template group master and then to a fixed template
                     // master key when the search class has no master.
@@ -716,7 +718,7 @@ namespace pellavel.Module.pub
                 }
                 // Only account-backed rows that have an account name drill down to the account
                 // summary for the audit end year, months up to 12. Every other row opens nothing.
-                if (curObj.ReportXMSX != EnumReportXMSX.Reportkm)
+                if (curObj.ReportXMSX != EnumReportXMSX.空)
                 {
                     curZPSV.ShowViewParameters.CreatedView = null;
                     return true;
@@ -726,7 +728,7 @@ namespace pellavel.Module.pub
                     curZPSV.ShowViewParameters.CreatedView = null;
                     return true;
                 }
-                ZPAUDAccountBook pAcc = AccountBookUtils.Get_ZPAUDAccountBook(null);
+                ZPAUDAccountBook pAcc = AuditUtils.Get_ZPAUDAccountBook(null);
                 curZPSV.ShowViewParameters.CreatedView = ZPUtilsFunOpen.ZPAUD_DisKMHZCX(pAcc, curObj.Kmmc, pAcc.AuditEndYear, pAcc.AuditEndYear,
                     (ushort)12, "", true);
                 XafUtils.ZPPopupDVView(curZPSV.ShowViewParameters, EnumXAFWin.Listwin);
@@ -863,9 +865,9 @@ namespace pellavel.Module.pub
                     tempZPPUBAUDZJBB_SearchClass.End_Year = pyear;
                     tempZPPUBAUDZJBB_SearchClass.End_Month = pmonth;
                     tempZPPUBAUDZJBB_SearchClass.KJQJMode = AuditCutoffMode.eight;
-                    tempZPPUBAUDZJBB_SearchClass.ZPPUBReportTPLMaster = curos.GetObjectByKey<ZPPUBReportTPLMaster>(AccountBookUtils.Get_ZPPUBMBGroup(tempZPAUDAccountBook).ZPPUBReportTPLMaster.Oid);
+                    tempZPPUBAUDZJBB_SearchClass.ZPPUBReportTPLMaster = curos.GetObjectByKey<ZPPUBReportTPLMaster>(AuditUtils.Get_ZPPUBMBGroup(tempZPAUDAccountBook).ZPPUBReportTPLMaster.Oid);
 
-                    Str = "ZPPUBReportTPLMaster.Oid='" + AccountBookUtils.Get_ZPPUBMBGroup(tempZPAUDAccountBook).ZPPUBReportTPLMaster.Oid + "'";
+                    Str = "ZPPUBReportTPLMaster.Oid='" + AuditUtils.Get_ZPPUBMBGroup(tempZPAUDAccountBook).ZPPUBReportTPLMaster.Oid + "'";
                     XPCollection<ZPPUBReportTPL> tempXPView1 = new XPCollection<ZPPUBReportTPL>(((XPObjectSpace)curos).Session, CriteriaOperator.Parse(Str));
                     foreach (ZPPUBReportTPL curZPPUBReportTPL in tempXPView1)
                     {
@@ -884,10 +886,10 @@ namespace pellavel.Module.pub
 
                 // Capital flow is recalculated before the application mode passes, and these
                 // passes run in this order.
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.CapitalFlow, tempZPPUBAUDZJBB_SearchClass, ISSBNCQM, true);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.重新运算, tempZPPUBAUDZJBB_SearchClass, ISSBNCQM, true);
 
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.Application, tempZPPUBAUDZJBB_SearchClass, ISSBNCQM, true);
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.Application, tempZPPUBAUDZJBB_SearchClass, ISSBNCQM, true);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, tempZPPUBAUDZJBB_SearchClass, ISSBNCQM, true);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, tempZPPUBAUDZJBB_SearchClass, ISSBNCQM, true);
                 curos.CommitChanges();
 
                 #endregion
@@ -903,10 +905,10 @@ namespace pellavel.Module.pub
                 bool ISSBNCQM = ZpmainRemoteClient.sys_ZPPUBSignClass.ISSBNCQM;
                 ZPPUBAUDZJBB_SearchClass tempZPPUBAUDZJBB_SearchClass = ZPUtilsaudBB.Get_ZPPUBAUDZJBB_SearchClass(curos, curyear);
 
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.CapitalFlow, tempZPPUBAUDZJBB_SearchClass, ISSBNCQM, true);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.重新运算, tempZPPUBAUDZJBB_SearchClass, ISSBNCQM, true);
 
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.Application, tempZPPUBAUDZJBB_SearchClass, ISSBNCQM, true);
-                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.Application, tempZPPUBAUDZJBB_SearchClass, ISSBNCQM, true);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, tempZPPUBAUDZJBB_SearchClass, ISSBNCQM, true);
+                ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, tempZPPUBAUDZJBB_SearchClass, ISSBNCQM, true);
                 return true;
             }
             #endregion
@@ -924,29 +926,29 @@ namespace pellavel.Module.pub
         public override bool ZPRun_NAV(object curZPPUBFunAll, string funID, string detailViewID, object para1, object para2, object para3, object para4, object para5)
         {
             AppEnumViewSSMK pMK1 = (AppEnumViewSSMK)para1;
-            if (AccountBookUtils.ModelView_Test_Acc_New(detailViewID, pMK1))
+            if (AuditUtils.ModelView_Test_Acc_New(detailViewID, pMK1))
             {
                 return true;
             }
 
             if (detailViewID == "ZPPUBAUDZJBB_SearchClass_DetailView")
             {
-                ZPUtilsFunOpen.OpenSC_HYBBSC_Pro(null, false, detailViewID);
+                ZPUtilsaudBB.OpenSC_HYBBSC_Pro(null, false, detailViewID);
                 return true;
             }
             else if (detailViewID == "ZPPUBAUDZJBB_SearchClass_DetailView_WS")
             {
-                ZPUtilsFunOpen.OpenSC_HYBBSC_Pro(null, false, detailViewID);
+                ZPUtilsaudBB.OpenSC_HYBBSC_Pro(null, false, detailViewID);
                 return true;
             }
             else if (detailViewID == "ZPPUBAUDZJBB_HYZB_JXPJ_ListView")
             {
                 IObjectSpace os = this.Application.CreateObjectSpace();
-                ZPAUDAccountBook pAcc = AccountBookUtils.Get_ZPAUDAccountBook(null);
+                ZPAUDAccountBook pAcc = AuditUtils.Get_ZPAUDAccountBook(null);
                 // The indicator and grade list views need a subject mapping template in the
                 // template group. Without one, a message is shown and nothing opens.
-                if (AccountBookUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBSubjectTPLMaster == null
-                    || AccountBookUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBSubjectTPLMaster.Oid == Guid.Empty)
+                if (AuditUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBSubjectTPLMaster == null
+                    || AuditUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBSubjectTPLMaster.Oid == Guid.Empty)
                 {
                     ZPUtilsCore.ZPShowErrMessage("请先执行【工作模版组合】，选择“对应科目对照模版”");
                     return true;
@@ -961,9 +963,9 @@ namespace pellavel.Module.pub
             else if (detailViewID == "ZPPUBAUDZJBB_GX_JXPJ_ListView")
             {
                 IObjectSpace os = this.Application.CreateObjectSpace();
-                ZPAUDAccountBook pAcc = AccountBookUtils.Get_ZPAUDAccountBook(null);
-                if (AccountBookUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBSubjectTPLMaster == null
-                    || AccountBookUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBSubjectTPLMaster.Oid == Guid.Empty)
+                ZPAUDAccountBook pAcc = AuditUtils.Get_ZPAUDAccountBook(null);
+                if (AuditUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBSubjectTPLMaster == null
+                    || AuditUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBSubjectTPLMaster.Oid == Guid.Empty)
                 {
                     ZPUtilsCore.ZPShowErrMessage("请先执行【工作模版组合】，选择“对应科目对照模版”");
                     return true;
@@ -975,20 +977,20 @@ namespace pellavel.Module.pub
             }
             else if (detailViewID == "ZPPUBAUDZJBB_SearchClass_DetailView_YS")
             {
-                ZPUtilsFunOpen.OpenSC_HYBBSC_Pro(null, false, detailViewID);
+                ZPUtilsaudBB.OpenSC_HYBBSC_Pro(null, false, detailViewID);
                 return true;
             }
             else if (detailViewID == "ZPPUBAUDZJBB_SearchClass_DetailView_JC")
             {
-                ZPUtilsFunOpen.OpenSC_HYBBSC_Pro(null, false, detailViewID);
+                ZPUtilsaudBB.OpenSC_HYBBSC_Pro(null, false, detailViewID);
                 return true;
             }
             else if (detailViewID == "ZPPUBAUDZJBB_SearchClass_DetailView_HBSB")
             {
                 IObjectSpace os = this.Application.CreateObjectSpace();
-                ZPAUDAccountBook pAcc = AccountBookUtils.Get_ZPAUDAccountBook(null);
-                if (AccountBookUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBSubjectTPLMaster == null
-                    || AccountBookUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBSubjectTPLMaster.Oid == Guid.Empty)
+                ZPAUDAccountBook pAcc = AuditUtils.Get_ZPAUDAccountBook(null);
+                if (AuditUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBSubjectTPLMaster == null
+                    || AuditUtils.Get_ZPPUBMBGroup(pAcc).ZPPUBSubjectTPLMaster.Oid == Guid.Empty)
                 {
                     ZPUtilsCore.ZPShowErrMessage("请先执行【工作模版组合】，选择“对应科目对照模版”");
                     return true;

@@ -212,7 +212,7 @@ namespace pellavel.Module.Public {
                 XafUtils.ShowListObject(ZPUtilsEnum.ZPGetClassType(EnumClass.ZPAUDDNFXCAPCS));
             }
             else if (_strOid == "7") {
-                ZPUtilsFun.ZP_GetObject(EnumDll.audGZT, "ZBFX_DB_DNFX", true);
+                ZPUtilsFun.ZP_GetObject(EnumDll.audGZT, "ZBFX_DB_DNFX", true, true);
                 XafUtils.ShowListObject(ZPUtilsEnum.ZPGetClassType(EnumClass.ZPAUDDNFXZBFXPCS));
             }
             else if (_strOid == "15") {

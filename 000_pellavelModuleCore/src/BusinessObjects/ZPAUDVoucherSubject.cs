@@ -18,6 +18,10 @@ namespace pellavel.Module
         private ZPAUDAccountBook _ZPAUDAccountBook;
         private string _Code;
         private string _Name;
+        private ushort _Year;
+        private string _OldCode;
+        private string _HYKMMC;
+        private decimal _YE0;
         private ZPAUDVoucherSubject _Parent;
         private decimal _NJ;
         private decimal _ND;
@@ -74,6 +78,45 @@ namespace pellavel.Module
         [System.ComponentModel.DisplayName("下级科目")]
         [Association("ZPAUDVoucherSubject-Children")]
         public XPCollection<ZPAUDVoucherSubject> Children { get { return GetCollection<ZPAUDVoucherSubject>("Children"); } }
+        [System.ComponentModel.DisplayName("年度")]
+        public ushort Year { get { return _Year; } set { SetPropertyValue<ushort>("Year", ref _Year, value); } }
+        [System.ComponentModel.DisplayName("原科目代码")]
+        public string OldCode { get { return _OldCode; } set { SetPropertyValue<string>("OldCode", ref _OldCode, value); } }
+        [System.ComponentModel.DisplayName("行业科目名称")]
+        public string HYKMMC { get { return _HYKMMC; } set { SetPropertyValue<string>("HYKMMC", ref _HYKMMC, value); } }
+        [System.ComponentModel.DisplayName("年初余额")]
+        public decimal YE0 { get { return _YE0; } set { SetPropertyValue<decimal>("YE0", ref _YE0, value); } }
+        /// <summary>The subject's level in the tree: 1 for a subject without a parent.</summary>
+        [System.ComponentModel.DisplayName("级次")]
+        public int Level { get { return Parent == null ? 1 : Parent.Level + 1; } }
+        /// <summary>The size of the subject's year: its opening balance and its debits and credits, each counted positive.</summary>
+        [System.ComponentModel.DisplayName("发生")]
+        public decimal Happen
+        {
+            get
+            {
+                decimal sum = Math.Abs(YE0);
+                for (int i = 1; i <= 12; i++)
+                {
+                    sum += Math.Abs((decimal)GetMemberValue("J" + i)) + Math.Abs((decimal)GetMemberValue("D" + i));
+                }
+                return sum;
+            }
+        }
+        /// <summary>The industry name of the subject's first-level subject (its name when it has none).</summary>
+        [System.ComponentModel.DisplayName("一级行业科目")]
+        public string RootHYKMMC
+        {
+            get
+            {
+                ZPAUDVoucherSubject root = this;
+                while (root.Parent != null)
+                {
+                    root = root.Parent;
+                }
+                return string.IsNullOrEmpty(root.HYKMMC) ? root.Name : root.HYKMMC;
+            }
+        }
         public decimal NJ { get { return _NJ; } set { SetPropertyValue<decimal>("NJ", ref _NJ, value); } }
         public decimal ND { get { return _ND; } set { SetPropertyValue<decimal>("ND", ref _ND, value); } }
         public decimal NZJ { get { return _NZJ; } set { SetPropertyValue<decimal>("NZJ", ref _NZJ, value); } }

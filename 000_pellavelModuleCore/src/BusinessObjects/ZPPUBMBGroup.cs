@@ -15,6 +15,10 @@ namespace pellavel.Module
         private ZPPUBSubjectTPLMaster _ZPPUBSubjectTPLMaster;
         private Guid _ZPPUBZLFXQJTPLMaster;
         private Guid _ZPPUBZNCZTPLMaster;
+        private ZPPUBReportTPLMaster _ZPPUBReportTPLMaster;
+        private ZPPUBXJLLMaster _ZPPUBXJLLMaster;
+        private Guid _ZPPUBGZDGTPLItemBB;
+        private string _ZPPUBGZDGTPLItemBBName;
         public ZPPUBMBGroup(Session session) : base(session) { }
 
         public string Name { get { return _Name; } set { SetPropertyValue<string>("Name", ref _Name, value); } }
@@ -24,5 +28,13 @@ namespace pellavel.Module
         public Guid ZPPUBZLFXQJTPLMaster { get { return _ZPPUBZLFXQJTPLMaster; } set { SetPropertyValue<Guid>("ZPPUBZLFXQJTPLMaster", ref _ZPPUBZLFXQJTPLMaster, value); } }
         [System.ComponentModel.DisplayName("智能查账模版")]
         public Guid ZPPUBZNCZTPLMaster { get { return _ZPPUBZNCZTPLMaster; } set { SetPropertyValue<Guid>("ZPPUBZNCZTPLMaster", ref _ZPPUBZNCZTPLMaster, value); } }
+        [System.ComponentModel.DisplayName("会计报表模版")]
+        public ZPPUBReportTPLMaster ZPPUBReportTPLMaster { get { return _ZPPUBReportTPLMaster; } set { SetPropertyValue<ZPPUBReportTPLMaster>("ZPPUBReportTPLMaster", ref _ZPPUBReportTPLMaster, value); } }
+        [System.ComponentModel.DisplayName("现金流量模版")]
+        public ZPPUBXJLLMaster ZPPUBXJLLMaster { get { return _ZPPUBXJLLMaster; } set { SetPropertyValue<ZPPUBXJLLMaster>("ZPPUBXJLLMaster", ref _ZPPUBXJLLMaster, value); } }
+        [System.ComponentModel.DisplayName("对应报表模版")]
+        public Guid ZPPUBGZDGTPLItemBB { get { return _ZPPUBGZDGTPLItemBB; } set { SetPropertyValue<Guid>("ZPPUBGZDGTPLItemBB", ref _ZPPUBGZDGTPLItemBB, value); } }
+        [System.ComponentModel.DisplayName("对应报表模版名称")]
+        public string ZPPUBGZDGTPLItemBBName { get { return _ZPPUBGZDGTPLItemBBName; } set { SetPropertyValue<string>("ZPPUBGZDGTPLItemBBName", ref _ZPPUBGZDGTPLItemBBName, value); } }
     }
 }

@@ -7,8 +7,12 @@ namespace pellavel.Module
     public class ZPPUBSignClass
     {
         private EnumDataZHMode _MainDataZHMode;
+        private bool _ISSBNCQM;
 
         /// <summary>Where the main data is kept.</summary>
         public EnumDataZHMode MainDataZHMode { get { return _MainDataZHMode; } set { _MainDataZHMode = value; } }
+
+        /// <summary>Whether reports show the reported (上报) opening and closing figures.</summary>
+        public bool ISSBNCQM { get { return _ISSBNCQM; } set { _ISSBNCQM = value; } }
     }
 }

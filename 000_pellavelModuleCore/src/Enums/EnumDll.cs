@@ -29,6 +29,14 @@ namespace pellavel.Module
         zaud,
         zp_com10,
         zpaud,
-        分系统_账套相关模块
+        分系统_账套相关模块,
+        ModulepubBB,
+        audBB,
+        Module_Client_XypMsg,
+        Module_Client_Setup,
+        Module_Client_GZDG,
+        ZPCommon,
+        TotalVoucher,
+        ZBAnalysis
     }
 }

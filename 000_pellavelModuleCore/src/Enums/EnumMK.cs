@@ -8,6 +8,8 @@ namespace pellavel.Module
         Common = 0,
         /// <summary>Audit projects; its description names their backup folder.</summary>
         [Description("财务项目")]
-        ZPCWXMMC = 1
+        ZPCWXMMC = 1,
+        /// <summary>The report calculations.</summary>
+        报表模型1之计算 = 2
     }
 }

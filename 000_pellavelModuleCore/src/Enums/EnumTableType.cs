@@ -5,6 +5,8 @@ namespace pellavel.Module
     {
         PubAudFZ = 0,
         /// <summary>Account-book data: kept in the data store of the current project.</summary>
-        AudZTDB = 1
+        AudZTDB = 1,
+        /// <summary>Temporary rows worked out for a display, not kept.</summary>
+        Class_备份临时表 = 2
     }
 }

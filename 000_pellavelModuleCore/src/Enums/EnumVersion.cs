@@ -10,6 +10,9 @@ namespace pellavel.Module
         csxj_quararia = 4,
         YSSJ = 5,
         XSZF = 6,
-        Tax = 7
+        Tax = 7,
+        远程_bradavik = 8,
+        Local_LORLEVIO = 9,
+        Basic20 = 10
     }
 }

@@ -7,6 +7,10 @@ namespace pellavel.Module
         TD = 1,
         PS = 2,
         PR = 3,
-        x20 = 4
+        x20 = 4,
+        JWSD = 5,
+        XJYQ = 6,
+        Jycj = 7,
+        Shandong = 8
     }
 }

@@ -4,6 +4,7 @@ namespace pellavel.Module
     public enum EnumXAF
     {
         XAF = 0,
-        Web = 1
+        Web = 1,
+        ZP40_WS = 2
     }
 }

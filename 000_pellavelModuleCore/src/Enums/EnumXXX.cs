@@ -10,6 +10,8 @@ namespace pellavel.Module
         [Description("此功能需要服务器授权")]
         GetSvrCore1AudOnly = 5,
         [Description("此功能只对已注册授权的总账会计与项目管理员开放")]
-        总账会计与项目管理员 = 6
+        总账会计与项目管理员 = 6,
+        [Description("权限不足，不能执行此功能")]
+        InsufficientPermission = 9001
     }
 }

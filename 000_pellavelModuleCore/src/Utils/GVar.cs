@@ -58,5 +58,10 @@ namespace pellavel.Module
         public EnumATLY CurManuscSrc;
         /// <summary>The work template group currently in use.</summary>
         public Guid CurrentZPPUBMBGroupOid;
+        /// <summary>The period report formulas are worked out for (0: the book's end period).</summary>
+        public ushort CaclEndYear;
+        public ushort CaclEndMonth;
+        /// <summary>The check codes (核算项目) the current report set is limited to, as criteria; empty for none.</summary>
+        public string HSHZ = "";
     }
 }

@@ -16,6 +16,12 @@ namespace pellavel.Module
         /// </summary>
         public static void ShowListObject(IObjectSpace os, Type type, string listViewId, string criteria, bool popupWin, bool newWin)
         {
+            ShowListObject(os, type, listViewId, criteria, popupWin, newWin, null);
+        }
+
+        /// <summary>The same, with the list's caption (the view's own when null).</summary>
+        public static void ShowListObject(IObjectSpace os, Type type, string listViewId, string criteria, bool popupWin, bool newWin, string caption)
+        {
             if (type == null)
             {
                 ZPUtilsCore.ZPShowErrMessage("此功能的数据不在本程序中");
@@ -36,6 +42,10 @@ namespace pellavel.Module
                 cs.Criteria["ZPCriteria"] = CriteriaOperator.Parse(criteria);
             }
             ShowViewParameters svp = new ShowViewParameters(app.CreateListView(listViewId, cs, true));
+            if (caption != null)
+            {
+                svp.CreatedView.Caption = caption;
+            }
             svp.TargetWindow = popupWin ? TargetWindow.NewModalWindow : TargetWindow.NewWindow;
             app.ShowViewStrategy.ShowView(svp, new ShowViewSource(null, null));
         }
@@ -65,9 +75,28 @@ namespace pellavel.Module
             {
                 return;
             }
+            IObjectSpace os = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
+            ShowObject(os, os.GetObject(obj), win);
+        }
+
+        /// <summary>Shows an object of the object space in its detail view, in a new window.</summary>
+        public static void ShowObject(IObjectSpace os, object obj, EnumXAFWin win)
+        {
+            ShowObject(os, obj, "");
+        }
+
+        /// <summary>
+        /// Shows an object of the object space in a new window, in the detail view named after the
+        /// table its class is kept under, with the suffix ("_WS" ...).
+        /// </summary>
+        public static void ShowObject(IObjectSpace os, object obj, string detailViewSuffix)
+        {
+            if (obj == null)
+            {
+                return;
+            }
             XafApplication app = ZpmainRemoteClient.ZPApplication;
-            IObjectSpace os = app.CreateObjectSpace();
-            ShowViewParameters svp = new ShowViewParameters(app.CreateDetailView(os, os.GetObject(obj)));
+            ShowViewParameters svp = new ShowViewParameters(app.CreateDetailView(os, Shell.ViewIdName(obj.GetType()) + "_DetailView" + detailViewSuffix, true, obj));
             svp.TargetWindow = TargetWindow.NewWindow;
             app.ShowViewStrategy.ShowView(svp, new ShowViewSource(null, null));
         }
@@ -80,6 +109,12 @@ namespace pellavel.Module
             DialogController dc = new DialogController();
             ZPUtilsCore.SetDialogController(dc);
             svp.Controllers.Add(dc);
+        }
+
+        /// <summary>Makes the view of the parameters a popup of the given kind; all kinds are modal windows with OK and Cancel here.</summary>
+        public static void ZPPopupDVView(ShowViewParameters svp, EnumXAFWin win)
+        {
+            ZPPopupDVView(svp);
         }
 
         /// <summary>True on a standalone install: the server's files are on this machine.</summary>

@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 
 namespace pellavel.Module
 {
@@ -20,6 +23,79 @@ namespace pellavel.Module
                 keys.Add("'" + obj.Oid + "'");
             }
             return string.Join(",", keys);
+        }
+
+        /// <summary>True for an amount that is not zero in cents.</summary>
+        public static bool ZPTestNOJE00(decimal amount)
+        {
+            return Math.Round(amount, 2) != 0;
+        }
+
+        /// <summary>True for an amount that is zero in cents.</summary>
+        public static bool ZPTestJE00(decimal amount)
+        {
+            return Math.Round(amount, 2) == 0;
+        }
+
+        /// <summary>The number a text holds (thousands separators allowed); 0 when it holds none.</summary>
+        public static decimal ZPStrToDecimal(string text)
+        {
+            decimal d;
+            return decimal.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out d) ? d : 0;
+        }
+
+        /// <summary>The length of the text up to its first operator or parenthesis (+ - * / ( )); all of it when there is none.</summary>
+        public static int Findnextysf(string text)
+        {
+            int i = (text ?? "").IndexOfAny("+-*/()".ToCharArray());
+            return i < 0 ? (text ?? "").Length : i;
+        }
+
+        /// <summary>
+        /// The member of an adjusting-entry line that holds its i-th report template line: 1 the
+        /// balance-sheet line, 2 the income-statement line; an empty name for the others, which
+        /// the line does not have.
+        /// </summary>
+        public static string GetZPPUBAUDTZFLItem_ZPPUBReportTPL_Filed(short i)
+        {
+            switch (i)
+            {
+                case 1: return "ZPPUBReportTPLZC1";
+                case 2: return "ZPPUBReportTPLLR1";
+                default: return "";
+            }
+        }
+
+        /// <summary>Criteria that a member equals one of the values of a "a|b|" list; empty for an empty list.</summary>
+        public static string ZPStringToCriteria(string values, string field)
+        {
+            return ZPStringToCriteria(values, field, EnumLikeType.None);
+        }
+
+        /// <summary>
+        /// Criteria that a member equals (or, with StartStar and StartStarList, starts with) one of
+        /// the values of a "a|b|" list; empty for an empty list.
+        /// </summary>
+        public static string ZPStringToCriteria(string values, string field, EnumLikeType likeType)
+        {
+            List<string> parts = new List<string>();
+            foreach (string v in (values ?? "").Split('|').Select(s => s.Trim()).Where(s => s.Length > 0).Distinct())
+            {
+                string text = "'" + v.Replace("'", "''") + "'";
+                parts.Add(likeType == EnumLikeType.None ? "[" + field + "] = " + text : "StartsWith([" + field + "], " + text + ")");
+            }
+            return parts.Count == 0 ? "" : "(" + string.Join(" Or ", parts) + ")";
+        }
+
+        /// <summary>The text after the first separator; all of it when there is none.</summary>
+        public static string ZPGetMSStrStart(string str, string separator)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return "";
+            }
+            int i = str.IndexOf(separator, StringComparison.Ordinal);
+            return i < 0 ? str : str.Substring(i + separator.Length);
         }
     }
 }

@@ -8,5 +8,11 @@ namespace pellavel.Module
         {
             return ZPUtilsCore.Get_ZPPUBParaUser().GZDGSaveYearBZ;
         }
+
+        /// <summary>The criteria of the objects of the current project and account book.</summary>
+        public static string Get_Current_CWCX_Account_TJ()
+        {
+            return ZPUtilsAudCX.ZPGetCurCwcxAcccriteria();
+        }
     }
 }

@@ -7,6 +7,7 @@ using System.Security.Cryptography;
 using System.Text;
 using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp;
+using DevExpress.ExpressApp.DC;
 using DevExpress.ExpressApp.Xpo;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
@@ -71,6 +72,28 @@ namespace pellavel.Module
                 return "";
             }
             return str.Substring(start, Math.Min(len, str.Length - start));
+        }
+
+        /// <summary>The text from the start position to the end; empty past it.</summary>
+        public static string ZPGetSubString(string str, int start)
+        {
+            if (string.IsNullOrEmpty(str) || start >= str.Length || start < 0)
+            {
+                return "";
+            }
+            return str.Substring(start);
+        }
+
+        /// <summary>The text with its first part from "from" to the next "to" (both included) replaced; unchanged without both.</summary>
+        public static string ZPGetMSStrFromTOReplace(string str, string from, string to, string replacement)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return "";
+            }
+            int i = str.IndexOf(from, StringComparison.Ordinal);
+            int j = i < 0 ? -1 : str.IndexOf(to, i + from.Length, StringComparison.Ordinal);
+            return j < 0 ? str : str.Substring(0, i) + replacement + str.Substring(j + to.Length);
         }
 
         /// <summary>The string without its last character (a trailing separator); empty stays empty.</summary>
@@ -172,6 +195,13 @@ namespace pellavel.Module
         public static void ShowSuccMsg()
         {
             ShowSuccMsg("操作完成！");
+        }
+
+        /// <summary>Shows a longer message under a title, as information or as plain text.</summary>
+        public static void ZPShowMessage(EnumPromptMessage kind, string title, string text)
+        {
+            XtraMessageBox.Show(text, title, System.Windows.Forms.MessageBoxButtons.OK,
+                kind == EnumPromptMessage.Info ? System.Windows.Forms.MessageBoxIcon.Information : System.Windows.Forms.MessageBoxIcon.None);
         }
 
         /// <summary>Shows a progress text on the application's status line.</summary>
@@ -348,7 +378,45 @@ namespace pellavel.Module
         /// <summary>Ascending by SeqId.</summary>
         public static SortingCollection SeqIdSorting()
         {
-            return new SortingCollection(new SortProperty("SeqId", SortingDirection.Ascending));
+            return new SortingCollection(SeqIdSort());
+        }
+
+        /// <summary>Ascending by SeqId.</summary>
+        public static SortProperty SeqIdSort()
+        {
+            return new SortProperty("SeqId", SortingDirection.Ascending);
+        }
+
+        /// <summary>The members of a class that hold values (no lists), by name, in their display order.</summary>
+        public static Dictionary<string, IMemberInfo> Get_AllField_MemberInfo(ITypeInfo typeInfo)
+        {
+            Dictionary<string, IMemberInfo> members = new Dictionary<string, IMemberInfo>();
+            foreach (IMemberInfo m in typeInfo.Members)
+            {
+                if (m.IsVisible && !m.IsList)
+                {
+                    members[m.Name] = m;
+                }
+            }
+            return members;
+        }
+
+        /// <summary>Whether the current user may approve (审核) records of the class on the current project: any approval level does.</summary>
+        public static bool Get_XM_SHQ_QX(Type type)
+        {
+            return GVar.SVar.CWCX_XAFSHQX > AccessLevel.NoLaunch;
+        }
+
+        /// <summary>The registration's settings; the same for every session.</summary>
+        public static ZPPUBSignClass Get_ZPPUBSignClass(Session session)
+        {
+            return ZpmainRemoteClient.sys_ZPPUBSignClass;
+        }
+
+        /// <summary>The value of an arithmetic expression (numbers, + - * / and parentheses).</summary>
+        public static object GetExcelEval(string expression)
+        {
+            return new System.Data.DataTable().Compute(expression, "");
         }
 
         /// <summary>

@@ -21,6 +21,19 @@ namespace pellavel.Module
             return d == null ? name : d.Description;
         }
 
+        /// <summary>The enum value whose description (else name) is the text; the value 0 when none is.</summary>
+        public static object ZPGetEnumDesToValue(Type enumType, string description)
+        {
+            foreach (object value in Enum.GetValues(enumType))
+            {
+                if (ZPGetEnumDes(enumType, value) == description)
+                {
+                    return value;
+                }
+            }
+            return Enum.ToObject(enumType, 0);
+        }
+
         /// <summary>The class an EnumClass value names, among the application's classes; null when it is not part of this program.</summary>
         public static Type ZPGetClassType(EnumClass classId)
         {

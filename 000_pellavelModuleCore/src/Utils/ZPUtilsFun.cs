@@ -22,6 +22,9 @@ namespace pellavel.Module
             { EnumDll.audZT, "zperpaudZTModule" },
             { EnumDll.audTZ, "zperpaudSJJYModule" },
             { EnumDll.audGZT, "zperpaudBBModule" },
+            { EnumDll.ModulepubBB, "zperpaudBBModule" },
+            { EnumDll.Module_Client_XypMsg, "zperpaudSJJYModule" },
+            { EnumDll.TotalVoucher, "zperpaudSJJYModule" },
         };
 
         public static ModuleBase FindModule(EnumDll dll)
@@ -47,6 +50,19 @@ namespace pellavel.Module
         {
             ModuleBase m = FindModule(dll);
             return m != null && m.ZP_GetObject(funID, para1, para2, para3, para4, para5, ref result1, ref result2, ref result3, ref result4, ref result5);
+        }
+
+        public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2,
+            ref object result1, ref object result2, ref object result3, ref object result4, ref object result5)
+        {
+            return ZP_GetObject(dll, funID, para1, para2, null, null, null, ref result1, ref result2, ref result3, ref result4, ref result5);
+        }
+
+        public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5,
+            ref object result1, ref object result2, ref object result3)
+        {
+            object r4 = null, r5 = null;
+            return ZP_GetObject(dll, funID, para1, para2, para3, para4, para5, ref result1, ref result2, ref result3, ref r4, ref r5);
         }
 
         public static bool ZP_GetObject(EnumDll dll, string funID)
@@ -91,6 +107,12 @@ namespace pellavel.Module
         {
             object r1 = null, r2 = null, r3 = null, r4 = null, r5 = null, r6 = null, r7 = null, r8 = null;
             return ZP_GetObjectM(dll, funID, para1, para2, para3, para4, para5, para6, para7, para8, ref r1, ref r2, ref r3, ref r4, ref r5, ref r6, ref r7, ref r8);
+        }
+
+        public static bool ZP_GetObjectM(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5, object para6,
+            object para7)
+        {
+            return ZP_GetObjectM(dll, funID, para1, para2, para3, para4, para5, para6, para7, null);
         }
 
         public static bool ZP_GetObjectM(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5, object para6)

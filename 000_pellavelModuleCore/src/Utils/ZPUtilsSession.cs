@@ -1,3 +1,4 @@
+using System;
 using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp;
 using DevExpress.ExpressApp.Xpo;
@@ -22,9 +23,23 @@ namespace pellavel.Module
         }
 
         /// <summary>All the objects that a list view shows, in the view's own session.</summary>
-        public static XPCollection GetViewXPCollection(ListView view)
+        public static XPCollection GetViewXPCollection(View view)
         {
             return XPCollectionNewSession(((XPObjectSpace)view.ObjectSpace).Session, view, null);
+        }
+
+        /// <summary>Deletes at once, and commits, every object of the class that fits the criteria.</summary>
+        public static void ZPFastDelDb(Type type, CriteriaOperator criteria)
+        {
+            IObjectSpace os = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
+            os.Delete(os.GetObjects(type, criteria));
+            os.CommitChanges();
+        }
+
+        /// <summary>True when an object of the class fits the criteria.</summary>
+        public static bool Count_Exist(Session session, Type type, string criteria)
+        {
+            return session.FindObject(type, CriteriaOperator.Parse(criteria)) != null;
         }
     }
 }

@@ -8,9 +8,16 @@ namespace DevExpress.ExpressApp.Editors
     /// <summary>An item of a detail view.</summary>
     public abstract class ViewItem
     {
-        protected ViewItem(View view) { View = view; }
+        protected ViewItem(CompositeView view) { View = view; }
         /// <summary>The detail view the item belongs to.</summary>
-        public View View { get; }
+        public CompositeView View { get; }
+    }
+
+    /// <summary>An item of a detail view that edits a member; its caption can be changed.</summary>
+    public abstract class PropertyEditor : ViewItem
+    {
+        protected PropertyEditor(CompositeView view) : base(view) { }
+        public virtual string Caption { get; set; }
     }
 }
 

@@ -11,3 +11,14 @@ namespace DevExpress.Utils { internal static class NamespaceHolder { } }
 namespace DevExpress.ExpressApp.Updating { internal static class NamespaceHolder { } }
 namespace DevExpress.Xpo.Metadata.Helpers { internal static class NamespaceHolder { } }
 namespace DevExpress.Xpo.DB.Exceptions { internal static class NamespaceHolder { } }
+namespace DevExpress.XtraPivotGrid { internal static class NamespaceHolder { } }
+namespace DevExpress.XtraPivotGrid.Xpo { internal static class NamespaceHolder { } }
+namespace DevExpress.XtraPivotGrid.PrefilterDialog { internal static class NamespaceHolder { } }
+namespace DevExpress.XtraPivotGrid.Data { internal static class NamespaceHolder { } }
+namespace DevExpress.XtraPivotGrid.Customization { internal static class NamespaceHolder { } }
+namespace DevExpress.XtraPrinting { internal static class NamespaceHolder { } }
+namespace DevExpress.LookAndFeel { internal static class NamespaceHolder { } }
+namespace DevExpress.XtraEditors.Repository { internal static class NamespaceHolder { } }
+namespace DevExpress.XtraGrid.Views.BandedGrid { internal static class NamespaceHolder { } }
+namespace DevExpress.Data.Linq.Helpers { internal static class NamespaceHolder { } }
+namespace DevExpress.Xpo.Helpers { internal static class NamespaceHolder { } }

@@ -44,6 +44,9 @@ namespace DevExpress.ExpressApp
         public BoolList AllowDelete { get; } = new BoolList();
         public bool IsControlCreated { get; private set; }
         public Frame Frame { get; internal set; }
+        public object Tag { get; set; }
+        /// <summary>The product's extension of the view: where its window is placed.</summary>
+        public EnumViewWZ ViewWZ { get; set; }
         public virtual object CurrentObject { get { return current; } set { current = value; CurrentObjectChanged?.Invoke(this, EventArgs.Empty); } }
         public virtual IList SelectedObjects { get { return current == null ? new ArrayList() : new ArrayList { current }; } }
         public event EventHandler CurrentObjectChanged;
@@ -72,7 +75,12 @@ namespace DevExpress.ExpressApp
         }
     }
 
-    public class DetailView : ObjectView
+    public abstract class CompositeView : ObjectView
+    {
+        protected CompositeView(string id, IObjectSpace objectSpace, Type objectType, bool isRoot) : base(id, objectSpace, objectType, isRoot) { }
+    }
+
+    public class DetailView : CompositeView
     {
         readonly List<ListPropertyEditor> nested = new List<ListPropertyEditor>();
         public DetailView(string id, IObjectSpace objectSpace, object obj, bool isRoot)
@@ -81,6 +89,7 @@ namespace DevExpress.ExpressApp
         public IList<ListPropertyEditor> Items { get { return nested; } }
         public IList<T> GetItems<T>() { return nested.OfType<T>().ToList(); }
         public T FindItem<T>(string id) where T : class { return nested.FirstOrDefault(n => n.PropertyName == id) as T; }
+        public ViewItem FindItem(string id) { return nested.FirstOrDefault(n => n.PropertyName == id); }
 
         /// <summary>Each collection member becomes a nested list view in a frame of its own.</summary>
         protected override void OnCreateControls()
@@ -90,13 +99,13 @@ namespace DevExpress.ExpressApp
         }
     }
 
-    public class ListPropertyEditor : ViewItem
+    public class ListPropertyEditor : PropertyEditor
     {
         readonly DetailView owner;
         readonly IMemberInfo member;
         internal ListPropertyEditor(DetailView owner, IMemberInfo member) : base(owner) { this.owner = owner; this.member = member; }
         public string PropertyName { get { return member.Name; } }
-        public string Caption { get { return member.DisplayName; } }
+        public override string Caption { get { return base.Caption ?? member.DisplayName; } set { base.Caption = value; } }
         public Frame Frame { get; private set; }
         public ListView ListView { get { return Frame == null ? null : (ListView)Frame.View; } }
         public event EventHandler<EventArgs> ControlCreated;
@@ -132,10 +141,18 @@ namespace DevExpress.ExpressApp
     {
         public CollectionSource(IObjectSpace objectSpace, Type objectType) : base(objectSpace, objectType) { }
         public CollectionSource(IObjectSpace objectSpace, Type objectType, bool isServerMode) : base(objectSpace, objectType) { }
+        DevExpress.Xpo.XPCollection collection;
+        /// <summary>The collection behind the source; once asked for, the list is its objects.</summary>
+        public object Collection
+        {
+            get { return collection ?? (collection = new DevExpress.Xpo.XPCollection(((ExpressApp.Xpo.XPObjectSpace)ObjectSpace).Session, ObjectType, CombinedCriteria)); }
+        }
+        public void Add(object obj) { ((DevExpress.Xpo.XPCollection)Collection).Add(obj); }
         public override IList List
         {
             get
             {
+                if (collection != null) return DevExpress.Xpo.Session.Sort(collection.Cast<object>().ToList(), new DevExpress.Xpo.SortingCollection(Sorting.ToArray()));
                 var xos = (ExpressApp.Xpo.XPObjectSpace)ObjectSpace;
                 return DevExpress.Xpo.Session.Sort(xos.Session.Query(ObjectType, CombinedCriteria, null, 0), new DevExpress.Xpo.SortingCollection(Sorting.ToArray()));
             }
@@ -175,6 +192,7 @@ namespace DevExpress.ExpressApp
             Control = grid;
         }
         public object Control { get; }
+        public bool AllowEdit { get; set; } = true;
     }
 
     public class ListView : ObjectView
@@ -183,11 +201,12 @@ namespace DevExpress.ExpressApp
         public ListView(string id, CollectionSourceBase collectionSource, bool isRoot)
             : base(id, collectionSource.ObjectSpace, collectionSource.ObjectType, isRoot) { CollectionSource = collectionSource; }
         public CollectionSourceBase CollectionSource { get; }
-        public ListEditor Editor { get; private set; }
+        ListEditor editor;
+        public ListEditor Editor { get { return editor ?? (editor = new ListEditor(this)); } }
         public IList Objects { get { return CollectionSource.List; } }
         public event EventHandler ProcessSelectedItem;
         public override IList SelectedObjects { get { return selected; } }
         public void Select(IList objects) { selected = objects; CurrentObject = objects.Count > 0 ? objects[0] : null; }
-        protected override void OnCreateControls() { Editor = new ListEditor(this); }
+        protected override void OnCreateControls() { var e = Editor; }
     }
 }

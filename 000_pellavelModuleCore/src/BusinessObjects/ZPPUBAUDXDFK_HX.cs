@@ -1,0 +1,25 @@
+using System;
+using System.ComponentModel;
+using DevExpress.Xpo;
+
+namespace pellavel.Module
+{
+    /// <summary>
+    /// A check of credit and payments (信贷付款核销).
+    /// </summary>
+    [System.ComponentModel.DisplayName("信贷付款核销")]
+    [NonPersistent]
+    public class ZPPUBAUDXDFK_HX : ZPAudLiteBase
+    {
+        public ZPPUBAUDXDFK_HX(Session session) : base(session) { }
+
+
+        XPCollection<ZPPUBDTCaptionThree> captions;
+        /// <summary>The captions of the result's columns, as the analysis gives them.</summary>
+        [System.ComponentModel.DisplayName("列标题")]
+        public XPCollection<ZPPUBDTCaptionThree> XPZPPUBDTCaptionThrees
+        {
+            get { return captions ?? (captions = new XPCollection<ZPPUBDTCaptionThree>(Session, false)); }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using DevExpress.ExpressApp;
+
+namespace pellavel.Module
+{
+    /// <summary>
+    /// A controller of the report module that this program only registers (zperpaudBBModule); it
+    /// has no actions here.
+    /// </summary>
+    public class ZPPUBAUDZJBBFX_NestLVVC : ViewController
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace pellavel.Module
+{
+    /// <summary>The kind of an Excel import, which keeps its own import settings.</summary>
+    public enum EnumInputExcelLX
+    {
+        aud_CXImpSet = 1
+    }
+}

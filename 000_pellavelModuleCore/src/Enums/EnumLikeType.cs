@@ -1,0 +1,10 @@
+namespace pellavel.Module
+{
+    /// <summary>How codes of a list match: exactly, as a start ("1001*"), or either for a list of codes.</summary>
+    public enum EnumLikeType
+    {
+        None = 0,
+        StartStar = 1,
+        StartStarList = 2
+    }
+}
