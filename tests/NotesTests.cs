@@ -56,6 +56,91 @@ namespace Audit.Tests
             Assert.Contains(Shell.Current.ActiveActions, a => a.Id == "ZPPUBAUDFZ_SCXH_SimpleAction");
         }
 
+        /// <summary>A project and book of the 2024 audit with a template group, made current; answers the current period's Oid.</summary>
+        static Guid CurrentPeriod(TestApp t, bool withSubjectTemplate)
+        {
+            IObjectSpace os = t.NewObjectSpace();
+            var group = os.CreateObject<ZPPUBMBGroup>();
+            group.ZPPUBReportTPLMaster = os.CreateObject<ZPPUBReportTPLMaster>();
+            if (withSubjectTemplate)
+            {
+                group.ZPPUBSubjectTPLMaster = os.CreateObject<ZPPUBSubjectTPLMaster>();
+            }
+            var project = os.CreateObject<AuditProject>();
+            project.Name = "项目";
+            var book = os.CreateObject<ZPAUDAccountBook>();
+            book.Name = "账套";
+            book.ZPPUBDBCWCXOid = project.Oid.ToString();
+            book.ZPPUBMBGroup = group.Oid;
+            book.AuditBeginYear = 2024;
+            book.AuditBeginMonth = 1;
+            book.AuditEndYear = 2024;
+            book.AuditEndMonth = 12;
+            os.CommitChanges();
+            ZPUtilsFun.ZP_GetObject(EnumDll.audZT, "AutoLJ_CWbook", project.Oid, book.Oid);
+            object period = null;
+            Assert.True(ZPUtilsFun.ZP_GetObject(EnumDll.audBS, "GetZJBBOid", t.NewObjectSpace(), ref period));
+            return (Guid)period;
+        }
+
+        static bool Navigate(TestApp t, string viewId)
+        {
+            return t.App.Modules.FindModule<zperpaudFZModule>().ZPRun_NAV(null, "", viewId, (AppEnumViewSSMK)0, null, null, null, null);
+        }
+
+        [Fact]
+        public void F1_CurrentPeriodNotesOpenFromNavigationAndHeaderFooterActionOnlyWithASubjectTemplate()
+        {
+            var t = new TestApp();
+            Guid period = CurrentPeriod(t, false);
+            IObjectSpace os = t.NewObjectSpace();
+            Note(os, period, Item(os, "01", null), null);
+            Note(os, Guid.NewGuid(), Item(os, "02", null), null);
+            os.CommitChanges();
+
+            Assert.True(Navigate(t, "ZPPUBAUDFZ_ListView_BN"));
+            Assert.Contains("请先执行【工作模版组合】", Shell.Out.ToString());
+            Assert.Null(Shell.Current);
+
+            var group = os.GetObjects<ZPPUBMBGroup>().Single();
+            group.ZPPUBSubjectTPLMaster = os.CreateObject<ZPPUBSubjectTPLMaster>();
+            os.CommitChanges();
+            Assert.True(Navigate(t, "ZPPUBAUDFZ_ListView_BN"));
+            Assert.Equal("ZPPUBAUDFZ_ListView_BN", Shell.Current.View.Id);
+            Assert.Equal("01", ((ListView)Shell.Current.View).Objects.Cast<ZPPUBAUDFZ>().Single().Code);
+
+            t.Run("do ZPPUBAUDFZ_FZTW_SimpleAction");
+            Assert.Equal("ZPPUBAUDFZ_ListView_TW", Shell.Current.View.Id);
+            Assert.Single(((ListView)Shell.Current.View).Objects);
+        }
+
+        [Fact]
+        public void F7_NoteTextForFormulasFollowsTheStatementType()
+        {
+            var t = new TestApp();
+            Guid period = CurrentPeriod(t, true);
+            IObjectSpace os = t.NewObjectSpace();
+            ZPPUBAUDFZ note = Note(os, period, Item(os, "0301", null), null);
+            note.FZT = "头";
+            note.FZW = "尾";
+            note.FZXH = "(三)";
+            Note(os, Guid.NewGuid(), Item(os, "0301", null), null).FZT = "其他期间";
+            os.CommitChanges();
+            var module = t.App.Modules.FindModule<zperpaudFZModule>();
+            Func<EnumAudQSMBBDSLX, EnumExcelMakeModel, object> text = (type, model) =>
+            {
+                object r1 = "前", r2 = null, r3 = null, r4 = null, r5 = null;
+                Assert.True(module.ZP_GetObject("Get_FZTFZW", type, "0301", model, null, null, ref r1, ref r2, ref r3, ref r4, ref r5));
+                return r1;
+            };
+
+            Assert.Equal("前头", text(EnumAudQSMBBDSLX.资产负债表, EnumExcelMakeModel.Default));
+            Assert.Equal("前(三)", text(EnumAudQSMBBDSLX.所有者权益变动表, EnumExcelMakeModel.Default));
+            Assert.Equal("前", text(EnumAudQSMBBDSLX.现金流量表, EnumExcelMakeModel.Default));
+            Assert.Equal("前尾", text(EnumAudQSMBBDSLX.利润表, EnumExcelMakeModel.Default));
+            Assert.Equal("前", text(EnumAudQSMBBDSLX.资产负债表, EnumExcelMakeModel.CHMBHBBB));
+        }
+
         [Fact]
         public void F5_NumberingByCodeLevelCreatesHeadingsAndNumbersIncludedNotes()
         {
