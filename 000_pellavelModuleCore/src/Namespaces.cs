@@ -28,3 +28,7 @@ namespace pellavel.Module.BaseData { internal static class NamespaceHolder { } }
 namespace pellavel.Module.pub.Resources { internal static class NamespaceHolder { } }
 namespace talneRen.ZSModule.BusinessObjects { internal static class NamespaceHolder { } }
 namespace talneRen.ZSModule.DAL.ZKLib { internal static class NamespaceHolder { } }
+namespace pellavel.pub { internal static class NamespaceHolder { } }
+namespace ZP.Utils { internal static class NamespaceHolder { } }
+namespace PELLAVEL.Properties { internal static class NamespaceHolder { } }
+namespace pellavel.Module.BaseSysInfo { internal static class NamespaceHolder { } }

@@ -27,6 +27,7 @@ namespace pellavel.Module
             app.Modules.Add(new zperpaudFZModule());
             app.Modules.Add(new zperpaudZTModule());
             app.Modules.Add(new zperpaudBBModule());
+            app.Modules.Add(new zperpaudSJJYModule());
             app.ConnectionString = "XpoProvider=XmlDataSet;Data Source=" + Path.GetFullPath(dataFile);
             ZpmainRemoteClient.ZPApplication = app;
             app.Setup();

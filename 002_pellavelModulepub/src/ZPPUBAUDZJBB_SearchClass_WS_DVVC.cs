@@ -44,17 +44,17 @@ namespace pellavel.Module.pub
             this.ZPPUBAUDZJBB_SearchClass_WS_DVVC_ZSBB_SimpleAction.Active.SetItemValue("ZPEnaled", bEnaled);
 
 
-            AccountingLevel sysKJZD = AccountingLevel.企业会计准则 ;
+            EnumKJZD sysKJZD = EnumKJZD.企业会计准则 ;
             object objVal = null;
             ZPUtilsFun.ZP_GetObject(EnumDll.Module_Client_XypMsg, "Get_KJZD", ref objVal);
             if(objVal != null)
-                sysKJZD = (AccountingLevel)objVal;
+                sysKJZD = (EnumKJZD)objVal;
 
             ZPPUBAUDZJBB_SearchClass thisZPPUBAUDZJBB_SearchClass = (ZPPUBAUDZJBB_SearchClass)View.CurrentObject;
   
             // The cash-flow display flag is set only at accounting level SF or above and only for
             // the listed editions. Other cases clear it.
-            if(sysKJZD >= AccountingLevel.小企业会计准则)
+            if(sysKJZD >= EnumKJZD.小企业会计准则)
             {
                 if((ZpmainRemoteClient.SysVersionJC == EnumVersionJC.JWSD) ||
                     (ZpmainRemoteClient.SysVersionJC == EnumVersionJC.XJYQ) ||
@@ -82,7 +82,7 @@ namespace pellavel.Module.pub
 
                 // At level SF or above, the income-statement tab and menu captions switch to the
                 // revenue-and-expenditure wording.
-                if(sysKJZD >= AccountingLevel.小企业会计准则)
+                if(sysKJZD >= EnumKJZD.小企业会计准则)
                     lrpe.Caption = "收入支出表(S)";
                 else
                     lrpe.Caption = "利润表(S)";
@@ -92,7 +92,7 @@ namespace pellavel.Module.pub
 
             if(pdItem != null)
             {
-                if(sysKJZD >= AccountingLevel.小企业会计准则)
+                if(sysKJZD >= EnumKJZD.小企业会计准则)
                     pdItem.Caption = "1、比较百分比_收入支出表";
                 else
                     pdItem.Caption = "1、比较百分比_利润表";

@@ -650,12 +650,12 @@ namespace pellavel.Module.pub
             string tmpKMQSCodeFZ = ZPUtilsCore.ZPObjToString(zhanghumochu);
             string tmpKMQSCodeJZC = ZPUtilsCore.ZPObjToString(zhanghumochu2);
             string tmpKMQSCodeSY = ZPUtilsCore.ZPObjToString(zhanghumochu3);
-            AccountingLevel ff = AccountingLevel.企业会计准则;
+            EnumKJZD ff = EnumKJZD.企业会计准则;
             object zzz = null;
             ZPUtilsFun.ZP_GetObject(EnumDll.TotalVoucher, "Get_KJZD", ref zzz);
             // Sets the accounting standard. When it is at or past 小企业会计准则, the later class names
             // below are used.
-            if (zzz != null) { ff = (AccountingLevel)zzz; }
+            if (zzz != null) { ff = (EnumKJZD)zzz; }
 
             string tmpcriteri = "ZPAUDAccountBook.Oid='" + impZPPUBAUDZJBB_SearchClass.ZPAUDAccountBookOid + "' && Year=" + impZPPUBAUDZJBB_SearchClass.End_Year;
             Dictionary<EnumAudZZBBPHJY, TrialBalanceLine> diction = new Dictionary<EnumAudZZBBPHJY, TrialBalanceLine>();
@@ -671,23 +671,23 @@ namespace pellavel.Module.pub
                 r1.SeqId = delindex; delindex++;
                 r1.AudZZBBPHJY = audreprojy;
                 if (audreprojy == EnumAudZZBBPHJY.资产)
-                { r1.KMQSCode = tmpKMQSCodeZC; if (ff >= AccountingLevel.小企业会计准则) { r1.JYXMCode = "资产"; } else { r1.JYXMCode = "资产"; }; }
+                { r1.KMQSCode = tmpKMQSCodeZC; if (ff >= EnumKJZD.小企业会计准则) { r1.JYXMCode = "资产"; } else { r1.JYXMCode = "资产"; }; }
                 else if (audreprojy == EnumAudZZBBPHJY.资产成本)
-                { r1.KMQSCode = tmpKMQSCodeZC1; if (ff >= AccountingLevel.小企业会计准则) { r1.JYXMCode = "支出"; } else { r1.JYXMCode = "成本"; }; }
+                { r1.KMQSCode = tmpKMQSCodeZC1; if (ff >= EnumKJZD.小企业会计准则) { r1.JYXMCode = "支出"; } else { r1.JYXMCode = "成本"; }; }
                 else if (audreprojy == EnumAudZZBBPHJY.负债)
-                { r1.KMQSCode = tmpKMQSCodeFZ; if (ff >= AccountingLevel.小企业会计准则) { r1.JYXMCode = "负债"; } else { r1.JYXMCode = "负债"; }; }
+                { r1.KMQSCode = tmpKMQSCodeFZ; if (ff >= EnumKJZD.小企业会计准则) { r1.JYXMCode = "负债"; } else { r1.JYXMCode = "负债"; }; }
 
                 else if (audreprojy == EnumAudZZBBPHJY.净资产)
-                { r1.KMQSCode = tmpKMQSCodeJZC; if (ff >= AccountingLevel.小企业会计准则) { r1.JYXMCode = "净资产"; } else { r1.JYXMCode = "权益"; }; }
+                { r1.KMQSCode = tmpKMQSCodeJZC; if (ff >= EnumKJZD.小企业会计准则) { r1.JYXMCode = "净资产"; } else { r1.JYXMCode = "权益"; }; }
                 else if (audreprojy == EnumAudZZBBPHJY.损益)
-                { r1.KMQSCode = tmpKMQSCodeSY; if (ff >= AccountingLevel.小企业会计准则) { r1.JYXMCode = "收入"; } else { r1.JYXMCode = "损益"; }; }
+                { r1.KMQSCode = tmpKMQSCodeSY; if (ff >= EnumKJZD.小企业会计准则) { r1.JYXMCode = "收入"; } else { r1.JYXMCode = "损益"; }; }
 
                 else if (audreprojy == EnumAudZZBBPHJY.资产加成本)
-                { if (ff >= AccountingLevel.小企业会计准则) { r1.JYXMCode = "资产+支出"; } else { r1.JYXMCode = "资产+成本"; }; }
+                { if (ff >= EnumKJZD.小企业会计准则) { r1.JYXMCode = "资产+支出"; } else { r1.JYXMCode = "资产+成本"; }; }
                 else if (audreprojy == EnumAudZZBBPHJY.负债加收入)
-                { if (ff >= AccountingLevel.小企业会计准则) { r1.JYXMCode = "负债+净资产+收入"; } else { r1.JYXMCode = "负债+所有者权益+损益"; }; }
+                { if (ff >= EnumKJZD.小企业会计准则) { r1.JYXMCode = "负债+净资产+收入"; } else { r1.JYXMCode = "负债+所有者权益+损益"; }; }
                 else if (audreprojy == EnumAudZZBBPHJY.资产负债总计)
-                { if (ff >= AccountingLevel.小企业会计准则) { r1.JYXMCode = "平衡校验结果"; } else { r1.JYXMCode = "平衡校验结果(资产总计-负债及所有者权益总计)"; }; }
+                { if (ff >= EnumKJZD.小企业会计准则) { r1.JYXMCode = "平衡校验结果"; } else { r1.JYXMCode = "平衡校验结果(资产总计-负债及所有者权益总计)"; }; }
                 diction.Add(audreprojy, r1);
                 TempCollectionSource.List.Add(r1);
 

@@ -6,6 +6,7 @@ using DevExpress.ExpressApp;
 using DevExpress.ExpressApp.Actions;
 using DevExpress.Persistent.Base;
 using DevExpress.Xpo;
+using pellavel.Module.Public;
 
 namespace pellavel.Module.pub
 {
@@ -41,9 +42,9 @@ namespace pellavel.Module.pub
                 ZPAUDAccountKMKNTZ currentObj = (ZPAUDAccountKMKNTZ)ZPUtilsCore.CurrentObj(View);
                 // Only records of the cross-year adjustment kind are rebuilt automatically on
                 // opening; the view is refreshed afterwards to show the rebuilt items.
-                if (currentObj != null && currentObj.KMKNTZ == EmKMKNTZ.科目跨年调整)
+                if (currentObj != null && currentObj.KMKNTZ == AccountInvestmentCategory.None)
                 {
-                    LedgerUtils.RebuildSubjectAdjustments(AuditBookLookup.Get_ZPAUDAccountBook(null), GVar.SVar.ZPAUDAccountEndYear, currentObj.Year, false, true, EnumXAFShowForm.默认);
+                    LedgerUtils.RebuildSubjectAdjustments(AuditUtils.Get_ZPAUDAccountBook(null), GVar.SVar.ZPAUDAccountEndYear, currentObj.Year, false, true, EnumXAFShowForm.默认);
                     View.ObjectSpace.Refresh();
                 }
             }

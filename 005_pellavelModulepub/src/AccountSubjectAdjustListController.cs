@@ -6,6 +6,7 @@ using DevExpress.ExpressApp.Actions;
 using DevExpress.Persistent.Base;
 using DevExpress.Xpo;
 using DevExpress.ExpressApp.Editors;
+using pellavel.Module.Public;
 
 namespace pellavel.Module.pub
 {

@@ -9,6 +9,7 @@ using DevExpress.ExpressApp.Xpo;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using pellavel.Module;
+using pellavel.Module.Public;
 
 #endregion
 
@@ -154,7 +155,7 @@ namespace pellavel.Module.pub
             }
             // The accounting system is looked up for the book returned by AuditBookLookup, not
             // taken from curZPAUDAccountYear.ZPAUDAccountBook.
-            EnumKJZD tmpKJZD = ZPUtilsAud.GetKJZD(AuditBookLookup.Get_ZPAUDAccountBook(), (short) curZPAUDAccountYear.Year,
+            EnumKJZD tmpKJZD = ZPUtilsAud.GetKJZD(AuditUtils.Get_ZPAUDAccountBook(), (short) curZPAUDAccountYear.Year,
                 false);
             if (tmpKJZD == EnumKJZD.KJZD2007X)
             {
@@ -260,7 +261,7 @@ namespace pellavel.Module.pub
             // The comparison is against the template Oid stored on the year. Switching the book to
             // another template forces a fresh level-1 mapping.
             if (!curZPAUDAccountYear.KMDZOK ||
-                curZPAUDAccountYear.ZPPUBSubjectTPLMaster != AuditBookLookup.Get_ZPPUBMBGroup(impZPAUDAccountBook).ZPPUBSubjectTPLMaster.Oid)
+                curZPAUDAccountYear.ZPPUBSubjectTPLMaster != AuditUtils.Get_ZPPUBMBGroup(impZPAUDAccountBook).ZPPUBSubjectTPLMaster.Oid)
             {
                 // Level 1 must be mapped before detail levels. The detail matching keys on
                 // Root.KMDZ and picks its subjects from level-1 subjects whose mapping has KMMXDZ
@@ -271,7 +272,7 @@ namespace pellavel.Module.pub
             // missing or the year was not found.
             curZPAUDAccountYear.KMDZOK = true;
             os.CommitChanges();
-            if (curZPAUDAccountYear.MXDZ == AuditToggle.NO)
+            if (curZPAUDAccountYear.MXDZ == AuditToggle.Disabled)
             {
                 MatchSubjectMappings(impZPAUDAccountBook, curZPAUDAccountYear.Year, false, true, "");
                 // This object space may hold an older copy of MXDZ, since MatchSubjectMappings
@@ -966,7 +967,7 @@ namespace pellavel.Module.pub
             #region 校验对应科目对照
             // Without a template nothing can be matched, so the method stops after the message and
             // changes no data.
-            if (null == AuditBookLookup.Get_ZPPUBMBGroup(impZPAUDAccountBook).ZPPUBSubjectTPLMaster || AuditBookLookup.Get_ZPPUBMBGroup(impZPAUDAccountBook).ZPPUBSubjectTPLMaster.Oid == Guid.Empty)
+            if (null == AuditUtils.Get_ZPPUBMBGroup(impZPAUDAccountBook).ZPPUBSubjectTPLMaster || AuditUtils.Get_ZPPUBMBGroup(impZPAUDAccountBook).ZPPUBSubjectTPLMaster.Oid == Guid.Empty)
             {
                 ZPUtilsCore.ZPShowErrMessage(impZPAUDAccountBook.Name + "没有设置“对应科目对照模版”");
                 return;
@@ -999,16 +1000,16 @@ namespace pellavel.Module.pub
             bool yizhijuan = (tmpZPAUDAccountYear.KJZD == EnumKJZD.KJZZ_OLD ||
                               tmpZPAUDAccountYear.KJZD == EnumKJZD.AUD_NULL);
             tmpZPAUDAccountYear.ZPPUBSubjectTPLMaster =
-                AuditBookLookup.Get_ZPPUBMBGroup(impZPAUDAccountBook).ZPPUBSubjectTPLMaster.Oid;
+                AuditUtils.Get_ZPPUBMBGroup(impZPAUDAccountBook).ZPPUBSubjectTPLMaster.Oid;
             tmpZPAUDAccountYear.ZPPUBSubjectTPLMasterName =
-                AuditBookLookup.Get_ZPPUBMBGroup(impZPAUDAccountBook).ZPPUBSubjectTPLMaster.Name;
+                AuditUtils.Get_ZPPUBMBGroup(impZPAUDAccountBook).ZPPUBSubjectTPLMaster.Name;
             tmpZPAUDAccountYear.KMDZ_CreateDate = DateTime.Now;
             // This commit is in os, but the year was changed through uow. Those changes are saved
             // only by the uow commit at the end.
             os.CommitChanges();
             ZPUtilsCore.DisplayMsg("正在科目对照..." + impZPAUDAccountBook.Name + " " + impYear);
             string TmpFilterTPL = "[ZPPUBSubjectTPLMaster]='" +
-                        AuditBookLookup.Get_ZPPUBMBGroup(tmpZPAUDAccountBook).ZPPUBSubjectTPLMaster.Oid + "'";
+                        AuditUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook).ZPPUBSubjectTPLMaster.Oid + "'";
             if (yiji)
             {
                 TmpFilterTPL += " && (Level=1)";
@@ -2588,7 +2589,7 @@ namespace pellavel.Module.pub
                 }
             }
             //科目池累加
-            AuditBookLookup.KMTMPJZ(tmpZPAUDVoucherSubjects);
+            AuditUtils.RollUpParentSubjectTotals(tmpZPAUDVoucherSubjects);
             os.CommitChanges();
 
             #endregion

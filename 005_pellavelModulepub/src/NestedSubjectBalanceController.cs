@@ -7,6 +7,7 @@ using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using DevExpress.ExpressApp;
 using DevExpress.ExpressApp.Actions;
+using pellavel.Module.Public;
 
 namespace pellavel.Module.pub
 {
@@ -190,7 +191,7 @@ namespace pellavel.Module.pub
                 }
             }
             //重新统计科目3层体系
-            AuditBookLookup.KMTMPJZ(zpKMP);
+            AuditUtils.RollUpParentSubjectTotals(zpKMP);
             // There is one commit for all rows. If the recount or any write throws first, nothing
             // from this run is saved.
             Os1.CommitChanges();//更新凭证
@@ -217,7 +218,7 @@ namespace pellavel.Module.pub
             ZPAUDAccountSYJYCY vO = (ZPAUDAccountSYJYCY)ZPUtilsCore.CurrentObj(View);
             if (ZPUtilsCore.ZPTestObjNull(vO))
             { return; }
-            ZPAUDAccountBook vBook = AuditBookLookup.Get_ZPAUDAccountBook();
+            ZPAUDAccountBook vBook = AuditUtils.Get_ZPAUDAccountBook();
             // The same year and month are passed as both start and end, so the ledger covers that
             // single month of the row's subject.
             e.ShowViewParameters.CreatedView = ZPUtilsFunOpen.ZPAUD_DisMXZ(vBook, vO.SYKMDM, vO.ZPAUDAccountYear.Year, vO.Month, vO.ZPAUDAccountYear.Year, vO.Month,

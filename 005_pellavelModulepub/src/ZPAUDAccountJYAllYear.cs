@@ -7,6 +7,7 @@ using DevExpress.ExpressApp;
 using DevExpress.Persistent.Base;
 using DevExpress.ExpressApp.DC;
 using DevExpress.ExpressApp.Model;
+using pellavel.Module.Public;
 namespace pellavel.Module.pub
 {
     [DevExpress.Xpo.NonPersistent, DevExpress.Persistent.Base.ImageName("检查3")]

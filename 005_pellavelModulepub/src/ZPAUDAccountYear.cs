@@ -19,6 +19,7 @@ using DevExpress.Xpo.Metadata;
 using pellavel.Module.BaseSysInfo;
 using DevExpress.Xpo.Helpers;
 using DisplayNameAttribute = DevExpress.Xpo.DisplayNameAttribute;
+using pellavel.Module.Public;
 
 namespace pellavel.Module.pub
 {

@@ -6,6 +6,7 @@ using DevExpress.Xpo;
 using DevExpress.ExpressApp;
 using DevExpress.ExpressApp.Actions;
 using DevExpress.ExpressApp.Xpo;
+using pellavel.Module.Public;
 
 namespace pellavel.Module.pub
 {
@@ -69,7 +70,7 @@ namespace pellavel.Module.pub
                 {
                     // Checks run only when the year has no balance rows and no profit vouchers, so
                     // opening the view does not redo work already done.
-                    LedgerUtils.ZPAUDAccountYearVC_JYPro(AuditBookLookup.Get_ZPAUDAccountBook(), curZPAUDAccountYear.Year, false, false);
+                    LedgerUtils.ZPAUDAccountYearVC_JYPro(AuditUtils.Get_ZPAUDAccountBook(), curZPAUDAccountYear.Year, false, false);
                 
                     View.ObjectSpace.Refresh();
                 }
@@ -216,7 +217,7 @@ namespace pellavel.Module.pub
             }
 
             // Unlike activation, the check here runs again even when its results already exist.
-            LedgerUtils.ZPAUDAccountYearVC_JYPro(AuditBookLookup.Get_ZPAUDAccountBook(), curZPAUDAccountYear.Year, true, false);
+            LedgerUtils.ZPAUDAccountYearVC_JYPro(AuditUtils.Get_ZPAUDAccountBook(), curZPAUDAccountYear.Year, true, false);
             View.ObjectSpace.Refresh();
         }
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using DevExpress.Xpo;
 using DevExpress.ExpressApp;
 using DevExpress.ExpressApp.Actions;
+using pellavel.Module.Public;
 
 namespace pellavel.Module.pub
 {

@@ -12,6 +12,7 @@ using SpreadsheetGear;
 using System.Windows.Forms;
 using DevExpress.ExpressApp.Xpo;
 using pellavel;
+using pellavel.Module.Public;
 
 
 
@@ -249,7 +250,7 @@ namespace pellavel.Module.pub
                                 // the credit side unchanged. All other subjects put the negated
                                 // balance on the debit side, so each line reverses that subject's
                                 // month-end balance.
-                                if (ZPAUDVoucherSubjectObj.YEFX == EnumAudKMFX.收 || ZPAUDVoucherSubjectObj.YEFX == EnumAudKMFX.借)
+                                if (ZPAUDVoucherSubjectObj.YEFX == EnumAudKMFX.CostC || ZPAUDVoucherSubjectObj.YEFX == EnumAudKMFX.AssetZ)
                                 {
                                     ZPItemInfo.JEDF = _amount;
                                     ZPItemInfo.JEJF = (decimal)(0);
@@ -310,7 +311,7 @@ namespace pellavel.Module.pub
 
             // Book information is refreshed before reposting, so the book-level flags below are
             // read after that refresh.
-            AuditBookLookup.Refresh_AudInfo();
+            AuditUtils.Refresh_AudInfo();
 
             // The whole selected year is reposted, from month 1 through month 12.
             ZPUtilsFun.ZP_GetObjectM((EnumDll)(90), "REJZ_Pro", null, GVar.SVar.CurrentZPAUDAccountBookOid.ToString(),

@@ -25,6 +25,7 @@ using DevExpress.Utils;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
 using System.Reflection;
+using pellavel.Module.Public;
 
 namespace pellavel.Module.pub {
     /// <summary>
@@ -53,7 +54,7 @@ namespace pellavel.Module.pub {
             if (zPAUDAccountYear == null) return;
             // Refreshes the audit book info before the rebooking call, so that call works on
             // up-to-date book state.
-            AuditBookLookup.Refresh_AudInfo();
+            AuditUtils.Refresh_AudInfo();
             // The account book is taken from the global current book, not from the selected year's
             // own book. The three flags passed after the month range are read from the selected
             // year's book. Months 1 to 12 make this rebook cover the whole year.

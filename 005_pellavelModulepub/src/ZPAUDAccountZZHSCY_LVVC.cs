@@ -28,6 +28,7 @@ using DevExpress.Utils;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
 using System.Reflection;
+using pellavel.Module.Public;
 
 namespace pellavel.Module.pub {
     /// <summary>

@@ -12,11 +12,11 @@ using DevExpress.Xpo;
 using DevExpress.Data.Filtering;
 using DevExpress.Persistent.Base.General;
 using SpreadsheetGear;
+using pellavel.Module.Public;
 
 
 namespace pellavel.Module.pub 
 {
-    using gvar = GVar.SVar;
     using ZprCore = ZPUtilsCore;
     using ZprSys = ZpmainRemoteClient;
     public class ZPAUDVoucherSubject_DKM_LVVC : ViewController
@@ -63,7 +63,7 @@ namespace pellavel.Module.pub
 
             // Other years are the subjects of the current book that share the same OldCode,
             // excluding this object itself.
-            string filterString = "ZPAUDAccountBook.Oid='" + gvar.CurrentZPAUDAccountBookOid.ToString() + "' && Oid!='" + curZPAUDVoucherSubject.Oid.ToString() +
+            string filterString = "ZPAUDAccountBook.Oid='" + GVar.SVar.CurrentZPAUDAccountBookOid.ToString() + "' && Oid!='" + curZPAUDVoucherSubject.Oid.ToString() +
                 "' && OldCode='" + CriteriaText(curZPAUDVoucherSubject.OldCode) + "'";
             if (setBZ)
             {
@@ -261,7 +261,7 @@ namespace pellavel.Module.pub
             if (szData == "3")
             {
                 //查看已设置
-                string temStr = "ZPAUDAccountBook.Oid='" + gvar.CurrentZPAUDAccountBookOid.ToString() + "' && Year=" + curZPAUDVoucherSubject.Year.ToString() + " && LB = 0 && CheckCount = 1";
+                string temStr = "ZPAUDAccountBook.Oid='" + GVar.SVar.CurrentZPAUDAccountBookOid.ToString() + "' && Year=" + curZPAUDVoucherSubject.Year.ToString() + " && LB = 0 && CheckCount = 1";
                 XafUtils.ShowListObject(null, typeof(ZPAUDCheckBalance), "ZPAUDCheckBalance_ListView_SGLR", temStr, false, true);
                 return;
             }
@@ -270,7 +270,7 @@ namespace pellavel.Module.pub
             {
                 curInputLX = EnumInputExcelLX.核算年初;
             }
-            ZPUtilsDGFile.Open_ZPPUBInputFileExcel(curInputLX, gvar.CurrentZPPUBDBCWCXOid.ToString() + gvar.CurrentZPAUDAccountBookOid.ToString() + (int)ZprSys.XAFVer,
+            ZPUtilsDGFile.Open_ZPPUBInputFileExcel(curInputLX, GVar.SVar.CurrentZPPUBDBCWCXOid.ToString() + GVar.SVar.CurrentZPAUDAccountBookOid.ToString() + (int)ZprSys.XAFVer,
                 ExcelOpen_AcceptAction_Execute);
         }
 
@@ -566,7 +566,7 @@ namespace pellavel.Module.pub
                     {
                         // Existing auxiliary balances are only zeroed when ClearQC is 是.
                         // Otherwise, rows that are not in the sheet keep their old YE0.
-                        if (gjQCBZ == EnumXAFYesNo.是)
+                        if (gjQCBZ == EnumXAFYesNo.Yes)
                         {
                             ncheckBalance1.YE0 = 0;
                         }

@@ -9,6 +9,7 @@ using ZP.Utils;
 using pellavel.pub;
 using pellavel.Module.share;
 using pellavel.Module.audDB;
+using pellavel.Module.Public;
 namespace pellavel.Module.pub
 {
     /// <summary>

@@ -11,6 +11,7 @@ using ZP.Utils;
 using pellavel.pub;
 using pellavel.Module.share;
 using pellavel.Module.audDB;
+using pellavel.Module.Public;
 namespace pellavel.Module.pub
 {
     /// <summary>
@@ -103,7 +104,7 @@ namespace pellavel.Module.pub
             string Criteria =
                 "ZPAUDAccountBook.Oid='" + GVar.SVar.CurrentZPAUDAccountBookOid.ToString() + "'";
             Criteria += " && Year=" + rowobj.Year +
-                " && (" + ZPUtils.ZPStringToCriteria(Codes, "Code", EnumLikeType.OpContains) + ")";
+                " && (" + ZPUtils.ZPStringToCriteria(Codes, "Code", EnumLikeType.Contains) + ")";
 
             XafUtils.ListView_Set_NoCriteria(lv, Criteria);
             e.ShowViewParameters.CreatedView = lv;
@@ -151,7 +152,7 @@ namespace pellavel.Module.pub
                 foreach (ZPAUDVoucherSubject sobj in new XPCollection(uow4, typeof(ZPAUDVoucherSubject), CriteriaOperator.Parse(Criteria)))
                 {
                     sobj.KMDZ = null;
-                    sobj.KMDZTYPE = KmdzType.NoMatchKM;
+                    sobj.KMDZTYPE = KmdzType.NO;
                 }
             }
             catch

@@ -6,6 +6,7 @@ namespace pellavel.Module.pub {
     using DevExpress.Xpo;
     using System;
     using System.Collections.Generic;
+    using pellavel.Module.Public;
 
     [System.ComponentModel.DisplayName("多账套对比"), ImageName("检查8"), NonPersistent, ZPEnumMK(EnumMK.AUD_KJSJ), ZPEnumTableType(EnumTableType.AUDTABLE)]
     public class ZPAUD_DZTDB_SearchClass : ZPAudLiteBase, ISupportMemQuery {

@@ -16,6 +16,7 @@ using PELLAVEL.Properties;
 using DevExpress.ExpressApp.Security.ClientServer;
 using DevExpress.ExpressApp.Utils;
 using DisplayNameAttribute = DevExpress.Xpo.DisplayNameAttribute;
+using pellavel.Module.Public;
 namespace pellavel.Module.pub {
     /// <summary>
     /// 关联交易凭证对查
@@ -272,14 +273,14 @@ namespace pellavel.Module.pub {
                 return false;
 
             //对方科目筛选
-            temp = ZPUtilsAudCX.ZPStringToDFKMCriteria(CXZPAUDAccountBook1, End_Year.ToString(), DFKMCode, "DFKM", EnumLikeType.StartWith, "|");
+            temp = ZPUtilsAudCX.ZPStringToDFKMCriteria(CXZPAUDAccountBook1, End_Year.ToString(), DFKMCode, "DFKM", EnumLikeType.StartsWith, "|");
             // Counter-subject codes are split on "|" and matched by prefix on DFKM. The subject
             // lookup and this one both resolve against End_Year.
             if (!string.IsNullOrEmpty(temp))
                 crit += " && " + temp;
 
             //摘要筛选
-            temp = ZPUtils.ZPStringToCriteria(SummaryFilter, "PZZY", EnumLikeType.StartWith);
+            temp = ZPUtils.ZPStringToCriteria(SummaryFilter, "PZZY", EnumLikeType.StartsWith);
             // Summary text is matched by prefix on PZZY.
             if (!string.IsNullOrEmpty(temp))
                 crit += " && " + temp;
@@ -352,12 +353,12 @@ namespace pellavel.Module.pub {
                 return false;
 
             //对方科目筛选
-            temp = ZPUtilsAudCX.ZPStringToDFKMCriteria(CXZPAUDAccountBook2, End_Year.ToString(), DFKMCode2, "DFKM", EnumLikeType.StartWith, "|");
+            temp = ZPUtilsAudCX.ZPStringToDFKMCriteria(CXZPAUDAccountBook2, End_Year.ToString(), DFKMCode2, "DFKM", EnumLikeType.StartsWith, "|");
             if (!string.IsNullOrEmpty(temp))
                 crit += " && " + temp;
 
             //摘要筛选
-            temp = ZPUtils.ZPStringToCriteria(SummaryFilter2, "PZZY", EnumLikeType.StartWith);
+            temp = ZPUtils.ZPStringToCriteria(SummaryFilter2, "PZZY", EnumLikeType.StartsWith);
             if (!string.IsNullOrEmpty(temp))
                 crit += " && " + temp;
 
@@ -418,7 +419,7 @@ namespace pellavel.Module.pub {
                     End_Month = value.AuditEndMonth;
 
                     // Sets AuditBookLookup's state from the chosen book.
-                    AuditBookLookup.Set_AudVar(value);
+                    AuditUtils.Set_AudVar(value);
 
                     // The category and check lists are limited to book 1, so earlier picks from
                     // another book are cleared.
@@ -601,7 +602,7 @@ namespace pellavel.Module.pub {
                 // still calls Set_AudVar and resets the dependent picks.
                 if (!IsLoading) {
 
-                    AuditBookLookup.Set_AudVar(value);
+                    AuditUtils.Set_AudVar(value);
 
                     SelectedVoucherCategory2 = null;
                     SelCheck2 = null;

@@ -15,6 +15,7 @@ using DevExpress.ExpressApp.Actions;
 using DevExpress.ExpressApp.Editors;
 using DevExpress.ExpressApp.Layout;
 using DevExpress.ExpressApp.Model;
+using pellavel.Module.Public;
 
 namespace pellavel.Module.pub {
   /// <summary>
@@ -87,8 +88,8 @@ namespace pellavel.Module.pub {
             if (funID == "Year_KMSZ") {
                 ListView curLV = (ListView)para1;
                 ActionBaseEventArgs e = (ActionBaseEventArgs)para2;
-                ZPAUDAccountBook curZPAUDAccountBook = AuditBookLookup.Get_ZPAUDAccountBook();
-                ZPPUBMBGroup curZPPUBMBGroup = AuditBookLookup.Get_ZPPUBMBGroup(curZPAUDAccountBook);
+                ZPAUDAccountBook curZPAUDAccountBook = AuditUtils.Get_ZPAUDAccountBook();
+                ZPPUBMBGroup curZPPUBMBGroup = AuditUtils.Get_ZPPUBMBGroup(curZPAUDAccountBook);
                 // The subject mapping needs a mapping template on the book's template group.
                 // Without one the view is cancelled by setting CreatedView to null rather than
                 // opened empty.
@@ -133,8 +134,8 @@ namespace pellavel.Module.pub {
             if (funID == "Year_KMDZ") {
                 ListView curLV = (ListView)para1;
                 ActionBaseEventArgs e = (ActionBaseEventArgs)para2;
-                ZPAUDAccountBook curZPAUDAccountBook = AuditBookLookup.Get_ZPAUDAccountBook();
-                ZPPUBMBGroup curZPPUBMBGroup = AuditBookLookup.Get_ZPPUBMBGroup(curZPAUDAccountBook);
+                ZPAUDAccountBook curZPAUDAccountBook = AuditUtils.Get_ZPAUDAccountBook();
+                ZPPUBMBGroup curZPPUBMBGroup = AuditUtils.Get_ZPPUBMBGroup(curZPAUDAccountBook);
                 if (curZPPUBMBGroup.ZPPUBSubjectTPLMaster == null || curZPPUBMBGroup.ZPPUBSubjectTPLMaster.Oid == Guid.Empty) {
                     ZPUtilsCore.ZPShowErrMessage("请先执行【工作模版组合】，选择“对应科目对照模版”");
                     e.ShowViewParameters.CreatedView = null;
@@ -222,7 +223,7 @@ namespace pellavel.Module.pub {
                 IObjectSpace aObjectSpace = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
                 ZPAUDAccountYear curZPAUDAccountYear = aObjectSpace.FindObject<ZPAUDAccountYear>(CriteriaOperator.Parse(con));
                 if (curZPAUDAccountYear == null) {
-                    rKJZD = ZPUtilsAud.GetKJZD(AuditBookLookup.Get_ZPAUDAccountBook(), (short)GVar.SVar.ZPAUDAccountEndYear, true);
+                    rKJZD = ZPUtilsAud.GetKJZD(AuditUtils.Get_ZPAUDAccountBook(), (short)GVar.SVar.ZPAUDAccountEndYear, true);
                 } else {
                     rKJZD = curZPAUDAccountYear.KJZD;
                 }
@@ -269,7 +270,7 @@ namespace pellavel.Module.pub {
             // Uses the current book and the global end year, not para1. para1 is the begin month
             // passed to the rebuild.
             if (funID == "KMTZ_Pro") {
-                ZPAUDAccountBook curZPAUDAccountBook = AuditBookLookup.Get_ZPAUDAccountBook();
+                ZPAUDAccountBook curZPAUDAccountBook = AuditUtils.Get_ZPAUDAccountBook();
                 ushort pBeginMonth = (ushort)para1;
                 EnumXAFShowForm pObjectFrom = (EnumXAFShowForm)para2;
                 LedgerUtils.RebuildSubjectAdjustments(curZPAUDAccountBook, GVar.SVar.ZPAUDAccountEndYear, pBeginMonth, false, true, pObjectFrom);
@@ -277,7 +278,7 @@ namespace pellavel.Module.pub {
             }
             if (funID == "HSDXTZ_Pro") {
                 EnumXAFShowForm pObjectFrom = (EnumXAFShowForm)para1;
-                LedgerUtils.BuildCheckCodeGroups(AuditBookLookup.Get_ZPAUDAccountBook(),  EnumAudCheckModel.AudCheckModelSJJY, pObjectFrom);
+                LedgerUtils.BuildCheckCodeGroups(AuditUtils.Get_ZPAUDAccountBook(),  EnumAudCheckModel.AudCheckModelSJJY, pObjectFrom);
                 return true;
             }
             // Runs the check from begYear to endYear, cut off at endMonth of the last year.
@@ -303,7 +304,7 @@ namespace pellavel.Module.pub {
             // para1 must be an AppEnumViewSSMK. It is cast before funID is looked at, so every
             // caller has to supply it.
             AppEnumViewSSMK curSSMK = (AppEnumViewSSMK)para1;
-            if (AuditBookLookup.ModelView_Test_Acc_New(detailViewID, curSSMK)) {
+            if (AuditUtils.ModelView_Test_Acc_New(detailViewID, curSSMK)) {
                 return true;
             }
             if (funID == "audSJJY_KNKMTZ") {
@@ -328,7 +329,7 @@ namespace pellavel.Module.pub {
                 return true;
             }
             if (detailViewID.StartsWith("ZPAUDAccountYear_DetailView_")) {
-                LedgerUtils.ZPAUDAccountYearVC_JYPro(AuditBookLookup.Get_ZPAUDAccountBook(), GVar.SVar.ZPAUDAccountEndYear, false, true, detailViewID);
+                LedgerUtils.ZPAUDAccountYearVC_JYPro(AuditUtils.Get_ZPAUDAccountBook(), GVar.SVar.ZPAUDAccountEndYear, false, true, detailViewID);
                 return true;
             }
 
@@ -347,14 +348,14 @@ namespace pellavel.Module.pub {
                         if (!ZPUtilsSelZT.ZPAUDAccountBookTest(zpItem.ViewID)) {
                             return true;
                         }
-                        LedgerUtils.ZPAUDAccountYearVC_JYPro(AuditBookLookup.Get_ZPAUDAccountBook(), pEndYear, false, true);
+                        LedgerUtils.ZPAUDAccountYearVC_JYPro(AuditUtils.Get_ZPAUDAccountBook(), pEndYear, false, true);
                         return true;
                     }
                     if (zpItem.XAFOtherViewFun == EnumXAFOtherViewFun.XAF_Fun_audSJJY_BalAnaly_SaleCost_Chart) {
                         if (!ZPUtilsSelZT.ZPAUDAccountBookTest(zpItem.ViewID)) {
                             return true;
                         }
-                        ZPAUDAccountBook curAccB = AuditBookLookup.Get_ZPAUDAccountBook();
+                        ZPAUDAccountBook curAccB = AuditUtils.Get_ZPAUDAccountBook();
                         // With a single year, the mapping runs once for the end year. Otherwise it
                         // runs for every year from begin to end inclusive before the chart opens.
                         // The loop variable is ushort, so an end year of 65535 would never end.
@@ -372,7 +373,7 @@ namespace pellavel.Module.pub {
                         if (!ZPUtilsSelZT.ZPAUDAccountBookTest(zpItem.ViewID)) {
                             return true;
                         }
-                        ZPAUDAccountBook curAccB = AuditBookLookup.Get_ZPAUDAccountBook();
+                        ZPAUDAccountBook curAccB = AuditUtils.Get_ZPAUDAccountBook();
                         // Across several years, each earlier year is realigned toward the end
                         // year, and the end year itself is skipped because it is the target. With
                         // a single year, only the end year is processed and its result is shown in
@@ -394,7 +395,7 @@ namespace pellavel.Module.pub {
                         if (!ZPUtilsSelZT.ZPAUDAccountBookTest(zpItem.ViewID)) {
                             return true;
                         }
-                        LedgerUtils.BuildCheckCodeGroups(AuditBookLookup.Get_ZPAUDAccountBook(), EnumAudCheckModel.AudCheckModelSJJY, EnumXAFShowForm.XAFShowDetailView);
+                        LedgerUtils.BuildCheckCodeGroups(AuditUtils.Get_ZPAUDAccountBook(), EnumAudCheckModel.AudCheckModelSJJY, EnumXAFShowForm.XAFShowDetailView);
                         ZPUtilsCore.ShowSuccMsg("跨年查账核算代码调整处理完成");
                         return true;
                     }

@@ -27,6 +27,8 @@ namespace pellavel.Module
         private decimal _JEJF;
         private decimal _JEDF;
         private short _ZPPUBSYSFlag;
+        private string _DFKM;
+        private string _DFKMMC;
         public ZPAUDVoucherItem(Session session) : base(session) { }
 
         [Association("ZPAUDVoucherMaster-ZPAUDVoucherItems")]
@@ -58,5 +60,9 @@ namespace pellavel.Module
         public decimal JEDF { get { return _JEDF; } set { SetPropertyValue<decimal>("JEDF", ref _JEDF, value); } }
         [System.ComponentModel.DisplayName("系统标志")]
         public short ZPPUBSYSFlag { get { return _ZPPUBSYSFlag; } set { SetPropertyValue<short>("ZPPUBSYSFlag", ref _ZPPUBSYSFlag, value); } }
+        [System.ComponentModel.DisplayName("对方科目")]
+        public string DFKM { get { return _DFKM; } set { SetPropertyValue<string>("DFKM", ref _DFKM, value); } }
+        [System.ComponentModel.DisplayName("对方科目名称")]
+        public string DFKMMC { get { return _DFKMMC; } set { SetPropertyValue<string>("DFKMMC", ref _DFKMMC, value); } }
     }
 }

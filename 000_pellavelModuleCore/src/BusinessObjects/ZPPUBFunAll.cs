@@ -12,6 +12,9 @@ namespace pellavel.Module
     {
         private Guid _ZPPUBZBFXMaster;
         private string _Criteria;
+        private string _ViewID;
+        private EnumXAFFunType _XAFFunType;
+        private EnumXAFOtherViewFun _XAFOtherViewFun;
         public ZPPUBFunAll(Session session) : base(session) { }
 
         [System.ComponentModel.DisplayName("指标分析模版")]
@@ -19,5 +22,11 @@ namespace pellavel.Module
         [Size(SizeAttribute.Unlimited)]
         [System.ComponentModel.DisplayName("条件")]
         public string Criteria { get { return _Criteria; } set { SetPropertyValue<string>("Criteria", ref _Criteria, value); } }
+        [System.ComponentModel.DisplayName("视图")]
+        public string ViewID { get { return _ViewID; } set { SetPropertyValue<string>("ViewID", ref _ViewID, value); } }
+        [System.ComponentModel.DisplayName("功能类型")]
+        public EnumXAFFunType XAFFunType { get { return _XAFFunType; } set { SetPropertyValue<EnumXAFFunType>("XAFFunType", ref _XAFFunType, value); } }
+        [System.ComponentModel.DisplayName("类视图功能")]
+        public EnumXAFOtherViewFun XAFOtherViewFun { get { return _XAFOtherViewFun; } set { SetPropertyValue<EnumXAFOtherViewFun>("XAFOtherViewFun", ref _XAFOtherViewFun, value); } }
     }
 }

@@ -37,6 +37,8 @@ namespace pellavel.Module
         Module_Client_GZDG,
         ZPCommon,
         TotalVoucher,
-        ZBAnalysis
+        ZBAnalysis,
+        audSJJY,
+        pellavel_Module_audSJJY
     }
 }

@@ -5,6 +5,11 @@ namespace pellavel.Module
     {
         None = 0,
         StartStar = 1,
-        StartStarList = 2
+        StartStarList = 2,
+        StartsWith = 3,
+        Contains = 4,
+        /// <summary>The code ends the part given: matched from the left, as StartsWith.</summary>
+        ZPRight = 5,
+        Left = 6
     }
 }

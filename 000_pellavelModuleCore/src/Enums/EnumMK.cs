@@ -10,6 +10,11 @@ namespace pellavel.Module
         [Description("财务项目")]
         ZPCWXMMC = 1,
         /// <summary>The report calculations.</summary>
-        报表模型1之计算 = 2
+        报表模型1之计算 = 2,
+        MJiance = 3,
+        同步管理 = 4,
+        AUD_KJSJ = 5,
+        et_审计 = 6,
+        AudITEMPublicMenu = 7
     }
 }

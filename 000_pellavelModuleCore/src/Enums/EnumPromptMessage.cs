@@ -4,6 +4,7 @@ namespace pellavel.Module
     public enum EnumPromptMessage
     {
         FromText = 0,
-        Info = 1
+        Info = 1,
+        成功 = 2
     }
 }

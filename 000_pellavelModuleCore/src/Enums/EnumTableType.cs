@@ -7,6 +7,15 @@ namespace pellavel.Module
         /// <summary>Account-book data: kept in the data store of the current project.</summary>
         AudZTDB = 1,
         /// <summary>Temporary rows worked out for a display, not kept.</summary>
-        Class_备份临时表 = 2
+        Class_备份临时表 = 2,
+        AudAccountData = 3,
+        临时表 = 4,
+        关联表 = 5,
+        AUDTABLE = 6,
+        eMemOnly = 7,
+        eMemQuery = 8,
+        ZPAUDAccountYear = 9,
+        ZPAUDAccountKMKNTZItem = 10,
+        PUBTABLE = 11
     }
 }

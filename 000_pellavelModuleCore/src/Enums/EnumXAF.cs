@@ -5,6 +5,7 @@ namespace pellavel.Module
     {
         XAF = 0,
         Web = 1,
-        ZP40_WS = 2
+        ZP40_WS = 2,
+        XAF9 = 3
     }
 }

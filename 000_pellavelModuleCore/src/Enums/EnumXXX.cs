@@ -12,6 +12,10 @@ namespace pellavel.Module
         [Description("此功能只对已注册授权的总账会计与项目管理员开放")]
         总账会计与项目管理员 = 6,
         [Description("权限不足，不能执行此功能")]
-        InsufficientPermission = 9001
+        InsufficientPermission = 9001,
+        [Description("此功能未授权")]
+        eFunMK = 9002,
+        [Description("授权数量已满")]
+        eLimit = 9003
     }
 }

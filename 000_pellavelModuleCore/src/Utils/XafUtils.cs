@@ -136,5 +136,12 @@ namespace pellavel.Module
             ZPUtilsCore.ShowErrMsg(ZPUtilsCore.ZPGetEnumXXX(EnumXXX.ZK004));
             return true;
         }
+
+        /// <summary>Replaces every criteria of a list view with the given criteria text.</summary>
+        public static void ListView_Set_NoCriteria(ListView listView, string criteria)
+        {
+            listView.CollectionSource.Criteria.Clear();
+            listView.CollectionSource.Criteria["ZPCriteria"] = CriteriaOperator.Parse(criteria);
+        }
     }
 }

@@ -82,7 +82,18 @@ namespace pellavel.Module
             foreach (string v in (values ?? "").Split('|').Select(s => s.Trim()).Where(s => s.Length > 0).Distinct())
             {
                 string text = "'" + v.Replace("'", "''") + "'";
-                parts.Add(likeType == EnumLikeType.None ? "[" + field + "] = " + text : "StartsWith([" + field + "], " + text + ")");
+                if (likeType == EnumLikeType.None)
+                {
+                    parts.Add("[" + field + "] = " + text);
+                }
+                else if (likeType == EnumLikeType.Contains)
+                {
+                    parts.Add("Contains([" + field + "], " + text + ")");
+                }
+                else
+                {
+                    parts.Add("StartsWith([" + field + "], " + text + ")");
+                }
             }
             return parts.Count == 0 ? "" : "(" + string.Join(" Or ", parts) + ")";
         }
@@ -96,6 +107,82 @@ namespace pellavel.Module
             }
             int i = str.IndexOf(separator, StringComparison.Ordinal);
             return i < 0 ? str : str.Substring(i + separator.Length);
+        }
+
+        /// <summary>True for an amount that rounds to zero in cents (nothing to carry over).</summary>
+        public static bool ZPTestJE01(decimal amount)
+        {
+            return Math.Round(amount, 2) == 0;
+        }
+
+        /// <summary>True when two amounts are equal in cents.</summary>
+        public static bool ZPTestJE12(decimal amount1, decimal amount2)
+        {
+            return Math.Round(amount1, 2) == Math.Round(amount2, 2);
+        }
+
+        /// <summary>"field ('a','b')" for the keys of a list (the field text ends with In or not in); 1=1 for an empty list.</summary>
+        public static string ZPListStringToInCriteria(List<string> keys, string field)
+        {
+            if (keys == null || keys.Count == 0)
+            {
+                return "1=1";
+            }
+            return field + " (" + string.Join(",", keys.Select(k => "'" + k.Replace("'", "''") + "'")) + ")";
+        }
+
+        /// <summary>The codes of a "code~name;code~name;" list.</summary>
+        public static List<string> ZPSYKMDMStringToList(string codes)
+        {
+            List<string> list = new List<string>();
+            foreach (string part in (codes ?? "").Split(';'))
+            {
+                string code = part.Split('~')[0].Trim();
+                if (code.Length > 0 && !list.Contains(code))
+                {
+                    list.Add(code);
+                }
+            }
+            return list;
+        }
+
+        /// <summary>The text before the first occurrence of the character; all of it when there is none.</summary>
+        public static string ZPGetFromToChar(string str, char to)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return "";
+            }
+            int i = str.IndexOf(to);
+            return i < 0 ? str : str.Substring(0, i);
+        }
+
+        /// <summary>The first characters of a text, at most the given number.</summary>
+        public static string ZPGetMSStartLen(string str, int len)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return "";
+            }
+            return str.Length <= len ? str : str.Substring(0, len);
+        }
+
+        /// <summary>A name written in traditional characters, in simplified ones.</summary>
+        public static string Big5ConvertToCHS(string str)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return str;
+            }
+            try
+            {
+                return Microsoft.VisualBasic.Strings.StrConv(str, Microsoft.VisualBasic.VbStrConv.SimplifiedChinese, 0x0804);
+            }
+            catch (Exception)
+            {
+                // A runtime without the conversion tables leaves the name as written.
+                return str;
+            }
         }
     }
 }

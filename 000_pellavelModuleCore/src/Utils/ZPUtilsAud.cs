@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp.Xpo;
 using DevExpress.Xpo;
 using pellavel.Module.Public;
@@ -29,6 +33,39 @@ namespace pellavel.Module
                 }
             }
             return totals;
+        }
+
+        /// <summary>
+        /// The accounting standard of a book's year, read from the classes of its first-level
+        /// subjects: a class 6 (profit and loss) means the enterprise chart (KJZC00_OLD); else a
+        /// class-4 subject named as income (收入) means the income and expenditure chart (KJZD2007X);
+        /// else a class 5 means the old industry chart (KJZZ_OLD); else it is not recognised
+        /// (AUD_NULL), as for a book or year without subjects. The last flag is the callers' and
+        /// changes nothing here.
+        /// </summary>
+        public static EnumKJZD GetKJZD(ZPAUDAccountBook book, short year, bool fromEndYear)
+        {
+            if (book == null)
+            {
+                return EnumKJZD.AUD_NULL;
+            }
+            Session session = book.Session;
+            List<ZPAUDVoucherSubject> roots = new XPCollection<ZPAUDVoucherSubject>(session,
+                CriteriaOperator.Parse("ZPAUDAccountBook.Oid=? && Year=?", book.Oid, (ushort)year)).Where(s => s.Parent == null).ToList();
+            Func<ZPAUDVoucherSubject, string> code = s => string.IsNullOrEmpty(s.OldCode) ? (s.Code ?? "") : s.OldCode;
+            if (roots.Any(s => code(s).StartsWith("6")))
+            {
+                return EnumKJZD.KJZC00_OLD;
+            }
+            if (roots.Any(s => code(s).StartsWith("4") && (s.Name ?? "").Contains("收入")))
+            {
+                return EnumKJZD.KJZD2007X;
+            }
+            if (roots.Any(s => code(s).StartsWith("5")))
+            {
+                return EnumKJZD.KJZZ_OLD;
+            }
+            return EnumKJZD.AUD_NULL;
         }
     }
 }

@@ -101,5 +101,41 @@ namespace pellavel.Module
                 }
             }
         }
+
+        /// <summary>
+        /// Criteria that a text member holding counterpart subjects (DFKM) names one of the codes of
+        /// the subjects a list (split by the separator) stands for; 1=0 when it names none.
+        /// </summary>
+        public static string ZPStringToDFKMCriteria(ZPAUDAccountBook book, string year, string names, string field, EnumLikeType likeType, string separator)
+        {
+            string bookOid = book == null ? GVar.SVar.CurrentZPAUDAccountBookOid.ToString() : book.Oid.ToString();
+            List<string> codes = new List<string>();
+            foreach (string name in (names ?? "").Split(new[] { separator }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                codes.AddRange(ZPAudKMMCTOKMDMList(bookOid, year, name));
+            }
+            string criteria = ZPUtils.ZPStringToCriteria(string.Join("|", codes.Distinct()), field, EnumLikeType.Contains);
+            return string.IsNullOrEmpty(criteria) ? "1=0" : criteria;
+        }
+
+        /// <summary>Criteria that a voucher line carries a check code whose name holds the text, in any of its eight check slots.</summary>
+        public static string CheckNameLikeCriteria(string checkName)
+        {
+            string text = "'" + (checkName ?? "").Replace("'", "''") + "'";
+            List<string> parts = new List<string>();
+            for (int i = 1; i <= 8; i++)
+            {
+                parts.Add("Contains([Check" + i + ".Name], " + text + ")");
+            }
+            return "(" + string.Join(" Or ", parts) + ")";
+        }
+
+        /// <summary>The subject of the book's (end) year with the given original code (or code), in the object space; null when none.</summary>
+        public static ZPAUDVoucherSubject ZPAudKMDMTOZPAUDVoucherSubject(DevExpress.ExpressApp.IObjectSpace os, string bookOid, string beginYear, string endYear, string kmdm)
+        {
+            CriteriaOperator inYear = CriteriaOperator.Parse("ZPAUDAccountBook.Oid=? && Year=?", new Guid(bookOid), Convert.ToUInt16(endYear));
+            return os.FindObject<ZPAUDVoucherSubject>(CriteriaOperator.And(inYear, CriteriaOperator.Parse("OldCode=?", kmdm)))
+                ?? os.FindObject<ZPAUDVoucherSubject>(CriteriaOperator.And(inYear, CriteriaOperator.Parse("Code=?", kmdm)));
+        }
     }
 }

@@ -489,5 +489,17 @@ namespace pellavel.Module
             Directory.CreateDirectory(dir);
             File.Copy(srcFileName, dstFileName, overwrite);
         }
+
+        /// <summary>Opens the list view with the given id (its type named by the id) in a new window.</summary>
+        public static void ZPOpenListOneObject(string listViewId, EnumXAFShowForm showForm)
+        {
+            XafUtils.ShowListObject(null, Shell.TypeOfViewId(ZpmainRemoteClient.ZPApplication, listViewId), listViewId, "", false, true);
+        }
+
+        /// <summary>True when the text holds a Chinese character.</summary>
+        public static bool HZcheck(string str)
+        {
+            return !string.IsNullOrEmpty(str) && str.Any(c => c >= 0x4E00 && c <= 0x9FFF);
+        }
     }
 }

@@ -25,6 +25,9 @@ namespace pellavel.Module
             { EnumDll.ModulepubBB, "zperpaudBBModule" },
             { EnumDll.Module_Client_XypMsg, "zperpaudSJJYModule" },
             { EnumDll.TotalVoucher, "zperpaudSJJYModule" },
+            { EnumDll.audSJJY, "zperpaudSJJYModule" },
+            { EnumDll.pellavel_Module_audSJJY, "zperpaudSJJYModule" },
+            { (EnumDll)89, "zperpaudSJJYModule" },
         };
 
         public static ModuleBase FindModule(EnumDll dll)
@@ -126,6 +129,11 @@ namespace pellavel.Module
             return ZP_GetObject(dll, funID, para1, para2, para3, para4, null, ref r1, ref r2, ref r3, ref r4, ref r5);
         }
 
+        public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5)
+        {
+            object r1 = null, r2 = null, r3 = null, r4 = null, r5 = null;
+            return ZP_GetObject(dll, funID, para1, para2, para3, para4, para5, ref r1, ref r2, ref r3, ref r4, ref r5);
+        }
         public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2)
         {
             return ZP_GetObject(dll, funID, para1, para2, null, null);

@@ -1,5 +1,8 @@
+using System;
+using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp;
 using pellavel.Module.Public;
+using pellavel.Module.pub;
 
 namespace pellavel.Module
 {
@@ -17,6 +20,102 @@ namespace pellavel.Module
             object view = null;
             ZPUtilsFun.ZP_GetObject(EnumDll.ZPCommon, "KMHZCX", book, kmmc, beginYear, endYear, month, ref fo, ref res, ref view);
             return view as View;
+        }
+
+        /// <summary>Criteria text of the current book: "ZPAUDAccountBook.Oid='...'" (the key is a Guid, not user text).</summary>
+        static string CurrentBook()
+        {
+            return "ZPAUDAccountBook.Oid='" + GVar.SVar.CurrentZPAUDAccountBookOid + "'";
+        }
+
+        /// <summary>The cross-year subject adjustments (跨年科目调整) of the current book.</summary>
+        public static void Open_KN_KMTZ_Pro(EnumXAFShowForm showForm)
+        {
+            XafUtils.ShowListObject(null, typeof(ZPAUDAccountKMKNTZ), "ZPAUDAccountKMKNTZ_ListView", CurrentBook(), false, true);
+        }
+
+        /// <summary>The cross-year subject adjustments, opened from the year list's tools (1.1).</summary>
+        public static void Open_KMKNTZKK(EnumXAFShowForm showForm)
+        {
+            Open_KN_KMTZ_Pro(showForm);
+        }
+
+        /// <summary>The check codes (核算对象) of the current book, with their merge marks.</summary>
+        public static void Open_HSTZ_Pro(EnumXAFShowForm showForm)
+        {
+            XafUtils.ShowListObject(null, typeof(ZPAUDCheckCode), "ZPAUDCheckCode_ListView", CurrentBook(), false, true);
+        }
+
+        /// <summary>The check codes, opened from the year list's tools (1.2).</summary>
+        public static void Open_KMHS(EnumXAFShowForm showForm)
+        {
+            Open_HSTZ_Pro(showForm);
+        }
+
+        /// <summary>The account years of the current book with their subject mapping (批量科目对照).</summary>
+        public static void Open_KN_KMDZ_Pro(EnumXAFShowForm listForm, EnumXAFShowForm resultForm)
+        {
+            XafUtils.ShowListObject(null, typeof(ZPAUDAccountYear), "ZPAUDAccountYear_ListView_KMDZ", CurrentBook(), false, true);
+        }
+
+        /// <summary>The subjects of the current book's end year, where subjects are added and imported.</summary>
+        public static void Open_AddKM(EnumXAFShowForm showForm)
+        {
+            XafUtils.ShowListObject(null, typeof(ZPAUDVoucherSubject), "ZPAUDVoucherSubject_ListView_KMSZ_ZZPP",
+                CurrentBook() + " && Year=" + GVar.SVar.ZPAUDAccountEndYear, false, true);
+        }
+
+        /// <summary>The vouchers of the current book.</summary>
+        public static void Open_AddPZ(EnumXAFShowForm showForm)
+        {
+            XafUtils.ShowListObject(null, typeof(ZPAUDVoucherMaster), "ZPAUDVoucherMaster_ListView", CurrentBook(), false, true);
+        }
+
+        /// <summary>Foreign-currency and quantity openings: not kept in this program, so the user is told.</summary>
+        public static void Open_WBSLYE_DetailView_BGC(EnumXAFShowForm showForm, string criteria)
+        {
+            XafUtils.ShowListObject(null, null, "", criteria, false, true);
+        }
+
+        /// <summary>The check-code balances (辅助核算年初) that fit the criteria.</summary>
+        public static void Open_HSYE_DetailView_BGC(EnumXAFShowForm showForm, string criteria)
+        {
+            XafUtils.ShowListObject(null, typeof(ZPAUDCheckBalance), "ZPAUDCheckBalance_ListView", criteria, false, true);
+        }
+
+        /// <summary>The subjects of the current book's end year that still need a manual mapping (需手工对照).</summary>
+        public static void Open_XSGDZ_Pro(EnumXAFShowForm showForm)
+        {
+            XafUtils.ShowListObject(null, typeof(ZPAUDVoucherSubject), "ZPAUDVoucherSubject_ListView_KMDZ_ZZPP",
+                CurrentBook() + " && Year=" + GVar.SVar.ZPAUDAccountEndYear + " && KMDZTYPE=" + (int)KmdzType.NO, false, true);
+        }
+
+        /// <summary>The same over the audit period's years.</summary>
+        public static void Open_XSGDZ_All_Pro(EnumXAFShowForm showForm)
+        {
+            XafUtils.ShowListObject(null, typeof(ZPAUDVoucherSubject), "ZPAUDVoucherSubject_ListView_KMDZ_ZZPP",
+                CurrentBook() + " && Year>=" + GVar.SVar.ZPAUDAccountBeginYear + " && Year<=" + GVar.SVar.ZPAUDAccountEndYear
+                + " && KMDZTYPE=" + (int)KmdzType.NO, false, true);
+        }
+
+        /// <summary>
+        /// The detail ledger (明细账): the voucher lines of a subject (its code or the codes under it)
+        /// in the book from a year and month to a year and month, as a list view; null without a book.
+        /// </summary>
+        public static View ZPAUD_DisMXZ(ZPAUDAccountBook book, string kmdm, ushort beginYear, ushort beginMonth, ushort endYear, ushort endMonth,
+            EnumAudBalanceMode balanceMode, EnumAudMXZMode mxzMode, string check, string filter, string viewId, EnumAudPostBZHZCX postMode)
+        {
+            if (book == null)
+            {
+                return null;
+            }
+            XafApplication app = ZpmainRemoteClient.ZPApplication;
+            IObjectSpace os = app.CreateObjectSpace();
+            CollectionSourceBase cs = app.CreateCollectionSource(os, typeof(ZPAUDVoucherItem), "ZPAUDVoucherItem_ListView");
+            cs.Criteria["ZPCriteria"] = CriteriaOperator.Parse(
+                "ZPAUDAccountBook.Oid=? && StartsWith(KMDMCode, ?) && Year*100+Month>=? && Year*100+Month<=?",
+                book.Oid, kmdm ?? "", beginYear * 100 + beginMonth, endYear * 100 + endMonth);
+            return app.CreateListView("ZPAUDVoucherItem_ListView", cs, true);
         }
     }
 }

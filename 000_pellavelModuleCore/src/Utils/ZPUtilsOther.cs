@@ -8,5 +8,12 @@ namespace pellavel.Module
         {
             return false;
         }
+
+        /// <summary>Whether a trial (试用) installation may not read the period: it may read none, as it is not registered.</summary>
+        public static bool Test_SYB_Aud(ushort endYear, ushort endMonth)
+        {
+            ZPUtilsCore.ZPShowErrMessage(ZPUtilsCore.ZPGetEnumXXX(EnumXXX.ZK004));
+            return true;
+        }
     }
 }

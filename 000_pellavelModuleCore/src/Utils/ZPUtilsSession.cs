@@ -41,5 +41,36 @@ namespace pellavel.Module
         {
             return session.FindObject(type, CriteriaOperator.Parse(criteria)) != null;
         }
+
+        /// <summary>The value of an aggregate (Sum([YE0]) ...) over the objects of the class that fit the criteria text; 0 when there are none.</summary>
+        public static decimal Eval_decimal(Session session, Type type, string expression, string criteria)
+        {
+            object value = session.Evaluate(type, CriteriaOperator.Parse(expression), CriteriaOperator.Parse(criteria));
+            return value == null || value is DBNull ? 0m : Convert.ToDecimal(value);
+        }
+
+        /// <summary>
+        /// Criteria for the objects selected in a view ("Oid In (...)"); false, and the user is told
+        /// when asked, when none is selected.
+        /// </summary>
+        public static bool GetViewOidCriteria(View view, ref CriteriaOperator criteria, bool showMsg)
+        {
+            System.Collections.IList selected = view.SelectedObjects;
+            if (selected == null || selected.Count == 0)
+            {
+                if (showMsg)
+                {
+                    ZPUtilsCore.ZPShowErrMessage("请选择记录!");
+                }
+                return false;
+            }
+            System.Collections.Generic.List<object> keys = new System.Collections.Generic.List<object>();
+            foreach (object o in selected)
+            {
+                keys.Add(view.ObjectSpace.GetKeyValue(o));
+            }
+            criteria = new InOperator("Oid", keys);
+            return true;
+        }
     }
 }

@@ -38,5 +38,22 @@ namespace pellavel.Module
             }
             return "[" + memberName + ".Oid] In (" + string.Join(",", keys) + ")";
         }
+
+        /// <summary>Adds every record below the given one in its tree (through Children) to the list, once each.</summary>
+        public static void ZPGetAllChildrenZPLiteBase(ZPLiteBase top, List<ZPLiteBase> list)
+        {
+            if (top == null)
+            {
+                return;
+            }
+            foreach (ZPLiteBase child in new XPCollection(top.Session, top.GetType(), new BinaryOperator("Parent.Oid", top.Oid)))
+            {
+                if (!list.Contains(child))
+                {
+                    list.Add(child);
+                }
+                ZPGetAllChildrenZPLiteBase(child, list);
+            }
+        }
     }
 }

@@ -16,6 +16,18 @@ namespace pellavel.Module
         public static XafApplication ZPApplication;
 
         /// <summary>The platform this client runs on: always the desktop (WinForms) application.</summary>
+        /// <summary>The last year a trial installation may read: none, as it is not registered.</summary>
+        public static ushort XZYear
+        {
+            get { return 0; }
+        }
+
+        /// <summary>The last month of XZYear a trial installation may read.</summary>
+        public static ushort XZMonth
+        {
+            get { return 0; }
+        }
+
         public static EnumXAF XAFVer
         {
             get { return EnumXAF.XAF; }

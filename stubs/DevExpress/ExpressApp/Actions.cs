@@ -67,6 +67,7 @@ namespace DevExpress.ExpressApp.Actions
         public string ConfirmationMessage { get; set; }
         public string TargetViewId { get; set; }
         public string TargetObjectsCriteria { get; set; }
+        public TargetObjectsCriteriaMode TargetObjectsCriteriaMode { get; set; }
         public Type TargetObjectType { get; set; }
         public ViewType TargetViewType { get; set; } = ViewType.Any;
         public Nesting TargetViewNesting { get; set; } = Nesting.Any;

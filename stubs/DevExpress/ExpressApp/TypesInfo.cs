@@ -35,11 +35,6 @@ namespace DevExpress.ExpressApp.DC
         T FindAttribute<T>() where T : Attribute;
     }
 
-    public static class XafTypesInfo
-    {
-        public static TypesInfo Instance { get; } = new TypesInfo();
-    }
-
     public class TypesInfo
     {
         readonly Dictionary<Type, ITypeInfo> infos = new Dictionary<Type, ITypeInfo>();
@@ -111,5 +106,13 @@ namespace DevExpress.ExpressApp.DC
         public object GetValue(object obj) { return p.GetValue(obj, null); }
         public void SetValue(object obj, object value) { p.SetValue(obj, DevExpress.Xpo.Session.ConvertTo(value, p.PropertyType), null); }
         public T FindAttribute<T>() where T : Attribute { return p.GetCustomAttribute<T>(true); }
+    }
+}
+
+namespace DevExpress.ExpressApp
+{
+    public static class XafTypesInfo
+    {
+        public static DC.TypesInfo Instance { get; } = new DC.TypesInfo();
     }
 }

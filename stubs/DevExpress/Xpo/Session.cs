@@ -337,6 +337,7 @@ namespace DevExpress.Xpo
     {
         public UnitOfWork() : base() { }
         public UnitOfWork(IDataLayer layer) : base(layer) { }
+        public UnitOfWork(IDataLayer layer, params IDisposable[] disposeOnDisconnect) : base(layer) { }
         protected override bool TracksChanges { get { return true; } }
         public void CommitChanges() { CommitAll(); }
         public void RollbackChanges() { Rollback(); }

@@ -1,0 +1,7 @@
+namespace pellavel.Module
+{
+    /// <summary>Marker: rows of an account book's ledger data.</summary>
+    public interface ISupportAudAccount
+    {
+    }
+}

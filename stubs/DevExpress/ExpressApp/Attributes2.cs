@@ -1,0 +1,32 @@
+// Stand-in for further attributes of DevExpress.Persistent.Base and DevExpress.Persistent.Validation
+// (application framework) that the ledger-verification classes carry.
+using System;
+
+namespace DevExpress.Persistent.Validation
+{
+    public enum DefaultContexts { Save = 0, Delete = 1 }
+
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = true)]
+    public sealed class RuleRequiredFieldAttribute : Attribute
+    {
+        public RuleRequiredFieldAttribute(string id, DefaultContexts context) { Id = id; Context = context; }
+        public string Id { get; }
+        public DefaultContexts Context { get; }
+    }
+}
+
+namespace DevExpress.Persistent.Base
+{
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class NonCloneableAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class ImmediatePostDataAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class DataSourceCriteriaAttribute : Attribute
+    {
+        public DataSourceCriteriaAttribute(string criteria) { Criteria = criteria; }
+        public string Criteria { get; }
+    }
+}
