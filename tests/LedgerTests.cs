@@ -117,11 +117,14 @@ namespace Audit.Tests
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
+            var current = Book(os, "企业账套");
+            Subject(os, current, 2020, "6001", "主营业务收入", 0);
             var b = Book(os, "收支账套");
             Subject(os, b, 2020, "4101", "事业收入", 0);
             Subject(os, b, 2020, "3001", "本年利润", 0);
             os.CommitChanges();
-            Select(t, b);
+            // The year checked is of another book than the current one: its own subjects decide.
+            Select(t, current);
 
             Ask((EnumDll)89, "Year_JYPro", os.GetObject(b), (ushort)2020, false, false);
             var y = Year(t.NewObjectSpace(), b, 2020);
@@ -130,6 +133,7 @@ namespace Audit.Tests
             Assert.Equal("3001", y.BNLYKMDM);
             Assert.Equal("本年利润", y.BNLYKMMC);
 
+            Assert.Equal(EnumKJZD.KJZC00_OLD, Ask(EnumDll.TotalVoucher, "Get_KJZD")[0]);
             object[] r = Ask(EnumDll.TotalVoucher, "Get_JYYear_KMXX", b.Oid.ToString(), (ushort)2020);
             Assert.Equal(new object[] { "1", "5", "2", "3", "4" }, r);
             r = Ask((EnumDll)89, "Get_JYYear_BNLY", b.Oid.ToString(), (ushort)2020);
@@ -148,6 +152,51 @@ namespace Audit.Tests
             Assert.All(r, Assert.Null);
             Assert.Contains("先执行年度数据校验", Shell.Out.ToString());
             Assert.False(ZPUtilsFun.ZP_GetObject(EnumDll.TotalVoucher, "HS", "SJBHS"));
+        }
+
+        [Fact]
+        public void J4_OpeningBalanceAdjustmentMapsFirstLevelSubjectsToTheTemplateOnceAndNeedsATemplate()
+        {
+            var t = new TestApp();
+            var os = t.NewObjectSpace();
+            var b = Book(os, "账套A");
+            var group = os.CreateObject<ZPPUBMBGroup>();
+            b.ZPPUBMBGroup = group.Oid;
+            var cash = Subject(os, b, 2020, "1001", "库存现金", 100);
+            var sales = Subject(os, b, 2020, "6001", "主营业务收入", 0);
+            var odd = Subject(os, b, 2020, "3131", "本年利润", 0);
+            os.CommitChanges();
+            Select(t, b);
+
+            t.Run("open ZPAUDAccountYear_ListView_KMDZ", "select 1");
+            Assert.Contains("请先执行【工作模版组合】", t.Run("do ZPAUDAccountYear_ListView_KMDZ_LVVC_NCTZ_SimpleAction"));
+            Assert.False(Year(t.NewObjectSpace(), b, 2020).KMDZOK);
+
+            var tpl = os.CreateObject<ZPPUBSubjectTPLMaster>();
+            ZPPUBSubjectTPLItem Item(string code, string name, string alias = null)
+            {
+                var i = os.CreateObject<ZPPUBSubjectTPLItem>();
+                i.ZPPUBSubjectTPLMaster = tpl;
+                i.Code = code;
+                i.Name = name;
+                i.FullName = name;
+                i.Level = 1;
+                i.Kmmc1 = alias;
+                return i;
+            }
+            var cashItem = Item("1001", "库存现金");
+            var salesItem = Item("6001", "营业收入", "主营业务收入");
+            group.ZPPUBSubjectTPLMaster = tpl;
+            os.CommitChanges();
+
+            t.Run("open ZPAUDAccountYear_ListView_KMDZ", "select 1");
+            Assert.Contains("科目年初、方向调整", t.Run("do ZPAUDAccountYear_ListView_KMDZ_LVVC_NCTZ_SimpleAction") + Shell.Current.View.Caption);
+            var check = t.NewObjectSpace();
+            Assert.Equal(cashItem.Oid, check.GetObjectByKey<ZPAUDVoucherSubject>(cash.Oid).KMDZ.Oid);
+            Assert.Equal(KmdzType.NAME, check.GetObjectByKey<ZPAUDVoucherSubject>(cash.Oid).KMDZTYPE);
+            Assert.Equal(salesItem.Oid, check.GetObjectByKey<ZPAUDVoucherSubject>(sales.Oid).KMDZ?.Oid);
+            Assert.Null(check.GetObjectByKey<ZPAUDVoucherSubject>(odd.Oid).KMDZ);
+            Assert.True(Year(check, b, 2020).KMDZOK);
         }
 
         [Fact]

@@ -153,9 +153,7 @@ namespace pellavel.Module.pub
                 // fields set here survive.
                 curZPAUDAccountYear.QY = zpaudVSUB.OldCode.Substring(0, 1);
             }
-            // The accounting system is looked up for the book returned by AuditBookLookup, not
-            // taken from curZPAUDAccountYear.ZPAUDAccountBook.
-            EnumKJZD tmpKJZD = ZPUtilsAud.GetKJZD(AuditUtils.Get_ZPAUDAccountBook(), (short) curZPAUDAccountYear.Year,
+            EnumKJZD tmpKJZD = ZPUtilsAud.GetKJZD(curZPAUDAccountYear.ZPAUDAccountBook, (short) curZPAUDAccountYear.Year,
                 false);
             if (tmpKJZD == EnumKJZD.KJZD2007X)
             {

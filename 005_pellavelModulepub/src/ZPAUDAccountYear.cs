@@ -519,11 +519,7 @@ namespace pellavel.Module.pub
                     string _opStr = "1=0";
                     if (!Session.IsNewObject(this))
                     {
-                        // Filters by the ledger that is current now, not by this object's
-                        // ZPAUDAccountBook. If a year of another ledger is opened, it shows
-                        // vouchers of the current ledger for the same year number. Example: Year
-                        // 2015 gives "... && Year=2015".
-                        _opStr = "ZPAUDAccountBook.Oid='" + GVar.SVar.CurrentZPAUDAccountBookOid.ToString() + "'  && JHPH=False  && Year=" + this.Year.ToString();
+                        _opStr = "ZPAUDAccountBook.Oid='" + this.ZPAUDAccountBook.Oid.ToString() + "'  && JHPH=False  && Year=" + this.Year.ToString();
                     }
                     _ZPAUDVoucherMastersNPH = new XPCollection<ZPAUDVoucherMaster>(Session, CriteriaOperator.Parse(_opStr), new SortProperty[0]);
                 }
@@ -544,9 +540,8 @@ namespace pellavel.Module.pub
                     if (!Session.IsNewObject(this))
                     {
                         // Selects voucher lines posted to non-leaf accounts (DCBZ=False) with
-                        // ZPPUBSYSFlag below 31. It is scoped to the current ledger in the same
-                        // way as the voucher list above.
-                        _opStr = "ZPAUDAccountBook.Oid='" + GVar.SVar.CurrentZPAUDAccountBookOid.ToString() + "'  && KMDM.DCBZ=False  && ZPPUBSYSFlag<31 && Year=" + this.Year.ToString();
+                        // ZPPUBSYSFlag below 31.
+                        _opStr = "ZPAUDAccountBook.Oid='" + this.ZPAUDAccountBook.Oid.ToString() + "'  && KMDM.DCBZ=False  && ZPPUBSYSFlag<31 && Year=" + this.Year.ToString();
                     }
                     _ZPAUDVoucherItemsNPH = new XPCollection<ZPAUDVoucherItem>(Session, CriteriaOperator.Parse(_opStr), new SortProperty[0]);
                 }

@@ -141,9 +141,30 @@ namespace pellavel.Module
         /// <summary>The subject's level in the tree: as set, else 1 for a subject without a parent.</summary>
         [System.ComponentModel.DisplayName("级次")]
         public int Level { get { return _Level != 0 ? _Level : (Parent == null ? 1 : Parent.Level + 1); } set { SetPropertyValue<int>("Level", ref _Level, value); } }
-        /// <summary>Whether the subject has a counterpart (movement or mapping); Happen&gt;0 when it has.</summary>
+        /// <summary>
+        /// Whether the subject has data in its year (Happen&gt;0 when it has): 存在对应 when its opening
+        /// balance or a monthly debit or credit is not zero, else as set (an import sets it).
+        /// </summary>
         [System.ComponentModel.DisplayName("发生")]
-        public EnumAudDataHappen Happen { get { return _Happen; } set { SetPropertyValue<EnumAudDataHappen>("Happen", ref _Happen, value); } }
+        public EnumAudDataHappen Happen
+        {
+            get
+            {
+                if (YE0 != 0)
+                {
+                    return EnumAudDataHappen.存在对应;
+                }
+                for (int i = 1; i <= 12; i++)
+                {
+                    if ((decimal)GetMemberValue("J" + i) != 0 || (decimal)GetMemberValue("D" + i) != 0)
+                    {
+                        return EnumAudDataHappen.存在对应;
+                    }
+                }
+                return _Happen;
+            }
+            set { SetPropertyValue<EnumAudDataHappen>("Happen", ref _Happen, value); }
+        }
         /// <summary>The first-level subject above this one (itself at level 1).</summary>
         [System.ComponentModel.DisplayName("一级科目")]
         public ZPAUDVoucherSubject Root
