@@ -220,6 +220,37 @@ namespace Audit.Tests
         }
 
         [Fact]
+        public void J6_CrossYearAdjustmentGivesAnEarlierYearsSubjectTheEndYearsCodeOfTheSameNameAndCanBeUndone()
+        {
+            var t = new TestApp();
+            var os = t.NewObjectSpace();
+            var b = Book(os, "账套A");
+            b.CreateYear = 2019;
+            b.AuditBeginYear = 2019;
+            var old = Subject(os, b, 2019, "101", "现金", 10);
+            var same = Subject(os, b, 2019, "2001", "短期借款", -10);
+            Subject(os, b, 2020, "1001", "现金", 10);
+            Subject(os, b, 2020, "2001", "短期借款", -10);
+            os.CommitChanges();
+            Select(t, b);
+
+            Assert.Contains("(2 objects)", t.Run("open ZPAUDAccountKMKNTZ_ListView"));
+            t.Run("open ZPAUDAccountKMKNTZ_DetailView ZPAUDAccountBook.Oid='" + b.Oid + "' && Year=2019");
+            var check = t.NewObjectSpace();
+            var header = check.FindObject<ZPAUDAccountKMKNTZ>(CriteriaOperator.Parse("ZPAUDAccountBook.Oid=? && Year=2019", b.Oid));
+            Assert.Equal("1001", header.ZPAUDAccountKMKNTZItems.Single(i => i.Code == "101").TZCode);
+            // Opening a header not yet adjusted rebuilds it and writes the codes at once.
+            Assert.Equal(AccountInvestmentCategory.InvestedRelated, header.KMKNTZ);
+            Assert.Equal("1001", check.GetObjectByKey<ZPAUDVoucherSubject>(old.Oid).OldCode);
+            Assert.Equal("2001", check.GetObjectByKey<ZPAUDVoucherSubject>(same.Oid).OldCode);
+
+            t.Run("do ZPAUDAccountKMKNTZDVVC_HFKMKT_simpleAction");
+            Assert.Equal("101", t.NewObjectSpace().GetObjectByKey<ZPAUDVoucherSubject>(old.Oid).OldCode);
+            t.Run("do ZPAUDAccountKMKNTZDVVC_GXKMKT_simpleAction");
+            Assert.Equal("1001", t.NewObjectSpace().GetObjectByKey<ZPAUDVoucherSubject>(old.Oid).OldCode);
+        }
+
+        [Fact]
         public void J7_CounterpartsOfOneCompanyUnderDifferentSuffixesAreMergedAndTheMergeCanBeCancelled()
         {
             var t = new TestApp();

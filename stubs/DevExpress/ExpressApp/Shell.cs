@@ -77,7 +77,13 @@ namespace DevExpress.ExpressApp
             if (i < 0) i = viewId.IndexOf("_DetailView", StringComparison.Ordinal);
             if (i < 0) i = viewId.IndexOf("_LookupListView", StringComparison.Ordinal);
             string name = i < 0 ? viewId : viewId.Substring(0, i);
-            return FindType(app, name);
+            Type t = FindType(app, name);
+            // An id like <Type>_KJSZ_LV_ListView names its type before further parts.
+            for (int j = name.LastIndexOf('_'); t == null && j > 0; j = name.LastIndexOf('_', j - 1))
+            {
+                t = FindType(app, name.Substring(0, j));
+            }
+            return t;
         }
 
         static Type FindType(XafApplication app, string name)
