@@ -40,7 +40,7 @@ namespace pellavel.Module.pub
             if (View is DevExpress.ExpressApp.DetailView)
             {
                 ZPAUDAccountKMKNTZ currentObj = (ZPAUDAccountKMKNTZ)ZPUtilsCore.CurrentObj(View);
-                // Only records of the cross-year adjustment kind are rebuilt automatically on
+                // Only records not yet adjusted are rebuilt automatically on
                 // opening; the view is refreshed afterwards to show the rebuilt items.
                 if (currentObj != null && currentObj.KMKNTZ == AccountInvestmentCategory.None)
                 {

@@ -246,7 +246,7 @@ namespace pellavel.Module.pub
                                 ZPItemInfo = os.CreateObject<ZPAUDVoucherItem>();
                                 ZPItemInfo.ZPAUDVoucherMaster = ZPMasterInfo;
                                 ZPItemInfo.PZZY = "结转:" + ZPAUDVoucherSubjectObj.Name;
-                                // Subjects whose balance direction is 收 or 借 put their balance on
+                                // Debit-normal subjects (asset or cost) put their balance on
                                 // the credit side unchanged. All other subjects put the negated
                                 // balance on the debit side, so each line reverses that subject's
                                 // month-end balance.
