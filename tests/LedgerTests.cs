@@ -348,8 +348,8 @@ namespace Audit.Tests
             var b = Book(os, "账套A");
             Subject(os, b, 2020, "1001", "库存现金", 0, j1: 80);
             Subject(os, b, 2020, "3131", "本年利润", 0);
-            Subject(os, b, 2020, "6001", "主营业务收入", 0, d1: 100);
-            Subject(os, b, 2020, "6401", "主营业务成本", 0, j1: 20);
+            Subject(os, b, 2020, "6001", "主营业务收入", 0, d1: 100).YEFX = EnumAudKMFX.贷;
+            Subject(os, b, 2020, "6401", "主营业务成本", 0, j1: 20).YEFX = EnumAudKMFX.CostC;
             os.CommitChanges();
             Select(t, b);
             Ask((EnumDll)89, "Year_JYPro", os.GetObject(b), (ushort)2020, false, false);
@@ -360,8 +360,11 @@ namespace Audit.Tests
             Assert.Equal((ushort)31, v.Day);
             var lines = v.ZPAUDVoucherItems.ToList();
             Assert.Equal(80m, lines.Single(l => l.KMDM.Code == "3131").JEDF);
-            Assert.Equal(lines.Sum(l => l.JEJF), v.JHJ);
+            Assert.Equal(100m, lines.Single(l => l.KMDM.Code == "6001").JEJF);
+            Assert.Equal(20m, lines.Single(l => l.KMDM.Code == "6401").JEDF);
             Assert.Equal(3, lines.Count);
+            Assert.Equal(100m, v.JHJ);
+            Assert.True(v.JHPH);
         }
 
         [Fact]
