@@ -32,3 +32,5 @@ namespace pellavel.pub { internal static class NamespaceHolder { } }
 namespace ZP.Utils { internal static class NamespaceHolder { } }
 namespace PELLAVEL.Properties { internal static class NamespaceHolder { } }
 namespace pellavel.Module.BaseSysInfo { internal static class NamespaceHolder { } }
+namespace ZPZT { internal static class NamespaceHolder { } }
+namespace genFunc { internal static class NamespaceHolder { } }

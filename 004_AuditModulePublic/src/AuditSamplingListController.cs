@@ -6,6 +6,8 @@ using DevExpress.Xpo.DB;
 using DevExpress.ExpressApp.Xpo;
 using DevExpress.ExpressApp.ConditionalAppearance;
 using DevExpress.ExpressApp.Actions;
+using pellavel.Module;
+using pellavel.Module.Public;
 
 namespace Audit.Module.Public{
     /// <summary>

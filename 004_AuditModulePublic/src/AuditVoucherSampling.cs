@@ -27,6 +27,8 @@ using genFunc;
 using DevExpress.ExpressApp.Utils;
 using System.Security.Cryptography;
 using DevExpress.ExpressApp.Editors;
+using pellavel.Module;
+using pellavel.Module.Public;
 
 namespace Audit.Module.Public
 {
@@ -129,7 +131,7 @@ namespace Audit.Module.Public
 
             if (tmpZPAUDAccountBook == null)
             {
-                tmpZPAUDAccountBook = AccountBookLookup.Get_ZPAUDAccountBook(null);
+                tmpZPAUDAccountBook = AuditUtils.Get_ZPAUDAccountBook(null);
             }
 
             try
@@ -177,7 +179,7 @@ namespace Audit.Module.Public
                 List<string> cxVouMasterOids;
                 cxVouMasterOids = new List<string>();
                 string tmpZPStrToKMDMC;
-                tmpZPStrToKMDMC = ZPUtilsAudCX.ZPStringToKMDMCriteria(tmpZPAUDAccountBook, curZPPUBAUDCY.End_Year.ToString(), curZPPUBAUDCY.NODFKMCode, "KMDM.OldCode", pellavel.Module.audZT.EnumLikeType.Left);
+                tmpZPStrToKMDMC = ZPUtilsAudCX.ZPStringToKMDMCriteria(tmpZPAUDAccountBook, curZPPUBAUDCY.End_Year.ToString(), curZPPUBAUDCY.NODFKMCode, "KMDM.OldCode", EnumLikeType.Left);
                 if (!String.IsNullOrEmpty(tmpZPStrToKMDMC))
                 {
                     string tmpCriteria;
@@ -195,14 +197,14 @@ namespace Audit.Module.Public
                     }
                 }
                 // 科目范围
-                tmpZPStrToKMDMC = ZPUtilsAudCX.ZPStringToKMDMCriteria(tmpZPAUDAccountBook, curZPPUBAUDCY.End_Year.ToString(), KMCode, "KMDM.OldCode", pellavel.Module.audZT.EnumLikeType.Left);
+                tmpZPStrToKMDMC = ZPUtilsAudCX.ZPStringToKMDMCriteria(tmpZPAUDAccountBook, curZPPUBAUDCY.End_Year.ToString(), KMCode, "KMDM.OldCode", EnumLikeType.Left);
                 if (!String.IsNullOrEmpty(tmpZPStrToKMDMC))
                 {
                     cxTJCriteria = cxTJCriteria + " && " + tmpZPStrToKMDMC;
                 }
                 // 摘要不含
                 string tmpZPStrToString;
-                tmpZPStrToString = ZPUtils.ZPStringToCriteria(curZPPUBAUDCY.NOPZZY, "PZZY", pellavel.Module.audZT.EnumLikeType.Contains);
+                tmpZPStrToString = ZPUtils.ZPStringToCriteria(curZPPUBAUDCY.NOPZZY, "PZZY", EnumLikeType.Contains);
                 if (!String.IsNullOrEmpty(tmpZPStrToString))
                 {
                     cxTJCriteria = cxTJCriteria + " && !" + tmpZPStrToString;

@@ -26,6 +26,8 @@ namespace Audit.Module.Public
     using DevExpress.Persistent.Base;
     using DevExpress.Persistent.BaseImpl;
     using DevExpress.Persistent.Validation;
+    using pellavel.Module;
+    using pellavel.Module.Public;
 
     public sealed class zperpaudPZCCModule : DevExpress.ExpressApp.ModuleBase
     {
@@ -171,7 +173,7 @@ namespace Audit.Module.Public
                 #region 批量抽查
                 // A true result from this check means the call has been handled and nothing is
                 // opened.
-                if (AccountBookLookup.ModelView_Test_Acc_New(funID, AppEnumViewSSMK.临管选择))
+                if (AuditUtils.ModelView_Test_Acc_New(funID, AppEnumViewSSMK.临管选择))
                 {
                     return true;
                 }
@@ -567,7 +569,7 @@ namespace Audit.Module.Public
         {
             // para1 must be an AppEnumViewSSMK; the cast throws on any other type.
             AppEnumViewSSMK curAppEnumViewSSMK = (AppEnumViewSSMK)para1;
-            if (AccountBookLookup.ModelView_Test_Acc_New(detailViewID, curAppEnumViewSSMK))
+            if (AuditUtils.ModelView_Test_Acc_New(detailViewID, curAppEnumViewSSMK))
             {
                 return true;
             }
@@ -629,13 +631,13 @@ namespace Audit.Module.Public
         private void InitializeComponent()
         {
             //表示需要的模块
-            this.RequiredModuleTypes.Add(typeof(Audit.Module.Public.pellavelCoreModule));
+            this.RequiredModuleTypes.Add(typeof(pellavel.Module.pellavelCoreModule));
             this.RequiredModuleTypes.Add(typeof(pellavel.Module.zperpshareModule));
 
-            this.RequiredModuleTypes.Add(typeof(Audit.Module.Public.zperpaudMBModule));
-            this.RequiredModuleTypes.Add(typeof(Audit.Module.Public.zperpaudZTModule));
+            this.RequiredModuleTypes.Add(typeof(pellavel.Module.zperpaudMBModule));
+            this.RequiredModuleTypes.Add(typeof(pellavel.Module.Public.zperpaudZTModule));
 
-            this.RequiredModuleTypes.Add(typeof(Audit.Module.Public.zperpaudDBModule));
+            this.RequiredModuleTypes.Add(typeof(pellavel.Module.zperpaudDBModule));
         }
     }
 }

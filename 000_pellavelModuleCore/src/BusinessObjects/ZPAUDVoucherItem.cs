@@ -29,6 +29,19 @@ namespace pellavel.Module
         private short _ZPPUBSYSFlag;
         private string _DFKM;
         private string _DFKMMC;
+        private string _TJKMMC;
+        private decimal _WBJF;
+        private decimal _SLJF;
+        private string _HSXX;
+        private bool _BZCC;
+        private ZPAUDCheckCode _Check1;
+        private ZPAUDCheckCode _Check2;
+        private ZPAUDCheckCode _Check3;
+        private ZPAUDCheckCode _Check4;
+        private ZPAUDCheckCode _Check5;
+        private ZPAUDCheckCode _Check6;
+        private ZPAUDCheckCode _Check7;
+        private ZPAUDCheckCode _Check8;
         public ZPAUDVoucherItem(Session session) : base(session) { }
 
         [Association("ZPAUDVoucherMaster-ZPAUDVoucherItems")]
@@ -64,5 +77,31 @@ namespace pellavel.Module
         public string DFKM { get { return _DFKM; } set { SetPropertyValue<string>("DFKM", ref _DFKM, value); } }
         [System.ComponentModel.DisplayName("对方科目名称")]
         public string DFKMMC { get { return _DFKMMC; } set { SetPropertyValue<string>("DFKMMC", ref _DFKMMC, value); } }
+        [System.ComponentModel.DisplayName("对照科目")]
+        public string TJKMMC { get { return _TJKMMC; } set { SetPropertyValue<string>("TJKMMC", ref _TJKMMC, value); } }
+        [System.ComponentModel.DisplayName("外币金额")]
+        public decimal WBJF { get { return _WBJF; } set { SetPropertyValue<decimal>("WBJF", ref _WBJF, value); } }
+        [System.ComponentModel.DisplayName("数量")]
+        public decimal SLJF { get { return _SLJF; } set { SetPropertyValue<decimal>("SLJF", ref _SLJF, value); } }
+        [System.ComponentModel.DisplayName("核算信息")]
+        public string HSXX { get { return _HSXX; } set { SetPropertyValue<string>("HSXX", ref _HSXX, value); } }
+        [System.ComponentModel.DisplayName("已抽查")]
+        public bool BZCC { get { return _BZCC; } set { SetPropertyValue<bool>("BZCC", ref _BZCC, value); } }
+        [System.ComponentModel.DisplayName("核算项目1"), NoForeignKey]
+        public ZPAUDCheckCode Check1 { get { return _Check1; } set { SetPropertyValue<ZPAUDCheckCode>("Check1", ref _Check1, value); } }
+        [System.ComponentModel.DisplayName("核算项目2"), NoForeignKey]
+        public ZPAUDCheckCode Check2 { get { return _Check2; } set { SetPropertyValue<ZPAUDCheckCode>("Check2", ref _Check2, value); } }
+        [System.ComponentModel.DisplayName("核算项目3"), NoForeignKey]
+        public ZPAUDCheckCode Check3 { get { return _Check3; } set { SetPropertyValue<ZPAUDCheckCode>("Check3", ref _Check3, value); } }
+        [System.ComponentModel.DisplayName("核算项目4"), NoForeignKey]
+        public ZPAUDCheckCode Check4 { get { return _Check4; } set { SetPropertyValue<ZPAUDCheckCode>("Check4", ref _Check4, value); } }
+        [System.ComponentModel.DisplayName("核算项目5"), NoForeignKey]
+        public ZPAUDCheckCode Check5 { get { return _Check5; } set { SetPropertyValue<ZPAUDCheckCode>("Check5", ref _Check5, value); } }
+        [System.ComponentModel.DisplayName("核算项目6"), NoForeignKey]
+        public ZPAUDCheckCode Check6 { get { return _Check6; } set { SetPropertyValue<ZPAUDCheckCode>("Check6", ref _Check6, value); } }
+        [System.ComponentModel.DisplayName("核算项目7"), NoForeignKey]
+        public ZPAUDCheckCode Check7 { get { return _Check7; } set { SetPropertyValue<ZPAUDCheckCode>("Check7", ref _Check7, value); } }
+        [System.ComponentModel.DisplayName("核算项目8"), NoForeignKey]
+        public ZPAUDCheckCode Check8 { get { return _Check8; } set { SetPropertyValue<ZPAUDCheckCode>("Check8", ref _Check8, value); } }
     }
 }

@@ -28,6 +28,8 @@ namespace pellavel.Module
         private bool _JHPH;
         private int _PostBZ;
         private string _ReMark;
+        private string _TJKMMC;
+        private string _PZLXH2;
         public ZPAUDVoucherMaster(Session session) : base(session) { }
 
         [System.ComponentModel.DisplayName("凭证类型")]
@@ -64,6 +66,10 @@ namespace pellavel.Module
         public int PostBZ { get { return _PostBZ; } set { SetPropertyValue<int>("PostBZ", ref _PostBZ, value); } }
         [System.ComponentModel.DisplayName("备注")]
         public string ReMark { get { return _ReMark; } set { SetPropertyValue<string>("ReMark", ref _ReMark, value); } }
+        [System.ComponentModel.DisplayName("对照科目")]
+        public string TJKMMC { get { return _TJKMMC; } set { SetPropertyValue<string>("TJKMMC", ref _TJKMMC, value); } }
+        [System.ComponentModel.DisplayName("凭证类型")]
+        public string PZLXH2 { get { return _PZLXH2; } set { SetPropertyValue<string>("PZLXH2", ref _PZLXH2, value); } }
 
         /// <summary>Works out the voucher's debit and credit totals from its lines, and whether they balance.</summary>
         public void MastercalculatePro()

@@ -13,6 +13,8 @@ namespace pellavel.Module
         Tax = 7,
         远程_bradavik = 8,
         Local_LORLEVIO = 9,
-        Basic20 = 10
+        Basic20 = 10,
+        Sys = 11,
+        XT = 12
     }
 }

@@ -9,6 +9,7 @@ namespace pellavel.Module
         DV = 4,
         ListView = 5,
         Excel = 6,
-        x800x600 = 7
+        x800x600 = 7,
+        PopupWin = 8
     }
 }

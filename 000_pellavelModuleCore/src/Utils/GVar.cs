@@ -63,5 +63,7 @@ namespace pellavel.Module
         public ushort CaclEndMonth;
         /// <summary>The check codes (核算项目) the current report set is limited to, as criteria; empty for none.</summary>
         public string HSHZ = "";
+        /// <summary>The account name of the ledger-detail screen last shown; sampling from it files the records under it.</summary>
+        public string mxzTJKMMC;
     }
 }

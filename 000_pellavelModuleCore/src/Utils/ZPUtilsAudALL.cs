@@ -133,5 +133,17 @@ namespace pellavel.Module
         {
             return (b.KMDM == null ? b.KMDMCode : b.KMDM.Code) + "~" + (int)b.CheckModel + "~" + (b.Check == null ? "" : b.Check.Code);
         }
+
+        /// <summary>
+        /// The name of the given level in a subject's text ("code name", the levels of the name
+        /// joined by "\\" as in FullName); empty when the name has no such level.
+        /// </summary>
+        public static string GetLevelMC(string accountText, int level)
+        {
+            string text = accountText ?? "";
+            int space = text.IndexOf(' ');
+            string[] names = (space < 0 ? text : text.Substring(space + 1)).Split('\\');
+            return level >= 1 && level <= names.Length ? names[level - 1] : "";
+        }
     }
 }

@@ -137,5 +137,42 @@ namespace pellavel.Module
             return os.FindObject<ZPAUDVoucherSubject>(CriteriaOperator.And(inYear, CriteriaOperator.Parse("OldCode=?", kmdm)))
                 ?? os.FindObject<ZPAUDVoucherSubject>(CriteriaOperator.And(inYear, CriteriaOperator.Parse("Code=?", kmdm)));
         }
+
+        /// <summary>The objects of the current project that belong to the given account book.</summary>
+        public static string ZPGetCwcxAcccriteria(ZPAUDAccountBook book)
+        {
+            return string.Format("ZPPUBDBCWCX='{0}' && ZPAUDAccountBookOid='{1}'", GVar.SVar.CurrentZPPUBDBCWCXOid, book.Oid);
+        }
+
+        /// <summary>The statistical account name (the industry name of its first-level subject) of a code in a book's year; empty when the code names no subject.</summary>
+        public static string ZPAudKMDMTOTJKMMC(ZPAUDAccountBook book, string year, string kmCode)
+        {
+            if (book == null || string.IsNullOrEmpty(year) || string.IsNullOrEmpty(kmCode))
+            {
+                return "";
+            }
+            ZPAUDVoucherSubject subject = ZPAudKMDMTOZPAUDVoucherSubject(ZpmainRemoteClient.ZPApplication.CreateObjectSpace(), book.Oid.ToString(), year, year, kmCode);
+            return subject == null ? "" : subject.RootHYKMMC;
+        }
+
+        /// <summary>
+        /// The name and statistical account name of a code in a book's (end) year; false when the
+        /// code names no subject.
+        /// </summary>
+        public static bool ZPAudKMDMTOMC(ZPAUDAccountBook book, string beginYear, string endYear, string kmCode, ref string kmmc, ref string tjkmmc)
+        {
+            if (book == null || string.IsNullOrEmpty(kmCode))
+            {
+                return false;
+            }
+            ZPAUDVoucherSubject subject = ZPAudKMDMTOZPAUDVoucherSubject(ZpmainRemoteClient.ZPApplication.CreateObjectSpace(), book.Oid.ToString(), beginYear, endYear, kmCode);
+            if (subject == null)
+            {
+                return false;
+            }
+            kmmc = subject.Name;
+            tjkmmc = subject.RootHYKMMC;
+            return true;
+        }
     }
 }

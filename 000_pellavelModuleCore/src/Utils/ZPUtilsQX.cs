@@ -8,5 +8,11 @@ namespace pellavel.Module
         {
             return AccessLevel.NoLaunch;
         }
+
+        /// <summary>Whether the current user's roles let them edit others' records. Users hold no roles in this program: no.</summary>
+        public static bool HavePermissionEditFile()
+        {
+            return false;
+        }
     }
 }

@@ -72,5 +72,29 @@ namespace pellavel.Module
             criteria = new InOperator("Oid", keys);
             return true;
         }
+
+        /// <summary>
+        /// The largest value of a member over the objects of the class that fit the criteria text, as
+        /// the member's own type; that type's zero when there are none.
+        /// </summary>
+        public static object GetMaxValue(Session session, Type type, string member, string criteria)
+        {
+            object value = session.Evaluate(type, CriteriaOperator.Parse("Max([" + member + "])"), CriteriaOperator.Parse(criteria));
+            Type memberType = session.GetClassInfo(type).GetMember(member).MemberType;
+            if (value == null || value is DBNull)
+            {
+                return Activator.CreateInstance(memberType);
+            }
+            return Convert.ChangeType(value, memberType);
+        }
+
+        /// <summary>
+        /// Whether a record's creator belongs to the current user's company. Users carry no company in
+        /// this program: every user of it belongs to the same one.
+        /// </summary>
+        public static bool SimpleBelongCompany(object user)
+        {
+            return user != null;
+        }
     }
 }
