@@ -707,9 +707,9 @@ namespace Audit.Module.Public
                     return ret;
                 }
                 uint curSeqId;
-                // Sequence numbers continue from the highest SeqId already stored in this scope
+                // Sequence numbers continue after the highest SeqId already stored in this scope
                 // and increase by one per written line.
-                curSeqId = (uint)ZPUtilsSession.GetMaxValue(uow, typeof(SampledVoucher), "SeqId", ZPUtilsAudCX.ZPGetCwcxAcccriteria(tmpZPAUDAccountBook));
+                curSeqId = (uint)ZPUtilsSession.GetMaxValue(uow, typeof(SampledVoucher), "SeqId", ZPUtilsAudCX.ZPGetCwcxAcccriteria(tmpZPAUDAccountBook)) + 1;
                 string ZPAUDAccountBookOid;
                 string ZPAUDAccountBookName;
                 ZPAUDAccountBookOid = tmpZPAUDAccountBook.Oid.ToString();

@@ -419,11 +419,10 @@ namespace Audit.Module.Public
                 // and disposes it even if building the records throws partway.
                 UnitOfWork pentration = new UnitOfWork(((XPObjectSpace)curObjectSpace).Session.DataLayer);
 
-                // SeqId numbering is scoped to the current account book's criteria. Each new
-                // record takes the current maximum and the counter then advances, so if the
-                // maximum is 40 and three entries are sampled they get 40, 41 and 42; the first
-                // new record shares the existing maximum value.
-                UInt32 maxCCID = (UInt32)ZPUtilsSession.GetMaxValue(pentration, typeof(SampledVoucher), "SeqId", ZPUtilsAudCX.ZPGetCwcxAcccriteria(curZPPUBAccount));
+                // SeqId numbering is scoped to the current account book's criteria. Numbering
+                // goes on after the current maximum, so if the maximum is 40 and three entries are
+                // sampled they get 41, 42 and 43.
+                UInt32 maxCCID = (UInt32)ZPUtilsSession.GetMaxValue(pentration, typeof(SampledVoucher), "SeqId", ZPUtilsAudCX.ZPGetCwcxAcccriteria(curZPPUBAccount)) + 1;
                 ZPUtilsCore.SetRefreshTable(typeof(SampledVoucher));
                 ZPUtilsCore.SetRefreshTable(typeof(AuditSampleRun));
                 //开始变更处理
@@ -484,10 +483,9 @@ namespace Audit.Module.Public
                         tmpZPPUbAUDPZCC.Check8XX = ZPUtilsCore.ZPObjToString(aZPAUDVouFLX.Check8);
 
                         tmpZPPUbAUDPZCC.SeqId = maxCCID;
-                        // Only mode "2" sets AudPZCCGJLX per record: entries dated after the
-                        // account's end year and month get OSPZFLXYZYT, the rest OSPZFLXYZY. For
-                        // modes other than "2" the property keeps whatever default SampledVoucher
-                        // gives it.
+                        // Mode "2" picks the kind per record: entries dated after the account's
+                        // end year and month get OSPZFLXYZYT, the rest OSPZFLXYZY. Other modes
+                        // keep PZFLXYZY.
                         if (isSelAll == "2")
                         {
                             if (aZPAUDVouFLX.Year > GVar.SVar.ZPAUDAccountEndYear
@@ -501,8 +499,8 @@ namespace Audit.Module.Public
                             {
                                 PZCCGJLX = AuditItemKind.OSPZFLXYZY;
                             }
-                            tmpZPPUbAUDPZCC.AudPZCCGJLX = PZCCGJLX;
                         }
+                        tmpZPPUbAUDPZCC.AudPZCCGJLX = PZCCGJLX;
                         maxCCID++;
                         //把记录连接
                         tmpZPPUbAUDPZCC.ZPPUBAUDCJGJ = tmpZPPUBAUDCJGJ;

@@ -1,0 +1,300 @@
+using System;
+using System.Collections;
+using System.Linq;
+using DevExpress.Data.Filtering;
+using DevExpress.ExpressApp;
+using DevExpress.ExpressApp.Xpo;
+using DevExpress.Xpo;
+using Audit.Module.Public;
+using pellavel.Module;
+using pellavel.Module.Public;
+using Xunit;
+
+namespace Audit.Tests
+{
+    /// <summary>The voucher sampling (module 004): sampling entries by hand, the cut-off search, the batch-sampling screens, statistical sampling and the sampled list's check marks.</summary>
+    public class SamplingTests
+    {
+        /// <summary>A book of 2020 made current through the book tools, with the subject 1002 银行存款 (industry name 货币资金) of 2020 and 2021.</summary>
+        static ZPAUDAccountBook Book(TestApp t)
+        {
+            var os = t.NewObjectSpace();
+            var b = os.CreateObject<ZPAUDAccountBook>();
+            b.Name = "账套A";
+            b.CreateYear = 2020;
+            b.CurYear = 2020;
+            b.AuditBeginYear = 2020;
+            b.AuditEndYear = 2020;
+            b.AuditEndMonth = 12;
+            foreach (ushort y in new ushort[] { 2020, 2021 })
+            {
+                var s = os.CreateObject<ZPAUDVoucherSubject>();
+                s.ZPAUDAccountBook = b;
+                s.Year = y;
+                s.Code = "1002";
+                s.OldCode = "1002";
+                s.Name = "银行存款";
+                s.HYKMMC = "货币资金";
+            }
+            os.CommitChanges();
+            t.Run("open ZPAUDAccountBook_ListView_Tools", "select 1", "do ZPAUDAccountBookSelVC_SimpleAction");
+            GVar.SVar.ZPAUDAccountEndYear = 2020;
+            GVar.SVar.ZPAUDAccountEndMonth = 12;
+            return b;
+        }
+
+        /// <summary>A voucher of the book with one 1002 entry a debit amount, committed.</summary>
+        static ZPAUDVoucherMaster Voucher(TestApp t, ZPAUDAccountBook book, ushort year, ushort month, ushort day, string no, params decimal[] debits)
+        {
+            var os = t.NewObjectSpace();
+            var b = os.GetObject(book);
+            var subject = os.FindObject<ZPAUDVoucherSubject>(CriteriaOperator.Parse("ZPAUDAccountBook.Oid=? && Year=?", b.Oid, year));
+            var m = os.CreateObject<ZPAUDVoucherMaster>();
+            m.ZPAUDAccountBook = b;
+            m.Year = year; m.Month = month; m.Day = day;
+            m.OldPZH = no;
+            m.TJKMMC = "货币资金";
+            int n = 1;
+            foreach (decimal jf in debits)
+            {
+                var i = os.CreateObject<ZPAUDVoucherItem>();
+                i.ZPAUDVoucherMaster = m;
+                i.ZPAUDAccountBook = b;
+                i.Year = year; i.Month = month; i.Day = day;
+                i.PZH = no;
+                i.FLXH = n++;
+                i.KMDM = subject;
+                i.KMDMCode = "1002";
+                i.JDFX = true;
+                i.JEJF = jf;
+                i.PZZY = "收款" + jf;
+            }
+            os.CommitChanges();
+            return m;
+        }
+
+        /// <summary>
+        /// PZ_CC as an entry list under a voucher's detail view calls it: the entries with the given
+        /// line numbers selected, the first one clicked; the confirmation answered as given.
+        /// </summary>
+        static string SampleByHand(TestApp t, ZPAUDVoucherMaster voucher, string mode, string answer, params int[] lines)
+        {
+            var os = t.NewObjectSpace();
+            var m = os.GetObject(voucher);
+            var lv = t.App.CreateListView(os, typeof(ZPAUDVoucherItem), true);
+            var picked = m.ZPAUDVoucherItems.Where(i => lines.Contains(i.FLXH)).OrderBy(i => i.FLXH).ToList();
+            lv.Select(new ArrayList(picked));
+            var dv = t.App.CreateDetailView(os, "ZPAUDVoucherMaster_DetailView", true, m);
+            object r1 = null, r2 = null, r3 = null, r4 = null, r5 = null;
+            string before = Shell.Out.ToString();
+            Shell.In = new System.IO.StringReader(answer);
+            Assert.True(t.App.Modules.FindModule<zperpaudPZCCModule>().ZP_GetObject("PZ_CC", mode, picked[0], lv, dv, 0, ref r1, ref r2, ref r3, ref r4, ref r5));
+            return Shell.Out.ToString().Substring(before.Length);
+        }
+
+        static SampledVoucher[] Samples(TestApp t)
+        {
+            return t.NewObjectSpace().GetObjects<SampledVoucher>().OrderBy(s => s.SeqId).ToArray();
+        }
+
+        [Fact]
+        public void S3_SamplingSelectedEntriesFilesThemUnderTheVouchersAccountInOneRun()
+        {
+            var t = new TestApp();
+            var b = Book(t);
+            var v = Voucher(t, b, 2020, 6, 5, "记-8", 100m, 200m, 300m);
+
+            string said = SampleByHand(t, v, "", "y\n", 1, 3);
+
+            Assert.Contains("抽查记录将归集到对照科目：货币资金", said);
+            Assert.Contains("新增【2条】抽查记录操作完成", said);
+            var samples = Samples(t);
+            Assert.Equal(new[] { 100m, 300m }, samples.Select(s => s.JEJF).OrderBy(x => x));
+            Assert.All(samples, s => Assert.Equal("货币资金", s.TJKMMC));
+            Assert.All(samples, s => Assert.Equal("记-8", s.OldPZH));
+            Assert.All(samples, s => Assert.Equal(b.Oid.ToString(), s.ZPAUDAccountBookOid));
+            var run = Assert.Single(t.NewObjectSpace().GetObjects<AuditSampleRun>());
+            Assert.Equal(EnumAudPZCYType.OtherSpotCheck, run.AudPZCYType);
+            Assert.Equal(EnumAudPZCCLY.ZPAUDVoucherMaster, run.AudPZCCLY);
+            Assert.Equal(1, run.CYPZCount);
+            Assert.Equal(2, run.SampledVouchers.Count);
+            var flagged = t.NewObjectSpace().GetObjects<ZPAUDVoucherItem>().Where(i => i.BZCC).Select(i => i.FLXH).OrderBy(x => x);
+            Assert.Equal(new[] { 1, 3 }, flagged);
+        }
+
+        [Fact]
+        public void S3_AnEntryIsSampledOnceAndLaterRunsNumberOnFromTheLast()
+        {
+            var t = new TestApp();
+            var b = Book(t);
+            var v = Voucher(t, b, 2020, 6, 5, "记-8", 100m, 200m);
+            SampleByHand(t, v, "", "y\n", 1);
+
+            Assert.Contains("当前分录已经抽查过了", SampleByHand(t, v, "", "y\n", 1));
+            Assert.Single(Samples(t));
+
+            SampleByHand(t, v, "", "y\n", 2);
+            var ids = Samples(t).Select(s => s.SeqId).ToArray();
+            Assert.Equal(2, ids.Length);
+            Assert.NotEqual(ids[0], ids[1]);
+        }
+
+        [Fact]
+        public void S3_WholeVoucherModeTakesEveryEntryOnceAndDecliningMakesNothing()
+        {
+            var t = new TestApp();
+            var b = Book(t);
+            var v = Voucher(t, b, 2020, 6, 5, "记-8", 100m, 200m, 300m);
+
+            SampleByHand(t, v, "1", "n\n", 2);
+            Assert.Empty(Samples(t));
+
+            Assert.Contains("新增【3条】", SampleByHand(t, v, "1", "y\n", 2));
+            Assert.Equal(3, Samples(t).Length);
+            Assert.Contains("当前分录已经抽查过了", SampleByHand(t, v, "1", "y\n", 1));
+            Assert.Equal(3, Samples(t).Length);
+        }
+
+        [Fact]
+        public void S3_OsModeSeparatesEntriesAfterTheAuditPeriod()
+        {
+            var t = new TestApp();
+            var b = Book(t);
+            var inPeriod = Voucher(t, b, 2020, 12, 31, "记-90", 100m);
+            var after = Voucher(t, b, 2021, 1, 3, "记-1", 50m);
+
+            SampleByHand(t, inPeriod, "2", "y\n", 1);
+            SampleByHand(t, after, "2", "y\n", 1);
+
+            var kinds = Samples(t).ToDictionary(s => s.OldPZH, s => s.AudPZCCGJLX);
+            Assert.Equal(AuditItemKind.OSPZFLXYZY, kinds["记-90"]);
+            Assert.Equal(AuditItemKind.OSPZFLXYZYT, kinds["记-1"]);
+        }
+
+        [Fact]
+        public void S1_CutOffSearchGivesTheAccountsEntriesAroundTheYearEnd()
+        {
+            var t = new TestApp();
+            var b = Book(t);
+            Voucher(t, b, 2020, 6, 5, "记-8", 1m);
+            Voucher(t, b, 2020, 12, 30, "记-90", 2m);
+            Voucher(t, b, 2021, 1, 2, "记-1", 3m);
+            object r1 = null, r2 = null;
+
+            var module = t.App.Modules.FindModule<zperpaudPZCCModule>();
+            object r3 = null, r4 = null, r5 = null;
+            Assert.True(module.ZP_GetObject("FJQS_TCCCGJ", t.NewObjectSpace(), (ushort)2020, EnumExcelMakeModel.Default, "1002", null, ref r1, ref r2, ref r3, ref r4, ref r5));
+            var rows = ((IEnumerable)r1).Cast<AccountVoucherSearchItem>().ToList();
+            Assert.Equal(new[] { 2m, 3m }, rows.Select(r => r.JEJF));
+            Assert.Equal(typeof(AccountVoucherSearchItem), ((DevExpress.ExpressApp.DC.ITypeInfo)r2).Type);
+
+            r1 = null;
+            Assert.True(module.ZP_GetObject("FJQS_TCCCGJ", t.NewObjectSpace(), (ushort)2020, EnumExcelMakeModel.Default, "", null, ref r1, ref r2, ref r3, ref r4, ref r5));
+            Assert.Null(r1);
+            string before = Shell.Out.ToString();
+            Assert.True(module.ZP_GetObject("FJQS_TCCCGJ", t.NewObjectSpace(), (ushort)2020, EnumExcelMakeModel.WithoutBackUp, null, null, ref r1, ref r2, ref r3, ref r4, ref r5));
+            Assert.Contains("必须先选择“科目”参数!", Shell.Out.ToString().Substring(before.Length));
+        }
+
+        [Fact]
+        public void S2_BatchSamplingScreensTakeTheirMethodFromTheMenuEntry()
+        {
+            var t = new TestApp();
+            Book(t);
+            var module = t.App.Modules.FindModule<zperpaudPZCCModule>();
+            Func<string, ZPPUBAUDPLCY_SearchClass> open = id =>
+            {
+                Assert.True(module.ZPRun_NAV(null, "", id, (AppEnumViewSSMK)0, null, null, null, null));
+                return (ZPPUBAUDPLCY_SearchClass)((DetailView)Shell.Current.View).CurrentObject;
+            };
+            Assert.Equal(SizeLevel.Large, open("ZPPUBAUDPLCY_SearchClass_DetailView_GDZS").AudPLPZCCFS);
+            Assert.Equal(SizeLevel.Small, open("ZPPUBAUDPLCY_SearchClass_DetailView_TZCY").AudPLPZCCFS);
+            Assert.Equal(SizeLevel.Medium, open("ZPPUBAUDPLCY_SearchClass_DetailView_RJCY").AudPLPZCCFS);
+            Assert.Equal(SizeLevel.Empty, open("ZPPUBAUDPLCY_SearchClass_DetailView_FC").AudPLPZCCFS);
+            Assert.Equal(SizeLevel.Maximum, open("ZPPUBAUDPLCY_SearchClass_DetailView_DJ").AudPLPZCCFS);
+            Assert.False(module.ZPRun_NAV(null, "", "ZPAUDAccountBook_ListView_MX", (AppEnumViewSSMK)0, null, null, null, null));
+
+            object r1 = null, r2 = null, r3 = null, r4 = null, r5 = null;
+            Assert.True(module.ZP_GetObject("PZPLCY", "1002", null, null, null, null, ref r1, ref r2, ref r3, ref r4, ref r5));
+            var search = (ZPPUBAUDPLCY_SearchClass)((DetailView)Shell.Current.View).CurrentObject;
+            Assert.Equal("1002", search.KMCode);
+            Assert.Equal((short)EnumZPPUBSYSFlag.ExistInOldVoucher, search.ZPPUBSYSFlag);
+        }
+
+        [Fact]
+        public void S4_StatisticalSamplingReadsTheSizeTableSkipsSampledVouchersAndTakesEveryKth()
+        {
+            var t = new TestApp();
+            var b = Book(t);
+            for (int n = 1; n <= 6; n++) Voucher(t, b, 2020, (ushort)n, 10, "记-" + n, 100m * n);
+            var os = t.NewObjectSpace();
+            var size = os.CreateObject<SampleSizeTable>();
+            size.YBL = 10; size.L1 = 3; size.M1 = 5;
+            var big = os.CreateObject<SampleSizeTable>();
+            big.YBL = 100; big.L1 = 9; big.M1 = 9;
+            var band = os.CreateObject<AmountBandTable>();
+            band.YBL = 10; band.A1 = 1000m; band.B1 = 2000m;
+            os.CommitChanges();
+            SampleByHand(t, t.NewObjectSpace().FindObject<ZPAUDVoucherMaster>(CriteriaOperator.Parse("OldPZH='记-2'")), "", "y\n", 1);
+
+            Func<ZPPUBAUDPLCY_SearchClass> search = () =>
+            {
+                var cy = t.NewObjectSpace().CreateObject<ZPPUBAUDPLCY_SearchClass>();
+                cy.Begin_Year = 2020; cy.Begin_Month = 1; cy.Begin_Day = 1;
+                cy.End_Year = 2020; cy.End_Month = 12; cy.End_Day = 31;
+                cy.AudRedPZ = EnumAudRedPZ.SelAudPZBule;
+                cy.JDFX = EnumAudJDFXCX.AudJDFXJF;
+                cy.JE1 = 150m;
+                return cy;
+            };
+            var book = t.NewObjectSpace().GetObject(b);
+            Assert.True(AuditVoucherSampling.PerformVoucherSampling(EnumAudPZCYType.OtherSpotCheck, EnumAudPZCCLY.ZPPUBAUDCJGJList, book, search(), "1002", null, 2020, 0));
+
+            var run = t.NewObjectSpace().GetObjects<AuditSampleRun>().Single(r => r.AudPZCCLY == EnumAudPZCCLY.ZPPUBAUDCJGJList);
+            Assert.Equal(5, run.YBZL);
+            Assert.Equal(3, run.YBL);
+            Assert.Equal(1000m, run.KJSCC1);
+            Assert.Equal("货币资金", run.TJKMMC);
+            Assert.Equal("金额大于：150", run.CCTJSM);
+            var picked = run.SampledVouchers.Select(s => s.OldPZH).ToArray();
+            Assert.Equal(3, picked.Distinct().Count());
+            Assert.DoesNotContain("记-1", picked);
+            Assert.DoesNotContain("记-2", picked);
+            Assert.Equal(3, run.CYPZCount);
+            Assert.Equal(4, Samples(t).Select(s => s.SeqId).Distinct().Count());
+
+            var none = search();
+            none.JE1 = 10000m;
+            Assert.False(AuditVoucherSampling.PerformVoucherSampling(EnumAudPZCYType.OtherSpotCheck, EnumAudPZCCLY.ZPPUBAUDCJGJList, book, none, "1002", null, 2020, 0));
+            Assert.Contains(t.NewObjectSpace().GetObjects<AuditSampleRun>(), r => r.ReMark == "样本总量为0");
+        }
+
+        [Fact]
+        public void S5_CheckMarksAreTickedAndClearedOnlyInTheTempletSamplingMode()
+        {
+            var t = new TestApp();
+            var b = Book(t);
+            var v = Voucher(t, b, 2020, 6, 5, "记-8", 100m);
+            SampleByHand(t, v, "", "y\n", 1);
+
+            Assert.DoesNotContain("ZPPUBAUDPZCC_LVVC_HDTool_simpleAction", t.Run("open SampledVoucher_ListView", "select 1", "actions"));
+
+            ZpmainRemoteClient.sys_ZPPUBSignClass.AudPZCCMode = EnumAudPZCCMode.Templet;
+            try
+            {
+                Assert.Contains("ZPPUBAUDPZCC_LVVC_HDTool_simpleAction", t.Run("open SampledVoucher_ListView", "select 1", "actions"));
+                t.Run("do ZPPUBAUDPZCC_LVVC_HDTool_simpleAction 1");
+                var s = Samples(t).Single();
+                Assert.True(new[] { s.Check1, s.Check2, s.Check3, s.Check4, s.Check5, s.Check6, s.Check7, s.Check8 }.All(c => c));
+                t.Run("do ZPPUBAUDPZCC_LVVC_HDTool_simpleAction 2");
+                s = Samples(t).Single();
+                Assert.False(s.Check1 || s.Check8);
+                Assert.Contains("不在本程序中", t.Run("do ZPPUBAUDPZCC_LVVC_Tool_simpleAction 3"));
+            }
+            finally
+            {
+                ZpmainRemoteClient.sys_ZPPUBSignClass.AudPZCCMode = 0;
+            }
+        }
+    }
+}
