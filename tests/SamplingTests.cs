@@ -205,6 +205,7 @@ namespace Audit.Tests
             Func<string, ZPPUBAUDPLCY_SearchClass> open = id =>
             {
                 Assert.True(module.ZPRun_NAV(null, "", id, (AppEnumViewSSMK)0, null, null, null, null));
+                Assert.Equal(id, Shell.Current.View.Id);
                 return (ZPPUBAUDPLCY_SearchClass)((DetailView)Shell.Current.View).CurrentObject;
             };
             Assert.Equal(SizeLevel.Large, open("ZPPUBAUDPLCY_SearchClass_DetailView_GDZS").AudPLPZCCFS);

@@ -87,7 +87,8 @@ namespace pellavel.Module
 
         /// <summary>
         /// Shows an object of the object space in a new window, in the detail view named after the
-        /// table its class is kept under, with the suffix ("_WS" ...).
+        /// table its class is kept under, with the suffix ("_WS" ...); or in the view a whole detail
+        /// view id names.
         /// </summary>
         public static void ShowObject(IObjectSpace os, object obj, string detailViewSuffix)
         {
@@ -96,7 +97,9 @@ namespace pellavel.Module
                 return;
             }
             XafApplication app = ZpmainRemoteClient.ZPApplication;
-            ShowViewParameters svp = new ShowViewParameters(app.CreateDetailView(os, Shell.ViewIdName(obj.GetType()) + "_DetailView" + detailViewSuffix, true, obj));
+            string viewId = Shell.ViewIdName(obj.GetType()) + "_DetailView";
+            viewId = detailViewSuffix.StartsWith(viewId) ? detailViewSuffix : viewId + detailViewSuffix;
+            ShowViewParameters svp = new ShowViewParameters(app.CreateDetailView(os, viewId, true, obj));
             svp.TargetWindow = TargetWindow.NewWindow;
             app.ShowViewStrategy.ShowView(svp, new ShowViewSource(null, null));
         }
