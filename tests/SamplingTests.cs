@@ -271,31 +271,18 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void S5_CheckMarksAreTickedAndClearedOnlyInTheTempletSamplingMode()
+        public void S5_CheckMarkAndToolActionsStayHiddenWhileTheEditionRefuses()
         {
             var t = new TestApp();
             var b = Book(t);
             var v = Voucher(t, b, 2020, 6, 5, "记-8", 100m);
             SampleByHand(t, v, "", "y\n", 1);
 
-            Assert.DoesNotContain("ZPPUBAUDPZCC_LVVC_HDTool_simpleAction", t.Run("open SampledVoucher_ListView", "select 1", "actions"));
+            string actions = t.Run("open SampledVoucher_ListView", "select 1", "actions");
 
-            ZpmainRemoteClient.sys_ZPPUBSignClass.AudPZCCMode = EnumAudPZCCMode.Templet;
-            try
-            {
-                Assert.Contains("ZPPUBAUDPZCC_LVVC_HDTool_simpleAction", t.Run("open SampledVoucher_ListView", "select 1", "actions"));
-                t.Run("do ZPPUBAUDPZCC_LVVC_HDTool_simpleAction 1");
-                var s = Samples(t).Single();
-                Assert.True(new[] { s.Check1, s.Check2, s.Check3, s.Check4, s.Check5, s.Check6, s.Check7, s.Check8 }.All(c => c));
-                t.Run("do ZPPUBAUDPZCC_LVVC_HDTool_simpleAction 2");
-                s = Samples(t).Single();
-                Assert.False(s.Check1 || s.Check8);
-                Assert.Contains("不在本程序中", t.Run("do ZPPUBAUDPZCC_LVVC_Tool_simpleAction 3"));
-            }
-            finally
-            {
-                ZpmainRemoteClient.sys_ZPPUBSignClass.AudPZCCMode = 0;
-            }
+            Assert.DoesNotContain("ZPPUBAUDPZCC_LVVC_HDTool_simpleAction", actions);
+            Assert.DoesNotContain("ZPPUBAUDPZCC_LVVC_Tool_simpleAction", actions);
+            Assert.Contains("no active action", t.Run("do ZPPUBAUDPZCC_LVVC_HDTool_simpleAction 1"));
         }
     }
 }
