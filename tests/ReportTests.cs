@@ -493,5 +493,75 @@ namespace Audit.Tests
             Assert.Equal("ZPPUBAUDZJBB_SearchClass_ListView", Shell.Current.View.Id);
             Assert.Equal(Guid.Empty, GVar.SVar.CurrentZPAUDAccountBookOid);
         }
+
+        [Fact]
+        public void J6_UnauditedStructureListShowsUnauditedFigures_AfterTheAuditedOne()
+        {
+            var t = new TestApp();
+            Seed s = Data(t);
+            IObjectSpace os = t.NewObjectSpace();
+            Entry(os, s, EnumAUDTZFLType.QMZBCY, "Z3", 1000m, 0m, "Z5", 0m, 1000m);
+            os.CommitChanges();
+            ReportSet(t);
+
+            t.Run(WS, "do ZPPUBAUDZJBB_SearchClass_WS_DVVC_BBFX_SingleChoiceAction Z1", "close", "do ZPPUBAUDZJBB_SearchClass_WS_DVVC_BBFX_SingleChoiceAction Z2");
+
+            Assert.Equal("比较百分比_资产负债表(未审)", Shell.Current.View.Caption);
+            AuditReportRatio fixedAssets = Shown<AuditReportRatio>().Single(r => r.ReportType + r.ZPPUBReportTPL.Code == "Z3");
+            Assert.Equal(new decimal[] { 100000, 100000 }, new[] { fixedAssets.SNS, fixedAssets.BNS });
+            Assert.Equal(Pct(100000, 177600), Math.Round(fixedAssets.BNSBFB, 8));
+        }
+
+        [Fact]
+        public void J2_RecalculationAfterANewEntryCarriesItIntoTheTotals()
+        {
+            var t = new TestApp();
+            Seed s = Data(t);
+            Guid set = ReportSet(t);
+            IObjectSpace os = t.NewObjectSpace();
+            Entry(os, s, EnumAUDTZFLType.QMZBCY, "Z3", 1000m, 0m, "Z5", 0m, 1000m);
+            os.CommitChanges();
+
+            t.Run(WS, Recalc);
+
+            var l = Lines(t, set);
+            Assert.Equal(new decimal[] { 101000, 178600, 36000, 178600 }, new[] { l["Z3"].QMOK, l["Z4"].QMOK, l["Z6"].QMOK, l["Z10"].QMOK });
+        }
+
+        [Fact]
+        public void J5_ClosingDifferenceEntryOfAFormulaLineNamesItsFirstSubject()
+        {
+            var t = new TestApp();
+            Data(t);
+            Guid set = ReportSet(t);
+            IObjectSpace os = t.NewObjectSpace();
+            Lines(os, set)["Z2"].SBQM = 11000;
+            os.GetObjectByKey<ZPPUBAUDZJBB_SearchClass>(set).ReadSBOK = EnumXAFYesNo.Yes;
+            os.CommitChanges();
+
+            t.Run(WS, Flow + "3.2");
+
+            ZPPUBAUDTZFLItem item = ((ZPPUBAUDTZFLMaster)Shell.Current.View.CurrentObject).ZPPUBAUDTZFLItems.Single();
+            Assert.Equal(new[] { "应收账款", "1122" }, new[] { item.KMDMName, item.KMDMCode });
+            Assert.Equal(200m, item.JEJF);
+        }
+
+        [Fact]
+        public void J1_ReportSetOfABookEndingMidYearReadsTheBalanceOfItsEndMonth()
+        {
+            var t = new TestApp();
+            Seed s = Data(t);
+            IObjectSpace os = t.NewObjectSpace();
+            os.GetObject(s.Book).AuditEndMonth = 6;
+            ZPAUDVoucherSubject fixedAssets = os.GetObjects<ZPAUDVoucherSubject>().Single(x => x.Year == 2024 && x.Code == "1601");
+            for (int m = 9; m <= 12; m++) fixedAssets.SetMemberValue("YE" + m, 105000m);
+            os.CommitChanges();
+            Ask(EnumDll.audZT, "AutoLJ_CWbook", s.Project.Oid, s.Book.Oid);
+
+            Guid set = ReportSet(t);
+
+            Assert.Equal((ushort)6, t.NewObjectSpace().GetObjectByKey<ZPPUBAUDZJBB_SearchClass>(set).End_Month);
+            Assert.Equal(100000m, Lines(t, set)["Z3"].QMWS);
+        }
     }
 }

@@ -817,9 +817,9 @@ namespace pellavel.Module.pub
                         tzflItem.JDFX = false;
                     }
 
-                    // Only the first subject name before "|" in Kmmc is used to find the account
-                    // code for each line.
-                    string kmmc = ZPUtilsCore.ZPGetMSBegToStr(tmp.Kmmc, "|");
+                    // Only the first subject name of Kmmc (after a formula's "," and before "|") is
+                    // used to find the account code for each line.
+                    string kmmc = ZPUtilsCore.ZPGetMSBegToStr(tmp.Kmmc?.Substring(tmp.Kmmc.IndexOf(',') + 1), "|");
                     tzflItem.KMDMName = kmmc;
                     tzflItem.KMDMCode = ZPUtilsAudCX.ZPAudKMMCTOOneKMDM(tzflMaster.ZPAUDAccountBookOid, tzflMaster.Year.ToString(), kmmc);
 
@@ -1101,18 +1101,13 @@ namespace pellavel.Module.pub
             {
                 strTitile += "(已审)";
             }
-            //判断是否存在
             IObjectSpace os = Application.CreateObjectSpace();
 
             string strCri = string.Format("[ZPPUBAUDZJBB_SearchClass]='{0}' && [ZPPUBReportTPL.ReportType]='{1}' ",
                 XAFZPPUBAUDZJBB_SearchClass.Oid, repType);
 
             //取数
-            if(!ZPUtilsSession.Count_Exist(
-                ((DevExpress.ExpressApp.Xpo.XPObjectSpace)os).Session, typeof(AuditReportRatio), strCri))
-            {
-                ZPUtilsaudBB.ReportZYXcal(false, os, repType, XAFZPPUBAUDZJBB_SearchClass.Oid, strCri, bInput);
-            }
+            ZPUtilsaudBB.ReportZYXcal(false, os, repType, XAFZPPUBAUDZJBB_SearchClass.Oid, strCri, bInput);
 
 
 

@@ -881,8 +881,9 @@ namespace pellavel.Module.pub
                 //生成作业相应表
                 impobject = tmpObjectSpace.CreateObject<ZPPUBAUDZJBB_SearchClass>();
                 impobject.End_Year = Year;
-                // A new annual object starts at month 12 before any line is built.
-                impobject.End_Month = 12;
+                // A new annual object starts at the month it is given on return below (the book's
+                // end month for its current year, otherwise 12) before any line is built.
+                impobject.End_Month = Year == GVar.SVar.ZPAUDAccountEndYear ? GVar.SVar.ZPAUDAccountEndMonth : (ushort)12;
                 impobject.KJQJMode = AuditCutoffMode.年度最后一个会计期;
                 ZPPUBMBGroup tmpZPPUBMBGroup = AuditUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook);
                 impobject.ZPPUBReportTPLMaster = tmpObjectSpace.GetObjectByKey<ZPPUBReportTPLMaster>(tmpZPPUBMBGroup.ZPPUBReportTPLMaster.Oid);

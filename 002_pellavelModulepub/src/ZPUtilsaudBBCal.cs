@@ -41,8 +41,8 @@ namespace pellavel.Module.pub
         /// <summary>
         /// Recalculates every line of the report for the search record. ReQS picks the mode: 重新运算
         /// pulls fresh figures and adjustments, while 仅确认期初修改 only redoes adjustments and
-        /// balance-sheet check lines. ISCWJK forces the reported columns SBNC/SBQM to follow the
-        /// working columns.
+        /// the check lines of every statement but the balance table (余额表). ISCWJK forces the
+        /// reported columns SBNC/SBQM to follow the working columns.
         /// </summary>
         public static void ZJBB_DoRecal(EnumYSMode ReQS,ZPPUBAUDZJBB_SearchClass impZPPUBAUDZJBB_SearchClass,bool ISSBNCQM,bool ISCWJK)
         {
@@ -106,10 +106,10 @@ namespace pellavel.Module.pub
                         dicItems.Add(s, item);
                         if (item.ReportXMSX != EnumReportXMSX.空 && item.ReportXMSX == EnumReportXMSX.核对逻辑)
                         {
-                            // When only opening changes are being confirmed, only check lines from
-                            // the balance table are queued for re-evaluation. Check lines of every
-                            // other report type are left as they are.
-                            if (ReQS == EnumYSMode.仅确认期初修改 && item.ReportType != EnumReportType.B)
+                            // When only opening changes are being confirmed, the balance table's
+                            // check lines are left as they are; every other check line is queued
+                            // for re-evaluation.
+                            if (ReQS == EnumYSMode.仅确认期初修改 && item.ReportType == EnumReportType.B)
                             {
                             }
                             else
