@@ -32,3 +32,13 @@ namespace pellavel.pub { internal static class NamespaceHolder { } }
 namespace ZP.Utils { internal static class NamespaceHolder { } }
 namespace PELLAVEL.Properties { internal static class NamespaceHolder { } }
 namespace pellavel.Module.BaseSysInfo { internal static class NamespaceHolder { } }
+namespace zpData { internal static class NamespaceHolder { } }
+namespace zpData.Module { internal static class NamespaceHolder { } }
+namespace zpData.Module.Win { internal static class NamespaceHolder { } }
+namespace zpVReport { internal static class NamespaceHolder { } }
+namespace zpLibCs { internal static class NamespaceHolder { } }
+namespace pellavel.Module.audFZMB { internal static class NamespaceHolder { } }
+namespace pellavel.Module.audFZ { internal static class NamespaceHolder { } }
+namespace pellavel.Module.audBase { internal static class NamespaceHolder { } }
+namespace pellavel.Data { internal static class NamespaceHolder { } }
+namespace ZP.zpWorkFlow { internal static class NamespaceHolder { } }

@@ -1,4 +1,6 @@
 using System;
+using pellavel.Module.audDB;
+using pellavel.Module.Public;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -278,7 +280,7 @@ namespace pellavel.Module.pub
             }
             EnumExcelMakeModel curMakeModel = EnumExcelMakeModel.Default;
             // Formulas that fail this test return an empty string instead of being evaluated.
-            if (ZPUtilsXaf.Test_BdsSJY(CellBds))
+            if (XafUtils.Test_BdsSJY(CellBds))
             {
                 strResult = ZPWordExcelFun.GetBDSText(CellBds, curMakeModel, EnumDateGS.\u8FD4\u56DE\u5224\u65AD, EnumBDSDTCal.ByFieldName, string.Empty
                     , string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty, 2);
@@ -379,7 +381,7 @@ namespace pellavel.Module.pub
                             if (strBDS.Contains("@") && strBDS.Contains("(") && strBDS.Contains(")") && strBDS.IndexOf("@续上") < 0)
                             {
                                 ////--------------（1）读取原内置“审计”数据
-                                if (ZPUtilsXaf.Test_BdsSJY(strBDS))
+                                if (XafUtils.Test_BdsSJY(strBDS))
                                 {
                                     // Plain formulas are evaluated and written into the field
                                     // result; all other formulas are treated as table row sources.

@@ -1,4 +1,5 @@
 using System;
+using pellavel.Module.audDB;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -70,7 +71,7 @@ namespace pellavel.Module.pub
                                     ZPUtils.CellBds_Pro(ref curCellVal);
                                     // A tag must contain '@' and both parentheses and pass
                                     // Test_BdsSJY. Anything else in a comment is ignored.
-                                    if (curCellVal.Contains("@") && curCellVal.Contains("(") && curCellVal.Contains(")") && ZPUtilsXaf.Test_BdsSJY(curCellVal))
+                                    if (curCellVal.Contains("@") && curCellVal.Contains("(") && curCellVal.Contains(")") && XafUtils.Test_BdsSJY(curCellVal))
                                     {
                                         bool CalTextBZ = false;
                                         string curNewText = Get_DGBG_BDSText(curCellVal, EnumExcelMakeModel.BiaoTiChuLiHou, EnumDateGS.YMD, curZPPUBParaOther, ref CalTextBZ);
@@ -197,7 +198,7 @@ namespace pellavel.Module.pub
                             ZPUtils.CellBds_Pro(ref curCellVal);
                             // Fields containing "@续上" are excluded here. They are excluded only
                             // for Word; the Excel branch has no such check.
-                            if (curCellVal.Contains("@") && curCellVal.Contains("(") && curCellVal.Contains(")") && curCellVal.IndexOf("@续上") < 0 && ZPUtilsXaf.Test_BdsSJY(curCellVal))
+                            if (curCellVal.Contains("@") && curCellVal.Contains("(") && curCellVal.Contains(")") && curCellVal.IndexOf("@续上") < 0 && XafUtils.Test_BdsSJY(curCellVal))
                             {
                                 bool CalTextBZ = false;
                                 string curNewText = Get_DGBG_BDSText(curCellVal, EnumExcelMakeModel.BiaoTiChuLiHou, EnumDateGS.YMD, curZPPUBParaOther, ref CalTextBZ);

@@ -1,6 +1,7 @@
 namespace pellavel.Module.pub
 {
     using DevExpress.Data.Filtering;
+    using pellavel.Module.audDB;
     using DevExpress.ExpressApp;
     using DevExpress.ExpressApp.DC;
     using DevExpress.ExpressApp.Xpo;
@@ -127,7 +128,7 @@ namespace pellavel.Module.pub
                                         // Simple expressions are written straight into the cell.
                                         // The others become queries that are filled after the
                                         // scan.
-                                        if (ZPUtilsXaf.Test_BdsSJY(sBDS))
+                                        if (XafUtils.Test_BdsSJY(sBDS))
                                         {
                                             bdsCell.Value = ZPWordExcelFun.GetBDSText(sBDS, ExcelMakeModel, EnumDateGS.yyyymmdd, EnumBDSDTCal.def, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty);
                                         }

@@ -1,4 +1,5 @@
 using System;
+using pellavel.Module.audDB;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Data.SqlClient;
@@ -153,7 +154,7 @@ namespace pellavel.Module.pub
                             // formula. Any other comment text is left alone.
                             if (cs.Contains("@") && cs.Contains("(") && cs.Contains(")"))
                             {
-                                if (ZPUtilsXaf.Test_BdsSJY(cs))
+                                if (XafUtils.Test_BdsSJY(cs))
                                 {
                                     range.Value = ZPWordExcelFun.GetBDSText(cs,
                                         ExcelMakeModel,

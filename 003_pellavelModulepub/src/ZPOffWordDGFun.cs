@@ -1,4 +1,5 @@
 using System;
+using pellavel.Module.Public;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Office.Interop.Word;
@@ -106,7 +107,7 @@ namespace pellavel.Module.pub
                             // list field fills, so it is skipped here.
                             if (sBDS.Contains("@") && sBDS.Contains("(") && sBDS.Contains(")") && sBDS.IndexOf("@续上")<0)
                             {
-                                if (ZPUtilsXaf.Test_BdsSJY(sBDS))
+                                if (XafUtils.Test_BdsSJY(sBDS))
                                 {
                                     // This is the single-value case. The whole formula evaluates
                                     // to one text value that replaces the field result.

@@ -1,4 +1,6 @@
 using System;
+using pellavel.Module.audDB;
+using pellavel.Module.Public;
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Xpo;
@@ -1380,7 +1382,7 @@ namespace pellavel.Module.pub
             sTlocation = ZPUtilsCore.ZPGetSubString(sTlocation, 0, 8);
             ZpmainRemoteClient.GridFilterStr = string.Format(" [SheetName] Like '%{0}%'", sTlocation);
             DevExpress.ExpressApp.ListView tmpListView = ZpmainRemoteClient.ZPApplication.CreateListView(ssfPage, tmpCollectionSourceBase, true);
-            ZPUtilsXaf.ListView_Set_NoCriteria(tmpListView, se);
+            XafUtils.ListView_Set_NoCriteria(tmpListView, se);
             tmpListView.ProcessSelectedItem += Insert_CurSheet_listView_ProcessSelectedItem;
             sTlocation = ZPUtilsCore.ZPGetSubString(sTlocation, 0, 8);
             ZpmainRemoteClient.GridFilterStr = string.Format(" [SheetName] Like '%{0}%' ", sTlocation); // 过滤

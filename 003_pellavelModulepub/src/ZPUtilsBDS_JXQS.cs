@@ -130,7 +130,7 @@ namespace pellavel.Module.pub
             #endregion
             // Semicolons and commas both separate parameters.
             CellBds = CellBds.Replace(";", ",");
-            List<string> li = ZPUtilsCore.ZPStringToListsplit(CellBds, ",");
+            List<string> li = new List<string>(ZPUtilsCore.ZPStringToListsplit(CellBds, ","));
             if (SJYLX == "@附注体" || SJYLX == "@附注组")
             {
                 // The template is loaded by a fixed key, and its type is then set in memory to the

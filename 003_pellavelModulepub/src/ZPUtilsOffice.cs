@@ -1,4 +1,6 @@
 using System;
+using pellavel.Module.audDB;
+using pellavel.Module.Public;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Linq;
@@ -199,7 +201,7 @@ namespace pellavel.Module.pub
             string stradCriteria = ZPUtilsEnum.ZPGet_EnumItemCriteria(tmpEnumItemType);
             DevExpress.ExpressApp.CollectionSourceBase tmpM_CollectionSource = new DevExpress.ExpressApp.CollectionSource(tmpIObjectSpace, typeof(ZPPUBEnumItem));
             DevExpress.ExpressApp.ListView tmpListView = ZpmainRemoteClient.ZPApplication.CreateListView("ZPPUBEnumItem_ListView_Sel", tmpM_CollectionSource, true);
-            ZPUtilsXaf.ListView_Set_NoCriteria(tmpListView, stradCriteria);
+            XafUtils.ListView_Set_NoCriteria(tmpListView, stradCriteria);
             DevExpress.ExpressApp.ShowViewParameters tempsvp = new ShowViewParameters();
             tempsvp.CreatedView = tmpListView;
             tempsvp.TargetWindow = TargetWindow.NewModalWindow;
@@ -359,7 +361,7 @@ namespace pellavel.Module.pub
             DevExpress.ExpressApp.ShowViewParameters tmpShowViewParameters = new DevExpress.ExpressApp.ShowViewParameters();
             tmpShowViewParameters.CreatedView = ZpmainRemoteClient.ZPApplication.CreateDetailView(CurObjectSpace, "ZPPUBQSGSBDS_DetailView", true, ZPPUBQSGSBDS_VAR);
             ((DevExpress.ExpressApp.DetailView)tmpShowViewParameters.CreatedView).ViewEditMode = DevExpress.ExpressApp.Editors.ViewEditMode.Edit;
-            ZPUtilsXaf.ZPPopupDVView(tmpShowViewParameters, EnumXAFWin.ExcelBarPopup);
+            XafUtils.ZPPopupDVView(tmpShowViewParameters, EnumXAFWin.ExcelBarPopup);
             tmpShowViewParameters.TargetWindow = TargetWindow.NewModalWindow;
             DevExpress.ExpressApp.SystemModule.DialogController tmpDialogController = new DevExpress.ExpressApp.SystemModule.DialogController();
             ZPUtilsCore.SetDialogController(tmpDialogController);
@@ -485,7 +487,7 @@ namespace pellavel.Module.pub
             DevExpress.ExpressApp.ShowViewParameters tmpShowViewParameters = new DevExpress.ExpressApp.ShowViewParameters();
             tmpShowViewParameters.CreatedView = ZpmainRemoteClient.ZPApplication.CreateDetailView(CurObjectSpace, "ZPPUBQSGSBDS_DetailView", true, ZPPUBQSGSBDS_VAR);
             ((DevExpress.ExpressApp.DetailView)tmpShowViewParameters.CreatedView).ViewEditMode = DevExpress.ExpressApp.Editors.ViewEditMode.Edit;
-            ZPUtilsXaf.ZPPopupDVView(tmpShowViewParameters, EnumXAFWin.ExcelBarPopup);
+            XafUtils.ZPPopupDVView(tmpShowViewParameters, EnumXAFWin.ExcelBarPopup);
             tmpShowViewParameters.TargetWindow = TargetWindow.NewModalWindow;
             DevExpress.ExpressApp.SystemModule.DialogController tmpDialogController = new DevExpress.ExpressApp.SystemModule.DialogController();
             ZPUtilsCore.SetDialogController(tmpDialogController);
@@ -615,7 +617,7 @@ namespace pellavel.Module.pub
                         return;
                     }
                     sCriteria = string.Format("[ZPPUBGZDGTPLItem]='{0}'", myZPPUBGZDGTPLItem.Oid);
-                    ZPUtilsXaf.ShowListObject(CurObjectSpace, typeof(ZPPUBGZDGTPLItemSheet), "ZPPUBGZDGTPLItemSheet_ListView", sCriteria, true, false);
+                    XafUtils.ShowListObject(CurObjectSpace, typeof(ZPPUBGZDGTPLItemSheet), "ZPPUBGZDGTPLItemSheet_ListView", sCriteria, true, false);
                 }
                 else if (ZPUtils.ExcelBarMode == EnumExcelBarMode.ExcelBar8)
                 {
@@ -626,7 +628,7 @@ namespace pellavel.Module.pub
                         return;
                     }
                     sCriteria = string.Format("[ZPPUBAUDGZDG]='{0}'", myZPPUBAUDGZDG.Oid);
-                    ZPUtilsXaf.ShowListObject(CurObjectSpace, typeof(ZPPUBAUDGZDGSheet), "ZPPUBAUDGZDGSheet_ListView", sCriteria, true, false);
+                    XafUtils.ShowListObject(CurObjectSpace, typeof(ZPPUBAUDGZDGSheet), "ZPPUBAUDGZDGSheet_ListView", sCriteria, true, false);
                 }
             }
         }
@@ -706,7 +708,7 @@ namespace pellavel.Module.pub
                     curWorkbookView.ReleaseLock();
                 }
             }
-            ZPUtilsXaf.ShowObject(CurObjectSpace, curZPPUBAUDGZDGFHYJ, EnumXAFWin.ExcelBarEdit);
+            XafUtils.ShowObject(CurObjectSpace, curZPPUBAUDGZDGFHYJ, EnumXAFWin.ExcelBarEdit);
         }
         public static void FHYJ_ViewDG(string efun, string srcOid)
         {
@@ -721,12 +723,12 @@ namespace pellavel.Module.pub
                     ZPUtilsCore.ZPShowErrMessage("当前工作底稿已被删除");
                     return;
                 }
-                ZPUtilsXaf.ShowObject(CurObjectSpace, ZPPUBAUDGZDG_Ref, "ZPPUBAUDGZDG_DetailView_FH", EnumXAFWin.ExcelBarEdit);
+                XafUtils.ShowObject(CurObjectSpace, ZPPUBAUDGZDG_Ref, "ZPPUBAUDGZDG_DetailView_FH", EnumXAFWin.ExcelBarEdit);
             }
             else
             {
                 sCriteria = string.Format("[ZPPUBAUDGZDG.ZPPUBDBCWCX]='{0}' && [ZPPUBAUDGZDG.ZPAUDAccountBookOid]='{1}'", GVar.SVar.CurrentZPPUBDBCWCXOid, GVar.SVar.CurrentZPAUDAccountBookOid);
-                ZPUtilsXaf.ShowListObject(CurObjectSpace, typeof(ZPPUBAUDGZDGFHYJ), "ZPPUBAUDGZDGFHYJ_ListView", sCriteria, true, false);
+                XafUtils.ShowListObject(CurObjectSpace, typeof(ZPPUBAUDGZDGFHYJ), "ZPPUBAUDGZDGFHYJ_ListView", sCriteria, true, false);
             }
         }
 
@@ -832,7 +834,7 @@ namespace pellavel.Module.pub
                 tmplvCategory = "ZPPUBGZDGTPLItemSheet_ListView_MulSel";
             }
             DevExpress.ExpressApp.ListView tmpListView = ZpmainRemoteClient.ZPApplication.CreateListView(tmplvCategory, tmpM_CollectionSource, true);
-            ZPUtilsXaf.ListView_Set_NoCriteria(tmpListView, tmpCriteria);
+            XafUtils.ListView_Set_NoCriteria(tmpListView, tmpCriteria);
             DevExpress.ExpressApp.ShowViewParameters tempsvp = new ShowViewParameters();
             tempsvp.CreatedView = tmpListView;
             tempsvp.TargetWindow = TargetWindow.NewModalWindow;
@@ -1087,7 +1089,7 @@ namespace pellavel.Module.pub
             }
             DevExpress.ExpressApp.CollectionSourceBase tmpM_CollectionSource = new DevExpress.ExpressApp.CollectionSource(CurObjectSpace, ZPUtilsEnum.ZPGetClassType_Add(EnumClass.ZPAUDHZGL));
             DevExpress.ExpressApp.ListView tmpListView = ZpmainRemoteClient.ZPApplication.CreateListView("ZPPUBAUDHZGL_ListView", tmpM_CollectionSource, true);
-            ZPUtilsXaf.ListView_Set_NoCriteria(tmpListView, sCriteria);
+            XafUtils.ListView_Set_NoCriteria(tmpListView, sCriteria);
 
             tmpListView.ProcessSelectedItem += new EventHandler(Insert_HZTDCSDW_listView_ProcessSelectedItem);
             DevExpress.ExpressApp.ShowViewParameters tempsvp = new ShowViewParameters();
@@ -1137,7 +1139,7 @@ namespace pellavel.Module.pub
             }
             DevExpress.ExpressApp.CollectionSourceBase tmpM_CollectionSource = new DevExpress.ExpressApp.CollectionSource(CurObjectSpace, ZPUtilsEnum.ZPGetClassType_Add(EnumClass.ZPAUDCHJJ));
             DevExpress.ExpressApp.ListView tmpListView = ZpmainRemoteClient.ZPApplication.CreateListView("ZPPUBAUDCHJJ_ListView", tmpM_CollectionSource, true);
-            ZPUtilsXaf.ListView_Set_NoCriteria(tmpListView, sCriteria);
+            XafUtils.ListView_Set_NoCriteria(tmpListView, sCriteria);
 
             tmpListView.ProcessSelectedItem += new EventHandler(Insert_CHJJDX_listView_ProcessSelectedItem);
             DevExpress.ExpressApp.ShowViewParameters tempsvp = new ShowViewParameters();
@@ -1352,7 +1354,7 @@ namespace pellavel.Module.pub
             tmpsheetname = ZPUtilsCore.ZPGetSubString(tmpsheetname,0,8);
             ZpmainRemoteClient.GridFilterStr = string.Format(" [SheetName] Like '%{0}%'",tmpsheetname);
             DevExpress.ExpressApp.ListView tmpListView = ZpmainRemoteClient.ZPApplication.CreateListView(lvCategory, _tmpCollectionSroueSub, true);
-            ZPUtilsXaf.ListView_Set_NoCriteria(tmpListView, strPropsesCriteria);
+            XafUtils.ListView_Set_NoCriteria(tmpListView, strPropsesCriteria);
             tmpListView.ProcessSelectedItem += new EventHandler(Insert_SheetCopyOther_listView_ProcessSelectedItem);
             DevExpress.ExpressApp.ShowViewParameters tempsvp = new DevExpress.ExpressApp.ShowViewParameters();
             tempsvp.CreatedView = tmpListView;
@@ -2054,7 +2056,7 @@ namespace pellavel.Module.pub
                         // Note-table columns are committed in their own object space before the
                         // sheet name is added.
                         tmpIObjectSpace_FZZYLY.CommitChanges();
-                        ZPUtilsXaf.ShowObject(tmpIObjectSpace_FZZYLY, curZPPUBFZTPLitem, EnumXAFWin.ExcelBarEdit);
+                        XafUtils.ShowObject(tmpIObjectSpace_FZZYLY, curZPPUBFZTPLitem, EnumXAFWin.ExcelBarEdit);
                     }
 
                     tmpRefAliasStr = myZPPUBGZDGTPLItemShtAlias.AliasName;
@@ -2301,7 +2303,7 @@ namespace pellavel.Module.pub
                 myZPPUBGZDGShtAlias.SheetName = tmpCurSheetName;
                 tmpShowViewParameters.CreatedView = ZpmainRemoteClient.ZPApplication.CreateDetailView(tmpIObjectSpace, myZPPUBGZDGShtAlias);
             }
-            ZPUtilsXaf.ZPPopupDVView(tmpShowViewParameters, EnumXAFWin.ExcelBarPopup);
+            XafUtils.ZPPopupDVView(tmpShowViewParameters, EnumXAFWin.ExcelBarPopup);
             ((DevExpress.ExpressApp.DetailView)tmpShowViewParameters.CreatedView).ViewEditMode = DevExpress.ExpressApp.Editors.ViewEditMode.Edit;
             DevExpress.ExpressApp.SystemModule.DialogController tmpDialogController = new DevExpress.ExpressApp.SystemModule.DialogController();
             tmpDialogController.AcceptAction.Execute += new SimpleActionExecuteEventHandler(OffExcel_Alias_AcceptAction_Execute);
@@ -2351,7 +2353,7 @@ namespace pellavel.Module.pub
                         strAliasCriteria = string.Format("ZPPUBGZDGTPLItem.Oid='{0}' && SheetName='{1}'", curZPPUBGZDGTPLItem.Oid.ToString(), tmpsheetname);
                     }
                 }
-                ZPUtilsXaf.ShowListObject(CurObjectSpace, typeof(ZPPUBGZDGTPLItemShtAlias),
+                XafUtils.ShowListObject(CurObjectSpace, typeof(ZPPUBGZDGTPLItemShtAlias),
                    "ZPPUBGZDGTPLItemShtAlias_ListView", strAliasCriteria, true, false);
             }
             else if (ZPUtils.ExcelBarMode == EnumExcelBarMode.ExcelBar8)
@@ -2375,7 +2377,7 @@ namespace pellavel.Module.pub
                         strAliasCriteria = string.Format("ZPPUBAUDGZDG.Oid='{0}' && SheetName='{1}'", curZPPUBGZDGTPLItem.Oid.ToString(), tmpsheetname);
                     }
                 }
-                ZPUtilsXaf.ShowListObject(CurObjectSpace, typeof(ZPPUBGZDGShtAlias),
+                XafUtils.ShowListObject(CurObjectSpace, typeof(ZPPUBGZDGShtAlias),
                     "ZPPUBGZDGShtAlias_ListView", strAliasCriteria, true, false);
             }
         }

@@ -61,7 +61,7 @@ namespace pellavel.Module.pub
             ZPUtilsShare.CaclYear_From_Set();
             // Formulas accepted by this test are evaluated directly, and their text is returned.
             // All other inputs return an empty string.
-            if (ZPUtilsXaf.Test_BdsSJY(CellBds))
+            if (XafUtils.Test_BdsSJY(CellBds))
             {
                 return ZPWordExcelFun.GetBDSText(CellBds, EnumExcelMakeModel.单元格取数1, EnumDateGS.标准, EnumBDSDTCal.替换原单元格, string.Empty, string.Empty
                    , string.Empty, string.Empty, string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty);
@@ -156,7 +156,7 @@ namespace pellavel.Module.pub
             {
                 tmpCriteria += string.Format(" &&  Year={0}  ", GVar.SVar.ZPAUDAccountEndYear);
             }
-            ZPUtilsXaf.ShowListObject(os, typeof(ZPPUBAUDGZDG), "ZPPUBAUDGZDG_ListView", tmpCriteria, true, false);
+            XafUtils.ShowListObject(os, typeof(ZPPUBAUDGZDG), "ZPPUBAUDGZDG_ListView", tmpCriteria, true, false);
         }
 
         #endregion

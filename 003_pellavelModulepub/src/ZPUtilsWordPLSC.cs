@@ -1,5 +1,6 @@
 using DevExpress.ExpressApp;
 using System;
+using pellavel.Module.Public;
 using System.IO;
 using DevExpress.Xpo;
 using DevExpress.Data.Filtering;

@@ -83,7 +83,7 @@ namespace pellavel.Module.pub
                     }
 
                     formule = "[" + formule + "]";
-                    string fldTmp = ZPUtilExcel.Get_TaoDa_Value(EnumExcelMakeModel.TheExData, classInfo, impXPBaseObject, formule);
+                    string fldTmp = ZPUtilsExcel.Get_TaoDa_Value(EnumExcelMakeModel.TheExData, classInfo, impXPBaseObject, formule);
                     myWordFld.Result = fldTmp;
                 }
                 catch
@@ -196,7 +196,7 @@ namespace pellavel.Module.pub
                                 if (myDocCell != null)
                                 {
                                     formule = "[" + formule + "]";
-                                    string fldTmp = ZPUtilExcel.Get_TaoDa_Value(EnumExcelMakeModel.TheExData, clInfo, itemSrouceDetailForm, formule);
+                                    string fldTmp = ZPUtilsExcel.Get_TaoDa_Value(EnumExcelMakeModel.TheExData, clInfo, itemSrouceDetailForm, formule);
                                     // On the first item's row, column 0 holds the merge field
                                     // itself, so its Result is set rather than overwriting the
                                     // cell text, which would remove the field.

@@ -1,5 +1,7 @@
 using SpreadsheetGear;
 using System;
+using pellavel.Module.audDB;
+using pellavel.Module.Public;
 using System.Collections.Generic;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
@@ -616,7 +618,7 @@ namespace pellavel.Module.pub
                     // curXPBaseCollection null.
                     if (ExcelMakeModel == EnumExcelMakeModel.ShowObject)
                     {
-                        ZPUtilsXaf.ShowObject(tmpObjectSpace, curObject, EnumXAFWin.WindowedModel);
+                        XafUtils.ShowObject(tmpObjectSpace, curObject, EnumXAFWin.WindowedModel);
                         return;
                     }
                     else
@@ -648,7 +650,7 @@ namespace pellavel.Module.pub
                
                     if (ExcelMakeModel == EnumExcelMakeModel.ShowObject)
                     {
-                        ZPUtilsXaf.ShowObject(tmpObjectSpace, curObject, EnumXAFWin.WindowedModel);
+                        XafUtils.ShowObject(tmpObjectSpace, curObject, EnumXAFWin.WindowedModel);
                         return;
                         
                     }
@@ -994,12 +996,12 @@ namespace pellavel.Module.pub
                     }
                     if (ExcelMakeModel == EnumExcelMakeModel.ShowObject)
                     {
-                        ZPUtilsXaf.ShowListObject(tmpObjectSpace, typeof(ZPPUBAUDPZCC), "ZPPUBAUDPZCC_ListView_CTCX", Criteria,true,false);
+                        XafUtils.ShowListObject(tmpObjectSpace, typeof(SampledVoucher), "ZPPUBAUDPZCC_ListView_CTCX", Criteria,true,false);
                         return;
                     }
                     else
                     {
-                        curXPBaseCollection = new XPCollection<ZPPUBAUDPZCC>(((XPObjectSpace)tmpObjectSpace).Session, CriteriaOperator.Parse(Criteria));
+                        curXPBaseCollection = new XPCollection<SampledVoucher>(((XPObjectSpace)tmpObjectSpace).Session, CriteriaOperator.Parse(Criteria));
                         // Sorted by year, month, voucher number (PZH) and then sequence, so rows
                         // come out in voucher order.
                         SortingCollection newSort = new SortingCollection();
@@ -1008,7 +1010,7 @@ namespace pellavel.Module.pub
                         newSort.Add(new SortProperty("PZH", DevExpress.Xpo.DB.SortingDirection.Ascending));
                         newSort.Add(ZPUtilsCore.SeqIdSort());
                         curXPBaseCollection.Sorting = newSort;
-                        collectclassInfo = XafTypesInfo.Instance.FindTypeInfo(typeof(ZPPUBAUDPZCC));
+                        collectclassInfo = XafTypesInfo.Instance.FindTypeInfo(typeof(SampledVoucher));
 
                     }
                     // Must run after curXPBaseCollection is set, because ColFieldDictionary_Pro
@@ -1090,7 +1092,7 @@ namespace pellavel.Module.pub
                     }
                     if (ExcelMakeModel == EnumExcelMakeModel.ShowObject)
                     {
-                        ZPUtilsXaf.ShowListObject(tmpObjectSpace, ZPUtilsEnum.ZPGetClassType_Add(EnumClass.ZPPUBFXPGZHXHFP),"ZPPUBFXPGZHXHFP_ListView_CTCX",Criteria,true,false);
+                        XafUtils.ShowListObject(tmpObjectSpace, ZPUtilsEnum.ZPGetClassType_Add(EnumClass.ZPPUBFXPGZHXHFP),"ZPPUBFXPGZHXHFP_ListView_CTCX",Criteria,true,false);
                         return;
 
                     }
@@ -1164,7 +1166,7 @@ namespace pellavel.Module.pub
                     }
                     if (ExcelMakeModel == EnumExcelMakeModel.ShowObject)
                     {
-                        ZPUtilsXaf.ShowListObject(tmpObjectSpace, typeof(ZPPUBAUDGZDG), "ZPPUBAUDGZDG_ListView_NCKF",Criteria, true, false);
+                        XafUtils.ShowListObject(tmpObjectSpace, typeof(ZPPUBAUDGZDG), "ZPPUBAUDGZDG_ListView_NCKF",Criteria, true, false);
                         return;
                     }
                     else
@@ -1464,7 +1466,7 @@ namespace pellavel.Module.pub
                         Criteria = string.Format("[ZPPUBAUDFZ.ZPPUBAUDZJBB_SearchClass]='{0}' && [ZPPUBAUDFZ.ZPPUBFZTPLitem.Code]='{1}'", ZJBBOid, selKMDM.Replace("'", "''"));
                         if (ExcelMakeModel == EnumExcelMakeModel.ShowObject)
                         {
-                            ZPUtilsXaf.ShowListObject(tmpObjectSpace, typeof(ZPPUBAUDFZThree), "ZPPUBAUDFZThree_ListView", Criteria,true,false);
+                            XafUtils.ShowListObject(tmpObjectSpace, typeof(ZPPUBAUDFZThree), "ZPPUBAUDFZThree_ListView", Criteria,true,false);
                             return;
                         }
                         else

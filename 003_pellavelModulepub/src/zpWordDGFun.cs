@@ -1,4 +1,6 @@
 using System;
+using pellavel.Module.audDB;
+using pellavel.Module.Public;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -207,7 +209,7 @@ namespace pellavel.Module.pub
             EnumExcelMakeModel probMakeModel = EnumExcelMakeModel.ByCell;
             // Only formulas that pass Test_BdsSJY are worked out here. All others give an empty
             // string.
-            if (ZPUtilsXaf.Test_BdsSJY(CellBds))
+            if (XafUtils.Test_BdsSJY(CellBds))
             {
                 ReStr = ZPWordExcelFun.GetBDSText(CellBds, probMakeModel, EnumDateGS.YMDSpecial, EnumBDSDTCal.ForAudGS, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty, 2);
             }
@@ -528,7 +530,7 @@ namespace pellavel.Module.pub
                                     continue;//这个是Excel中的处理
                                 }
                                 //判断公式意义--如果是数学公式直接输入
-                                if (ZPUtilsXaf.Test_BdsSJY(cellBdsEXZ))
+                                if (XafUtils.Test_BdsSJY(cellBdsEXZ))
                                 {
                                     makeStr = ZPWordExcelFun.GetBDSText(cellBdsEXZ, ExcelMakeModel, EnumDateGS.YMDSpecial, EnumBDSDTCal.ForAudGS, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty, 2);
                                     DocumentRange ReDocumentRange = field.ResultRange;

@@ -1,4 +1,5 @@
 using System;
+using pellavel.Module.audDB;
 using System.Collections.Generic;
 using System.ComponentModel;
 using DevExpress.ExpressApp.Xpo;
@@ -790,7 +791,7 @@ namespace pellavel.Module.pub
                     {
                         return true;
                     }
-                    ZPUtilsXaf.ShowObject(os, gzdg, "ZPPUBBZDJSHBase_DetailView", EnumXAFWin.Open);
+                    XafUtils.ShowObject(os, gzdg, "ZPPUBBZDJSHBase_DetailView", EnumXAFWin.Open);
                     return true;
                 }
                 if (mode == "1" || mode == "2" || mode == "3")
@@ -806,7 +807,7 @@ namespace pellavel.Module.pub
                     // Single quotes in the Oid are doubled so the value stays a single criteria
                     // string literal; a null Oid becomes an empty string.
                     string criteria = string.Format("MainObjOid='{0}' ", (oid ?? string.Empty).Replace("'", "''"));
-                    ZPUtilsXaf.ShowListObject(null, typeof(ZPPUBNewTodoSimplePro), "", criteria, false, true);
+                    XafUtils.ShowListObject(null, typeof(ZPPUBNewTodoSimplePro), "", criteria, false, true);
                 }
                 return true;
             }

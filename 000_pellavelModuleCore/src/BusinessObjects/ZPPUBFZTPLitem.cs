@@ -18,6 +18,7 @@ namespace pellavel.Module
         private uint _SeqId;
         private string _FZXH;
         private ZPPUBFZTPLitem _Parent;
+        private bool _HJBZ;
         public ZPPUBFZTPLitem(Session session) : base(session) { }
 
         [System.ComponentModel.DisplayName("代码")]
@@ -39,5 +40,7 @@ namespace pellavel.Module
         public XPCollection<ZPPUBFZTPLThree> ZPPUBFZTPLThrees { get { return GetCollection<ZPPUBFZTPLThree>("ZPPUBFZTPLThrees"); } }
 
         public override string ToString() { return Code + " " + Name; }
+
+        public bool HJBZ { get { return _HJBZ; } set { SetPropertyValue<bool>("HJBZ", ref _HJBZ, value); } }
     }
 }

@@ -20,6 +20,7 @@ namespace pellavel.Module
         private string _LastSelOid;
         private EnumDisAction _DisActionWZ;
         private bool _GZDGSaveYearBZ;
+        private EnumXAFYesNo _PZCCDFKM;
         public ZPPUBParaUser(Session session) : base(session) { }
 
         [System.ComponentModel.DisplayName("用户")]
@@ -38,5 +39,7 @@ namespace pellavel.Module
         public EnumDisAction DisActionWZ { get { return _DisActionWZ; } set { SetPropertyValue<EnumDisAction>("DisActionWZ", ref _DisActionWZ, value); } }
         [System.ComponentModel.DisplayName("底稿按年度保存")]
         public bool GZDGSaveYearBZ { get { return _GZDGSaveYearBZ; } set { SetPropertyValue<bool>("GZDGSaveYearBZ", ref _GZDGSaveYearBZ, value); } }
+
+        public EnumXAFYesNo PZCCDFKM { get { return _PZCCDFKM; } set { SetPropertyValue<EnumXAFYesNo>("PZCCDFKM", ref _PZCCDFKM, value); } }
     }
 }

@@ -14,5 +14,9 @@ namespace pellavel.Module
 
         /// <summary>Whether reports show the reported (上报) opening and closing figures.</summary>
         public bool ISSBNCQM { get { return _ISSBNCQM; } set { _ISSBNCQM = value; } }
+
+        private EnumXAFYesNo _ISTaoDaED;
+        /// <summary>Whether a print-fill document is downloaded (Yes) rather than saved on the server.</summary>
+        public EnumXAFYesNo ISTaoDaED { get { return _ISTaoDaED; } set { _ISTaoDaED = value; } }
     }
 }

@@ -5,6 +5,8 @@ namespace pellavel.Module
     {
         NO = 0,
         YES = 1,
-        TSY = 2
+        TSY = 2,
+        Close = YES,
+        QK = YES
     }
 }

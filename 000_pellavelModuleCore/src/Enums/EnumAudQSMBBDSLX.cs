@@ -6,6 +6,7 @@ namespace pellavel.Module
         资产负债表 = 0,
         利润表 = 1,
         现金流量表 = 2,
-        所有者权益变动表 = 3
+        所有者权益变动表 = 3,
+        ZPPUBQSGSBDS_JX = 4
     }
 }

@@ -5,6 +5,11 @@ namespace pellavel.Module
     {
         年月 = 0,
         年 = 1,
-        月 = 2
+        月 = 2,
+        替换原单元格 = 3,
+        ForAudGS = 4,
+        ByFieldName = 5,
+        Normal = 6,
+        def = 7
     }
 }

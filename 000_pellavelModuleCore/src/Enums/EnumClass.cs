@@ -11,6 +11,12 @@ namespace pellavel.Module
         ZPAUDDNFXZLFXPC,
         ZPAUDZBFXJL,
         ZPAUDZNCZJG,
-        ZPPUBAUDSJCXMaster
+        ZPPUBAUDSJCXMaster,
+        ZPAUDHZGL,
+        ZPAUDCHJJ,
+        ZPPUBZHGLWZCXXFile_WZComponent,
+        ZPPUBZHGLWZCXXJ_WZComponent,
+        ZPPUBHBBBGZDG,
+        ZPPUBFXPGZHXHFP
     }
 }

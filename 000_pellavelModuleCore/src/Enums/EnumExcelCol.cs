@@ -106,6 +106,7 @@ namespace pellavel.Module
         CW = 101,
         CX = 102,
         CY = 103,
-        CZ = 104
+        CZ = 104,
+        Null = 105
     }
 }

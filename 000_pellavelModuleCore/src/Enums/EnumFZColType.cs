@@ -6,6 +6,11 @@ namespace pellavel.Module
         其他 = 0,
         DSEYEAR = 1,
         BQAMT = 2,
-        SQAMT = 3
+        SQAMT = 3,
+        BM = 4,
+        BL = 5,
+        发生净额 = 6,
+        贷方发生 = 7,
+        借方发生 = 8
     }
 }

@@ -5,6 +5,10 @@ namespace pellavel.Module
     {
         FromText = 0,
         Info = 1,
-        成功 = 2
+        成功 = 2,
+        Error = 3,
+        Warning = 4,
+        \u6EAF\u6E90\u89E3\u6790\u5185\u7F6E\u516C\u5F0F\u9519\u8BEF = 5,
+        TiShi = 6
     }
 }

@@ -6,6 +6,7 @@ namespace pellavel.Module
         XAF = 0,
         Web = 1,
         ZP40_WS = 2,
-        XAF9 = 3
+        XAF9 = 3,
+        XAFYing = 4
     }
 }

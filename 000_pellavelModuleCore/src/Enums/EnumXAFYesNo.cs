@@ -4,6 +4,8 @@ namespace pellavel.Module
     public enum EnumXAFYesNo
     {
         No = 0,
-        Yes = 1
+        Yes = 1,
+        否 = No,
+        是 = Yes
     }
 }

@@ -50,6 +50,8 @@ namespace pellavel.Module
         public bool PostBZCX;
         /// <summary>The current working paper.</summary>
         public Guid CurrentZPPUBAUDGZDGOid;
+        /// <summary>The confirmation or substitute-procedure unit (函证) a working paper is being made for.</summary>
+        public Guid CurrentZPPUBAUDHZGLOid;
         /// <summary>The current user's approval level on the current project.</summary>
         public AccessLevel CWCX_XAFSHQX;
         /// <summary>The current user's team role codes on the current project, "X" and the level digits; cleared when the book changes.</summary>
@@ -59,6 +61,8 @@ namespace pellavel.Module
         /// <summary>The work template group currently in use.</summary>
         public Guid CurrentZPPUBMBGroupOid;
         /// <summary>The period report formulas are worked out for (0: the book's end period).</summary>
+        public ushort CaclBeginYear;
+        public ushort CaclBeginMonth;
         public ushort CaclEndYear;
         public ushort CaclEndMonth;
         /// <summary>The check codes (核算项目) the current report set is limited to, as criteria; empty for none.</summary>

@@ -184,5 +184,54 @@ namespace pellavel.Module
                 return str;
             }
         }
+
+        /// <summary>The editor bar mode of the document being worked on (template, working paper, preview ...).</summary>
+        public static EnumExcelBarMode ExcelBarMode;
+
+        /// <summary>
+        /// The text with its first part from "from" to the next "to" (both marks included) taken
+        /// out; the part between the marks goes to rest. Unchanged, and rest empty, without both.
+        /// </summary>
+        public static string ZPGetMSStrFromTOClear(string str, string from, string to, ref string rest)
+        {
+            rest = "";
+            if (string.IsNullOrEmpty(str))
+            {
+                return "";
+            }
+            int i = str.IndexOf(from, StringComparison.Ordinal);
+            int j = i < 0 ? -1 : str.IndexOf(to, i + from.Length, StringComparison.Ordinal);
+            if (j < 0)
+            {
+                return str;
+            }
+            rest = str.Substring(i + from.Length, j - i - from.Length);
+            return str.Substring(0, i) + str.Substring(j + to.Length);
+        }
+
+        /// <summary>The fixed key (as text) of a built-in record, the same on every machine.</summary>
+        public static string Get_XAFFixGuid(EnumXAFFixGuid id)
+        {
+            using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
+            {
+                return new Guid(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes("XAFFixGuid." + id))).ToString();
+            }
+        }
+
+        /// <summary>
+        /// Puts a formula as typed into the form the parsers read: full-width brackets, commas,
+        /// quotes and the at sign become their plain forms, line breaks and field marks go.
+        /// </summary>
+        public static void CellBds_Pro(ref string bds)
+        {
+            if (string.IsNullOrEmpty(bds))
+            {
+                bds = "";
+                return;
+            }
+            bds = bds.Replace("\uFF08", "(").Replace("\uFF09", ")").Replace("\uFF0C", ",").Replace("\uFF1B", ";")
+                .Replace("\uFF20", "@").Replace("\u201C", "\"").Replace("\u201D", "\"")
+                .Replace("\r", "").Replace("\n", "").Replace("\a", "").Trim();
+        }
     }
 }

@@ -137,5 +137,11 @@ namespace pellavel.Module
             return os.FindObject<ZPAUDVoucherSubject>(CriteriaOperator.And(inYear, CriteriaOperator.Parse("OldCode=?", kmdm)))
                 ?? os.FindObject<ZPAUDVoucherSubject>(CriteriaOperator.And(inYear, CriteriaOperator.Parse("Code=?", kmdm)));
         }
+
+        /// <summary>The objects of the current project.</summary>
+        public static string ZPGetCurCwcxcriteria()
+        {
+            return string.Format("ZPPUBDBCWCX='{0}'", GVar.SVar.CurrentZPPUBDBCWCXOid);
+        }
     }
 }

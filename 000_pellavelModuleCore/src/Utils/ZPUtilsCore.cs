@@ -64,14 +64,33 @@ namespace pellavel.Module
             return false;
         }
 
-        /// <summary>A substring that is cut to the string's end, and empty past it.</summary>
+        /// <summary>
+        /// A substring by position and length in single-byte units (a character outside ASCII
+        /// counts two, as ZPGetLength counts), cut to the string's end, and empty past it. A
+        /// character that the start or end would split is left out.
+        /// </summary>
         public static string ZPGetSubString(string str, int start, int len)
         {
-            if (string.IsNullOrEmpty(str) || start >= str.Length || start < 0)
+            if (string.IsNullOrEmpty(str) || start < 0 || len <= 0)
             {
                 return "";
             }
-            return str.Substring(start, Math.Min(len, str.Length - start));
+            StringBuilder sb = new StringBuilder();
+            int pos = 0;
+            foreach (char c in str)
+            {
+                int w = c > 0x7F ? 2 : 1;
+                if (pos >= start && pos + w <= start + len)
+                {
+                    sb.Append(c);
+                }
+                pos += w;
+                if (pos >= start + len)
+                {
+                    break;
+                }
+            }
+            return sb.ToString();
         }
 
         /// <summary>The text from the start position to the end; empty past it.</summary>
@@ -500,6 +519,40 @@ namespace pellavel.Module
         public static bool HZcheck(string str)
         {
             return !string.IsNullOrEmpty(str) && str.Any(c => c >= 0x4E00 && c <= 0x9FFF);
+        }
+
+        /// <summary>The length of a text in single-byte units: a character outside ASCII counts two.</summary>
+        public static int ZPGetLength(string str)
+        {
+            int n = 0;
+            foreach (char c in str ?? "")
+            {
+                n += c > 0x7F ? 2 : 1;
+            }
+            return n;
+        }
+
+        /// <summary>Whether the text is a number (an optional sign, digits and one decimal point).</summary>
+        public static bool IsNumber(string str)
+        {
+            decimal d;
+            return !string.IsNullOrEmpty(str) && decimal.TryParse(str.Trim(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out d);
+        }
+
+        /// <summary>A cell's text as a plain number text: the end-of-cell marks, spaces and thousands separators go.</summary>
+        public static string ZPZFReturn_ZH(string str)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return "";
+            }
+            return str.Replace("\r", "").Replace("\a", "").Replace("\n", "").Replace(",", "").Replace(" ", "").Trim();
+        }
+
+        /// <summary>The first object of a type that fits the criteria, or null.</summary>
+        public static object ZPGetDefaultObj(Type type, Session session, string criteria)
+        {
+            return ZPGetDefaultObj(type, session, criteria, null);
         }
     }
 }

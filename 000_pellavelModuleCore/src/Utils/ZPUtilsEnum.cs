@@ -68,5 +68,16 @@ namespace pellavel.Module
         {
             return ZPGetClassType(classId);
         }
+
+        /// <summary>The class a full type name names, among the program's classes; null when none.</summary>
+        public static Type ZPGetStrType_Pro(string typeName)
+        {
+            if (string.IsNullOrEmpty(typeName))
+            {
+                return null;
+            }
+            DevExpress.ExpressApp.DC.ITypeInfo info = DevExpress.ExpressApp.XafTypesInfo.Instance.FindTypeInfo(typeName);
+            return info == null ? null : info.Type;
+        }
     }
 }

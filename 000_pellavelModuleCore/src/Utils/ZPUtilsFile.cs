@@ -118,5 +118,35 @@ namespace pellavel.Module
         {
             return !string.IsNullOrEmpty(fileName) && File.Exists(fileName) ? new FileInfo(fileName).Length : 0;
         }
+
+        /// <summary>
+        /// The file a document of a class is saved to under a name: in the program's backup
+        /// folder, one folder a class; its folder is made. With clear set an older file of that
+        /// name is deleted first.
+        /// </summary>
+        public static string GetbackFileName(string className, string fileName, bool clear)
+        {
+            string dir = Path.Combine(ZpmainRemoteClient.BakeUpPath, delFileNovstr(className ?? ""));
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, delFileNovstr(fileName ?? ""));
+            if (clear && File.Exists(file))
+            {
+                File.Delete(file);
+            }
+            return file;
+        }
+
+        /// <summary>Opens a file with the program the system gives its kind; tells the user when there is none.</summary>
+        public static void OpenFile_Pro(string fileName)
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(fileName);
+            }
+            catch (Exception err)
+            {
+                ZPUtilsCore.ShowErrMsg("无法打开文件：" + fileName + " " + err.Message);
+            }
+        }
     }
 }

@@ -17,6 +17,11 @@ namespace pellavel.Module
             { EnumDll.audBS, "zperpaudBBModule" },
             { EnumDll._104, "zperpaudoffModule" },
             { EnumDll.audDG, "zperpaudoffModule" },
+            { EnumDll.pellavel_Module_audoff, "zperpaudoffModule" },
+            { EnumDll.Zlzpaudgz_Module, "zperpaudoffModule" },
+            { EnumDll.WinExcel, "zperpaudoffModule" },
+            { EnumDll.AudBB, "zperpaudBBModule" },
+            { EnumDll.TCCC, "zperpaudPZCCModule" },
             { EnumDll.资金结算, "zperpaudFZModule" },
             { EnumDll.zaud, "zperpaudZTModule" },
             { EnumDll.audZT, "zperpaudZTModule" },
@@ -154,6 +159,84 @@ namespace pellavel.Module
         {
             object r2 = null, r3 = null, r4 = null, r5 = null;
             return ZP_GetObject(dll, funID, para1, para2, null, null, null, ref result1, ref r2, ref r3, ref r4, ref r5);
+        }
+
+        public static bool ZP_GetObject(EnumDll dll, string funID, object para1, ref object result1, ref object result2)
+        {
+            object r3 = null, r4 = null, r5 = null;
+            return ZP_GetObject(dll, funID, para1, null, null, null, null, ref result1, ref result2, ref r3, ref r4, ref r5);
+        }
+
+        public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2, ref object result1, ref object result2)
+        {
+            object r3 = null, r4 = null, r5 = null;
+            return ZP_GetObject(dll, funID, para1, para2, null, null, null, ref result1, ref result2, ref r3, ref r4, ref r5);
+        }
+
+        public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2, object para3, ref object result1, ref object result2)
+        {
+            object r3 = null, r4 = null, r5 = null;
+            return ZP_GetObject(dll, funID, para1, para2, para3, null, null, ref result1, ref result2, ref r3, ref r4, ref r5);
+        }
+
+        public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2, object para3, ref object result1, ref object result2, ref object result3)
+        {
+            object r4 = null, r5 = null;
+            return ZP_GetObject(dll, funID, para1, para2, para3, null, null, ref result1, ref result2, ref result3, ref r4, ref r5);
+        }
+
+        public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2, object para3, object para4, ref object result1, ref object result2)
+        {
+            object r3 = null, r4 = null, r5 = null;
+            return ZP_GetObject(dll, funID, para1, para2, para3, para4, null, ref result1, ref result2, ref r3, ref r4, ref r5);
+        }
+
+        public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2, object para3, object para4, ref object result1, ref object result2, ref object result3)
+        {
+            object r4 = null, r5 = null;
+            return ZP_GetObject(dll, funID, para1, para2, para3, para4, null, ref result1, ref result2, ref result3, ref r4, ref r5);
+        }
+
+        public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5, ref object result1, ref object result2)
+        {
+            object r3 = null, r4 = null, r5 = null;
+            return ZP_GetObject(dll, funID, para1, para2, para3, para4, para5, ref result1, ref result2, ref r3, ref r4, ref r5);
+        }
+
+        public static bool ZP_GetObjectM(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5, object para6, ref object result1, ref object result2)
+        {
+            object r3 = null, r4 = null, r5 = null, r6 = null, r7 = null, r8 = null;
+            return ZP_GetObjectM(dll, funID, para1, para2, para3, para4, para5, para6, null, null, ref result1, ref result2, ref r3, ref r4, ref r5, ref r6, ref r7, ref r8);
+        }
+
+        public static bool ZP_GetObjectM(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5, object para6, object para7, ref object result1, ref object result2)
+        {
+            object r3 = null, r4 = null, r5 = null, r6 = null, r7 = null, r8 = null;
+            return ZP_GetObjectM(dll, funID, para1, para2, para3, para4, para5, para6, para7, null, ref result1, ref result2, ref r3, ref r4, ref r5, ref r6, ref r7, ref r8);
+        }
+
+        public static bool ZP_GetObjectM(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5, object para6, object para7, ref object result1, ref object result2, ref object result3, ref object result4)
+        {
+            object r5 = null, r6 = null, r7 = null, r8 = null;
+            return ZP_GetObjectM(dll, funID, para1, para2, para3, para4, para5, para6, para7, null, ref result1, ref result2, ref result3, ref result4, ref r5, ref r6, ref r7, ref r8);
+        }
+
+        public static bool ZP_GetObjectM(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5, object para6, object para7, object para8, ref object result1, ref object result2)
+        {
+            object r3 = null, r4 = null, r5 = null, r6 = null, r7 = null, r8 = null;
+            return ZP_GetObjectM(dll, funID, para1, para2, para3, para4, para5, para6, para7, para8, ref result1, ref result2, ref r3, ref r4, ref r5, ref r6, ref r7, ref r8);
+        }
+
+        public static bool ZP_GetObjectM(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5, object para6, object para7, object para8, ref object result1, ref object result2, ref object result3)
+        {
+            object r4 = null, r5 = null, r6 = null, r7 = null, r8 = null;
+            return ZP_GetObjectM(dll, funID, para1, para2, para3, para4, para5, para6, para7, para8, ref result1, ref result2, ref result3, ref r4, ref r5, ref r6, ref r7, ref r8);
+        }
+
+        public static bool ZP_GetObjectM(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5, object para6, object para7, object para8, ref object result1, ref object result2, ref object result3, ref object result4)
+        {
+            object r5 = null, r6 = null, r7 = null, r8 = null;
+            return ZP_GetObjectM(dll, funID, para1, para2, para3, para4, para5, para6, para7, para8, ref result1, ref result2, ref result3, ref result4, ref r5, ref r6, ref r7, ref r8);
         }
 
         /// <summary>

@@ -117,5 +117,13 @@ namespace pellavel.Module
                 book.Oid, kmdm ?? "", beginYear * 100 + beginMonth, endYear * 100 + endMonth);
             return app.CreateListView("ZPAUDVoucherItem_ListView", cs, true);
         }
+
+        /// <summary>The Oid of a year's industry report (ZJBB) of the current book, from the report module.</summary>
+        public static Guid Get_ZJBB(IObjectSpace os, ushort year)
+        {
+            object oid = null;
+            ZPUtilsFun.ZP_GetObject(EnumDll.audBS, "GetZJBBOidYear", os, year, ref oid);
+            return oid is Guid ? (Guid)oid : Guid.Empty;
+        }
     }
 }

@@ -18,5 +18,16 @@ namespace pellavel.Module
             }
             return para;
         }
+
+        /// <summary>A number text that is zero becomes empty, so totals rows do not show 0.00; other text is kept.</summary>
+        public static string GetZeroToNull(string value)
+        {
+            decimal d;
+            if (decimal.TryParse((value ?? "").Replace(",", "").Replace("%", ""), out d) && d == 0)
+            {
+                return "";
+            }
+            return value;
+        }
     }
 }

@@ -11,5 +11,22 @@ namespace pellavel.Module
         {
             return new SortProperty("Code", SortingDirection.Ascending);
         }
+
+        /// <summary>The name of the member of a class that a query column names, by its name or its caption; empty when none does.</summary>
+        public static string Get_ZPPUBWNCXTableItem_MemberName(DevExpress.ExpressApp.DC.ITypeInfo classInfo, string itemName)
+        {
+            if (classInfo == null || string.IsNullOrEmpty(itemName))
+            {
+                return "";
+            }
+            foreach (DevExpress.ExpressApp.DC.IMemberInfo m in classInfo.Members)
+            {
+                if (m.Name == itemName || m.DisplayName == itemName)
+                {
+                    return m.Name;
+                }
+            }
+            return "";
+        }
     }
 }

@@ -30,6 +30,8 @@ namespace DevExpress.ExpressApp.DC
         bool IsList { get; }
         bool IsVisible { get; }
         Type ListElementType { get; }
+        ITypeInfo ListElementTypeInfo { get; }
+        bool IsAggregated { get; }
         object GetValue(object obj);
         void SetValue(object obj, object value);
         T FindAttribute<T>() where T : Attribute;
@@ -95,6 +97,8 @@ namespace DevExpress.ExpressApp.DC
         public bool IsPersistent { get { return DevExpress.Xpo.ClassInfoCache.Get(Owner.Type).Stored.Contains(p); } }
         public bool IsList { get { return typeof(IList).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(byte[]); } }
         public Type ListElementType { get { return IsList && p.PropertyType.IsGenericType ? p.PropertyType.GetGenericArguments()[0] : null; } }
+        public ITypeInfo ListElementTypeInfo { get { return XafTypesInfo.Instance.FindTypeInfo(ListElementType); } }
+        public bool IsAggregated { get { return p.GetCustomAttributes(typeof(DevExpress.Xpo.AggregatedAttribute), true).Length > 0; } }
         public bool IsVisible
         {
             get

@@ -61,6 +61,7 @@ namespace DevExpress.Xpo
 
         public Session Session { get; }
         public Type ObjectType { get; }
+        public DevExpress.Xpo.Metadata.XPClassInfo GetObjectClassInfo() { return Session.GetClassInfo(ObjectType); }
         public bool LoadingEnabled { get; set; } = true;
         public int TopReturnedObjects { get; set; }
         public bool IsLoaded { get { return loaded != null; } }

@@ -1,0 +1,8 @@
+namespace pellavel.Module
+{
+    /// <summary>EnumAUDSortType: the values the code names.</summary>
+    public enum EnumAUDSortType
+    {
+
+    }
+}
