@@ -28,6 +28,7 @@ namespace pellavel.Module
             app.Modules.Add(new zperpaudZTModule());
             app.Modules.Add(new zperpaudBBModule());
             app.Modules.Add(new zperpaudSJJYModule());
+            app.Modules.Add(new zperpaudoffModule());
             app.ConnectionString = "XpoProvider=XmlDataSet;Data Source=" + Path.GetFullPath(dataFile);
             ZpmainRemoteClient.ZPApplication = app;
             app.Setup();

@@ -283,12 +283,12 @@ namespace pellavel.Module.pub
 
                     }
 
-                    SpreadsheetGear.IRange used = ZPUtilsExcel.Get_UsedRange(sheet);
+                    SpreadsheetGear.IRange used = ZPUtilAllExcel.Get_UsedRange(sheet);
                     int maxYhs = used.RowCount;
                     int maxcols = used.ColumnCount;
                     int firststrpos = 1;
                     string str_Tmp = string.Empty;
-                    ZPUtilsExcel.Get_ValidRowCol(used, ref maxYhs, ref maxcols);
+                    ZPUtilAllExcel.Get_ValidRowCol(used, ref maxYhs, ref maxcols);
 
 
                     Dictionary<int, ZPBBDRClass> kMColDrQc = new Dictionary<int, ZPBBDRClass>();
@@ -298,7 +298,7 @@ namespace pellavel.Module.pub
                     {
                         for (int uscols = 0; uscols < maxcols; uscols++)
                         {
-                            str_Tmp = ZPUtilsExcel.Get_Range_Text0(used, irow, uscols);
+                            str_Tmp = ZPUtilAllExcel.Get_Range_Text0(used, irow, uscols);
 
                             if (!string.IsNullOrEmpty(str_Tmp))
                             {
@@ -338,7 +338,7 @@ namespace pellavel.Module.pub
                                     {
                                         for (int cols = uscols + 1; cols < maxcols; cols++)
                                         {
-                                            str_Tmp = ZPUtilsExcel.Get_Range_Text0(used, irow, cols);
+                                            str_Tmp = ZPUtilAllExcel.Get_Range_Text0(used, irow, cols);
                                             str_Tmp = str_Tmp.Trim();
                                             str_Tmp = str_Tmp.Replace(" ", "");
                                             str_Tmp = str_Tmp.Replace("　", "");
@@ -465,7 +465,7 @@ namespace pellavel.Module.pub
                             ZPBBDRClass zPPUBBBDRClass = cols.Value;
                             int zPPUBBBDRClassFirst = cols.Key;
 
-                            str_Tmp = ZPUtilsExcel.Get_Range_String(used, irow, zPPUBBBDRClass.col);
+                            str_Tmp = ZPUtilAllExcel.Get_Range_String(used, irow, zPPUBBBDRClass.col);
 
                             if (!string.IsNullOrEmpty(str_Tmp))
                             {
@@ -491,43 +491,43 @@ namespace pellavel.Module.pub
                                             int colPos = cols.Key;
 
                                             if (colPos <= maxcols)
-                                                zpubs.NCWS = ZPUtilsExcel.Get_Range_decimal(used, irow, colPos);
+                                                zpubs.NCWS = ZPUtilAllExcel.Get_Range_decimal(used, irow, colPos);
 
                                             colPos = cols.Key + 1;
 
                                             if (colPos <= maxcols)
-                                                zpubs.SBNC = ZPUtilsExcel.Get_Range_decimal(used, irow, colPos);
+                                                zpubs.SBNC = ZPUtilAllExcel.Get_Range_decimal(used, irow, colPos);
 
                                             colPos = cols.Key + 2;
 
                                             if (colPos <= maxcols)
-                                                zpubs.QMWS = ZPUtilsExcel.Get_Range_decimal(used, irow, colPos);
+                                                zpubs.QMWS = ZPUtilAllExcel.Get_Range_decimal(used, irow, colPos);
 
                                             colPos = cols.Key + 3;
                                             if (colPos <= maxcols)
-                                                zpubs.SBQM = ZPUtilsExcel.Get_Range_decimal(used, irow, colPos);
+                                                zpubs.SBQM = ZPUtilAllExcel.Get_Range_decimal(used, irow, colPos);
 
                                             colPos = cols.Key + 4;
 
                                             if (colPos <= maxcols)
-                                                zpubs.SYZQYHJ = ZPUtilsExcel.Get_Range_decimal(used, irow, colPos);
+                                                zpubs.SYZQYHJ = ZPUtilAllExcel.Get_Range_decimal(used, irow, colPos);
 
                                             colPos = cols.Key + 5;
 
                                             if (colPos <= maxcols)
-                                                zpubs.QYQMYS = ZPUtilsExcel.Get_Range_decimal(used, irow, colPos);
+                                                zpubs.QYQMYS = ZPUtilAllExcel.Get_Range_decimal(used, irow, colPos);
 
                                         }
                                         else
                                         {
                                             if ((zPPUBBBDRClass.Anchor == EnumBBDRLM.YearStart) && (zPPUBBBDRClassFirst <= maxcols))
-                                                zpubs.SBNC = ZPUtilsExcel.Get_Range_decimal(used, irow, zPPUBBBDRClassFirst);
+                                                zpubs.SBNC = ZPUtilAllExcel.Get_Range_decimal(used, irow, zPPUBBBDRClassFirst);
 
                                             if ((zPPUBBBDRClass.Anchor == EnumBBDRLM.PeriodEnd) && (zPPUBBBDRClassFirst <= maxcols))
-                                                zpubs.SBQM = ZPUtilsExcel.Get_Range_decimal(used, irow, zPPUBBBDRClassFirst);
+                                                zpubs.SBQM = ZPUtilAllExcel.Get_Range_decimal(used, irow, zPPUBBBDRClassFirst);
 
                                             if ((zPPUBBBDRClass.Anchor == EnumBBDRLM.CurrentMonth) && (zPPUBBBDRClassFirst <= maxcols))
-                                                zpubs.BY = ZPUtilsExcel.Get_Range_decimal(used, irow, zPPUBBBDRClassFirst);
+                                                zpubs.BY = ZPUtilAllExcel.Get_Range_decimal(used, irow, zPPUBBBDRClassFirst);
 
                                             // When ClearQC is No, the imported year-start and
                                             // period-end figures are also copied into NCWS and

@@ -37,7 +37,7 @@ namespace pellavel.Module.pub
         public static void ZPPUBAUDFZ_DelTable_Pro(DevExpress.ExpressApp.ListView view)
         {
             IObjectSpace tmpObjectSpace = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
-            ZPPUBMBGroup curZPPUBMBGroup = ZPUtilsaudZT.Get_ZPPUBMBGroup(ZPUtilsaudZT.Get_ZPAUDAccountBook(null));
+            ZPPUBMBGroup curZPPUBMBGroup = AuditUtils.Get_ZPPUBMBGroup(AuditUtils.Get_ZPAUDAccountBook(null));
 
             bool blnCheck = true;
             // Without a note format template there is no note working paper to trim, so the user

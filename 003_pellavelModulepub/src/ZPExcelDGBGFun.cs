@@ -48,8 +48,8 @@ namespace pellavel.Module.pub
 
                 foreach (IWorksheet sheet in book.Worksheets)
                 {
-                    IRange cells = ZPUtilsExcel.Get_UsedRange(sheet);
-                    IRange usedRange = ZPUtilsExcel.Get_UsedRange(sheet);
+                    IRange cells = ZPUtilAllExcel.Get_UsedRange(sheet);
+                    IRange usedRange = ZPUtilAllExcel.Get_UsedRange(sheet);
                     int rowOffset = 0;
                     int colOffset = 0;
                     int rowCount = cells.RowCount;

@@ -72,8 +72,8 @@ namespace pellavel.Module.pub
                     }
                     if ((ExcelMakeModel >= EnumExcelMakeModel.Excel_HZGLSyj) || (!sheetDictionary.ContainsKey(worksheet.Name) || (sheetDictionary[worksheet.Name].XAFLock != EnumXAFLock.pickf)))
                     {
-                        IRange usedRange = ZPUtilsExcel.Get_UsedRange(worksheet);
-                        ZPUtilsExcel.Get_UsedRange(worksheet);
+                        IRange usedRange = ZPUtilAllExcel.Get_UsedRange(worksheet);
+                        ZPUtilAllExcel.Get_UsedRange(worksheet);
                         int startRow = 0;
                         int startCol = 0;
                         int rowCount = usedRange.RowCount;
@@ -436,7 +436,7 @@ namespace pellavel.Module.pub
                                 {
                                     chartLastCol += czPPUBQSGSBDS_JX.ZPPUBQSGSMb.TXFXColCount - 1;
                                 }
-                                ZPUtilsExcel.Insert_Chart(workbook, worksheet, czPPUBQSGSBDS_JX.ZPPUBQSGSMb.TXFXChartType, czPPUBQSGSBDS_JX.Col - 1, chartFirstRow, chartFirstCol, lastrow, chartLastCol);
+                                ZPUtilAllExcel.Insert_Chart(workbook, worksheet, czPPUBQSGSBDS_JX.ZPPUBQSGSMb.TXFXChartType, czPPUBQSGSBDS_JX.Col - 1, chartFirstRow, chartFirstCol, lastrow, chartLastCol);
                             }
                             if (recordCount > qYYLRow)
                             {

@@ -369,7 +369,7 @@ namespace pellavel.Module.pub
                                                                 // without using a row number. However, rowFlag still
                                                                 // moves on, so a skipped record leaves a blank table
                                                                 // row.
-                                                                if (!sLiteBase.GetType().IsSubclassOf(typeof(ZPLiteBase)) || ((ZPLiteBase)(object)sLiteBase).ZPPUBSYSFlag != EnumYesNo.Yes)
+                                                                if (!sLiteBase.GetType().IsSubclassOf(typeof(ZPLiteBase)) || ((ZPLiteBase)(object)sLiteBase).ZPPUBSYSFlag != (int)EnumYesNo.Yes)
                                                                 {
                                                                     foreach (KeyValuePair<int, string> fieldClass in ZPWordExcelSYJ.ColFieldDictionary)
                                                                     {
@@ -440,7 +440,7 @@ namespace pellavel.Module.pub
                                                                 foreach (DevExpress.Xpo.XPBaseObject sLiteBase in ZPWordExcelSYJ.curXPBaseCollection)
                                                                 {
                                                                     curCol = 1;
-                                                                    if (!sLiteBase.GetType().IsSubclassOf(typeof(ZPLiteBase)) || ((ZPLiteBase)(object)sLiteBase).ZPPUBSYSFlag != EnumYesNo.Yes)
+                                                                    if (!sLiteBase.GetType().IsSubclassOf(typeof(ZPLiteBase)) || ((ZPLiteBase)(object)sLiteBase).ZPPUBSYSFlag != (int)EnumYesNo.Yes)
                                                                     {
                                                                         foreach (KeyValuePair<int, string> fieldClass in ZPWordExcelSYJ.QYColFieldDictionary)
                                                                         {

@@ -29,13 +29,14 @@ using SpreadsheetGear.Drawing;
 using DevExpress.Utils;
 using System.IO;
 using SpreadsheetGear.Charts;
+using ChartType = SpreadsheetGear.Charts.ChartType;
 using Aspose.Words;
 
 
 
 namespace pellavel.Module.pub
 {
-    public class ZPUtilAllExcel
+    public partial class ZPUtilAllExcel
     {
         /// <summary>
         /// Syncs the database sheet list with the workbook for one record, identified by srcOid.
@@ -650,7 +651,7 @@ namespace pellavel.Module.pub
             int MaxRow = oRange.Row + oRange.RowCount;
             int MaxCol = oRange.Column + oRange.ColumnCount;
             oRange = tmpIRange[0, 0, MaxRow - 1, MaxCol - 1];
-            ZPUtilsExcel.Get_ValidRowCol(oRange, ref MaxRow, ref MaxCol);
+            ZPUtilAllExcel.Get_ValidRowCol(oRange, ref MaxRow, ref MaxCol);
             oRange = tmpIRange[0, 0, MaxRow - 1, MaxCol - 1];
             return oRange;
         }
@@ -818,13 +819,13 @@ namespace pellavel.Module.pub
         public static int Get_HeadRow(IRange usedRange)
         {
             int headRow = 0; int footRow = 0; int bjRow = 0;
-            ZPUtilsExcel.Get_HeadRowfootRow(usedRange, ref headRow, ref footRow, ref bjRow);
+            ZPUtilAllExcel.Get_HeadRowfootRow(usedRange, ref headRow, ref footRow, ref bjRow);
             return headRow;
         }
         public static int Get_HeadFootJG(IRange usedRange)
         {
             int headRow = 0; int footRow = 0; int bjRow = 0;
-            ZPUtilsExcel.Get_HeadRowfootRow(usedRange, ref headRow, ref footRow, ref bjRow);
+            ZPUtilAllExcel.Get_HeadRowfootRow(usedRange, ref headRow, ref footRow, ref bjRow);
             return footRow - headRow;
         }
         /// <summary>
@@ -838,7 +839,7 @@ namespace pellavel.Module.pub
             int MaxCol = usedRange.ColumnCount;
             string sText0 = string.Empty;
             string sText1 = string.Empty;
-            ZPUtilsExcel.Get_ValidRowCol(usedRange, ref MaxRow, ref MaxCol);
+            ZPUtilAllExcel.Get_ValidRowCol(usedRange, ref MaxRow, ref MaxCol);
             // 寻找最长列
             Dictionary<int, int> hrList = new Dictionary<int, int>();
             for (int i = 0; i < MaxRow; i++)
@@ -846,7 +847,7 @@ namespace pellavel.Module.pub
                 sText1 = string.Empty;
                 for (int j = 0; j < MaxCol; j++)
                 {
-                    sText0 = ZPUtilsExcel.Get_Range_Text0(usedRange, i, j);
+                    sText0 = ZPUtilAllExcel.Get_Range_Text0(usedRange, i, j);
                     if (!string.IsNullOrEmpty(sText0) && ZPUtilsCore.HZcheck(sText0))
                     {
                         if (!sText1.Contains(sText0 + ";")) sText1 = sText1 + sText0 + ";";
@@ -1032,7 +1033,7 @@ namespace pellavel.Module.pub
         {
             
             // 复制单元格
-            IRange sourceRange = ZPUtilsExcel.Get_UsedRange(srcWorksheet);
+            IRange sourceRange = ZPUtilAllExcel.Get_UsedRange(srcWorksheet);
             srcWorksheet.Cells.Copy(dstWorksheet.Cells, SpreadsheetGear.PasteType.All, SpreadsheetGear.PasteOperation.None, false, false);
             // 复制其它
             dstWorksheet.WindowInfo.DisplayFormulas = srcWorksheet.WindowInfo.DisplayFormulas;
@@ -1122,7 +1123,7 @@ namespace pellavel.Module.pub
 
             // Generation is skipped entirely when the current account period fails the session
             // test.
-            if (ZPUtilsSession.Test_SYB_Aud(GVar.SVar.ZPAUDAccountEndYear, GVar.SVar.ZPAUDAccountEndMonth)) return;
+            if (ZPUtilsOther.Test_SYB_Aud(GVar.SVar.ZPAUDAccountEndYear, GVar.SVar.ZPAUDAccountEndMonth)) return;
             try
             {
                 ZPUtilsCore.DisplayMsg("正在后台生成:" + impZPPUBDocFileData.Remark + " " + scaption);
@@ -1217,11 +1218,11 @@ namespace pellavel.Module.pub
         public static void Insert_Chart(IWorkbook workbook, IWorksheet worksheet, EnumExcelChartType ExcelChartType, int gscol, int qsrow, int qscol, int zzrow, int zzcol)
         {
             SpreadsheetGear.Charts.RowCol rowbz = SpreadsheetGear.Charts.RowCol.Columns;
-            ChartType tChartType = ZPUtilsExcel.Get_ChartType(ExcelChartType, ref   rowbz);
+            ChartType tChartType = ZPUtilAllExcel.Get_ChartType(ExcelChartType, ref   rowbz);
             try
             {
                 IWorksheetWindowInfo curWin = worksheet.WindowInfo;
-                IRange usedRange = ZPUtilsExcel.Get_UsedRange(worksheet);
+                IRange usedRange = ZPUtilAllExcel.Get_UsedRange(worksheet);
                 IRange xy_IRange = null;
                 // Anchored at gscol, so the chart's left edge and width follow that column.
                 IRange curIRange = usedRange[qsrow, gscol, zzrow, zzcol]; // 列不变
@@ -1345,16 +1346,16 @@ namespace pellavel.Module.pub
             if (ZPUtils.ExcelBarMode == EnumExcelBarMode.定稿表Sheet || ZPUtils.ExcelBarMode == EnumExcelBarMode.预览)
             {
                 se = "ZPPUBGZDGTPLItem.AutoMake=True";
-                ZPAUDAccountBook tmpZPAUDAccountBook = ZPUtilsaudZT.Get_CurTmpZPAUDAccountBook((tmpObjectSpace as XPObjectSpace).Session);
+                ZPAUDAccountBook tmpZPAUDAccountBook = AuditUtils.Get_CurTmpZPAUDAccountBook((tmpObjectSpace as XPObjectSpace).Session);
                 if (tmpZPAUDAccountBook != null)
                 {
                    
-                    if (ZPUtilsaudZT.Get_ZPPUBMBGroup(tmpZPAUDAccountBook) != null)
+                    if (AuditUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook) != null)
                     {
                        
-                        if (ZPUtilsaudZT.Get_ZPPUBMBGroup(tmpZPAUDAccountBook).ZPPUBGZDGTPLMaster != null)
+                        if (AuditUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook).ZPPUBGZDGTPLMaster != null)
                         {
-                            se = se + string.Format("  || [ZPPUBGZDGTPLItem.ZPPUBGZDGTPLMaster]='{0}'", ZPUtilsaudZT.Get_ZPPUBMBGroup(tmpZPAUDAccountBook).ZPPUBGZDGTPLMaster.Oid);
+                            se = se + string.Format("  || [ZPPUBGZDGTPLItem.ZPPUBGZDGTPLMaster]='{0}'", AuditUtils.Get_ZPPUBMBGroup(tmpZPAUDAccountBook).ZPPUBGZDGTPLMaster.Oid);
                         }
                     }
                    
@@ -1503,7 +1504,7 @@ namespace pellavel.Module.pub
                                 catch { }
 
                                 shtNameLst.Add(addWorksheet.Name);
-                                ZPUtilsExcel.Sheet_Copy(tmpIWorksheet, addWorksheet);
+                                ZPUtilAllExcel.Sheet_Copy(tmpIWorksheet, addWorksheet);
                                 curWorksheet = addWorksheet;
                             }
                         }

@@ -129,7 +129,7 @@ namespace pellavel.Module.pub
             {
                 string curSheetRange = string.Empty;
                 EnumExcelMakeModel tmpExcelMakeModel = EnumExcelMakeModel.Null;
-                ZPUtilsShare.ZPPUBGZDG_GVar_Pro(impZPPUBDocFileData.SrcTypeName, curZPLiteBase, out curSheetRange, out tmpExcelMakeModel);
+                ZPUtilsShare.ZPPUBGZDG_GVar_Pro(impZPPUBDocFileData.SrcTypeName, curZPLiteBase, ref curSheetRange, ref tmpExcelMakeModel);
             }
         }
         private static void Insert_SJJL_listView_ProcessSelectedItem(object sender, EventArgs e)
@@ -235,7 +235,7 @@ namespace pellavel.Module.pub
                     // The embedded workbook view must be locked around every read or write and
                     // released in finally, or the UI thread stays blocked.
                     curWorkbookView.GetLock();
-                    ZPUtilsExcel.Comment_InsertPro(curWorkbookView.RangeSelection, bds, false);
+                    ZPUtilAllExcel.Comment_InsertPro(curWorkbookView.RangeSelection, bds, false);
                 }
                 finally
                 {
@@ -331,7 +331,7 @@ namespace pellavel.Module.pub
                         ZPPUBQSGSBDS_VAR.AudQSMBBDSLX = AudQSMBBDSLX;
                     }
                     string tmpOtherCriteria = string.Empty;
-                    ZPUtils.ZPGetMSStrFromTOClear(tmpBDSF, "&FJTJ", "#FJTJ", out tmpOtherCriteria);
+                    ZPUtils.ZPGetMSStrFromTOClear(tmpBDSF, "&FJTJ", "#FJTJ", ref tmpOtherCriteria);
                     ZPPUBQSGSBDS_VAR.OtherCriteria = tmpOtherCriteria;
                 }
                 else
@@ -536,7 +536,7 @@ namespace pellavel.Module.pub
                 {
                     curWorkbookView.GetLock();
                     SpreadsheetGear.IRange RangeSelection = curWorkbookView.RangeSelection;
-                    SpreadsheetGear.IRange tmpUsedRange = ZPUtilsExcel.Get_UsedRange(curWorkbookView.ActiveWorksheet);
+                    SpreadsheetGear.IRange tmpUsedRange = ZPUtilAllExcel.Get_UsedRange(curWorkbookView.ActiveWorksheet);
                     // Only the active sheet's used range is visited.
                     foreach (SpreadsheetGear.IRange TMP_Range in tmpUsedRange)
                     {
@@ -825,10 +825,10 @@ namespace pellavel.Module.pub
             {
                 tmpCriteria = "ZPPUBGZDGTPLItem.AutoMake=True";
                 tmpIObjectSpace = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
-                ZPAUDAccountBook tmpLCC_CurAccountBook = ZPUtilsaudZT.Get_CurTmpZPAUDAccountBook(((XPObjectSpace)tmpIObjectSpace).Session);
-                if (tmpLCC_CurAccountBook != null && ZPUtilsaudZT.Get_ZPPUBMBGroup(tmpLCC_CurAccountBook) != null && ZPUtilsaudZT.Get_ZPPUBMBGroup(tmpLCC_CurAccountBook).ZPPUBGZDGTPLMaster != null)
+                ZPAUDAccountBook tmpLCC_CurAccountBook = AuditUtils.Get_CurTmpZPAUDAccountBook(((XPObjectSpace)tmpIObjectSpace).Session);
+                if (tmpLCC_CurAccountBook != null && AuditUtils.Get_ZPPUBMBGroup(tmpLCC_CurAccountBook) != null && AuditUtils.Get_ZPPUBMBGroup(tmpLCC_CurAccountBook).ZPPUBGZDGTPLMaster != null)
                 {
-                    tmpCriteria = tmpCriteria + string.Format(" || [ZPPUBGZDGTPLItem.ZPPUBGZDGTPLMaster]='{0}'", ZPUtilsaudZT.Get_ZPPUBMBGroup(tmpLCC_CurAccountBook).ZPPUBGZDGTPLMaster.Oid);
+                    tmpCriteria = tmpCriteria + string.Format(" || [ZPPUBGZDGTPLItem.ZPPUBGZDGTPLMaster]='{0}'", AuditUtils.Get_ZPPUBMBGroup(tmpLCC_CurAccountBook).ZPPUBGZDGTPLMaster.Oid);
                 }
                 tmpM_CollectionSource = new DevExpress.ExpressApp.CollectionSource(tmpIObjectSpace, typeof(ZPPUBGZDGTPLItemSheet));
                 tmplvCategory = "ZPPUBGZDGTPLItemSheet_ListView_MulSel";
@@ -923,7 +923,7 @@ namespace pellavel.Module.pub
                 try
                 {
                     curWorkbookView.GetLock();
-                    impSBDS = ZPUtilsExcel.Get_Range_String(curWorkbookView.RangeSelection, 0, 0);
+                    impSBDS = ZPUtilAllExcel.Get_Range_String(curWorkbookView.RangeSelection, 0, 0);
                 }
                 finally
                 {
@@ -1288,7 +1288,7 @@ namespace pellavel.Module.pub
                                 // Each copy goes after the previous one, so the copied sheets keep
                                 // the order in which they were found.
                                 IWorksheet desWorksheet = my_CurExcelFile.Worksheets.AddAfter(my_IWorksheet);
-                                ZPUtilsExcel.Sheet_Copy(myIWorksheet, desWorksheet);
+                                ZPUtilAllExcel.Sheet_Copy(myIWorksheet, desWorksheet);
                                 my_IWorksheet = desWorksheet;
                                 tmpInt1++;
                                 tmpSheetNames.Add(tmpSheetName);
@@ -1331,10 +1331,10 @@ namespace pellavel.Module.pub
             if (ZPUtils.ExcelBarMode == EnumExcelBarMode.ExcelBar4 || ZPUtils.ExcelBarMode == EnumExcelBarMode.ExcelBar5)
             {
                 strPropsesCriteria = "ZPPUBGZDGTPLItem.AutoMake=True";
-                ZPAUDAccountBook tmpLCC_CurAccountBook = ZPUtilsaudZT.Get_CurTmpZPAUDAccountBook(((XPObjectSpace)tmpIObjectSpace).Session);
-                if (tmpLCC_CurAccountBook != null && ZPUtilsaudZT.Get_ZPPUBMBGroup(tmpLCC_CurAccountBook) != null && ZPUtilsaudZT.Get_ZPPUBMBGroup(tmpLCC_CurAccountBook).ZPPUBGZDGTPLMaster != null)
+                ZPAUDAccountBook tmpLCC_CurAccountBook = AuditUtils.Get_CurTmpZPAUDAccountBook(((XPObjectSpace)tmpIObjectSpace).Session);
+                if (tmpLCC_CurAccountBook != null && AuditUtils.Get_ZPPUBMBGroup(tmpLCC_CurAccountBook) != null && AuditUtils.Get_ZPPUBMBGroup(tmpLCC_CurAccountBook).ZPPUBGZDGTPLMaster != null)
                 {
-                    strPropsesCriteria = strPropsesCriteria + string.Format("  || [ZPPUBGZDGTPLItem.ZPPUBGZDGTPLMaster]='{0}'", ZPUtilsaudZT.Get_ZPPUBMBGroup(tmpLCC_CurAccountBook).ZPPUBGZDGTPLMaster.Oid);
+                    strPropsesCriteria = strPropsesCriteria + string.Format("  || [ZPPUBGZDGTPLItem.ZPPUBGZDGTPLMaster]='{0}'", AuditUtils.Get_ZPPUBMBGroup(tmpLCC_CurAccountBook).ZPPUBGZDGTPLMaster.Oid);
                 }
                 lvCategory = "ZPPUBGZDGTPLItemSheet_ListView_MulSel";
                 _tmpCollectionSroueSub = new DevExpress.ExpressApp.CollectionSource(tmpIObjectSpace, typeof(ZPPUBGZDGTPLItemSheet));
@@ -1505,7 +1505,7 @@ namespace pellavel.Module.pub
                         ZPUtilsCore.ZPShowErrMessage("请先选择区域!");
                         return;
                     }
-                    ZPUtilsExcel.Comment_InsertPro(curWorkbookView.RangeSelection, sbds, visibleBZ);
+                    ZPUtilAllExcel.Comment_InsertPro(curWorkbookView.RangeSelection, sbds, visibleBZ);
                 }
                 finally
                 {
@@ -1550,7 +1550,7 @@ namespace pellavel.Module.pub
                     }
                     foreach (SpreadsheetGear.IRange TMP_Range in curWorkbookView.RangeSelection)
                     {
-                        string CellText = ZPUtilsExcel.Get_Range_String(TMP_Range, 0, 0);
+                        string CellText = ZPUtilAllExcel.Get_Range_String(TMP_Range, 0, 0);
                         if (string.IsNullOrEmpty(CellText))
                         {
                             // The first blank cell ends the whole loop, leaving later cells
@@ -1573,7 +1573,7 @@ namespace pellavel.Module.pub
                                 // stores the text unwrapped.
                                 CellText = "@系统字段(" + CellText + ")";
                             }
-                            ZPUtilsExcel.Comment_InsertPro(TMP_Range, CellText, false);
+                            ZPUtilAllExcel.Comment_InsertPro(TMP_Range, CellText, false);
                         }
                     }
                 }
@@ -1617,7 +1617,7 @@ namespace pellavel.Module.pub
                 {
                     curWorkbookView.GetLock();
                     SpreadsheetGear.IRange activeCell1 = null;
-                    SetActiveZXBQ = ZPUtilsExcel.Get_CellCommentWZ(curWorkbookView.ActiveWorksheet.UsedRange, ImpBDS, out activeCell1);
+                    SetActiveZXBQ = ZPUtilAllExcel.Get_CellCommentWZ(curWorkbookView.ActiveWorksheet.UsedRange, ImpBDS, ref activeCell1);
                 }
                 finally
                 {
@@ -1969,7 +1969,7 @@ namespace pellavel.Module.pub
                     ZPPUBGZDGTPLItemShtAlias myZPPUBGZDGTPLItemShtAlias = (ZPPUBGZDGTPLItemShtAlias)ZPUtilsCore.eCurrentObj(e.CurrentObject);
                     if (myZPPUBGZDGTPLItemShtAlias.AudShtAlias == EnumAudShtAlias.ZPPUBFZTPLitem)
                     {
-                        ZPPUBFZTPLitem curZPPUBFZTPLitem = myZPPUBGZDGTPLItemShtAlias.ZPPUBFZTPLitem;
+                        ZPPUBFZTPLitem curZPPUBFZTPLitem = myZPPUBGZDGTPLItemShtAlias.Session.GetObjectByKey<ZPPUBFZTPLitem>(myZPPUBGZDGTPLItemShtAlias.ZPPUBFZTPLitem);
                         int curRow = 1;
                         int curCol = 1;
                         int curCol_Count = 1;
@@ -1982,7 +1982,7 @@ namespace pellavel.Module.pub
                             {
                                 return;
                             }
-                            usedRange = ZPUtilsExcel.Get_UsedRange(curWorkbookView.ActiveWorksheet);
+                            usedRange = ZPUtilAllExcel.Get_UsedRange(curWorkbookView.ActiveWorksheet);
                             // Headers are read from the row just above the selection.
                             curRow = RangeSelection.Row - 1;
                             curCol = RangeSelection.Column;
@@ -2017,7 +2017,7 @@ namespace pellavel.Module.pub
                             string curFZMC = string.Empty;
                             if (QZZPExcel == EnumDocEditType.ZPExcel)
                             {
-                                curFZMC = ZPUtilsExcel.Get_Cell_TopText(usedRange, curRow, curCol + i - 1);
+                                curFZMC = ZPUtilAllExcel.Get_Cell_TopText(usedRange, curRow, curCol + i - 1);
                             }
                             else if (MSOfficeBZ)
                             {
@@ -2216,9 +2216,9 @@ namespace pellavel.Module.pub
                 {
                     curWorkbookView.GetLock();
                     sGPS = curWorkbookView.RangeSelection.Address;
-                    SpreadsheetGear.IRange usedRange = ZPUtilsExcel.Get_UsedRange(curWorkbookView.ActiveWorksheet);
-                    tmpCurRowIndex = ZPUtilsExcel.Get_HeadRow(usedRange);
-                    sTopCellText = ZPUtilsExcel.Get_Cell_TopText(usedRange, tmpCurRowIndex, curWorkbookView.RangeSelection.Column);
+                    SpreadsheetGear.IRange usedRange = ZPUtilAllExcel.Get_UsedRange(curWorkbookView.ActiveWorksheet);
+                    tmpCurRowIndex = ZPUtilAllExcel.Get_HeadRow(usedRange);
+                    sTopCellText = ZPUtilAllExcel.Get_Cell_TopText(usedRange, tmpCurRowIndex, curWorkbookView.RangeSelection.Column);
                     // Address characters are flattened for a name. For example, "$A$1:$B$3"
                     // becomes "_A_1_B_3".
                     sGPS = sGPS.Replace("$", "_");
@@ -2599,7 +2599,7 @@ namespace pellavel.Module.pub
                     if (GVar.SVar.CurrentZPPUBHBBBGZDGOid != Guid.Empty)
                     {
                         object val1 = null;
-                        ZPUtilsFun.ZP_GetObject(EnumDll.ZPUtilsaudHB,"Test_HBBBFZ",curZPPUBQSGSBDS_JX.SelKmdm,tmpObjectSpace,out val1);
+                        ZPUtilsFun.ZP_GetObject(EnumDll.ZPUtilsaudHB,"Test_HBBBFZ",curZPPUBQSGSBDS_JX.SelKmdm,tmpObjectSpace,ref val1);
                         if (val1 == null)
                         {
                             // A null answer from the late-bound call counts as failure, not as
@@ -2721,7 +2721,7 @@ namespace pellavel.Module.pub
                 // The late-bound call returns three values: the owning report object, a dictionary
                 // of its existing child rows by key, and the report kind. A null owner means there
                 // is nothing to save into.
-                ZPUtilsFun.ZP_GetObject(EnumDll.Module_Office, "WZSJ_BB_Dict", tmpIObjectSpace, ZPUtils.ExcelBarMode, srcOid, out tmpObject, out tmpObject1, out tmpObject2);
+                ZPUtilsFun.ZP_GetObject(EnumDll.Module_Office, "WZSJ_BB_Dict", tmpIObjectSpace, ZPUtils.ExcelBarMode, srcOid, ref tmpObject, ref tmpObject1, ref tmpObject2);
                 if (tmpObject == null)
                 {
                     return;
@@ -3333,7 +3333,7 @@ namespace pellavel.Module.pub
                                         // created if it does not exist yet.
                                         if (myZPPUBGZDGTPLItemShtAlias.AudShtAlias >= EnumAudShtAlias.ZYWXSX)
                                         {
-                                            ZPPUBFZTPLitem curZPPUBFZTPLitem = myZPPUBGZDGTPLItemShtAlias.ZPPUBFZTPLitem;
+                                            ZPPUBFZTPLitem curZPPUBFZTPLitem = myZPPUBGZDGTPLItemShtAlias.Session.GetObjectByKey<ZPPUBFZTPLitem>(myZPPUBGZDGTPLItemShtAlias.ZPPUBFZTPLitem);
                                             Guid curZPPUBAUDZJBB_SearchClass = ZPUtilsFunOpen.Get_ZJBB(tmpIObjectSpace, GVar.SVar.ZPAUDAccountEndYear);
                                             sCriteria = string.Format("[ZPPUBAUDZJBB_SearchClass]='{0}' && [ZPPUBFZTPLitem]='{1}'", curZPPUBAUDZJBB_SearchClass, myZPPUBGZDGTPLItemShtAlias.ZPPUBFZTPLitem);
                                             ZPPUBAUDFZ myZPPUBAUDFZ = tmpIObjectSpace.FindObject<ZPPUBAUDFZ>(DevExpress.Data.Filtering.CriteriaOperator.Parse(sCriteria));

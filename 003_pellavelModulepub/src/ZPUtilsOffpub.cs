@@ -1,3 +1,4 @@
+using pellavel.Module.Public;
 using System.Data.SqlClient;
 using SpreadsheetGear;
 using DevExpress.Xpo;
@@ -79,7 +80,7 @@ namespace pellavel.Module.pub
                     // The fetched value is stored in the returned data-source object rather than
                     // passed back, so it can be read asynchronously. The local variable itself is
                     // not used.
-                    ZPPUBQSGSSJY tmqsgssjy = ZPWordExcelSYJ.Excel_QUTC_MakePro(tmpObjectSpace, bdsjx, EnumExcelMakeModel.或者通过用户名访问模版名称);
+                    ZPWordExcelSYJ.Excel_QUTC_MakePro(tmpObjectSpace, bdsjx, EnumExcelMakeModel.或者通过用户名访问模版名称);
                     return "";//统一不获取返回值，结果保存到sjy中去方便异步调用
                 }
             }
@@ -147,7 +148,7 @@ namespace pellavel.Module.pub
             string tmpCriteria = string.Format("ZPPUBDBCWCX='{0}'", GVar.SVar.CurrentZPPUBDBCWCXOid);
             // The account-book filter is added for every mode except 历年无暂估统管, where papers from
             // all books are shown.
-            if (ZPUtilsaudZT.Get_ZPPUBDBCWCX(null).XMDGGL != EnumXMDGGL.历年无暂估统管)
+            if (AuditUtils.GetCurrentProject(null).XMDGGL != EnumXMDGGL.历年无暂估统管)
             {
                 tmpCriteria += string.Format(" &&  ZPAUDAccountBookOid='{0}'  ", GVar.SVar.CurrentZPAUDAccountBookOid);
             }

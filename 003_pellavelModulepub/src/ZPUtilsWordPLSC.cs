@@ -1,4 +1,5 @@
 using DevExpress.ExpressApp;
+using DevExpress.ExpressApp.Xpo;
 using System;
 using pellavel.Module.Public;
 using System.IO;

@@ -83,7 +83,7 @@ namespace pellavel.Module.pub
                     }
 
                     formule = "[" + formule + "]";
-                    string fldTmp = ZPUtilsExcel.Get_TaoDa_Value(EnumExcelMakeModel.TheExData, classInfo, impXPBaseObject, formule);
+                    string fldTmp = ZPUtilAllExcel.Get_TaoDa_Value(EnumExcelMakeModel.TheExData, classInfo, impXPBaseObject, formule);
                     myWordFld.Result = fldTmp;
                 }
                 catch
@@ -196,7 +196,7 @@ namespace pellavel.Module.pub
                                 if (myDocCell != null)
                                 {
                                     formule = "[" + formule + "]";
-                                    string fldTmp = ZPUtilsExcel.Get_TaoDa_Value(EnumExcelMakeModel.TheExData, clInfo, itemSrouceDetailForm, formule);
+                                    string fldTmp = ZPUtilAllExcel.Get_TaoDa_Value(EnumExcelMakeModel.TheExData, clInfo, itemSrouceDetailForm, formule);
                                     // On the first item's row, column 0 holds the merge field
                                     // itself, so its Result is set rather than overwriting the
                                     // cell text, which would remove the field.
@@ -330,7 +330,7 @@ namespace pellavel.Module.pub
         /// If a merge field is given, only its result is set, so the field stays in the cell.
         /// Otherwise the cell text is replaced.
         /// </summary>
-        public static void Cell_Set_Value(DocumentBuilder builder, Aspose.Words.Tables.Cell curCell, string CellValue, Field myMergeField)
+        public static void Cell_Set_Value(DocumentBuilder builder, Aspose.Words.Tables.Cell curCell, string CellValue, Field myMergeField = null)
         {
             if (myMergeField != null)//判断是否已经绑定了域
             {

@@ -45,7 +45,7 @@ namespace pellavel.Module.pub
         {
             IObjectSpace os = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
 
-            ZPPUBMBGroup s_ZPPUBMBGroup = ZPUtilsaudZT.Get_ZPPUBMBGroup(ZPUtilsaudZT.Get_ZPAUDAccountBook());
+            ZPPUBMBGroup s_ZPPUBMBGroup = AuditUtils.Get_ZPPUBMBGroup(AuditUtils.Get_ZPAUDAccountBook());
 
             bool gzdg_exit = true;
             // An empty key or a template item that no longer exists both mean the notes template

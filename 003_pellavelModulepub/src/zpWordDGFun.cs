@@ -25,7 +25,7 @@ namespace pellavel.Module.pub
         {
 
             IObjectSpace tmpObjectSpace = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
-            ZPPUBMBGroup curZPPUBMBGroup = ZPUtilsaudZT.Get_ZPPUBMBGroup(ZPUtilsaudZT.Get_ZPAUDAccountBook(null));
+            ZPPUBMBGroup curZPPUBMBGroup = AuditUtils.Get_ZPPUBMBGroup(AuditUtils.Get_ZPAUDAccountBook(null));
             // The notes template must be picked in the template group first. Without it there is
             // no template to build the working paper from.
             if (curZPPUBMBGroup.ZPPUBGZDGTPLItemFZ != Guid.Empty)

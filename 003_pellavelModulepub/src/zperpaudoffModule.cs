@@ -32,7 +32,7 @@ using Aspose.Words.Tables;
 using SpreadsheetGear.Drawing;
 using DevExpress.Utils;
 
-using GVar = ZPAUDCOM.GLZPAUDCOM;
+using GVar = pellavel.Module.GVar;
 using Microsoft.Office.Interop.Word;
 using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraRichEdit;

@@ -365,10 +365,10 @@ namespace pellavel.Module.pub
                     continue;
 
                 }
-                zzRange = ZPUtilsExcel.Get_UsedRange(iSheet1);
+                zzRange = ZPUtilAllExcel.Get_UsedRange(iSheet1);
                 rwRowCount = zzRange.RowCount;
                 rwColCount = zzRange.ColumnCount;
-                ZPUtilsExcel.Get_ValidRowCol(zzRange, ref rwRowCount, ref rwColCount);
+                ZPUtilAllExcel.Get_ValidRowCol(zzRange, ref rwRowCount, ref rwColCount);
                 int matchTittleCount = 0;
                 int matchTittleCount1 = 0;
                 headRow = 0;
@@ -381,7 +381,7 @@ namespace pellavel.Module.pub
                     matchTittleCount = 0;
                     for (int i = 0; i < rwColCount; i++)
                     {
-                        curStr1 = ZPUtilsExcel.Get_Range_String(zzRange, j, i);
+                        curStr1 = ZPUtilAllExcel.Get_Range_String(zzRange, j, i);
                         // Only cells that pass HZcheck are treated as titles. 代号 and 编码 are
                         // rewritten to 代码 so that those variants hit the 代码 keys.
                         if ((!string.IsNullOrEmpty(curStr1)) && ZPUtilsCore.HZcheck(curStr1))
@@ -423,13 +423,13 @@ namespace pellavel.Module.pub
                 return;
             }
             EnumAudDRCol tempEnumAudDRCol = EnumAudDRCol.年初;
-            zzRange = ZPUtilsExcel.Get_UsedRange(insheet);
+            zzRange = ZPUtilAllExcel.Get_UsedRange(insheet);
             Dictionary<EnumAudDRCol, int> dicColNo = new Dictionary<EnumAudDRCol, int>();
             // rwColCount is the value measured on the chosen sheet, because the loop breaks right
             // after that sheet is selected.
             for (int i = 0; i < rwColCount; i++)
             {
-                curStr1 = ZPUtilsExcel.Get_Range_String(zzRange, headRow, i);
+                curStr1 = ZPUtilAllExcel.Get_Range_String(zzRange, headRow, i);
                 if ((!string.IsNullOrEmpty(curStr1)) && ZPUtilsCore.HZcheck(curStr1))
                 {
                     curStr1 = curStr1.Replace("|", "");
@@ -589,7 +589,7 @@ namespace pellavel.Module.pub
             // and do not count toward progress.
             for (int k = headRow + 1; k < rwRowCount; k++)
             {
-                string curImportKMCode = ZPUtilsExcel.Get_Range_String(zzRange, k, kmCol);
+                string curImportKMCode = ZPUtilAllExcel.Get_Range_String(zzRange, k, kmCol);
                 if (!string.IsNullOrEmpty(curImportKMCode))
                 {
                     // Backslashes in the sheet's code are turned into dots before lookup, so
@@ -614,16 +614,16 @@ namespace pellavel.Module.pub
                             // turn takes precedence over a bare opening column.
                             if (JFYECol >= 0 && DFYECol >= 0)
                             {
-                                temDecimalJE00 = ZPUtilsExcel.Get_Range_decimal(zzRange, k, JFYECol);
+                                temDecimalJE00 = ZPUtilAllExcel.Get_Range_decimal(zzRange, k, JFYECol);
                                 if (ZPUtils.ZPTestJE00(temDecimalJE00))
                                 {
-                                    temDecimalJE00 = -ZPUtilsExcel.Get_Range_decimal(zzRange, k, DFYECol);
+                                    temDecimalJE00 = -ZPUtilAllExcel.Get_Range_decimal(zzRange, k, DFYECol);
                                 }
                             }
                             else if (FXCol >= 0 && YECol >= 0)
                             {
-                                temDecimalJE00 = ZPUtilsExcel.Get_Range_decimal(zzRange, k, YECol);
-                                string tempCurDirectionStr = ZPUtilsExcel.Get_Range_String(zzRange, k, FXCol);
+                                temDecimalJE00 = ZPUtilAllExcel.Get_Range_decimal(zzRange, k, YECol);
+                                string tempCurDirectionStr = ZPUtilAllExcel.Get_Range_String(zzRange, k, FXCol);
                                 // A direction cell containing 贷, or equal to C, c or -, flips the
                                 // sign. For example, 贷 with 300 gives -300. Any other text, or an
                                 // empty cell, leaves the value as a debit.
@@ -634,7 +634,7 @@ namespace pellavel.Module.pub
                             }
                             else if (YECol >= 0)
                             {
-                                temDecimalJE00 = ZPUtilsExcel.Get_Range_decimal(zzRange, k, YECol);
+                                temDecimalJE00 = ZPUtilAllExcel.Get_Range_decimal(zzRange, k, YECol);
                             }
                             zpazpAUBalanceSubject.YE0 = temDecimalJE00;
                             // Happen is set only for a nonzero amount, and it is never cleared
@@ -647,13 +647,13 @@ namespace pellavel.Module.pub
                     }
                     else
                     {
-                        string curImportHSDm = ZPUtilsExcel.Get_Range_String(zzRange, k, HSDmCol);
-                        string curImportHSName = ZPUtilsExcel.Get_Range_String(zzRange, k, HSNameCol);
+                        string curImportHSDm = ZPUtilAllExcel.Get_Range_String(zzRange, k, HSDmCol);
+                        string curImportHSName = ZPUtilAllExcel.Get_Range_String(zzRange, k, HSNameCol);
                         if (!string.IsNullOrEmpty(curImportHSDm) && (!string.IsNullOrEmpty(curImportHSName)))
                         {
                             // The code and name cells are read again here to build the key. They
                             // give the same strings as curImportHSDm and curImportHSName.
-                            strKMCheckCode = curImportKMCode + "~" + ZPUtilsExcel.Get_Range_String(zzRange, k, HSDmCol) + "~" + ZPUtilsExcel.Get_Range_String(zzRange, k, HSNameCol);
+                            strKMCheckCode = curImportKMCode + "~" + ZPUtilAllExcel.Get_Range_String(zzRange, k, HSDmCol) + "~" + ZPUtilAllExcel.Get_Range_String(zzRange, k, HSNameCol);
                             ZPAUDCheckBalance TheZPAUDCheckBalance;
                             if (theZPAUDCheckBalance.ContainsKey(strKMCheckCode))
                             {
@@ -701,16 +701,16 @@ namespace pellavel.Module.pub
                             }
                             if (JFYECol >= 0 && DFYECol >= 0)
                             {
-                                temDecimalJE00 = ZPUtilsExcel.Get_Range_decimal(zzRange, k, JFYECol);
+                                temDecimalJE00 = ZPUtilAllExcel.Get_Range_decimal(zzRange, k, JFYECol);
                                 if (ZPUtils.ZPTestJE00(temDecimalJE00))
                                 {
-                                    temDecimalJE00 = -ZPUtilsExcel.Get_Range_decimal(zzRange, k, DFYECol);
+                                    temDecimalJE00 = -ZPUtilAllExcel.Get_Range_decimal(zzRange, k, DFYECol);
                                 }
                             }
                             else if (FXCol >= 0 && YECol >= 0)
                             {
-                                temDecimalJE00 = ZPUtilsExcel.Get_Range_decimal(zzRange, k, YECol);
-                                string tempCurDirectionStr = ZPUtilsExcel.Get_Range_String(zzRange, k, FXCol);
+                                temDecimalJE00 = ZPUtilAllExcel.Get_Range_decimal(zzRange, k, YECol);
+                                string tempCurDirectionStr = ZPUtilAllExcel.Get_Range_String(zzRange, k, FXCol);
                                 if ((!string.IsNullOrEmpty(tempCurDirectionStr)) && ((tempCurDirectionStr.Contains("贷")) || (tempCurDirectionStr.Equals("C")) || (tempCurDirectionStr.Equals("c")) || (tempCurDirectionStr.Equals("-"))))
                                 {
                                     temDecimalJE00 = -temDecimalJE00;
@@ -718,7 +718,7 @@ namespace pellavel.Module.pub
                             }
                             else if (YECol >= 0)
                             {
-                                temDecimalJE00 = ZPUtilsExcel.Get_Range_decimal(zzRange, k, YECol);
+                                temDecimalJE00 = ZPUtilAllExcel.Get_Range_decimal(zzRange, k, YECol);
                             }
                             TheZPAUDCheckBalance.YE0 = temDecimalJE00;
                             if (ZPUtils.ZPTestNOJE00(temDecimalJE00))

@@ -1,6 +1,7 @@
-// Stand-in for SpreadsheetGear (spreadsheet library): opening a workbook file and reading the
-// cells of its sheets. An .xlsx file is read from its package (sheets, shared strings, visibility);
-// a .csv file is one sheet named after the file. Nothing is calculated or written.
+// Stand-in for SpreadsheetGear (spreadsheet library): workbooks of sheets whose cells hold values,
+// formula text and comments, with workbook names; rows can be inserted. A workbook opens from an
+// .xlsx package (values only), a .csv file, or the plain XML form this stand-in saves; every save
+// format writes that plain XML form. Nothing is calculated or drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,99 +9,275 @@ using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Text;
 using System.Xml.Linq;
 
 namespace SpreadsheetGear
 {
     public enum SheetVisibility { Visible, Hidden, VeryHidden }
 
+    public enum FileFormat { OpenXMLWorkbook, Excel8, CSV, UnicodeText }
+
     public static class Factory
     {
-        public static IWorkbookSet GetWorkbookSet() { return new WorkbookSet(); }
+        public static IWorkbookSet GetWorkbookSet() { return new IWorkbookSet(); }
+        public static IWorkbookSet GetWorkbookSet(CultureInfo culture) { return new IWorkbookSet(); }
     }
 
-    public interface IWorkbookSet { IWorkbooks Workbooks { get; } }
-
-    public interface IWorkbooks { IWorkbook Open(string fileName); }
-
-    public interface IWorkbook { IWorksheets Worksheets { get; } }
-
-    public interface IWorksheets : IEnumerable<IWorksheet> { int Count { get; } }
-
-    public interface IWorksheet
+    public partial class IWorkbookSet
     {
-        string Name { get; }
-        SheetVisibility Visible { get; }
-        IRange UsedRange { get; }
-        IRange Cells { get; }
+        readonly IWorkbooks workbooks;
+        internal IWorkbookSet() { workbooks = new IWorkbooks(this); }
+        public IWorkbooks Workbooks { get { return workbooks; } }
+        public void GetLock() { }
+        public void ReleaseLock() { }
     }
 
-    /// <summary>A block of cells: its size, and the cells inside it by row and column from 0.</summary>
-    public interface IRange
+    public partial class IWorkbooks : IEnumerable<IWorkbook>
     {
-        int RowCount { get; }
-        int ColumnCount { get; }
-        IRange this[int row, int column] { get; }
-        object Value { get; }
-        string Text { get; }
-    }
+        readonly List<IWorkbook> open = new List<IWorkbook>();
+        internal IWorkbooks(IWorkbookSet set) { WorkbookSet = set; }
+        public IWorkbookSet WorkbookSet { get; private set; }
+        public int Count { get { return open.Count; } }
+        public IEnumerator<IWorkbook> GetEnumerator() { return open.ToList().GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
-    sealed class WorkbookSet : IWorkbookSet, IWorkbooks
-    {
-        public IWorkbooks Workbooks { get { return this; } }
+        IWorkbook Keep(IWorkbook wb, string name) { wb.WorkbookSet = WorkbookSet; wb.FullName = name; open.Add(wb); return wb; }
+
+        public IWorkbook Add()
+        {
+            IWorkbook wb = new IWorkbook();
+            wb.Worksheets.Add();
+            return Keep(wb, "Book" + (open.Count + 1));
+        }
 
         public IWorkbook Open(string fileName)
         {
             if (!File.Exists(fileName)) throw new FileNotFoundException("文件不存在", fileName);
             if (string.Equals(Path.GetExtension(fileName), ".csv", StringComparison.OrdinalIgnoreCase))
-                return new Workbook(new[] { Worksheet.FromCsv(Path.GetFileNameWithoutExtension(fileName), File.ReadAllLines(fileName)) });
-            using (ZipArchive zip = ZipFile.OpenRead(fileName))
-                return new Workbook(XlsxReader.Read(zip));
+            {
+                IWorkbook wb = new IWorkbook();
+                wb.Worksheets.Attach(IWorksheet.FromCsv(Path.GetFileNameWithoutExtension(fileName), File.ReadAllLines(fileName)));
+                return Keep(wb, fileName);
+            }
+            return Keep(Read(File.ReadAllBytes(fileName)), fileName);
+        }
+
+        public IWorkbook OpenFromMemory(byte[] content) { return Keep(Read(content), ""); }
+
+        public IWorkbook OpenFromStream(Stream stream)
+        {
+            MemoryStream ms = new MemoryStream();
+            stream.CopyTo(ms);
+            return Keep(Read(ms.ToArray()), "");
+        }
+
+        static IWorkbook Read(byte[] content)
+        {
+            if (content == null || content.Length == 0) throw new IOException("工作簿内容为空");
+            IWorkbook wb = new IWorkbook();
+            if (content.Length > 1 && content[0] == 'P' && content[1] == 'K')
+            {
+                using (ZipArchive zip = new ZipArchive(new MemoryStream(content), ZipArchiveMode.Read))
+                    foreach (IWorksheet sheet in XlsxReader.Read(zip)) wb.Worksheets.Attach(sheet);
+            }
+            else
+            {
+                XDocument doc = XDocument.Load(new MemoryStream(content));
+                foreach (XElement se in doc.Root.Elements("sheet"))
+                {
+                    string vis = (string)se.Attribute("visible");
+                    IWorksheet sheet = new IWorksheet((string)se.Attribute("name"), vis == null ? SheetVisibility.Visible : (SheetVisibility)Enum.Parse(typeof(SheetVisibility), vis));
+                    foreach (XElement ce in se.Elements("c"))
+                    {
+                        int r = (int)ce.Attribute("r"), c = (int)ce.Attribute("c");
+                        string type = (string)ce.Attribute("t");
+                        XAttribute v = ce.Attribute("v");
+                        if (v != null) sheet.Set(r, c, type == "n" ? (object)double.Parse(v.Value, CultureInfo.InvariantCulture) : type == "b" ? (object)bool.Parse(v.Value) : v.Value);
+                        XAttribute f = ce.Attribute("f");
+                        if (f != null) sheet.Cell(r, c, true).Formula = f.Value;
+                        XAttribute m = ce.Attribute("comment");
+                        if (m != null) sheet.Cell(r, c, true).Comment = m.Value;
+                    }
+                    wb.Worksheets.Attach(sheet);
+                }
+                foreach (XElement ne in doc.Root.Elements("name"))
+                    wb.Names.Add((string)ne.Attribute("name"), (string)ne.Attribute("refersTo"));
+            }
+            return wb;
         }
     }
 
-    sealed class Workbook : IWorkbook, IWorksheets
+    public partial class IWorkbook
     {
-        readonly List<IWorksheet> sheets;
-        public Workbook(IEnumerable<IWorksheet> sheets) { this.sheets = sheets.ToList(); }
-        public IWorksheets Worksheets { get { return this; } }
+        readonly IWorksheets worksheets;
+        readonly INames names;
+        internal IWorkbook() { worksheets = new IWorksheets(this); names = new INames(this, null); }
+        public IWorkbookSet WorkbookSet { get; internal set; }
+        public IWorksheets Worksheets { get { return worksheets; } }
+        public IWorksheets Sheets { get { return worksheets; } }
+        public INames Names { get { return names; } }
+        public string FullName { get; internal set; }
+        public string Name { get { return string.IsNullOrEmpty(FullName) ? "Book1" : Path.GetFileName(FullName); } }
+        public IWorksheet ActiveWorksheet { get { return worksheets.Active; } }
+        public IWorksheet ActiveSheet { get { return worksheets.Active; } }
+
+        /// <summary>Writes the workbook in the stand-in's plain XML form, whatever the format asked.</summary>
+        public void SaveToStream(Stream stream, FileFormat format)
+        {
+            XElement root = new XElement("workbook");
+            foreach (IWorksheet sheet in worksheets)
+            {
+                XElement se = new XElement("sheet", new XAttribute("name", sheet.Name));
+                if (sheet.Visible != SheetVisibility.Visible) se.SetAttributeValue("visible", sheet.Visible);
+                foreach (KeyValuePair<long, Cell> kv in sheet.AllCells.OrderBy(k => k.Key))
+                {
+                    Cell cell = kv.Value;
+                    if (cell.Value == null && cell.Formula == null && cell.Comment == null) continue;
+                    XElement ce = new XElement("c", new XAttribute("r", (int)(kv.Key >> 20)), new XAttribute("c", (int)(kv.Key & 0xFFFFF)));
+                    if (cell.Value != null)
+                    {
+                        bool num = cell.Value is double || cell.Value is int || cell.Value is decimal || cell.Value is long || cell.Value is short || cell.Value is float;
+                        ce.SetAttributeValue("t", num ? "n" : cell.Value is bool ? "b" : "s");
+                        ce.SetAttributeValue("v", num ? Convert.ToDouble(cell.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(cell.Value, CultureInfo.InvariantCulture));
+                    }
+                    if (cell.Formula != null) ce.SetAttributeValue("f", cell.Formula);
+                    if (cell.Comment != null) ce.SetAttributeValue("comment", cell.Comment);
+                    se.Add(ce);
+                }
+                root.Add(se);
+            }
+            foreach (IName n in names) root.Add(new XElement("name", new XAttribute("name", n.Name), new XAttribute("refersTo", n.RefersTo ?? "")));
+            new XDocument(root).Save(stream);
+        }
+
+        public byte[] SaveToMemory(FileFormat format)
+        {
+            MemoryStream ms = new MemoryStream();
+            SaveToStream(ms, format);
+            return ms.ToArray();
+        }
+
+        public void SaveAs(string fileName, FileFormat format)
+        {
+            using (FileStream fs = File.Create(fileName)) SaveToStream(fs, format);
+            FullName = fileName;
+        }
+
+        public void Save() { if (!string.IsNullOrEmpty(FullName)) SaveAs(FullName, FileFormat.OpenXMLWorkbook); }
+
+        public void Close() { }
+    }
+
+    public partial class IWorksheets : IEnumerable<IWorksheet>
+    {
+        readonly List<IWorksheet> sheets = new List<IWorksheet>();
+        readonly IWorkbook workbook;
+        internal IWorksheet Active;
+        internal IWorksheets(IWorkbook workbook) { this.workbook = workbook; }
         public int Count { get { return sheets.Count; } }
-        public IEnumerator<IWorksheet> GetEnumerator() { return sheets.GetEnumerator(); }
+        public IWorksheet this[int index] { get { return sheets[index]; } }
+        public IWorksheet this[string name] { get { return sheets.FirstOrDefault(s => s.Name == name); } }
+        internal void Attach(IWorksheet sheet)
+        {
+            sheet.Workbook = workbook;
+            sheets.Add(sheet);
+            if (Active == null) Active = sheet;
+        }
+        internal void Detach(IWorksheet sheet) { sheets.Remove(sheet); if (Active == sheet) Active = sheets.FirstOrDefault(); }
+        internal int IndexOf(IWorksheet sheet) { return sheets.IndexOf(sheet); }
+        public IWorksheet Add()
+        {
+            int n = sheets.Count + 1;
+            while (this["Sheet" + n] != null) n++;
+            IWorksheet sheet = new IWorksheet("Sheet" + n, SheetVisibility.Visible);
+            Attach(sheet);
+            return sheet;
+        }
+        public IEnumerator<IWorksheet> GetEnumerator() { return sheets.ToList().GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
-    sealed class Worksheet : IWorksheet
+    /// <summary>One cell's content.</summary>
+    internal sealed class Cell
     {
-        readonly Dictionary<long, object> cells = new Dictionary<long, object>();
-        int rows, columns;
-        public Worksheet(string name, SheetVisibility visible) { Name = name; Visible = visible; }
-        public string Name { get; }
-        public SheetVisibility Visible { get; }
-        public IRange UsedRange { get { return new Range(this, 0, 0, rows, columns); } }
-        public IRange Cells { get { return new Range(this, 0, 0, 1048576, 16384); } }
+        public object Value;
+        public string Formula;
+        public string Comment;
+    }
+
+    public partial class IWorksheet
+    {
+        readonly Dictionary<long, Cell> cells = new Dictionary<long, Cell>();
+        readonly INames names;
+        internal IWorksheet(string name, SheetVisibility visible) { Name = name; Visible = visible; names = new INames(null, this); }
+        public string Name { get; set; }
+        public SheetVisibility Visible { get; set; }
+        public IWorkbook Workbook { get; internal set; }
+        public INames Names { get { return names; } }
+        public int Index { get { return Workbook == null ? 0 : Workbook.Worksheets.IndexOf(this); } }
+        internal Dictionary<long, Cell> AllCells { get { return cells; } }
+
+        /// <summary>From the first cell to the last row and column that hold anything.</summary>
+        public IRange UsedRange
+        {
+            get
+            {
+                int rows = 0, columns = 0;
+                foreach (long k in cells.Keys)
+                {
+                    rows = Math.Max(rows, (int)(k >> 20) + 1);
+                    columns = Math.Max(columns, (int)(k & 0xFFFFF) + 1);
+                }
+                return new IRange(this, 0, 0, Math.Max(rows, 1), Math.Max(columns, 1));
+            }
+        }
+        public IRange Cells { get { return new IRange(this, 0, 0, 1048576, 16384); } }
+        public IRange Range { get { return Cells; } }
+        public void Select() { if (Workbook != null) Workbook.Worksheets.Active = this; }
+        public void Delete() { if (Workbook != null) Workbook.Worksheets.Detach(this); }
+
+        internal Cell Cell(int row, int column, bool create)
+        {
+            Cell c;
+            long key = (long)row << 20 | (uint)column;
+            if (!cells.TryGetValue(key, out c) && create) cells[key] = c = new Cell();
+            return c;
+        }
 
         public void Set(int row, int column, object value)
         {
-            if (value == null || value is string && ((string)value).Length == 0) return;
-            cells[(long)row << 20 | (uint)column] = value;
-            rows = Math.Max(rows, row + 1);
-            columns = Math.Max(columns, column + 1);
+            if (value == null || value is string && ((string)value).Length == 0)
+            {
+                Cell c = Cell(row, column, false);
+                if (c != null) c.Value = null;
+                return;
+            }
+            Cell(row, column, true).Value = value;
         }
 
         public object Get(int row, int column)
         {
-            object v;
-            return cells.TryGetValue((long)row << 20 | (uint)column, out v) ? v : null;
+            Cell c = Cell(row, column, false);
+            return c == null ? null : c.Value;
+        }
+
+        /// <summary>Moves the rows from a row on down by a count, leaving empty rows.</summary>
+        internal void InsertRows(int atRow, int count)
+        {
+            List<KeyValuePair<long, Cell>> moved = cells.Where(k => (k.Key >> 20) >= atRow).ToList();
+            foreach (var kv in moved) cells.Remove(kv.Key);
+            foreach (var kv in moved) cells[kv.Key + ((long)count << 20)] = kv.Value;
         }
 
         /// <summary>Comma-separated lines; a quoted field may hold commas and doubled quotes; numbers become numbers.</summary>
-        public static Worksheet FromCsv(string name, string[] lines)
+        public static IWorksheet FromCsv(string name, string[] lines)
         {
-            var sheet = new Worksheet(name, SheetVisibility.Visible);
+            var sheet = new IWorksheet(name, SheetVisibility.Visible);
             for (int r = 0; r < lines.Length; r++)
             {
                 var fields = new List<string>();
-                var cur = new System.Text.StringBuilder();
+                var cur = new StringBuilder();
                 bool quoted = false;
                 string line = lines[r];
                 for (int i = 0; i < line.Length; i++)
@@ -130,24 +307,188 @@ namespace SpreadsheetGear
         }
     }
 
-    sealed class Range : IRange
+    /// <summary>A cell comment; its text is what ToString gives.</summary>
+    public partial class IComment
     {
-        readonly Worksheet sheet;
-        readonly int row, column;
-        public Range(Worksheet sheet, int row, int column, int rows, int columns)
+        readonly IRange cell;
+        internal IComment(IRange cell) { this.cell = cell; }
+        public override string ToString() { Cell c = cell.Worksheet.Cell(cell.Row, cell.Column, false); return c == null ? "" : c.Comment ?? ""; }
+        public void Delete() { cell.ClearComments(); }
+        public bool Visible { get; set; }
+    }
+
+    /// <summary>A block of cells of a sheet, from a first row and column (from 0), with a size.</summary>
+    public partial class IRange : IEnumerable
+    {
+        readonly IWorksheet sheet;
+        internal IRange(IWorksheet sheet, int row, int column, int rows, int columns)
         {
-            this.sheet = sheet; this.row = row; this.column = column; RowCount = rows; ColumnCount = columns;
+            this.sheet = sheet; Row = row; Column = column; RowCount = rows; ColumnCount = columns;
         }
-        public int RowCount { get; }
-        public int ColumnCount { get; }
-        public IRange this[int r, int c] { get { return new Range(sheet, row + r, column + c, 1, 1); } }
-        public object Value { get { return sheet.Get(row, column); } }
+        public IWorksheet Worksheet { get { return sheet; } }
+        public int Row { get; private set; }
+        public int Column { get; private set; }
+        public int RowCount { get; private set; }
+        public int ColumnCount { get; private set; }
+        public int Count { get { return RowCount * ColumnCount; } }
+        public int LastRow { get { return Row + RowCount - 1; } }
+        public int LastColumn { get { return Column + ColumnCount - 1; } }
+        public IRange Cells { get { return this; } }
+        /// <summary>The cell at a row and column counted from this block's first cell.</summary>
+        public IRange this[int r, int c] { get { return new IRange(sheet, Row + r, Column + c, 1, 1); } }
+        /// <summary>The cells from one position to another, counted from this block's first cell.</summary>
+        public IRange this[int r1, int c1, int r2, int c2] { get { return new IRange(sheet, Row + r1, Column + c1, r2 - r1 + 1, c2 - c1 + 1); } }
+        public IRange EntireRow { get { return new IRange(sheet, Row, 0, RowCount, 16384); } }
+        public IRange EntireColumn { get { return new IRange(sheet, 0, Column, 1048576, ColumnCount); } }
+        public IRange Rows { get { return this; } }
+        public IRange Columns { get { return this; } }
+
+        public object Value
+        {
+            get { return sheet.Get(Row, Column); }
+            set
+            {
+                for (int r = 0; r < Math.Min(RowCount, 65536); r++)
+                    for (int c = 0; c < Math.Min(ColumnCount, 256); c++) sheet.Set(Row + r, Column + c, value);
+            }
+        }
+
         public string Text
         {
             get
             {
                 object v = Value;
                 return v is double ? ((double)v).ToString(CultureInfo.CurrentCulture) : Convert.ToString(v, CultureInfo.CurrentCulture) ?? "";
+            }
+        }
+
+        public string Formula
+        {
+            get { Cell c = sheet.Cell(Row, Column, false); return c == null ? "" : c.Formula ?? Convert.ToString(c.Value, CultureInfo.InvariantCulture) ?? ""; }
+            set
+            {
+                if (value != null && value.StartsWith("=")) sheet.Cell(Row, Column, true).Formula = value;
+                else { Cell c = sheet.Cell(Row, Column, false); if (c != null) c.Formula = null; Value = IWorksheet.Typed(value ?? ""); }
+            }
+        }
+
+        /// <summary>Cells are never merged here: a block is its own merge area.</summary>
+        public bool MergeCells { get { return false; } set { } }
+        public IRange MergeArea { get { return this; } }
+
+        public ValueType ValueType
+        {
+            get
+            {
+                object v = Value;
+                if (v == null || v is string && ((string)v).Length == 0) return ValueType.Empty;
+                if (v is bool) return ValueType.Logical;
+                if (v is string) return ValueType.Text;
+                return ValueType.Number;
+            }
+        }
+
+        public bool HasFormula { get { Cell c = sheet.Cell(Row, Column, false); return c != null && c.Formula != null; } }
+
+        /// <summary>The first cell's comment, or null when it has none.</summary>
+        public IComment Comment { get { Cell c = sheet.Cell(Row, Column, false); return c == null || c.Comment == null ? null : new IComment(this[0, 0]); } }
+
+        public IComment AddComment(string text)
+        {
+            sheet.Cell(Row, Column, true).Comment = text ?? "";
+            return new IComment(this[0, 0]);
+        }
+
+        public void ClearComments()
+        {
+            for (int r = 0; r < Math.Min(RowCount, 65536); r++)
+                for (int c = 0; c < Math.Min(ColumnCount, 256); c++)
+                {
+                    Cell cell = sheet.Cell(Row + r, Column + c, false);
+                    if (cell != null) cell.Comment = null;
+                }
+        }
+
+        public void ClearContents() { Value = null; }
+
+        /// <summary>Inserts as many whole rows as the block has, above it; the rows below move down.</summary>
+        public void Insert() { sheet.InsertRows(Row, RowCount); }
+        public void Insert(InsertShiftDirection direction) { sheet.InsertRows(Row, RowCount); }
+
+        /// <summary>"$B$3" for the cell in row 2, column 1 (from 0); "$B$3:$C$4" for a block.</summary>
+        public string Address
+        {
+            get
+            {
+                string a = "$" + ColumnName(Column) + "$" + (Row + 1);
+                return RowCount == 1 && ColumnCount == 1 ? a : a + ":$" + ColumnName(LastColumn) + "$" + (LastRow + 1);
+            }
+        }
+
+        public static string ColumnName(int column)
+        {
+            string s = "";
+            for (int c = column + 1; c > 0; c = (c - 1) / 26) s = (char)('A' + (c - 1) % 26) + s;
+            return s;
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            for (int r = 0; r < RowCount; r++)
+                for (int c = 0; c < ColumnCount; c++) yield return this[r, c];
+        }
+    }
+
+    public enum ValueType { Empty, Number, Text, Logical, Error }
+
+    public enum InsertShiftDirection { Down, Right }
+
+    /// <summary>The defined names of a workbook (or of a sheet).</summary>
+    public partial class INames : IEnumerable<IName>
+    {
+        readonly List<IName> names = new List<IName>();
+        readonly IWorkbook workbook;
+        readonly IWorksheet worksheet;
+        internal INames(IWorkbook workbook, IWorksheet worksheet) { this.workbook = workbook; this.worksheet = worksheet; }
+        internal IWorkbook Workbook { get { return workbook ?? (worksheet == null ? null : worksheet.Workbook); } }
+        public int Count { get { return names.Count; } }
+        public IName this[int index] { get { return names[index]; } }
+        public IName this[string name] { get { return names.FirstOrDefault(n => n.Name == name); } }
+        public IName Add(string name, string refersTo)
+        {
+            IName n = this[name];
+            if (n == null) { n = new IName(this, name); names.Add(n); }
+            n.RefersTo = refersTo;
+            return n;
+        }
+        internal void Remove(IName n) { names.Remove(n); }
+        public IEnumerator<IName> GetEnumerator() { return names.ToList().GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+    /// <summary>A defined name: "=Sheet1!$A$1:$B$2" refers to a block of a sheet.</summary>
+    public partial class IName
+    {
+        readonly INames owner;
+        internal IName(INames owner, string name) { this.owner = owner; Name = name; }
+        public string Name { get; set; }
+        public string RefersTo { get; set; }
+        public bool Visible { get; set; }
+        public void Delete() { owner.Remove(this); }
+        public IRange RefersToRange
+        {
+            get
+            {
+                string r = (RefersTo ?? "").TrimStart('=');
+                int bang = r.LastIndexOf('!');
+                if (bang < 0 || owner.Workbook == null) return null;
+                IWorksheet sheet = owner.Workbook.Worksheets[r.Substring(0, bang).Trim('\'')];
+                if (sheet == null) return null;
+                string[] parts = r.Substring(bang + 1).Replace("$", "").Split(':');
+                int r1, c1, r2, c2;
+                if (!XlsxReader.CellRef(parts[0], out r1, out c1)) return null;
+                if (parts.Length < 2 || !XlsxReader.CellRef(parts[1], out r2, out c2)) { r2 = r1; c2 = c1; }
+                return new IRange(sheet, r1, c1, r2 - r1 + 1, c2 - c1 + 1);
             }
         }
     }
@@ -174,7 +515,7 @@ namespace SpreadsheetGear
             foreach (XElement s in wb.Root.Element(Main + "sheets").Elements(Main + "sheet"))
             {
                 string state = (string)s.Attribute("state");
-                var sheet = new Worksheet((string)s.Attribute("name"),
+                var sheet = new IWorksheet((string)s.Attribute("name"),
                     state == "hidden" ? SheetVisibility.Hidden : state == "veryHidden" ? SheetVisibility.VeryHidden : SheetVisibility.Visible);
                 string target;
                 if (targets.TryGetValue((string)s.Attribute(Rel + "id") ?? "", out target))
@@ -192,7 +533,7 @@ namespace SpreadsheetGear
                             if (type == "s" && v != null) value = shared[int.Parse(v.Value, CultureInfo.InvariantCulture)];
                             else if (type == "inlineStr") value = string.Concat(c.Descendants(Main + "t").Select(t => t.Value));
                             else if (type == "str" || type == "b" || type == "e") value = v == null ? null : v.Value;
-                            else value = v == null ? null : Worksheet.Typed(v.Value);
+                            else value = v == null ? null : IWorksheet.Typed(v.Value);
                             sheet.Set(row, col, value);
                         }
                 }
@@ -209,7 +550,7 @@ namespace SpreadsheetGear
         }
 
         /// <summary>"B3" is row 2, column 1 (from 0).</summary>
-        static bool CellRef(string reference, out int row, out int col)
+        internal static bool CellRef(string reference, out int row, out int col)
         {
             row = col = 0;
             if (string.IsNullOrEmpty(reference)) return false;

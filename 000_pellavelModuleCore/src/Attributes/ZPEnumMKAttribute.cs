@@ -6,7 +6,7 @@ namespace pellavel.Module
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
     public sealed class ZPEnumMKAttribute : Attribute
     {
-        public ZPEnumMKAttribute(EnumMK value) { EnumMK = value; }
-        public EnumMK EnumMK { get; }
+        public ZPEnumMKAttribute(EnumMK value) { IsEnumMK = value; }
+        public EnumMK IsEnumMK { get; }
     }
 }

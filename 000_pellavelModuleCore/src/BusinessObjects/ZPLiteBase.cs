@@ -11,6 +11,7 @@ namespace pellavel.Module
     public abstract class ZPLiteBase : XPLiteObject
     {
         private Guid _Oid;
+        private int _ZPPUBSYSFlag;
         public ZPLiteBase(Session session) : base(session) { }
 
         [Key(false), Persistent, Browsable(false)]
@@ -25,5 +26,7 @@ namespace pellavel.Module
             base.AfterConstruction();
             Oid = Guid.NewGuid();
         }
+
+        public int ZPPUBSYSFlag { get { return _ZPPUBSYSFlag; } set { SetPropertyValue<int>("ZPPUBSYSFlag", ref _ZPPUBSYSFlag, value); } }
     }
 }

@@ -19,6 +19,8 @@ namespace pellavel.Module
         private ZPPUBXJLLMaster _ZPPUBXJLLMaster;
         private Guid _ZPPUBGZDGTPLItemBB;
         private string _ZPPUBGZDGTPLItemBBName;
+        private Guid _ZPPUBGZDGTPLItemFZ;
+        private ZPPUBGZDGTPLMaster _ZPPUBGZDGTPLMaster;
         public ZPPUBMBGroup(Session session) : base(session) { }
 
         public string Name { get { return _Name; } set { SetPropertyValue<string>("Name", ref _Name, value); } }
@@ -36,5 +38,8 @@ namespace pellavel.Module
         public Guid ZPPUBGZDGTPLItemBB { get { return _ZPPUBGZDGTPLItemBB; } set { SetPropertyValue<Guid>("ZPPUBGZDGTPLItemBB", ref _ZPPUBGZDGTPLItemBB, value); } }
         [System.ComponentModel.DisplayName("对应报表模版名称")]
         public string ZPPUBGZDGTPLItemBBName { get { return _ZPPUBGZDGTPLItemBBName; } set { SetPropertyValue<string>("ZPPUBGZDGTPLItemBBName", ref _ZPPUBGZDGTPLItemBBName, value); } }
+
+        public Guid ZPPUBGZDGTPLItemFZ { get { return _ZPPUBGZDGTPLItemFZ; } set { SetPropertyValue<Guid>("ZPPUBGZDGTPLItemFZ", ref _ZPPUBGZDGTPLItemFZ, value); } }
+        public ZPPUBGZDGTPLMaster ZPPUBGZDGTPLMaster { get { return _ZPPUBGZDGTPLMaster; } set { SetPropertyValue<ZPPUBGZDGTPLMaster>("ZPPUBGZDGTPLMaster", ref _ZPPUBGZDGTPLMaster, value); } }
     }
 }

@@ -8,6 +8,9 @@ namespace pellavel.Module
     /// </summary>
     public class ZPPUBWNCXTableItem : ZPPLiteBase
     {
+        private string _FieldName;
         public ZPPUBWNCXTableItem(Session session) : base(session) { }
+
+        public string FieldName { get { return _FieldName; } set { SetPropertyValue<string>("FieldName", ref _FieldName, value); } }
     }
 }

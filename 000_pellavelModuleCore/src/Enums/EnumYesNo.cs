@@ -1,8 +1,9 @@
 namespace pellavel.Module
 {
-    /// <summary>EnumYesNo: the values the code names.</summary>
+    /// <summary>Yes/no.</summary>
     public enum EnumYesNo
     {
-        Yes = 0
+        No = 0,
+        Yes = 1
     }
 }

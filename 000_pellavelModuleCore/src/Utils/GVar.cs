@@ -52,6 +52,8 @@ namespace pellavel.Module
         public Guid CurrentZPPUBAUDGZDGOid;
         /// <summary>The confirmation or substitute-procedure unit (函证) a working paper is being made for.</summary>
         public Guid CurrentZPPUBAUDHZGLOid;
+        /// <summary>The consolidated-report working paper being worked on.</summary>
+        public Guid CurrentZPPUBHBBBGZDGOid;
         /// <summary>The current user's approval level on the current project.</summary>
         public AccessLevel CWCX_XAFSHQX;
         /// <summary>The current user's team role codes on the current project, "X" and the level digits; cleared when the book changes.</summary>

@@ -1,6 +1,7 @@
 using System;
 using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp;
+using DevExpress.ExpressApp.SystemModule;
 
 namespace pellavel.Module
 {
@@ -142,6 +143,40 @@ namespace pellavel.Module
         {
             listView.CollectionSource.Criteria.Clear();
             listView.CollectionSource.Criteria["ZPCriteria"] = CriteriaOperator.Parse(criteria);
+        }
+
+        /// <summary>Shows an object of the object space in a new window, in the detail view of the given id.</summary>
+        public static void ShowObject(IObjectSpace os, object obj, string detailViewId, EnumXAFWin win)
+        {
+            if (obj == null)
+            {
+                return;
+            }
+            XafApplication app = ZpmainRemoteClient.ZPApplication;
+            ShowViewParameters svp = new ShowViewParameters(app.CreateDetailView(os, detailViewId, true, obj));
+            svp.TargetWindow = TargetWindow.NewWindow;
+            app.ShowViewStrategy.ShowView(svp, new ShowViewSource(null, null));
+        }
+
+        /// <summary>
+        /// Whether a working-paper formula gives one value (true) rather than rows to fill in
+        /// (false): the row sources are the data-source, note-body, note-group, business-table,
+        /// this-system and continuation formulas.
+        /// </summary>
+        public static bool Test_BdsSJY(string bds)
+        {
+            if (string.IsNullOrEmpty(bds))
+            {
+                return false;
+            }
+            foreach (string rows in new[] { "@数据源", "@附注体", "@附注组", "@业务数", "@本系统", "@续上" })
+            {
+                if (bds.Contains(rows))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
     }
 }

@@ -233,5 +233,96 @@ namespace pellavel.Module
                 .Replace("\uFF20", "@").Replace("\u201C", "\"").Replace("\u201D", "\"")
                 .Replace("\r", "").Replace("\n", "").Replace("\a", "").Trim();
         }
+
+        /// <summary>Chinese numerals in a text become digits ("二〇二三" becomes "2023", "十二" becomes "12").</summary>
+        public static string DAToSUZI(string str)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return "";
+            }
+            const string digits = "\u3007\u4E00\u4E8C\u4E09\u56DB\u4E94\u516D\u4E03\u516B\u4E5D";
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            for (int i = 0; i < str.Length; i++)
+            {
+                char c = str[i];
+                int d = c == '\u96F6' ? 0 : digits.IndexOf(c);
+                if (c == '\u5341')
+                {
+                    bool before = i > 0 && (digits.IndexOf(str[i - 1]) > 0);
+                    bool after = i + 1 < str.Length && (digits.IndexOf(str[i + 1]) > 0);
+                    if (!before) sb.Append('1');
+                    if (!after) sb.Append('0');
+                }
+                else if (d >= 0)
+                {
+                    sb.Append((char)('0' + d));
+                }
+                else
+                {
+                    sb.Append(c);
+                }
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>An index number as the code compares it: trimmed, full-width characters made plain.</summary>
+        public static string XYH_ZH(string str)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return "";
+            }
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (char c in str.Trim())
+            {
+                sb.Append(c >= '\uFF01' && c <= '\uFF5E' ? (char)(c - 0xFEE0) : c == '\u3000' ? ' ' : c);
+            }
+            return sb.ToString().Trim();
+        }
+
+        /// <summary>The text after the last mark; all of it when there is none.</summary>
+        public static string ZPGetMSToEndStr(string str, string mark)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return "";
+            }
+            int i = str.LastIndexOf(mark, StringComparison.Ordinal);
+            return i < 0 ? str : str.Substring(i + mark.Length);
+        }
+
+        /// <summary>
+        /// A formula with its argument at a position (from 1) replaced: the arguments are the
+        /// separator-split parts between the first "(" and the last ")". Unchanged when there is
+        /// no such argument.
+        /// </summary>
+        public static string ZPString_WZ_Replace(string str, string separator, int position, string newValue)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return "";
+            }
+            int open = str.IndexOf('(');
+            int close = str.LastIndexOf(')');
+            if (open < 0 || close < open)
+            {
+                return str;
+            }
+            string[] parts = str.Substring(open + 1, close - open - 1).Split(new[] { separator }, StringSplitOptions.None);
+            if (position < 1 || position > parts.Length)
+            {
+                return str;
+            }
+            parts[position - 1] = newValue;
+            return str.Substring(0, open + 1) + string.Join(separator, parts) + str.Substring(close);
+        }
+
+        /// <summary>The editor bar mode for a stored document, from the kind of object it belongs to.</summary>
+        public static void ExcelBarMode_Set(ZPPUBDocFileData file)
+        {
+            bool template;
+            ExcelBarMode = ZPUtilsDGFile.Get_ExcelBarMode(file == null ? "" : file.SrcTypeName, out template);
+        }
     }
 }

@@ -67,5 +67,23 @@ namespace pellavel.Module
             }
             return EnumKJZD.AUD_NULL;
         }
+
+        /// <summary>The first template item that fits the criteria, or null.</summary>
+        public static ZPPUBGZDGTPLItem ZPGetZPPUBGZDGTPLItem(Session session, string criteria)
+        {
+            return session.FindObject<ZPPUBGZDGTPLItem>(CriteriaOperator.Parse(criteria));
+        }
+
+        /// <summary>
+        /// After a working paper of a subject's template item is made: the paper is marked as
+        /// made from its subject (its year set from the book's end year when it has none).
+        /// </summary>
+        public static void ZPPUBGZDG_SFYS_Pro(pellavel.Module.audDB.ZPPUBAUDGZDG paper)
+        {
+            if (paper != null && paper.Year == 0)
+            {
+                paper.Year = GVar.SVar.ZPAUDAccountEndYear;
+            }
+        }
     }
 }

@@ -143,5 +143,24 @@ namespace pellavel.Module
         {
             return string.Format("ZPPUBDBCWCX='{0}'", GVar.SVar.CurrentZPPUBDBCWCXOid);
         }
+
+        /// <summary>The kind of a formula by its function name (the text between "@" and "("): a data-source kind, or 本系统 for the others.</summary>
+        public static EnumAudQSMBBDSLX Get_AudQSMBBDSLX(string functionName)
+        {
+            foreach (EnumAudQSMBBDSLX kind in Enum.GetValues(typeof(EnumAudQSMBBDSLX)))
+            {
+                if (kind.ToString() == functionName || ZPUtilsEnum.ZPGetEnumDes(typeof(EnumAudQSMBBDSLX), kind) == functionName)
+                {
+                    return kind;
+                }
+            }
+            return default(EnumAudQSMBBDSLX);
+        }
+
+        /// <summary>The accounting period of the current book: "2023年1月-2023年12月".</summary>
+        public static string ZPGetAccSJQJ()
+        {
+            return ZPUtilsDate.ZPYearMonthStr(GVar.SVar.ZPAUDAccountBeginYear, GVar.SVar.ZPAUDAccountBeginMonth, GVar.SVar.ZPAUDAccountEndYear, GVar.SVar.ZPAUDAccountEndMonth);
+        }
     }
 }

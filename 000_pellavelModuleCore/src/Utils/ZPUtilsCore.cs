@@ -12,6 +12,7 @@ using DevExpress.ExpressApp.Xpo;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using DevExpress.XtraEditors;
+using DevExpress.ExpressApp.SystemModule;
 
 namespace pellavel.Module
 {
@@ -553,6 +554,68 @@ namespace pellavel.Module
         public static object ZPGetDefaultObj(Type type, Session session, string criteria)
         {
             return ZPGetDefaultObj(type, session, criteria, null);
+        }
+
+        /// <summary>A number text without thousands separators, currency marks and spaces.</summary>
+        public static string Del_Decimal_Str(string str)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return "";
+            }
+            return str.Replace(",", "").Replace("\uFFE5", "").Replace("\u00A5", "").Replace(" ", "").Trim();
+        }
+
+        /// <summary>How often a character occurs in a text; with ignoreCase letters of either case count.</summary>
+        public static int ZPContainCount(string str, char ch, bool ignoreCase)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return 0;
+            }
+            return ignoreCase ? str.Count(c => char.ToUpperInvariant(c) == char.ToUpperInvariant(ch)) : str.Count(c => c == ch);
+        }
+
+        public static int ZPContainCount(string str, char ch)
+        {
+            return ZPContainCount(str, ch, false);
+        }
+
+        /// <summary>A text as a sheet name: the characters a sheet name may not hold become "_", at most 31 characters.</summary>
+        public static string ExcelSheetName_Valid(string name)
+        {
+            if (string.IsNullOrEmpty(name))
+            {
+                return "Sheet";
+            }
+            foreach (char c in new[] { '[', ']', ':', '*', '?', '/', '\\' })
+            {
+                name = name.Replace(c, '_');
+            }
+            return name.Length > 31 ? name.Substring(0, 31) : name;
+        }
+
+        /// <summary>The member that names an object of a class: its default property, else "Name", else "Code"; null when none.</summary>
+        public static IMemberInfo GetNameIMemberInfo(ITypeInfo typeInfo)
+        {
+            return ZPUtilsXPO.GetDefaultNameMemberInfo(typeInfo);
+        }
+
+        /// <summary>The value of an arithmetic expression; with showErr false a bad expression gives null instead of an error.</summary>
+        public static object GetExcelEval(string expression, bool showErr)
+        {
+            try
+            {
+                return GetExcelEval(expression);
+            }
+            catch (Exception e)
+            {
+                if (showErr)
+                {
+                    ZPShowErrMessage("无效的表达式：" + expression + " " + e.Message);
+                }
+                return null;
+            }
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp;
 using DevExpress.ExpressApp.Actions;
+using DevExpress.ExpressApp.SystemModule;
 
 namespace pellavel.Module
 {
@@ -50,6 +51,54 @@ namespace pellavel.Module
             Directory.CreateDirectory(dir);
             string fileName = Path.Combine(dir, string.IsNullOrEmpty(file.FileName) ? file.Oid + ".xlsx" : Path.GetFileName(file.FileName));
             File.WriteAllBytes(fileName, file.Content ?? new byte[0]);
+            ZPUtils.ShowFileName(fileName);
+        }
+
+        /// <summary>
+        /// The editor bar mode for the documents of a kind of object: a working paper's sheets, a
+        /// template item's sheets, or a preview; template tells whether it is a template.
+        /// </summary>
+        public static EnumExcelBarMode Get_ExcelBarMode(string srcTypeName, out bool template)
+        {
+            template = false;
+            if (srcTypeName == typeof(pellavel.Module.audDB.ZPPUBAUDGZDG).FullName)
+            {
+                return EnumExcelBarMode.审计工作底稿Sheet;
+            }
+            if (srcTypeName == typeof(ZPPUBGZDGTPLItem).FullName)
+            {
+                template = true;
+                return EnumExcelBarMode.定稿表Sheet;
+            }
+            return EnumExcelBarMode.预览;
+        }
+
+        /// <summary>
+        /// Opens the document of an object (its File member) to be worked on: there is no document
+        /// editor here, so it is written to a file and the user is told where.
+        /// </summary>
+        public static void Doc_Edit(ZPLiteBase obj, EnumDocProMode mode, EnumXAFWin win)
+        {
+            ZPPUBDocFileData file = obj == null ? null : obj.GetMemberValue("File") as ZPPUBDocFileData;
+            if (file == null)
+            {
+                ZPUtilsCore.ZPShowErrMessage("没有可打开的文档");
+                return;
+            }
+            DocFileData_DisPro(null, file, win);
+        }
+
+        /// <summary>
+        /// Shows a document file as a preview of an object's document (simulated generation): it
+        /// is written beside the preview folder and the user is told where.
+        /// </summary>
+        public static void FileToZPPUBDocPreView(string typeName, string srcOid, string fileName, string caption, string remark)
+        {
+            if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
+            {
+                ZPUtilsCore.ZPShowErrMessage("文件不存在：" + fileName);
+                return;
+            }
             ZPUtils.ShowFileName(fileName);
         }
     }

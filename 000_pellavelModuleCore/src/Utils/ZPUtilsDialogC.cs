@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using DevExpress.ExpressApp;
 using DevExpress.ExpressApp.Actions;
 using DevExpress.XtraEditors;
+using DevExpress.ExpressApp.SystemModule;
 
 namespace pellavel.Module
 {

@@ -79,5 +79,11 @@ namespace pellavel.Module
             DevExpress.ExpressApp.DC.ITypeInfo info = DevExpress.ExpressApp.XafTypesInfo.Instance.FindTypeInfo(typeName);
             return info == null ? null : info.Type;
         }
+
+        /// <summary>The criteria of the enum items of a kind.</summary>
+        public static string ZPGet_EnumItemCriteria(EnumItemType itemType)
+        {
+            return "ItemType=" + (int)itemType;
+        }
     }
 }

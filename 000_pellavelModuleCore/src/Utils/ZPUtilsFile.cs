@@ -148,5 +148,86 @@ namespace pellavel.Module
                 ZPUtilsCore.ShowErrMsg("无法打开文件：" + fileName + " " + err.Message);
             }
         }
+
+        /// <summary>A file name without the characters a file name may not hold.</summary>
+        public static string ZPValidAllFileName(string fileName)
+        {
+            return delFileNovstr(fileName ?? "");
+        }
+
+        /// <summary>The kind of a document by its file name: Excel or Word files, pictures, others.</summary>
+        public static EnumDocType ZPDocTypeCheck(string fileName)
+        {
+            switch ((Path.GetExtension(fileName ?? "") ?? "").ToLowerInvariant())
+            {
+                case ".xls":
+                case ".xlsx":
+                    return EnumDocType.Excel;
+                case ".doc":
+                case ".docx":
+                    return EnumDocType.Word;
+                case ".jpg":
+                case ".jpeg":
+                case ".png":
+                case ".bmp":
+                case ".gif":
+                    return EnumDocType.Picture;
+                default:
+                    return EnumDocType.CompoundDoc;
+            }
+        }
+
+        /// <summary>The file a stored document is edited in: under the temporary folder, one folder a class and record.</summary>
+        public static string GetMKEditFileName(string className, string fileName, string oid)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "Audit", delFileNovstr(className ?? ""), oid ?? "");
+            Directory.CreateDirectory(dir);
+            return Path.Combine(dir, Path.GetFileName(fileName ?? "") ?? "");
+        }
+
+        /// <summary>Writes a document's content to a file of its name under the temporary folder and returns the file.</summary>
+        public static string ZPWriteDocFile(EnumDocType docType, byte[] content, string fileName)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "Audit");
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, string.IsNullOrEmpty(fileName) ? Guid.NewGuid().ToString() : delFileNovstr(fileName));
+            File.WriteAllBytes(file, content ?? new byte[0]);
+            return file;
+        }
+
+        /// <summary>The name of the member of a class that holds its file (a ZPPUBDocFileData or ZPPUBFileData); "" when none.</summary>
+        public static string ZPGetFileMember(DevExpress.ExpressApp.DC.ITypeInfo typeInfo)
+        {
+            if (typeInfo == null)
+            {
+                return "";
+            }
+            foreach (DevExpress.ExpressApp.DC.IMemberInfo m in typeInfo.Members)
+            {
+                if (m.MemberType == typeof(ZPPUBDocFileData) || m.MemberType == typeof(ZPPUBFileData))
+                {
+                    return m.Name;
+                }
+            }
+            return "";
+        }
+
+        /// <summary>The program's backup folder for a class and a name, made anew (emptied).</summary>
+        public static string GetbackPath(string className, string name)
+        {
+            string dir = Path.Combine(ZpmainRemoteClient.BakeUpPath, delFileNovstr(className ?? ""), name ?? "");
+            if (Directory.Exists(dir))
+            {
+                Directory.Delete(dir, true);
+            }
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>Shows a file made for the user in its detail view.</summary>
+        public static void Show_ZPPUBFileMake(DevExpress.ExpressApp.IObjectSpace os, ZPPUBFileMake fileMake, EnumXAFWin win)
+        {
+            XafUtils.ShowObject(os, fileMake, win);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
+using System;
 
 namespace pellavel.Module
 {
@@ -28,6 +29,45 @@ namespace pellavel.Module
                 return "";
             }
             return value;
+        }
+
+        /// <summary>
+        /// The value of a member of an object as a working paper shows it: amounts in the unit
+        /// given (元 unless another is chosen) and, with round set, to two decimals; dates in the
+        /// date form; references as their text; "" for null.
+        /// </summary>
+        public static object GetMemberDisValue(EnumDateGS dateForm, EnumJEDW unit, bool round, object obj, DevExpress.ExpressApp.DC.ITypeInfo classInfo, string memberName)
+        {
+            object value = obj == null || string.IsNullOrEmpty(memberName) ? null
+                : DevExpress.Data.Filtering.Helpers.ExpressionEvaluator.GetMemberValue(obj, memberName);
+            if (value == null)
+            {
+                return "";
+            }
+            if (value is decimal || value is double || value is float)
+            {
+                decimal d = Convert.ToDecimal(value);
+                return round ? Math.Round(d, 2) : d;
+            }
+            if (value is DateTime)
+            {
+                return ZPUtilsDate.ZPOFFDateToStr((DateTime)value, dateForm);
+            }
+            if (value is Enum)
+            {
+                return ZPUtilsEnum.ZPGetEnumDes(value.GetType(), value);
+            }
+            return value is string || value.GetType().IsPrimitive ? value : value.ToString();
+        }
+
+        /// <summary>The text of a record's naming member, "" when it has none.</summary>
+        public static string GetMemberJDDisValue(ZPLiteBase obj, DevExpress.ExpressApp.DC.IMemberInfo member)
+        {
+            if (obj == null || member == null)
+            {
+                return "";
+            }
+            return ZPUtilsCore.ZPObjToString(member.GetValue(obj));
         }
     }
 }

@@ -86,5 +86,19 @@ namespace pellavel.Module
             EnumExcelMakeModel model = EnumExcelMakeModel.Default;
             ZPPUBGZDG_GVar_Pro(typeName, obj, ref range, ref model);
         }
+
+        /// <summary>Saves a value taken from a working paper to an indicator item, for a year.</summary>
+        public static void ZPPUBZBMBItem_SavePro(IObjectSpace os, ZPPUBZBMBItem item, ushort year, decimal value, string text)
+        {
+            if (item == null)
+            {
+                return;
+            }
+            item = os.GetObject(item);
+            item.Year = year;
+            item.Value = value;
+            item.ValueText = text;
+            os.CommitChanges();
+        }
     }
 }

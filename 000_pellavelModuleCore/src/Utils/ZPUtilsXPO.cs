@@ -1,5 +1,6 @@
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
+using System;
 
 namespace pellavel.Module
 {
@@ -27,6 +28,23 @@ namespace pellavel.Module
                 }
             }
             return "";
+        }
+
+        /// <summary>The member that names an object of a class: its default property, else "Name", else "Code"; null when none.</summary>
+        public static DevExpress.ExpressApp.DC.IMemberInfo GetDefaultNameMemberInfo(DevExpress.ExpressApp.DC.ITypeInfo typeInfo)
+        {
+            if (typeInfo == null)
+            {
+                return null;
+            }
+            System.ComponentModel.DefaultPropertyAttribute dp = (System.ComponentModel.DefaultPropertyAttribute)Attribute.GetCustomAttribute(typeInfo.Type, typeof(System.ComponentModel.DefaultPropertyAttribute));
+            return (dp == null ? null : typeInfo.FindMember(dp.Name)) ?? typeInfo.FindMember("Name") ?? typeInfo.FindMember("Code");
+        }
+
+        /// <summary>The name of the member a query column reads.</summary>
+        public static string Get_ZPPUBWNCXTableItem_MemberName(ZPPUBWNCXTableItem item)
+        {
+            return item == null ? "" : item.FieldName ?? "";
         }
     }
 }

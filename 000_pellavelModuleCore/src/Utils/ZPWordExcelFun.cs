@@ -178,5 +178,28 @@ namespace pellavel.Module
             DevExpress.Persistent.Base.Tracing.Tracer.LogSeparator("无效的账户取数项：" + column);
             return 0;
         }
+
+        /// <summary>
+        /// The text a one-value working-paper formula gives: the value of its functions
+        /// (GetBDSValue) to two decimals. The other arguments carry the document's options (date
+        /// form, period mode, owner texts) that these functions do not use.
+        /// </summary>
+        public static string GetBDSText(string bds, EnumExcelMakeModel makeModel, EnumDateGS dateForm, EnumBDSDTCal periodCal,
+            string s1, string s2, string s3, string s4, string s5, object owner, string s6, string s7, string s8, string s9)
+        {
+            return GetBDSValue(bds, periodCal).ToString("N2", CultureInfo.InvariantCulture);
+        }
+
+        public static string GetBDSText(string bds, EnumExcelMakeModel makeModel, EnumDateGS dateForm, EnumBDSDTCal periodCal,
+            string s1, string s2, string s3, string s4, string s5, object owner, string s6, string s7, string s8, string s9, int mode)
+        {
+            return GetBDSText(bds, makeModel, dateForm, periodCal, s1, s2, s3, s4, s5, owner, s6, s7, s8, s9);
+        }
+
+        public static string GetBDSText(string bds, EnumExcelMakeModel makeModel, EnumDateGS dateForm, EnumBDSDTCal periodCal,
+            string s1, string s2, string s3, string s4, string s5, object owner, string s6, string s7, string s8, string s9, EnumBDS_TZTP mode)
+        {
+            return GetBDSText(bds, makeModel, dateForm, periodCal, s1, s2, s3, s4, s5, owner, s6, s7, s8, s9);
+        }
     }
 }

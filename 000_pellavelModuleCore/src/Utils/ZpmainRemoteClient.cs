@@ -226,5 +226,18 @@ namespace pellavel.Module
             }
             return null;
         }
+
+        /// <summary>The program's folder.</summary>
+        public static string AppPath
+        {
+            get { return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar); }
+        }
+
+        /// <summary>A filter text for the list view about to be shown ("" for none).</summary>
+        public static string GridFilterStr = "";
+
+        /// <summary>The system year and month: this machine's date.</summary>
+        public static ushort SysYear { get { return (ushort)DateTime.Now.Year; } }
+        public static ushort SysMonth { get { return (ushort)DateTime.Now.Month; } }
     }
 }

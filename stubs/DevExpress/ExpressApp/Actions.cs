@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using DevExpress.ExpressApp.Templates;
+using DevExpress.ExpressApp.SystemModule;
 
 namespace DevExpress.ExpressApp.Utils
 {

@@ -8,6 +8,7 @@ using System.Linq;
 using DevExpress.ExpressApp.Actions;
 using DevExpress.ExpressApp.Templates;
 using DevExpress.Xpo;
+using DevExpress.ExpressApp.SystemModule;
 
 namespace DevExpress.ExpressApp
 {

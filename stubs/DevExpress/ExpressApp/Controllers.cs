@@ -90,32 +90,6 @@ namespace DevExpress.ExpressApp
         public Window Window { get { return Frame as Window; } }
     }
 
-    public class DialogController : WindowController
-    {
-        public DialogController()
-        {
-            AcceptAction = new SimpleAction(this, "DialogOK", "PopupActions") { Caption = "OK" };
-            CancelAction = new SimpleAction(this, "DialogCancel", "PopupActions") { Caption = "Cancel" };
-        }
-        public SimpleAction AcceptAction { get; }
-        public SimpleAction CancelAction { get; }
-        public bool SaveOnAccept { get; set; } = true;
-        public bool CanCloseWindow { get; set; } = true;
-        public event EventHandler<CancelEventArgs> Accepting;
-        public event EventHandler Cancelling;
-
-        internal void Accept()
-        {
-            var e = new CancelEventArgs();
-            Accepting?.Invoke(this, e);
-            if (e.Cancel) return;
-            if (SaveOnAccept && Window?.View?.ObjectSpace != null && Window.View is DetailView) Window.View.ObjectSpace.CommitChanges();
-            AcceptAction.DoExecute();
-        }
-
-        internal void CancelDialog() { Cancelling?.Invoke(this, EventArgs.Empty); CancelAction.DoExecute(); }
-    }
-
     public class Frame
     {
         readonly List<Controller> controllers = new List<Controller>();
@@ -178,5 +152,34 @@ namespace DevExpress.ExpressApp
         public Window(XafApplication application, TemplateContextKind context, bool isMain) : base(application, context) { IsMain = isMain; }
         public bool IsMain { get; }
         public bool Close() { Shell.CloseWindow(this); return true; }
+    }
+}
+
+namespace DevExpress.ExpressApp.SystemModule
+{
+    public class DialogController : WindowController
+    {
+        public DialogController()
+        {
+            AcceptAction = new SimpleAction(this, "DialogOK", "PopupActions") { Caption = "OK" };
+            CancelAction = new SimpleAction(this, "DialogCancel", "PopupActions") { Caption = "Cancel" };
+        }
+        public SimpleAction AcceptAction { get; }
+        public SimpleAction CancelAction { get; }
+        public bool SaveOnAccept { get; set; } = true;
+        public bool CanCloseWindow { get; set; } = true;
+        public event EventHandler<CancelEventArgs> Accepting;
+        public event EventHandler Cancelling;
+
+        internal void Accept()
+        {
+            var e = new CancelEventArgs();
+            Accepting?.Invoke(this, e);
+            if (e.Cancel) return;
+            if (SaveOnAccept && Window?.View?.ObjectSpace != null && Window.View is DetailView) Window.View.ObjectSpace.CommitChanges();
+            AcceptAction.DoExecute();
+        }
+
+        internal void CancelDialog() { Cancelling?.Invoke(this, EventArgs.Empty); CancelAction.DoExecute(); }
     }
 }

@@ -19,11 +19,12 @@ namespace DevExpress.ExpressApp
     }
 }
 
-namespace DevExpress.Persistent.Base.Tracing
+namespace DevExpress.Persistent.Base
 {
-    /// <summary>The framework's log: lines go to the trace listeners.</summary>
-    public static class Tracer
+    /// <summary>The framework's log (Tracing.Tracer): lines go to the trace listeners.</summary>
+    public class Tracing
     {
-        public static void LogSeparator(string text) { System.Diagnostics.Trace.WriteLine("---- " + text); }
+        public static Tracing Tracer { get; } = new Tracing();
+        public void LogSeparator(string text) { System.Diagnostics.Trace.WriteLine("---- " + text); }
     }
 }

@@ -9,6 +9,7 @@ using System.Linq;
 using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp.Actions;
 using DevExpress.ExpressApp.DC;
+using DevExpress.ExpressApp.SystemModule;
 
 namespace DevExpress.ExpressApp
 {

@@ -18,6 +18,7 @@ namespace DevExpress.ExpressApp.DC
         IMemberInfo FindMember(string name);
         IMemberInfo KeyMember { get; }
         bool IsPersistent { get; }
+        T FindAttribute<T>() where T : Attribute;
     }
 
     public interface IMemberInfo
@@ -73,6 +74,7 @@ namespace DevExpress.ExpressApp.DC
                 return members;
             }
         }
+        public T FindAttribute<T>() where T : Attribute { return (T)Attribute.GetCustomAttribute(Type, typeof(T), true); }
         public IMemberInfo FindMember(string name) { return Members.FirstOrDefault(m => m.Name == name); }
         public IMemberInfo KeyMember { get { var k = DevExpress.Xpo.ClassInfoCache.Get(Type).Key; return k == null ? null : FindMember(k.Name); } }
     }

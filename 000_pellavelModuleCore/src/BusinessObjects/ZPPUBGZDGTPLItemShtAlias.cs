@@ -1,0 +1,28 @@
+using System;
+using DevExpress.Xpo;
+
+namespace pellavel.Module
+{
+    /// <summary>
+    /// A named block of a working-paper template item: what it holds and where it goes (a note item, an indicator item).
+    /// </summary>
+    public class ZPPUBGZDGTPLItemShtAlias : ZPPLiteBase
+    {
+        private ZPPUBGZDGTPLItem _ZPPUBGZDGTPLItem;
+        private EnumAudShtAlias _AudShtAlias;
+        private string _AliasName;
+        private string _SheetName;
+        private string _SheetRange;
+        private Guid _ZPPUBFZTPLitem;
+        private ZPPUBZBMBItem _ZPPUBZBMBItem;
+        public ZPPUBGZDGTPLItemShtAlias(Session session) : base(session) { }
+
+        public ZPPUBGZDGTPLItem ZPPUBGZDGTPLItem { get { return _ZPPUBGZDGTPLItem; } set { SetPropertyValue<ZPPUBGZDGTPLItem>("ZPPUBGZDGTPLItem", ref _ZPPUBGZDGTPLItem, value); } }
+        public EnumAudShtAlias AudShtAlias { get { return _AudShtAlias; } set { SetPropertyValue<EnumAudShtAlias>("AudShtAlias", ref _AudShtAlias, value); } }
+        public string AliasName { get { return _AliasName; } set { SetPropertyValue<string>("AliasName", ref _AliasName, value); } }
+        public string SheetName { get { return _SheetName; } set { SetPropertyValue<string>("SheetName", ref _SheetName, value); } }
+        public string SheetRange { get { return _SheetRange; } set { SetPropertyValue<string>("SheetRange", ref _SheetRange, value); } }
+        public Guid ZPPUBFZTPLitem { get { return _ZPPUBFZTPLitem; } set { SetPropertyValue<Guid>("ZPPUBFZTPLitem", ref _ZPPUBFZTPLitem, value); } }
+        public ZPPUBZBMBItem ZPPUBZBMBItem { get { return _ZPPUBZBMBItem; } set { SetPropertyValue<ZPPUBZBMBItem>("ZPPUBZBMBItem", ref _ZPPUBZBMBItem, value); } }
+    }
+}

@@ -1,0 +1,149 @@
+// Stand-in for Microsoft.Office.Interop.Word (automation of an installed word processor): the
+// types and members the code names, typed dynamic. There is no such program here; nothing creates
+// these objects, so the branches that use them do not run.
+using System;
+using System.Collections;
+
+namespace Microsoft.Office.Interop.Word
+{
+    public enum WdInformation { wdEndOfRangeRowNumber, wdEndOfRangeColumnNumber }
+    public partial class Range
+    {
+        public dynamic Text { get; set; }
+    }
+    public partial class WdExportCreateBookmarks
+    {
+        public static dynamic wdExportCreateWordBookmarks { get; set; }
+    }
+    public partial class WdExportItem
+    {
+        public static dynamic wdExportDocumentContent { get; set; }
+    }
+    public partial class WdExportRange
+    {
+        public static dynamic wdExportAllDocument { get; set; }
+    }
+    public partial class WdExportOptimizeFor
+    {
+        public static dynamic wdExportOptimizeForPrint { get; set; }
+    }
+    public partial class WdExportFormat
+    {
+        public static dynamic wdExportFormatPDF { get; set; }
+    }
+    public partial class WdStatistic
+    {
+        public static dynamic wdStatisticPages { get; set; }
+    }
+    public partial class WdParagraphAlignment
+    {
+        public static dynamic wdAlignParagraphRight { get; set; }
+    }
+    public partial class WdFieldType
+    {
+        public static dynamic wdFieldMergeField { get; set; }
+    }
+    public partial class WdUnits
+    {
+        public static dynamic wdRow { get; set; }
+    }
+    public partial class WdCollapseDirection
+    {
+        public static dynamic wdCollapseStart { get; set; }
+    }
+    public partial class _Application
+    {
+        public dynamic Application { get; set; }
+    }
+    public partial class Application : _Application
+    {
+        public dynamic Selection { get; set; }
+        public dynamic DisplayAlerts { get; set; }
+        public dynamic AlertBeforeOverwriting { get; set; }
+        public dynamic Workbooks { get; set; }
+        public dynamic Quit(params object[] args) { return null; }
+        public dynamic Documents { get; set; }
+        public dynamic Quit(ref object a0, ref object a1, ref object a2) { return null; }
+    }
+    public partial class Tables
+    {
+        public dynamic Count { get; set; }
+        public dynamic this[params object[] index] { get { return null; } set { } }
+    }
+    public partial class Documents
+    {
+        public dynamic Open(ref object a0, ref object a1, ref object a2, ref object a3, ref object a4, ref object a5, ref object a6, ref object a7, ref object a8, ref object a9, ref object a10, ref object a11, ref object a12, ref object a13, ref object a14, ref object a15) { return null; }
+    }
+    public partial class WdAlertLevel
+    {
+        public static dynamic wdAlertsNone { get; set; }
+    }
+    public partial class _Document
+    {
+        public dynamic Fields { get; set; }
+        public dynamic Save(params object[] args) { return null; }
+        public dynamic Close(ref object a0, ref object a1, ref object a2) { return null; }
+    }
+    public partial class _Application
+    {
+        public dynamic Visible { get; set; }
+        public dynamic DisplayAlerts { get; set; }
+        public dynamic Documents { get; set; }
+        public dynamic Quit(ref object a0, ref object a1, ref object a2) { return null; }
+    }
+    public partial class Table
+    {
+        public dynamic Columns { get; set; }
+        public dynamic Rows { get; set; }
+        public dynamic Range { get; set; }
+        public dynamic Cell(params object[] args) { return null; }
+        public dynamic this[params object[] index] { get { return null; } set { } }
+    }
+    public partial class Cell
+    {
+        public dynamic Range { get; set; }
+        public dynamic ColumnIndex { get; set; }
+        public dynamic RowIndex { get; set; }
+    }
+    public partial class Field
+    {
+        public dynamic Select(params object[] args) { return null; }
+        public dynamic Code { get; set; }
+        public dynamic Result { get; set; }
+        public dynamic Range { get; set; }
+        public dynamic CodeRange { get; set; }
+        public dynamic ResultRange { get; set; }
+        public dynamic ShowCodes { get; set; }
+    }
+    public partial class Selection
+    {
+        public dynamic Collapse(ref object a0) { return null; }
+        public dynamic Fields { get; set; }
+        public dynamic Tables { get; set; }
+        public dynamic Text { get; set; }
+        public dynamic Range { get; set; }
+    }
+    public partial class Document : _Document
+    {
+        public dynamic Application { get; set; }
+        public dynamic Fields { get; set; }
+        public dynamic Selection { get; set; }
+        public dynamic CaretPosition { get; set; }
+        public dynamic Tables { get; set; }
+        public dynamic GetText(params object[] args) { return null; }
+        public dynamic ComputeStatistics(object a0, ref object a1) { return null; }
+        public dynamic ExportAsFixedFormat(object a0, object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9, object a10, object a11, object a12, object a13, ref object a14) { return null; }
+        public dynamic Close(ref object a0, ref object a1, ref object a2) { return null; }
+        public dynamic InsertText(params object[] args) { return null; }
+        public dynamic Delete(params object[] args) { return null; }
+        public dynamic Paragraphs { get; set; }
+        public dynamic BeginUpdate(params object[] args) { return null; }
+        public dynamic Variables { get; set; }
+        public dynamic CreateRange(params object[] args) { return null; }
+        public dynamic EndUpdate(params object[] args) { return null; }
+    }
+}
+
+namespace Microsoft.Office.Interop.Word
+{
+}
