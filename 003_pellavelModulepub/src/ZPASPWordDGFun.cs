@@ -72,7 +72,7 @@ namespace pellavel.Module.pub
 
             ZPUtilsFun.ZP_GetObjectM(EnumDll.pellavel_Module_audoff, "MakeGZDGOid", curZPPUBMBGroup.ZPPUBGZDGTPLItemFZ.ToString(), EnumAudDGJZRQ.z\u73B0\u4F59, GVar.SVar.ZPAUDAccountEndYear, GVar.SVar.ZPAUDAccountEndMonth,
                 EnumXAFWin.bak, false, true, ref x_ReturnObj, ref x_ErrMsg);
-            ZPPUBAUDGZDG curZPPUBAUDDG = (ZPPUBAUDGZDG)x_ReturnObj;
+            ZPPUBAUDGZDG curZPPUBAUDDG = x_ReturnObj as ZPPUBAUDGZDG;
             if (curZPPUBAUDDG == null)
             {
                 ZPUtilsCore.ZPShowErrMessage("无法生成附注底稿"); return;

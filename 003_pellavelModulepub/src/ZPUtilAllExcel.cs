@@ -1162,7 +1162,7 @@ namespace pellavel.Module.pub
                     }
                     // Sheet and alias syncing runs even when scdg is false, using the workbook as
                     // loaded.
-                    if (impZPPUBDocFileData.SrcTypeName == "pellavel.Module.pub.ZPPUBAUDGZDG")
+                    if (impZPPUBDocFileData.SrcTypeName == "pellavel.Module.audDB.ZPPUBAUDGZDG")
                     {
                         Run_SaveSheetAndAlias(curWorkbook, EnumExcelBarMode.审计工作底稿Sheet, tmpZPPUBDocFileData.SrcOid);
                     }

@@ -65,7 +65,7 @@ namespace pellavel.Module.pub
 
             object missingo = false; object newTagObj = null;
             ZPUtilsFun.ZP_GetObjectM((EnumDll)99, "MakeGZDGOid", s_ZPPUBMBGroup.ZPPUBGZDGTPLItemFZ.ToString(), EnumAudDGJZRQ.年末, GVar.SVar.ZPAUDAccountEndYear, GVar.SVar.ZPAUDAccountEndMonth, EnumXAFWin.任意终端, false, true, ref missingo, ref newTagObj);
-            ZPPUBAUDGZDG gzdg = (ZPPUBAUDGZDG)missingo;
+            ZPPUBAUDGZDG gzdg = missingo as ZPPUBAUDGZDG;
             if (gzdg == null) { ZPUtilsCore.ZPShowErrMessage("无法生成附注底稿"); return; }
             // newTagObj reports whether the working paper was just created; a new paper always
             // gets its content generated.

@@ -166,9 +166,11 @@ namespace Aspose.Words
         IEnumerator IEnumerable.GetEnumerator() { return Items.GetEnumerator(); }
     }
 
+    /// <summary>A run's font; a run without its own font name has an empty one.</summary>
     public class Font
     {
-        public string Name { get; set; }
+        string name = "";
+        public string Name { get { return name; } set { name = value ?? ""; } }
     }
 
     public class Run : Node
@@ -267,7 +269,7 @@ namespace Aspose.Words
                 case NodeType.Run:
                     Run r = (Run)n;
                     XElement re = new XElement("r", r.Text);
-                    if (r.Font.Name != null) re.SetAttributeValue("font", r.Font.Name);
+                    if (r.Font.Name.Length > 0) re.SetAttributeValue("font", r.Font.Name);
                     return re;
                 case NodeType.FieldStart: return new XElement("fieldStart", new XAttribute("type", ((FieldStart)n).FieldType));
                 case NodeType.FieldSeparator: return new XElement("fieldSeparator");

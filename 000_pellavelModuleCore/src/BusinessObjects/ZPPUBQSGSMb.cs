@@ -19,6 +19,7 @@ namespace pellavel.Module
         private int _TXFXQSCol;
         private int _TXFXColCount;
         private EnumExcelChartType _TXFXChartType;
+        private string _Name;
         public ZPPUBQSGSMb(Session session) : base(session) { }
 
         [System.ComponentModel.DisplayName("报表类型")]
@@ -35,5 +36,7 @@ namespace pellavel.Module
         public EnumExcelChartType TXFXChartType { get { return _TXFXChartType; } set { SetPropertyValue<EnumExcelChartType>("TXFXChartType", ref _TXFXChartType, value); } }
         [Association("ZPPUBQSGSMb-ZPPUBQSGSMbItems")]
         public XPCollection<ZPPUBQSGSMbItem> ZPPUBQSGSMbItems { get { return GetCollection<ZPPUBQSGSMbItem>("ZPPUBQSGSMbItems"); } }
+
+        public string Name { get { return _Name; } set { SetPropertyValue<string>("Name", ref _Name, value); } }
     }
 }

@@ -1,14 +1,18 @@
 namespace pellavel.Module
 {
-    /// <summary>Document kind of a working paper.</summary>
+    /// <summary>
+    /// Document kind of a working paper or stored file. The notes module and the working-paper
+    /// module name the spreadsheet kind ExcelTXT, Excel and Excel文档, the Word kind Word and Word文档;
+    /// stored Word files are found by "DocType=1".
+    /// </summary>
     public enum EnumDocType
     {
         ExcelTXT = 0,
-        Excel = 1,
-        Word = 2,
-        Excel文档 = Excel,
-        Word文档 = Word,
-        CompoundDoc = 5,
-        Picture = 6
+        Excel = 0,
+        Excel文档 = 0,
+        Word = 1,
+        Word文档 = 1,
+        CompoundDoc = 2,
+        Picture = 3
     }
 }
