@@ -57,7 +57,7 @@ namespace Audit.Tests
         }
 
         /// <summary>A project and book of the 2024 audit with a template group, made current; answers the current period's Oid.</summary>
-        static Guid CurrentPeriod(TestApp t, bool withSubjectTemplate)
+        internal static Guid CurrentPeriod(TestApp t, bool withSubjectTemplate)
         {
             IObjectSpace os = t.NewObjectSpace();
             var group = os.CreateObject<ZPPUBMBGroup>();

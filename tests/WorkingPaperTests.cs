@@ -14,25 +14,11 @@ namespace Audit.Tests
     /// <summary>The jobs of the working-paper module (003), run as the program joins them.</summary>
     public class WorkingPaperTests
     {
-        /// <summary>A project and book of the 2024 audit with a template group, made current; answers the group.</summary>
+        /// <summary>A project and book of the 2024 audit made current (NotesTests' helper); answers the book's template group in the object space.</summary>
         static ZPPUBMBGroup CurrentBook(TestApp t, IObjectSpace os)
         {
-            var group = os.CreateObject<ZPPUBMBGroup>();
-            group.ZPPUBReportTPLMaster = os.CreateObject<ZPPUBReportTPLMaster>();
-            group.ZPPUBSubjectTPLMaster = os.CreateObject<ZPPUBSubjectTPLMaster>();
-            var project = os.CreateObject<AuditProject>();
-            project.Name = "项目";
-            var book = os.CreateObject<ZPAUDAccountBook>();
-            book.Name = "账套";
-            book.ZPPUBDBCWCXOid = project.Oid.ToString();
-            book.ZPPUBMBGroup = group.Oid;
-            book.AuditBeginYear = 2024;
-            book.AuditBeginMonth = 1;
-            book.AuditEndYear = 2024;
-            book.AuditEndMonth = 12;
-            os.CommitChanges();
-            ZPUtilsFun.ZP_GetObject(EnumDll.audZT, "AutoLJ_CWbook", project.Oid, book.Oid);
-            return group;
+            NotesTests.CurrentPeriod(t, true);
+            return os.GetObjects<ZPPUBMBGroup>().Single();
         }
 
         /// <summary>A paragraph holding a merge field with the code " MERGEFIELD alias \formula \* MERGEFORMAT".</summary>
