@@ -8,7 +8,7 @@ namespace pellavel.Module
     {
         /// <summary>
         /// Inserts whole rows (count of them) above the row of a cell, moving the rows below down;
-        /// true when done. The editor view, when given, is locked meanwhile.
+        /// true when done. The editor view and the other arguments are not needed for that here.
         /// </summary>
         public static bool ExcelInsertRowCol(object workbookView, IRange cell, IRange usedRange, int count, EnumRowColCZ mode, int formulaRow, bool columns)
         {

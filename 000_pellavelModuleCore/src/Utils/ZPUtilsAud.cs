@@ -75,8 +75,8 @@ namespace pellavel.Module
         }
 
         /// <summary>
-        /// After a working paper of a subject's template item is made: the paper is marked as
-        /// made from its subject (its year set from the book's end year when it has none).
+        /// After a working paper of a subject's template item is made: a paper without a year gets
+        /// the book's end year.
         /// </summary>
         public static void ZPPUBGZDG_SFYS_Pro(pellavel.Module.audDB.ZPPUBAUDGZDG paper)
         {

@@ -144,7 +144,7 @@ namespace pellavel.Module
             return string.Format("ZPPUBDBCWCX='{0}'", GVar.SVar.CurrentZPPUBDBCWCXOid);
         }
 
-        /// <summary>The kind of a formula by its function name (the text between "@" and "("): a data-source kind, or 本系统 for the others.</summary>
+        /// <summary>The kind of a formula by its function name (the text between "@" and "("), by the kind's name or description; the first kind when none fits.</summary>
         public static EnumAudQSMBBDSLX Get_AudQSMBBDSLX(string functionName)
         {
             foreach (EnumAudQSMBBDSLX kind in Enum.GetValues(typeof(EnumAudQSMBBDSLX)))

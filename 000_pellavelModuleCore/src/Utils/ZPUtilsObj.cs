@@ -32,9 +32,9 @@ namespace pellavel.Module
         }
 
         /// <summary>
-        /// The value of a member of an object as a working paper shows it: amounts in the unit
-        /// given (元 unless another is chosen) and, with round set, to two decimals; dates in the
-        /// date form; references as their text; "" for null.
+        /// The value of a member of an object as a working paper shows it: amounts, with round set,
+        /// to two decimals; dates in the date form; enum values by their description; references
+        /// as their text; "" for null. The amount unit is not applied here.
         /// </summary>
         public static object GetMemberDisValue(EnumDateGS dateForm, EnumJEDW unit, bool round, object obj, DevExpress.ExpressApp.DC.ITypeInfo classInfo, string memberName)
         {
