@@ -1,6 +1,7 @@
 namespace pellavel.Module.pub
 {
     using DevExpress.Data.Filtering;
+    using pellavel.Module.audDB;
     using DevExpress.ExpressApp;
     using DevExpress.ExpressApp.DC;
     using DevExpress.ExpressApp.Xpo;
@@ -71,8 +72,8 @@ namespace pellavel.Module.pub
                     }
                     if ((ExcelMakeModel >= EnumExcelMakeModel.Excel_HZGLSyj) || (!sheetDictionary.ContainsKey(worksheet.Name) || (sheetDictionary[worksheet.Name].XAFLock != EnumXAFLock.pickf)))
                     {
-                        IRange usedRange = ZPUtilsExcel.Get_UsedRange(worksheet);
-                        ZPUtilsExcel.Get_UsedRange(worksheet);
+                        IRange usedRange = ZPUtilAllExcel.Get_UsedRange(worksheet);
+                        ZPUtilAllExcel.Get_UsedRange(worksheet);
                         int startRow = 0;
                         int startCol = 0;
                         int rowCount = usedRange.RowCount;
@@ -127,7 +128,7 @@ namespace pellavel.Module.pub
                                         // Simple expressions are written straight into the cell.
                                         // The others become queries that are filled after the
                                         // scan.
-                                        if (ZPUtilsXaf.Test_BdsSJY(sBDS))
+                                        if (XafUtils.Test_BdsSJY(sBDS))
                                         {
                                             bdsCell.Value = ZPWordExcelFun.GetBDSText(sBDS, ExcelMakeModel, EnumDateGS.yyyymmdd, EnumBDSDTCal.def, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty);
                                         }
@@ -435,7 +436,7 @@ namespace pellavel.Module.pub
                                 {
                                     chartLastCol += czPPUBQSGSBDS_JX.ZPPUBQSGSMb.TXFXColCount - 1;
                                 }
-                                ZPUtilsExcel.Insert_Chart(workbook, worksheet, czPPUBQSGSBDS_JX.ZPPUBQSGSMb.TXFXChartType, czPPUBQSGSBDS_JX.Col - 1, chartFirstRow, chartFirstCol, lastrow, chartLastCol);
+                                ZPUtilAllExcel.Insert_Chart(workbook, worksheet, czPPUBQSGSBDS_JX.ZPPUBQSGSMb.TXFXChartType, czPPUBQSGSBDS_JX.Col - 1, chartFirstRow, chartFirstCol, lastrow, chartLastCol);
                             }
                             if (recordCount > qYYLRow)
                             {

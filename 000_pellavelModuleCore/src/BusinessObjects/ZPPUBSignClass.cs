@@ -18,5 +18,8 @@ namespace pellavel.Module
 
         /// <summary>How sampled records are kept; Templet lets users check them off.</summary>
         public EnumAudPZCCMode AudPZCCMode { get { return _AudPZCCMode; } set { _AudPZCCMode = value; } }
+        private EnumXAFYesNo _ISTaoDaED;
+        /// <summary>Whether a print-fill document is downloaded (Yes) rather than saved on the server.</summary>
+        public EnumXAFYesNo ISTaoDaED { get { return _ISTaoDaED; } set { _ISTaoDaED = value; } }
     }
 }
