@@ -1,4 +1,6 @@
 using System;
+using pellavel.Module.audDB;
+using pellavel.Module.Public;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -35,7 +37,7 @@ namespace pellavel.Module.pub
         public static void ZPPUBAUDFZ_DelTable_Pro(DevExpress.ExpressApp.ListView view)
         {
             IObjectSpace tmpObjectSpace = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
-            ZPPUBMBGroup curZPPUBMBGroup = ZPUtilsaudZT.Get_ZPPUBMBGroup(ZPUtilsaudZT.Get_ZPAUDAccountBook(null));
+            ZPPUBMBGroup curZPPUBMBGroup = AuditUtils.Get_ZPPUBMBGroup(AuditUtils.Get_ZPAUDAccountBook(null));
 
             bool blnCheck = true;
             // Without a note format template there is no note working paper to trim, so the user
@@ -70,7 +72,7 @@ namespace pellavel.Module.pub
 
             ZPUtilsFun.ZP_GetObjectM(EnumDll.pellavel_Module_audoff, "MakeGZDGOid", curZPPUBMBGroup.ZPPUBGZDGTPLItemFZ.ToString(), EnumAudDGJZRQ.z\u73B0\u4F59, GVar.SVar.ZPAUDAccountEndYear, GVar.SVar.ZPAUDAccountEndMonth,
                 EnumXAFWin.bak, false, true, ref x_ReturnObj, ref x_ErrMsg);
-            ZPPUBAUDGZDG curZPPUBAUDDG = (ZPPUBAUDGZDG)x_ReturnObj;
+            ZPPUBAUDGZDG curZPPUBAUDDG = x_ReturnObj as ZPPUBAUDGZDG;
             if (curZPPUBAUDDG == null)
             {
                 ZPUtilsCore.ZPShowErrMessage("无法生成附注底稿"); return;
@@ -278,7 +280,7 @@ namespace pellavel.Module.pub
             }
             EnumExcelMakeModel curMakeModel = EnumExcelMakeModel.Default;
             // Formulas that fail this test return an empty string instead of being evaluated.
-            if (ZPUtilsXaf.Test_BdsSJY(CellBds))
+            if (XafUtils.Test_BdsSJY(CellBds))
             {
                 strResult = ZPWordExcelFun.GetBDSText(CellBds, curMakeModel, EnumDateGS.\u8FD4\u56DE\u5224\u65AD, EnumBDSDTCal.ByFieldName, string.Empty
                     , string.Empty, string.Empty, string.Empty, string.Empty, null, string.Empty, string.Empty, string.Empty, string.Empty, 2);
@@ -379,7 +381,7 @@ namespace pellavel.Module.pub
                             if (strBDS.Contains("@") && strBDS.Contains("(") && strBDS.Contains(")") && strBDS.IndexOf("@续上") < 0)
                             {
                                 ////--------------（1）读取原内置“审计”数据
-                                if (ZPUtilsXaf.Test_BdsSJY(strBDS))
+                                if (XafUtils.Test_BdsSJY(strBDS))
                                 {
                                     // Plain formulas are evaluated and written into the field
                                     // result; all other formulas are treated as table row sources.

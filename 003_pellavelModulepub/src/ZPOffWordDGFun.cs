@@ -1,4 +1,5 @@
 using System;
+using pellavel.Module.Public;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Office.Interop.Word;
@@ -106,7 +107,7 @@ namespace pellavel.Module.pub
                             // list field fills, so it is skipped here.
                             if (sBDS.Contains("@") && sBDS.Contains("(") && sBDS.Contains(")") && sBDS.IndexOf("@续上")<0)
                             {
-                                if (ZPUtilsXaf.Test_BdsSJY(sBDS))
+                                if (XafUtils.Test_BdsSJY(sBDS))
                                 {
                                     // This is the single-value case. The whole formula evaluates
                                     // to one text value that replaces the field result.
@@ -368,7 +369,7 @@ namespace pellavel.Module.pub
                                                                 // without using a row number. However, rowFlag still
                                                                 // moves on, so a skipped record leaves a blank table
                                                                 // row.
-                                                                if (!sLiteBase.GetType().IsSubclassOf(typeof(ZPLiteBase)) || ((ZPLiteBase)(object)sLiteBase).ZPPUBSYSFlag != EnumYesNo.Yes)
+                                                                if (!sLiteBase.GetType().IsSubclassOf(typeof(ZPLiteBase)) || ((ZPLiteBase)(object)sLiteBase).ZPPUBSYSFlag != (int)EnumYesNo.Yes)
                                                                 {
                                                                     foreach (KeyValuePair<int, string> fieldClass in ZPWordExcelSYJ.ColFieldDictionary)
                                                                     {
@@ -439,7 +440,7 @@ namespace pellavel.Module.pub
                                                                 foreach (DevExpress.Xpo.XPBaseObject sLiteBase in ZPWordExcelSYJ.curXPBaseCollection)
                                                                 {
                                                                     curCol = 1;
-                                                                    if (!sLiteBase.GetType().IsSubclassOf(typeof(ZPLiteBase)) || ((ZPLiteBase)(object)sLiteBase).ZPPUBSYSFlag != EnumYesNo.Yes)
+                                                                    if (!sLiteBase.GetType().IsSubclassOf(typeof(ZPLiteBase)) || ((ZPLiteBase)(object)sLiteBase).ZPPUBSYSFlag != (int)EnumYesNo.Yes)
                                                                     {
                                                                         foreach (KeyValuePair<int, string> fieldClass in ZPWordExcelSYJ.QYColFieldDictionary)
                                                                         {

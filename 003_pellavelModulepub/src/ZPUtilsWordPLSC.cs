@@ -1,5 +1,7 @@
 using DevExpress.ExpressApp;
+using DevExpress.ExpressApp.Xpo;
 using System;
+using pellavel.Module.Public;
 using System.IO;
 using DevExpress.Xpo;
 using DevExpress.Data.Filtering;

@@ -12,6 +12,7 @@ using DevExpress.ExpressApp.Xpo;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using DevExpress.XtraEditors;
+using DevExpress.ExpressApp.SystemModule;
 
 namespace pellavel.Module
 {
@@ -64,14 +65,33 @@ namespace pellavel.Module
             return false;
         }
 
-        /// <summary>A substring that is cut to the string's end, and empty past it.</summary>
+        /// <summary>
+        /// A substring by position and length in single-byte units (a character outside ASCII
+        /// counts two, as ZPGetLength counts), cut to the string's end, and empty past it. A
+        /// character that the start or end would split is left out.
+        /// </summary>
         public static string ZPGetSubString(string str, int start, int len)
         {
-            if (string.IsNullOrEmpty(str) || start >= str.Length || start < 0)
+            if (string.IsNullOrEmpty(str) || start < 0 || len <= 0)
             {
                 return "";
             }
-            return str.Substring(start, Math.Min(len, str.Length - start));
+            StringBuilder sb = new StringBuilder();
+            int pos = 0;
+            foreach (char c in str)
+            {
+                int w = c > 0x7F ? 2 : 1;
+                if (pos >= start && pos + w <= start + len)
+                {
+                    sb.Append(c);
+                }
+                pos += w;
+                if (pos >= start + len)
+                {
+                    break;
+                }
+            }
+            return sb.ToString();
         }
 
         /// <summary>The text from the start position to the end; empty past it.</summary>
@@ -500,6 +520,102 @@ namespace pellavel.Module
         public static bool HZcheck(string str)
         {
             return !string.IsNullOrEmpty(str) && str.Any(c => c >= 0x4E00 && c <= 0x9FFF);
+        }
+
+        /// <summary>The length of a text in single-byte units: a character outside ASCII counts two.</summary>
+        public static int ZPGetLength(string str)
+        {
+            int n = 0;
+            foreach (char c in str ?? "")
+            {
+                n += c > 0x7F ? 2 : 1;
+            }
+            return n;
+        }
+
+        /// <summary>Whether the text is a number (an optional sign, digits and one decimal point).</summary>
+        public static bool IsNumber(string str)
+        {
+            decimal d;
+            return !string.IsNullOrEmpty(str) && decimal.TryParse(str.Trim(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out d);
+        }
+
+        /// <summary>A cell's text as a plain number text: the end-of-cell marks, spaces and thousands separators go.</summary>
+        public static string ZPZFReturn_ZH(string str)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return "";
+            }
+            return str.Replace("\r", "").Replace("\a", "").Replace("\n", "").Replace(",", "").Replace(" ", "").Trim();
+        }
+
+        /// <summary>The first object of a type that fits the criteria, or null.</summary>
+        public static object ZPGetDefaultObj(Type type, Session session, string criteria)
+        {
+            return ZPGetDefaultObj(type, session, criteria, null);
+        }
+
+        /// <summary>A number text without thousands separators, currency marks and spaces.</summary>
+        public static string Del_Decimal_Str(string str)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return "";
+            }
+            return str.Replace(",", "").Replace("\uFFE5", "").Replace("\u00A5", "").Replace(" ", "").Trim();
+        }
+
+        /// <summary>How often a character occurs in a text; with ignoreCase letters of either case count.</summary>
+        public static int ZPContainCount(string str, char ch, bool ignoreCase)
+        {
+            if (string.IsNullOrEmpty(str))
+            {
+                return 0;
+            }
+            return ignoreCase ? str.Count(c => char.ToUpperInvariant(c) == char.ToUpperInvariant(ch)) : str.Count(c => c == ch);
+        }
+
+        public static int ZPContainCount(string str, char ch)
+        {
+            return ZPContainCount(str, ch, false);
+        }
+
+        /// <summary>A text as a sheet name: the characters a sheet name may not hold become "_", at most 31 characters.</summary>
+        public static string ExcelSheetName_Valid(string name)
+        {
+            if (string.IsNullOrEmpty(name))
+            {
+                return "Sheet";
+            }
+            foreach (char c in new[] { '[', ']', ':', '*', '?', '/', '\\' })
+            {
+                name = name.Replace(c, '_');
+            }
+            return name.Length > 31 ? name.Substring(0, 31) : name;
+        }
+
+        /// <summary>The member that names an object of a class: its default property, else "Name", else "Code"; null when none.</summary>
+        public static IMemberInfo GetNameIMemberInfo(ITypeInfo typeInfo)
+        {
+            return ZPUtilsXPO.GetDefaultNameMemberInfo(typeInfo);
+        }
+
+        /// <summary>The value of an arithmetic expression; with showErr false a bad expression gives null instead of an error.</summary>
+        public static object GetExcelEval(string expression, bool showErr)
+        {
+            try
+            {
+                return GetExcelEval(expression);
+            }
+            catch (Exception e)
+            {
+                if (showErr)
+                {
+                    ZPShowErrMessage("无效的表达式：" + expression + " " + e.Message);
+                }
+                return null;
+            }
         }
     }
 }

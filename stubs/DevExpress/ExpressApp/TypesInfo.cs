@@ -18,6 +18,7 @@ namespace DevExpress.ExpressApp.DC
         IMemberInfo FindMember(string name);
         IMemberInfo KeyMember { get; }
         bool IsPersistent { get; }
+        T FindAttribute<T>() where T : Attribute;
     }
 
     public interface IMemberInfo
@@ -30,6 +31,8 @@ namespace DevExpress.ExpressApp.DC
         bool IsList { get; }
         bool IsVisible { get; }
         Type ListElementType { get; }
+        ITypeInfo ListElementTypeInfo { get; }
+        bool IsAggregated { get; }
         object GetValue(object obj);
         void SetValue(object obj, object value);
         T FindAttribute<T>() where T : Attribute;
@@ -71,6 +74,7 @@ namespace DevExpress.ExpressApp.DC
                 return members;
             }
         }
+        public T FindAttribute<T>() where T : Attribute { return (T)Attribute.GetCustomAttribute(Type, typeof(T), true); }
         public IMemberInfo FindMember(string name) { return Members.FirstOrDefault(m => m.Name == name); }
         public IMemberInfo KeyMember { get { var k = DevExpress.Xpo.ClassInfoCache.Get(Type).Key; return k == null ? null : FindMember(k.Name); } }
     }
@@ -95,6 +99,8 @@ namespace DevExpress.ExpressApp.DC
         public bool IsPersistent { get { return DevExpress.Xpo.ClassInfoCache.Get(Owner.Type).Stored.Contains(p); } }
         public bool IsList { get { return typeof(IList).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(byte[]); } }
         public Type ListElementType { get { return IsList && p.PropertyType.IsGenericType ? p.PropertyType.GetGenericArguments()[0] : null; } }
+        public ITypeInfo ListElementTypeInfo { get { return XafTypesInfo.Instance.FindTypeInfo(ListElementType); } }
+        public bool IsAggregated { get { return p.GetCustomAttributes(typeof(DevExpress.Xpo.AggregatedAttribute), true).Length > 0; } }
         public bool IsVisible
         {
             get
