@@ -206,6 +206,8 @@ namespace DevExpress.ExpressApp
         {
             if (v == null) return "";
             if (v is DevExpress.Xpo.PersistentBase) return v.ToString() == v.GetType().FullName ? v.GetType().Name + "(" + DevExpress.Xpo.Session.KeyOf(v) + ")" : v.ToString() + " [" + DevExpress.Xpo.Session.KeyOf(v) + "]";
+            // A value named several ways prints under its first name.
+            if (v is Enum) return v.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).Where(f => Equals(f.GetValue(null), v)).Select(f => f.Name).DefaultIfEmpty(v.ToString()).First();
             if (v is IFormattable) return ((IFormattable)v).ToString(null, CultureInfo.InvariantCulture);
             return v.ToString();
         }
