@@ -6,8 +6,6 @@ namespace pellavel.Module
     [AttributeUsage(AttributeTargets.Property)]
     public sealed class DualListAttribute : Attribute
     {
-        public DualListAttribute(EnumDualList list, bool multi) { List = list; Multi = multi; }
-        public EnumDualList List { get; }
-        public bool Multi { get; }
+        public DualListAttribute(EnumDualList list, bool multi) { }
     }
 }

@@ -6,7 +6,6 @@ namespace pellavel.Module
     [AttributeUsage(AttributeTargets.Property)]
     public sealed class EnumZDYAttribute : Attribute
     {
-        public EnumZDYAttribute(EnumZDYCaption caption) { Caption = caption; }
-        public EnumZDYCaption Caption { get; }
+        public EnumZDYAttribute(EnumZDYCaption caption) { }
     }
 }

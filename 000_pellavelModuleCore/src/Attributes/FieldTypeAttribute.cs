@@ -6,7 +6,6 @@ namespace pellavel.Module
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
     public sealed class FieldTypeAttribute : Attribute
     {
-        public FieldTypeAttribute(EnumFieldType value) { FieldType = value; }
-        public EnumFieldType FieldType { get; }
+        public FieldTypeAttribute(EnumFieldType value) { }
     }
 }

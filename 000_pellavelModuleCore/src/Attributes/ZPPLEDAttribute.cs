@@ -6,7 +6,6 @@ namespace pellavel.Module
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
     public sealed class ZPPLEDAttribute : Attribute
     {
-        public ZPPLEDAttribute(EnumPledType value) { PledType = value; }
-        public EnumPledType PledType { get; }
+        public ZPPLEDAttribute(EnumPledType value) { }
     }
 }
