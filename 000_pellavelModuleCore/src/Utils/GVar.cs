@@ -60,8 +60,6 @@ namespace pellavel.Module
         public string Get_DJFH_CWCX = "";
         /// <summary>Where the current working papers come from.</summary>
         public EnumATLY CurManuscSrc;
-        /// <summary>The work template group currently in use.</summary>
-        public Guid CurrentZPPUBMBGroupOid;
         /// <summary>The period report formulas are worked out for (0: the book's end period).</summary>
         public ushort CaclBeginYear;
         public ushort CaclBeginMonth;
