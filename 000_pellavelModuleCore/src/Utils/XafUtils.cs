@@ -124,7 +124,7 @@ namespace pellavel.Module
         /// <summary>True on a standalone install: the server's files are on this machine.</summary>
         public static bool Test_OnlyAlone()
         {
-            return ZpmainRemoteClient.ConnectChanel <= EnumConnectChanel.无;
+            return ZPUtilsCore.Test_ISLcoal();
         }
 
         /// <summary>

@@ -112,7 +112,7 @@ namespace pellavel.Module
         /// <summary>True for an amount that rounds to zero in cents (nothing to carry over).</summary>
         public static bool ZPTestJE01(decimal amount)
         {
-            return Math.Round(amount, 2) == 0;
+            return ZPTestJE00(amount);
         }
 
         /// <summary>True when two amounts are equal in cents.</summary>

@@ -15,7 +15,6 @@ namespace pellavel.Module
     {
         public static XafApplication ZPApplication;
 
-        /// <summary>The platform this client runs on: always the desktop (WinForms) application.</summary>
         /// <summary>The last year a trial installation may read: none, as it is not registered.</summary>
         public static ushort XZYear
         {
@@ -28,6 +27,7 @@ namespace pellavel.Module
             get { return 0; }
         }
 
+        /// <summary>The platform this client runs on: always the desktop (WinForms) application.</summary>
         public static EnumXAF XAFVer
         {
             get { return EnumXAF.XAF; }
