@@ -1,8 +1,7 @@
 namespace pellavel.Module
 {
-    /// <summary>A master that recomputes its totals from its detail rows.</summary>
+    /// <summary>Marker: a master that recomputes its totals from its detail rows (its own MastercalculatePro).</summary>
     public interface ISupporMastercalc
     {
-        void MastercalculatePro();
     }
 }

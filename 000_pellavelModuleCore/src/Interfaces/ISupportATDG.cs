@@ -1,9 +1,7 @@
 namespace pellavel.Module
 {
-    /// <summary>A row that describes itself for a working paper: its entry text and its subject text.</summary>
+    /// <summary>Marker: a row that describes itself for a working paper (its own Get_pzflstr and Get_kmstr).</summary>
     public interface ISupportATDG
     {
-        string Get_pzflstr();
-        string Get_kmstr();
     }
 }
