@@ -101,12 +101,7 @@ namespace pellavel.Module
         /// <summary>The text after the first separator; all of it when there is none.</summary>
         public static string ZPGetMSStrStart(string str, string separator)
         {
-            if (string.IsNullOrEmpty(str))
-            {
-                return "";
-            }
-            int i = str.IndexOf(separator, StringComparison.Ordinal);
-            return i < 0 ? str : str.Substring(i + separator.Length);
+            return ZPUtilsCore.ZPGetAppearStr(str, separator, 1, false);
         }
 
         /// <summary>True for an amount that rounds to zero in cents (nothing to carry over).</summary>
@@ -149,12 +144,7 @@ namespace pellavel.Module
         /// <summary>The text before the first occurrence of the character; all of it when there is none.</summary>
         public static string ZPGetFromToChar(string str, char to)
         {
-            if (string.IsNullOrEmpty(str))
-            {
-                return "";
-            }
-            int i = str.IndexOf(to);
-            return i < 0 ? str : str.Substring(0, i);
+            return ZPUtilsCore.ZPGetMSBegToStr(str, to.ToString());
         }
 
         /// <summary>The first characters of a text, at most the given number.</summary>
