@@ -74,10 +74,12 @@ namespace pellavel.Module
 
         /// <summary>
         /// Criteria that a member equals (or, with StartStar and StartStarList, starts with) one of
-        /// the values of a "a|b|" list; empty for an empty list.
+        /// the values of a "a|b|" list; empty for an empty list. The member may be given bare
+        /// ("Code") or in brackets ("[ZPPUBSubjectTPLItem.Name]").
         /// </summary>
         public static string ZPStringToCriteria(string values, string field, EnumLikeType likeType)
         {
+            field = (field ?? "").Trim().TrimStart('[').TrimEnd(']');
             List<string> parts = new List<string>();
             foreach (string v in (values ?? "").Split('|').Select(s => s.Trim()).Where(s => s.Length > 0).Distinct())
             {
