@@ -41,8 +41,8 @@ namespace pellavel.Module
         public static bool ChangeTo(EnumDBLX dblx, string connectionString, string dataConnectionString)
         {
             string cs = !string.IsNullOrEmpty(connectionString) && connectionString.Contains("=") ? connectionString : dataConnectionString;
-            string file = DataFileOf(cs);
-            if (string.IsNullOrEmpty(file) || !ZPUtilsFile.TestValidPath(Path.GetDirectoryName(Path.GetFullPath(file))))
+            string file = ZpmainRemoteClient.ConnectionPart(cs, "Data Source") ?? ZpmainRemoteClient.ConnectionPart(cs, "Database");
+            if (string.IsNullOrEmpty(file) || !ZPUtilsFile.TestValidPath(Path.GetDirectoryName(Path.GetFullPath(file.Replace('\\', Path.DirectorySeparatorChar)))))
             {
                 return false;
             }
@@ -63,26 +63,6 @@ namespace pellavel.Module
         {
             result = ZPDbProvider.NoSqlServerMsg;
             return false;
-        }
-
-        /// <summary>The database file a connection string names (Data Source, else Database), or null.</summary>
-        static string DataFileOf(string connectionString)
-        {
-            string file = null;
-            foreach (string part in (connectionString ?? "").Split(';'))
-            {
-                int eq = part.IndexOf('=');
-                if (eq < 0)
-                {
-                    continue;
-                }
-                string key = part.Substring(0, eq).Trim().Replace(" ", "").ToLowerInvariant();
-                if (key == "datasource" || key == "database")
-                {
-                    file = part.Substring(eq + 1).Trim().Replace('\\', Path.DirectorySeparatorChar);
-                }
-            }
-            return file;
         }
     }
 }

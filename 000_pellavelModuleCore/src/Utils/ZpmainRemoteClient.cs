@@ -214,7 +214,7 @@ namespace pellavel.Module
         }
 
         /// <summary>The value of a part ("Data Source", "Database" ...) of a connection string, or null.</summary>
-        static string ConnectionPart(string connectionString, string name)
+        internal static string ConnectionPart(string connectionString, string name)
         {
             foreach (string part in (connectionString ?? "").Split(';'))
             {
