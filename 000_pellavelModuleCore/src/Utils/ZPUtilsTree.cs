@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 
@@ -13,33 +14,20 @@ namespace pellavel.Module
         /// </summary>
         public static string ZPGetHCategoryAllChildParent(string memberName, ZPLiteBase top, bool withSelf)
         {
-            List<string> keys = new List<string>();
+            List<ZPLiteBase> nodes = new List<ZPLiteBase>();
             if (withSelf)
             {
-                keys.Add("'" + top.Oid + "'");
+                nodes.Add(top);
             }
-            Queue<ZPLiteBase> todo = new Queue<ZPLiteBase>();
-            todo.Enqueue(top);
-            while (todo.Count > 0)
-            {
-                ZPLiteBase node = todo.Dequeue();
-                foreach (ZPLiteBase child in new XPCollection(node.Session, node.GetType(), new BinaryOperator("Parent.Oid", node.Oid)))
-                {
-                    if (!keys.Contains("'" + child.Oid + "'"))
-                    {
-                        keys.Add("'" + child.Oid + "'");
-                        todo.Enqueue(child);
-                    }
-                }
-            }
-            if (keys.Count == 0)
+            ZPGetAllChildrenZPLiteBase(top, nodes);
+            if (nodes.Count == 0)
             {
                 return "1=0";
             }
-            return "[" + memberName + ".Oid] In (" + string.Join(",", keys) + ")";
+            return "[" + memberName + ".Oid] In (" + string.Join(",", nodes.Select(n => "'" + n.Oid + "'")) + ")";
         }
 
-        /// <summary>Adds every record below the given one in its tree (through Children) to the list, once each.</summary>
+        /// <summary>Adds every record below the given one in its tree (the records whose Parent leads to it) to the list, once each.</summary>
         public static void ZPGetAllChildrenZPLiteBase(ZPLiteBase top, List<ZPLiteBase> list)
         {
             if (top == null)
@@ -51,8 +39,8 @@ namespace pellavel.Module
                 if (!list.Contains(child))
                 {
                     list.Add(child);
+                    ZPGetAllChildrenZPLiteBase(child, list);
                 }
-                ZPGetAllChildrenZPLiteBase(child, list);
             }
         }
     }
