@@ -595,10 +595,10 @@ namespace pellavel.Module
             return name.Length > 31 ? name.Substring(0, 31) : name;
         }
 
-        /// <summary>The member that names an object of a class: its default property, else "Name", else "Code"; null when none.</summary>
+        /// <summary>The class's own name member ("Name"); null when it has none (ZPUtilsXPO.GetDefaultNameMemberInfo then finds another).</summary>
         public static IMemberInfo GetNameIMemberInfo(ITypeInfo typeInfo)
         {
-            return ZPUtilsXPO.GetDefaultNameMemberInfo(typeInfo);
+            return typeInfo == null ? null : typeInfo.FindMember("Name");
         }
 
         /// <summary>The value of an arithmetic expression; with showErr false a bad expression gives null instead of an error.</summary>
