@@ -74,7 +74,7 @@ namespace pellavel.Module
         /// <summary>Foreign-currency and quantity openings: not kept in this program, so the user is told.</summary>
         public static void Open_WBSLYE_DetailView_BGC(EnumXAFShowForm showForm, string criteria)
         {
-            XafUtils.ShowListObject(null, null, "", criteria, false, true);
+            ZPUtilsCore.ZPShowErrMessage("此功能的数据不在本程序中");
         }
 
         /// <summary>The check-code balances (辅助核算年初) that fit the criteria.</summary>
