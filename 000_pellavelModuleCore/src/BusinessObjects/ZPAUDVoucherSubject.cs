@@ -292,9 +292,9 @@ namespace pellavel.Module
         public decimal YE12 { get { return _YE12; } set { SetPropertyValue<decimal>("YE12", ref _YE12, value); } }
 
         /// <summary>
-        /// Makes the subject's core voucher items (the detail the ledgers are read from). The voucher
-        /// items are not part of this program, so there is nothing to make from: the subject is left as
-        /// it is.
+        /// Makes the subject's copy of its voucher lines for the detail ledger. The ledgers of this
+        /// program read the voucher lines (ZPAUDVoucherItem) themselves (ZPUtilsFunOpen.ZPAUD_DisMXZ)
+        /// and keep no such copy, so there is nothing to make: the subject is left as it is.
         /// </summary>
         public void Make_KJ_ZPAUDVoucherItemCore()
         {
