@@ -5,13 +5,12 @@ namespace pellavel.Module.Win.Excel
 {
     /// <summary>
     /// An editor command that writes a value into a cell, run through the editor's command
-    /// manager so that it can be undone there.
+    /// manager.
     /// </summary>
     public class CommandZPRangeCellValue
     {
         private readonly IRange _Cell;
         private readonly object _Value;
-        private object _OldValue;
 
         public CommandZPRangeCellValue(IRange cell, object value)
         {
@@ -21,13 +20,7 @@ namespace pellavel.Module.Win.Excel
 
         public void Execute()
         {
-            _OldValue = _Cell.Value;
             _Cell.Value = _Value;
-        }
-
-        public void Undo()
-        {
-            _Cell.Value = _OldValue;
         }
     }
 }
