@@ -1,9 +1,8 @@
 namespace pellavel.Module
 {
-    /// <summary>Which vouchers a ledger takes: posted ones, or all.</summary>
+    /// <summary>Which vouchers a ledger takes: the posted ones (the one value the code names).</summary>
     public enum EnumAudPostBZHZCX
     {
-        记账 = 0,
-        全部 = 1
+        记账 = 0
     }
 }
