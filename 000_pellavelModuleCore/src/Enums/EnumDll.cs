@@ -31,7 +31,6 @@ namespace pellavel.Module
         zpaud,
         分系统_账套相关模块,
         ModulepubBB,
-        audBB,
         Module_Client_XypMsg,
         Module_Client_Setup,
         Module_Client_GZDG,
