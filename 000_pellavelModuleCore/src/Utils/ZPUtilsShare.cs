@@ -57,16 +57,12 @@ namespace pellavel.Module
         public static EnumExcelBarMode ZPPUBGZDG_GVar_Pro(string typeName, ZPLiteBase obj, ref string sheetRange, ref EnumExcelMakeModel makeModel)
         {
             CaclYear_From_Set();
-            EnumExcelBarMode mode = EnumExcelBarMode.预览;
+            bool template;
+            EnumExcelBarMode mode = ZPUtilsDGFile.Get_ExcelBarMode(obj == null ? "" : obj.GetType().FullName, out template);
             ZPPUBAUDGZDG paper = obj as ZPPUBAUDGZDG;
             if (paper != null)
             {
                 GVar.SVar.CurrentZPPUBAUDGZDGOid = paper.Oid;
-                mode = EnumExcelBarMode.审计工作底稿Sheet;
-            }
-            else if (obj is ZPPUBGZDGTPLItem)
-            {
-                mode = EnumExcelBarMode.定稿表Sheet;
             }
             ZPUtils.ExcelBarMode = mode;
             return mode;
