@@ -25,8 +25,6 @@ namespace DevExpress.ExpressApp.ConditionalAppearance
         public string BackColor { get; set; }
         public string FontColor { get; set; }
         public string Criteria { get; set; }
-        public string Context { get; set; }
-        public bool Enabled { get; set; }
     }
 }
 
@@ -58,24 +56,6 @@ namespace DevExpress.Persistent.Base
     {
         public VisibleInDetailViewAttribute(bool visible) { Visible = visible; }
         public bool Visible { get; }
-    }
-
-    [AttributeUsage(AttributeTargets.Property)]
-    public sealed class VisibleInLookupListViewAttribute : Attribute
-    {
-        public VisibleInLookupListViewAttribute(bool visible) { Visible = visible; }
-        public bool Visible { get; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DefaultClassOptionsAttribute : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
-    public sealed class NavigationItemAttribute : Attribute
-    {
-        public NavigationItemAttribute() { }
-        public NavigationItemAttribute(bool visible) { }
-        public NavigationItemAttribute(string group) { }
     }
 }
 

@@ -18,7 +18,6 @@ namespace DevExpress.Xpo
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public sealed class KeyAttribute : Attribute
     {
-        public KeyAttribute() { }
         public KeyAttribute(bool autoGenerate) { AutoGenerate = autoGenerate; }
         public bool AutoGenerate { get; }
     }
@@ -34,9 +33,7 @@ namespace DevExpress.Xpo
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public sealed class AssociationAttribute : Attribute
     {
-        public AssociationAttribute() { }
         public AssociationAttribute(string name) { Name = name; }
-        public AssociationAttribute(string name, Type elementType) { Name = name; }
         public string Name { get; }
     }
 
@@ -45,14 +42,6 @@ namespace DevExpress.Xpo
 
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public sealed class NoForeignKeyAttribute : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Class)]
-    public sealed class IndexedAttribute : Attribute
-    {
-        public IndexedAttribute() { }
-        public IndexedAttribute(params string[] additionalFields) { }
-        public bool Unique { get; set; }
-    }
 
     [AttributeUsage(AttributeTargets.All)]
     public sealed class DisplayNameAttribute : Attribute
