@@ -65,9 +65,7 @@ namespace DevExpress.ExpressApp
 
     public class ShowViewSource
     {
-        public ShowViewSource(Frame sourceFrame, ActionBase sourceAction) { SourceFrame = sourceFrame; SourceAction = sourceAction; }
-        public Frame SourceFrame { get; }
-        public ActionBase SourceAction { get; }
+        public ShowViewSource(Frame sourceFrame, ActionBase sourceAction) { }
     }
 
     public class ShowViewStrategyBase
@@ -81,22 +79,11 @@ namespace DevExpress.ExpressApp
         public void ShowView(ShowViewParameters parameters, ShowViewSource showViewSource)
         {
             if (parameters?.CreatedView == null) return;
-            bool dialog = parameters.TargetWindow == TargetWindow.NewModalWindow || parameters.Controllers.OfType<DialogController>().Any();
-            var w = new Window(application, dialog ? TemplateContextKind.Popup : TemplateContextKind.Main, false);
+            var w = new Window(application);
             w.AddControllers(parameters.Controllers);
             Shell.Push(w);
             w.SetView(parameters.CreatedView);
             Shell.Announce(parameters.CreatedView);
-        }
-
-        public void ShowViewInPopupWindow(View view, Action okDelegate = null, Action cancelDelegate = null, string okButtonCaption = null, string cancelButtonCaption = null)
-        {
-            var dc = new DialogController();
-            if (okDelegate != null) dc.AcceptAction.Execute += (s, e) => okDelegate();
-            if (cancelDelegate != null) dc.CancelAction.Execute += (s, e) => cancelDelegate();
-            var p = new ShowViewParameters(view) { TargetWindow = TargetWindow.NewModalWindow };
-            p.Controllers.Add(dc);
-            ShowView(p, new ShowViewSource(null, null));
         }
     }
 
@@ -113,10 +100,8 @@ namespace DevExpress.ExpressApp
         public string ApplicationName { get; set; }
         public string Title { get; set; }
         public ShowViewStrategyBase ShowViewStrategy { get; }
-        public Window MainWindow { get; private set; }
         public IEnumerable<Type> ControllerTypes { get { return controllerTypes; } }
         public IEnumerable<Type> ExportedTypes { get { return exportedTypes; } }
-        public event EventHandler SetupComplete;
 
         /// <summary>Adds the modules that the given ones require, then collects each module's
         /// controllers and exported types and hands the module this application.</summary>
@@ -133,28 +118,17 @@ namespace DevExpress.ExpressApp
                 controllerTypes.AddRange(m.ControllerTypes.Where(t => !controllerTypes.Contains(t)));
                 exportedTypes.AddRange(m.ExportedTypes.Where(t => !exportedTypes.Contains(t)));
             }
-            MainWindow = new Window(this, TemplateContextKind.Main, true);
-            SetupComplete?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>Runs the text shell on standard input.</summary>
         public virtual void Start() { Shell.Run(this); }
 
         public IObjectSpace CreateObjectSpace() { return new Xpo.XPObjectSpace(new UnitOfWork(dataLayer ?? XpoDefault.DataLayer)); }
-        public IObjectSpace CreateObjectSpace(Type objectType) { return CreateObjectSpace(); }
 
         public string FindListViewId(Type type) { return type.Name + "_ListView"; }
         public string FindDetailViewId(Type type) { return type.Name + "_DetailView"; }
-        public string GetListViewId(Type type) { return FindListViewId(type); }
-        public string GetDetailViewId(Type type) { return FindDetailViewId(type); }
-        public string FindLookupListViewId(Type type) { return type.Name + "_LookupListView"; }
 
         public CollectionSourceBase CreateCollectionSource(IObjectSpace objectSpace, Type objectType, string listViewId)
-        {
-            return new CollectionSource(objectSpace, objectType);
-        }
-
-        public CollectionSourceBase CreateCollectionSource(IObjectSpace objectSpace, Type objectType, string listViewId, bool isServerMode, CollectionSourceMode mode)
         {
             return new CollectionSource(objectSpace, objectType);
         }
@@ -178,22 +152,12 @@ namespace DevExpress.ExpressApp
         {
             return new DetailView(detailViewId ?? FindDetailViewId(obj.GetType()), objectSpace, obj, isRoot);
         }
-        public DetailView CreateDetailView(IObjectSpace objectSpace, string detailViewId, bool isRoot)
-        {
-            Type t = Shell.TypeOfViewId(this, detailViewId);
-            return CreateDetailView(objectSpace, detailViewId, isRoot, objectSpace.CreateObject(t));
-        }
-
-        public virtual void Exit() { Shell.Quit(); }
         public virtual void Dispose() { }
     }
-
-    public enum CollectionSourceMode { Normal, Proxy }
 
     public static class SecuritySystem
     {
         public static object CurrentUserId { get; set; }
-        public static object CurrentUser { get; set; }
         public static string CurrentUserName { get; set; }
     }
 }
@@ -202,7 +166,5 @@ namespace DevExpress.ExpressApp.Win
 {
     public class WinApplication : XafApplication
     {
-        public bool UseOldTemplates { get; set; }
-        public void HandleException(Exception e) { Shell.WriteLine("Error: " + e.Message); }
     }
 }

@@ -10,8 +10,6 @@ using DevExpress.ExpressApp.Utils;
 
 namespace DevExpress.ExpressApp
 {
-    public enum TemplateContextKind { Main, Popup, Nested }
-
     public class Controller : Component
     {
         readonly List<ActionBase> actions = new List<ActionBase>();
@@ -20,8 +18,6 @@ namespace DevExpress.ExpressApp
         public XafApplication Application { get; internal set; }
         public Frame Frame { get; internal set; }
         public IList<ActionBase> Actions { get { return actions; } }
-        public event EventHandler Activated;
-        public event EventHandler Deactivated;
 
         public void RegisterActions(params ActionBase[] list)
         {
@@ -35,12 +31,11 @@ namespace DevExpress.ExpressApp
 
         protected virtual void OnActivated() { }
         protected virtual void OnDeactivated() { }
-        protected virtual void OnFrameAssigned() { }
         internal virtual bool Fits() { return true; }
 
-        internal void Activate() { OnActivated(); Activated?.Invoke(this, EventArgs.Empty); }
-        internal void Deactivate() { OnDeactivated(); Deactivated?.Invoke(this, EventArgs.Empty); }
-        internal void AssignFrame(Frame frame) { Frame = frame; Application = frame.Application; OnFrameAssigned(); }
+        internal void Activate() { OnActivated(); }
+        internal void Deactivate() { OnDeactivated(); }
+        internal void AssignFrame(Frame frame) { Frame = frame; Application = frame.Application; }
         internal virtual void ControlsCreated() { }
     }
 
@@ -53,9 +48,7 @@ namespace DevExpress.ExpressApp
         public Type TargetObjectType { get; set; }
         public Nesting TargetViewNesting { get; set; } = Nesting.Any;
         public Type TypeOfView { get; set; }
-        public event EventHandler ViewControlsCreated;
         protected virtual void OnViewControlsCreated() { }
-        protected virtual void OnViewChanging(View view) { }
 
         internal override bool Fits()
         {
@@ -71,18 +64,13 @@ namespace DevExpress.ExpressApp
             return true;
         }
 
-        internal override void ControlsCreated() { OnViewControlsCreated(); ViewControlsCreated?.Invoke(this, EventArgs.Empty); }
+        internal override void ControlsCreated() { OnViewControlsCreated(); }
     }
 
     public class ViewController<ViewT> : ViewController where ViewT : View
     {
         public ViewController() { TypeOfView = typeof(ViewT); }
         public new ViewT View { get { return (ViewT)base.View; } }
-    }
-
-    public class ObjectViewController<ViewT, ObjectT> : ViewController<ViewT> where ViewT : ObjectView
-    {
-        public ObjectViewController() { TargetObjectType = typeof(ObjectT); }
     }
 
     public class WindowController : Controller
@@ -93,13 +81,11 @@ namespace DevExpress.ExpressApp
     public class Frame
     {
         readonly List<Controller> controllers = new List<Controller>();
-        public Frame(XafApplication application, TemplateContextKind context) { Application = application; Context = context; }
+        public Frame(XafApplication application) { Application = application; }
         public XafApplication Application { get; }
-        public TemplateContextKind Context { get; }
         public View View { get; private set; }
         public IList<Controller> Controllers { get { return controllers; } }
         public T GetController<T>() where T : Controller { return controllers.OfType<T>().FirstOrDefault(); }
-        public event EventHandler ViewChanged;
 
         internal void AddControllers(IEnumerable<Controller> extra)
         {
@@ -133,7 +119,6 @@ namespace DevExpress.ExpressApp
             foreach (Controller c in active) if (c.Active) c.ControlsCreated();
             var dv = view as DetailView;
             if (dv != null) foreach (ListPropertyEditor e in dv.Items) e.Create(Application);
-            ViewChanged?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>The actions that can run now: active and enabled, fitting the view and its selection.</summary>
@@ -149,8 +134,7 @@ namespace DevExpress.ExpressApp
 
     public class Window : Frame
     {
-        public Window(XafApplication application, TemplateContextKind context, bool isMain) : base(application, context) { IsMain = isMain; }
-        public bool IsMain { get; }
+        public Window(XafApplication application) : base(application) { }
         public bool Close() { Shell.CloseWindow(this); return true; }
     }
 }
@@ -167,19 +151,13 @@ namespace DevExpress.ExpressApp.SystemModule
         public SimpleAction AcceptAction { get; }
         public SimpleAction CancelAction { get; }
         public bool SaveOnAccept { get; set; } = true;
-        public bool CanCloseWindow { get; set; } = true;
-        public event EventHandler<CancelEventArgs> Accepting;
-        public event EventHandler Cancelling;
 
         internal void Accept()
         {
-            var e = new CancelEventArgs();
-            Accepting?.Invoke(this, e);
-            if (e.Cancel) return;
             if (SaveOnAccept && Window?.View?.ObjectSpace != null && Window.View is DetailView) Window.View.ObjectSpace.CommitChanges();
             AcceptAction.DoExecute();
         }
 
-        internal void CancelDialog() { Cancelling?.Invoke(this, EventArgs.Empty); CancelAction.DoExecute(); }
+        internal void CancelDialog() { CancelAction.DoExecute(); }
     }
 }

@@ -26,7 +26,7 @@ namespace DevExpress.ExpressApp
     /// <summary>The frame of a nested list view: it belongs to a view item of a detail view.</summary>
     public class NestedFrame : Frame
     {
-        public NestedFrame(XafApplication application, TemplateContextKind context, Editors.ViewItem viewItem) : base(application, context) { ViewItem = viewItem; }
+        public NestedFrame(XafApplication application, Editors.ViewItem viewItem) : base(application) { ViewItem = viewItem; }
         public Editors.ViewItem ViewItem { get; }
     }
 }

@@ -40,29 +40,22 @@ namespace DevExpress.ExpressApp
         public bool IsRoot { get; }
         public ModelNode Model { get; }
         public BoolList AllowEdit { get; } = new BoolList();
-        public BoolList AllowNew { get; } = new BoolList();
-        public BoolList AllowDelete { get; } = new BoolList();
         public bool IsControlCreated { get; private set; }
         public Frame Frame { get; internal set; }
         public object Tag { get; set; }
         /// <summary>The product's extension of the view: where its window is placed.</summary>
         public EnumViewWZ ViewWZ { get; set; }
-        public virtual object CurrentObject { get { return current; } set { current = value; CurrentObjectChanged?.Invoke(this, EventArgs.Empty); } }
+        public virtual object CurrentObject { get { return current; } set { current = value; } }
         public virtual IList SelectedObjects { get { return current == null ? new ArrayList() : new ArrayList { current }; } }
-        public event EventHandler CurrentObjectChanged;
-        public event EventHandler Closing;
-        public event EventHandler Closed;
-        public event EventHandler ControlsCreated;
 
         internal void CreateControls()
         {
             if (IsControlCreated) return;
             OnCreateControls();
             IsControlCreated = true;
-            ControlsCreated?.Invoke(this, EventArgs.Empty);
         }
         protected virtual void OnCreateControls() { }
-        public void Close() { Closing?.Invoke(this, EventArgs.Empty); Shell.CloseView(this); Closed?.Invoke(this, EventArgs.Empty); }
+        public void Close() { Shell.CloseView(this); }
         public void Refresh() { ObjectSpace.Refresh(); }
         public virtual void Dispose() { }
     }
@@ -115,7 +108,7 @@ namespace DevExpress.ExpressApp
             var source = new PropertyCollectionSource(owner.ObjectSpace, owner.CurrentObject, member);
             // A nested list's id is <owner>_<member>_ListView, the owner named as in view ids.
             var view = new ListView(Shell.ViewIdName(owner.ObjectTypeInfo.Type) + "_" + member.Name + "_ListView", source, false);
-            Frame = new NestedFrame(app, TemplateContextKind.Nested, this);
+            Frame = new NestedFrame(app, this);
             Frame.SetView(view);
             ControlCreated?.Invoke(this, EventArgs.Empty);
         }
@@ -140,7 +133,6 @@ namespace DevExpress.ExpressApp
     public class CollectionSource : CollectionSourceBase
     {
         public CollectionSource(IObjectSpace objectSpace, Type objectType) : base(objectSpace, objectType) { }
-        public CollectionSource(IObjectSpace objectSpace, Type objectType, bool isServerMode) : base(objectSpace, objectType) { }
         DevExpress.Xpo.XPCollection collection;
         /// <summary>The collection behind the source; once asked for, the list is its objects.</summary>
         public object Collection
