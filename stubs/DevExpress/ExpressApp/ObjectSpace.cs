@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Data.Filtering;
-using DevExpress.ExpressApp.DC;
 using DevExpress.Xpo;
 
 namespace DevExpress.ExpressApp
@@ -29,29 +28,20 @@ namespace DevExpress.ExpressApp
         object GetKeyValue(object obj);
         bool IsNewObject(object obj);
         bool IsModified { get; }
-        void SetModified(object obj);
         void Delete(object obj);
         void CommitChanges();
         void Rollback();
         void Refresh();
         void ReloadObject(object obj);
-        IObjectSpace CreateNestedObjectSpace();
-        event EventHandler Committed;
-        ITypesInfoHolder TypesInfo { get; }
     }
-
-    public interface ITypesInfoHolder { ITypeInfo FindTypeInfo(Type type); }
 }
 
 namespace DevExpress.ExpressApp.Xpo
 {
-    public class XPObjectSpace : IObjectSpace, ITypesInfoHolder
+    public class XPObjectSpace : IObjectSpace
     {
         public XPObjectSpace(UnitOfWork session) { Session = session; }
         public UnitOfWork Session { get; }
-        public event EventHandler Committed;
-        public ITypesInfoHolder TypesInfo { get { return this; } }
-        public ITypeInfo FindTypeInfo(Type type) { return XafTypesInfo.Instance.FindTypeInfo(type); }
 
         public T CreateObject<T>() { return (T)CreateObject(typeof(T)); }
         public object CreateObject(Type type) { return Activator.CreateInstance(type, Session); }
@@ -76,16 +66,14 @@ namespace DevExpress.ExpressApp.Xpo
         public object GetKeyValue(object obj) { return Session.GetKeyValue(obj); }
         public bool IsNewObject(object obj) { return Session.IsNewObject(obj); }
         public bool IsModified { get { return Session.GetObjectsToSave().Count > 0 || Session.GetObjectsToDelete().Count > 0; } }
-        public void SetModified(object obj) { Session.Save(obj); }
         public void Delete(object obj)
         {
             if (obj is IList) Session.Delete((IList)obj); else Session.Delete(obj);
         }
-        public void CommitChanges() { Session.CommitChanges(); Committed?.Invoke(this, EventArgs.Empty); }
+        public void CommitChanges() { Session.CommitChanges(); }
         public void Rollback() { Session.RollbackChanges(); }
         public void Refresh() { Session.DropChanges(); }
         public void ReloadObject(object obj) { Session.Reload(obj); }
-        public IObjectSpace CreateNestedObjectSpace() { return new XPObjectSpace(new UnitOfWork(Session.DataLayer)); }
         public void Dispose() { }
     }
 }

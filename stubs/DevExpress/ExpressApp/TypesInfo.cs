@@ -17,7 +17,6 @@ namespace DevExpress.ExpressApp.DC
         IEnumerable<IMemberInfo> Members { get; }
         IMemberInfo FindMember(string name);
         IMemberInfo KeyMember { get; }
-        bool IsPersistent { get; }
         T FindAttribute<T>() where T : Attribute;
     }
 
@@ -26,8 +25,6 @@ namespace DevExpress.ExpressApp.DC
         string Name { get; }
         string DisplayName { get; }
         Type MemberType { get; }
-        ITypeInfo Owner { get; }
-        bool IsPersistent { get; }
         bool IsList { get; }
         bool IsVisible { get; }
         Type ListElementType { get; }
@@ -52,7 +49,6 @@ namespace DevExpress.ExpressApp.DC
             }
         }
         public ITypeInfo FindTypeInfo(string fullName) { return FindTypeInfo(DevExpress.Xpo.ClassInfoCache.FindType(fullName)); }
-        public IEnumerable<ITypeInfo> PersistentTypes { get { lock (infos) return infos.Values.Where(i => i.IsPersistent).ToList(); } }
     }
 
     internal sealed class ReflectionTypeInfo : ITypeInfo
@@ -62,7 +58,6 @@ namespace DevExpress.ExpressApp.DC
         public Type Type { get; }
         public string Name { get { return Type.Name; } }
         public string FullName { get { return Type.FullName; } }
-        public bool IsPersistent { get { return DevExpress.Xpo.ClassInfoCache.IsPersistentType(Type); } }
         public IEnumerable<IMemberInfo> Members
         {
             get
@@ -70,7 +65,7 @@ namespace DevExpress.ExpressApp.DC
                 if (members == null)
                     members = DevExpress.Xpo.ClassInfoCache.Get(Type).Properties.Values
                         .OrderBy(p => { var a = p.GetCustomAttribute<Persistent.Base.IndexAttribute>(true); return a == null ? int.MaxValue : a.Index; })
-                        .Select(p => (IMemberInfo)new ReflectionMemberInfo(this, p)).ToList();
+                        .Select(p => (IMemberInfo)new ReflectionMemberInfo(p)).ToList();
                 return members;
             }
         }
@@ -82,7 +77,7 @@ namespace DevExpress.ExpressApp.DC
     internal sealed class ReflectionMemberInfo : IMemberInfo
     {
         readonly PropertyInfo p;
-        public ReflectionMemberInfo(ITypeInfo owner, PropertyInfo p) { Owner = owner; this.p = p; }
+        public ReflectionMemberInfo(PropertyInfo p) { this.p = p; }
         public string Name { get { return p.Name; } }
         public string DisplayName
         {
@@ -95,8 +90,6 @@ namespace DevExpress.ExpressApp.DC
             }
         }
         public Type MemberType { get { return p.PropertyType; } }
-        public ITypeInfo Owner { get; }
-        public bool IsPersistent { get { return DevExpress.Xpo.ClassInfoCache.Get(Owner.Type).Stored.Contains(p); } }
         public bool IsList { get { return typeof(IList).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(byte[]); } }
         public Type ListElementType { get { return IsList && p.PropertyType.IsGenericType ? p.PropertyType.GetGenericArguments()[0] : null; } }
         public ITypeInfo ListElementTypeInfo { get { return XafTypesInfo.Instance.FindTypeInfo(ListElementType); } }
