@@ -16,7 +16,6 @@ namespace DevExpress.Xpo.Metadata
             if (!infos.TryGetValue(type, out i)) infos[type] = i = new XPClassInfo(type);
             return i;
         }
-        public XPClassInfo QueryClassInfo(Type type) { return GetClassInfo(type); }
     }
 
     public class XPClassInfo
@@ -24,24 +23,16 @@ namespace DevExpress.Xpo.Metadata
         internal XPClassInfo(Type type) { ClassType = type; }
         public Type ClassType { get; }
         public string FullName { get { return ClassType.FullName; } }
-        public string TableName { get { return ClassType.Name; } }
-        public XPMemberInfo KeyProperty { get { var k = ClassInfoCache.Get(ClassType).Key; return k == null ? null : new XPMemberInfo(this, k); } }
-        public IEnumerable<XPMemberInfo> Members { get { return ClassInfoCache.Get(ClassType).Properties.Values.Select(p => new XPMemberInfo(this, p)).ToList(); } }
-        public IEnumerable<XPMemberInfo> PersistentProperties { get { return ClassInfoCache.Get(ClassType).Stored.Select(p => new XPMemberInfo(this, p)).ToList(); } }
-        public XPMemberInfo FindMember(string name) { var p = ClassInfoCache.Get(ClassType).Find(name); return p == null ? null : new XPMemberInfo(this, p); }
-        public XPMemberInfo GetMember(string name) { return FindMember(name); }
-        public object GetId(object obj) { return Session.KeyOf(obj); }
+        public IEnumerable<XPMemberInfo> PersistentProperties { get { return ClassInfoCache.Get(ClassType).Stored.Select(p => new XPMemberInfo(p)).ToList(); } }
+        public XPMemberInfo GetMember(string name) { var p = ClassInfoCache.Get(ClassType).Find(name); return p == null ? null : new XPMemberInfo(p); }
     }
 
     public class XPMemberInfo
     {
         readonly PropertyInfo property;
-        internal XPMemberInfo(XPClassInfo owner, PropertyInfo p) { Owner = owner; property = p; }
-        public XPClassInfo Owner { get; }
+        internal XPMemberInfo(PropertyInfo p) { property = p; }
         public string Name { get { return property.Name; } }
         public Type MemberType { get { return property.PropertyType; } }
-        public bool IsPersistent { get { return ClassInfoCache.Get(Owner.ClassType).Stored.Contains(property); } }
-        public bool IsKey { get { return ClassInfoCache.Get(Owner.ClassType).Key == property; } }
         public object GetValue(object obj) { return property.GetValue(obj, null); }
         public void SetValue(object obj, object value) { property.SetValue(obj, Session.ConvertTo(value, property.PropertyType), null); }
     }

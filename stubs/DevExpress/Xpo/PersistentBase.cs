@@ -4,23 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
-using DevExpress.Xpo.Metadata;
 
 namespace DevExpress.Xpo
 {
-    public delegate void ObjectChangeEventHandler(object sender, ObjectChangeEventArgs e);
-
-    public class ObjectChangeEventArgs : EventArgs
-    {
-        public ObjectChangeEventArgs(string propertyName, object oldValue, object newValue)
-        {
-            PropertyName = propertyName; OldValue = oldValue; NewValue = newValue;
-        }
-        public string PropertyName { get; }
-        public object OldValue { get; }
-        public object NewValue { get; }
-    }
-
     [NonPersistent]
     public abstract class PersistentBase : INotifyPropertyChanged
     {
@@ -40,25 +26,17 @@ namespace DevExpress.Xpo
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
-        public event ObjectChangeEventHandler Changed;
 
         [Browsable(false)] public Session Session { get { return session; } }
         [Browsable(false)] public bool IsLoading { get; internal set; }
         [Browsable(false)] public bool IsDeleted { get; internal set; }
         [Browsable(false)] public object This { get { return this; } }
-        [Browsable(false)] public XPClassInfo ClassInfo { get { return session.GetClassInfo(GetType()); } }
 
         public virtual void AfterConstruction() { }
-        protected internal virtual void OnSaving() { }
-        protected internal virtual void OnSaved() { }
-        protected internal virtual void OnDeleting() { }
-        protected internal virtual void OnDeleted() { }
-        protected internal virtual void OnLoaded() { }
 
         protected virtual void OnChanged(string propertyName, object oldValue, object newValue)
         {
             if (!IsLoading) session.MarkChanged(this);
-            Changed?.Invoke(this, new ObjectChangeEventArgs(propertyName, oldValue, newValue));
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
@@ -144,26 +122,9 @@ namespace DevExpress.Xpo
     }
 
     [NonPersistent]
-    public class XPCustomObject : XPBaseObject
-    {
-        public XPCustomObject(Session session) : base(session) { }
-        public XPCustomObject() : base(null) { }
-    }
-
-    [NonPersistent]
     public class XPLiteObject : XPBaseObject
     {
         public XPLiteObject(Session session) : base(session) { }
         public XPLiteObject() : base(null) { }
-    }
-
-    [NonPersistent]
-    public class XPObject : XPCustomObject
-    {
-        int oid;
-        public XPObject(Session session) : base(session) { }
-        public XPObject() : base(null) { }
-        [Key(true), Persistent]
-        public int Oid { get { return oid; } set { SetPropertyValue("Oid", ref oid, value); } }
     }
 }

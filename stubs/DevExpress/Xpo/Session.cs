@@ -28,21 +28,16 @@ namespace DevExpress.Xpo
         internal ObjectStore Store { get { return ((SimpleDataLayer)DataLayer).Store; } }
         internal ObjectStore StoreOf(Type type) { return ((SimpleDataLayer)DataLayer).StoreOf(type); }
         public bool IsObjectsLoading { get; private set; }
-        public bool InTransaction { get; private set; }
         public XPDictionary Dictionary { get { return dictionary ?? (dictionary = new XPDictionary()); } }
         public string ConnectionString { get { return DataLayer.ConnectionString; } }
-        protected virtual bool TracksChanges { get { return InTransaction; } }
+        protected virtual bool TracksChanges { get { return false; } }
 
         public XPClassInfo GetClassInfo(Type type) { return Dictionary.GetClassInfo(type); }
-        public XPClassInfo GetClassInfo(object obj) { return Dictionary.GetClassInfo(obj.GetType()); }
-        public XPClassInfo GetClassInfo<T>() { return Dictionary.GetClassInfo(typeof(T)); }
 
         internal void RegisterNew(PersistentBase obj) { created.Add(obj); changed.Add(obj); }
         internal void MarkChanged(PersistentBase obj) { changed.Add(obj); }
 
         public bool IsNewObject(object obj) { return created.Contains(obj as PersistentBase); }
-        public bool IsObjectToSave(object obj) { return changed.Contains(obj as PersistentBase) && !IsObjectToDelete(obj); }
-        public bool IsObjectToDelete(object obj) { return deleted.Contains(obj as PersistentBase); }
         public ICollection GetObjectsToSave() { return changed.Where(o => !deleted.Contains(o)).ToList(); }
         public ICollection GetObjectsToDelete() { return deleted.ToList(); }
 
@@ -99,7 +94,6 @@ namespace DevExpress.Xpo
                 }
             }
             finally { obj.IsLoading = false; }
-            obj.OnLoaded();
         }
 
         internal static object ConvertTo(object v, Type t)
@@ -185,10 +179,7 @@ namespace DevExpress.Xpo
         public ICollection<T> GetObjects<T>(CriteriaOperator criteria) { return Query(typeof(T), criteria, null, 0).Cast<T>().ToList(); }
 
         public object FindObject(Type type, CriteriaOperator criteria) { return Query(type, criteria, null, 0).FirstOrDefault(); }
-        public object FindObject(Type type, CriteriaOperator criteria, bool selectDeleted) { return FindObject(type, criteria); }
         public T FindObject<T>(CriteriaOperator criteria) { return (T)FindObject(typeof(T), criteria); }
-        public T FindObject<T>(CriteriaOperator criteria, bool selectDeleted) { return (T)FindObject(typeof(T), criteria); }
-        public T FindObject<T>(PersistentCriteriaEvaluationBehavior behavior, CriteriaOperator criteria) { return (T)FindObject(typeof(T), criteria); }
 
         /// <summary>An aggregate (Count(), Sum([X]), Max([X]) ...) over the objects that fit the criteria.</summary>
         public object Evaluate(Type type, CriteriaOperator expression, CriteriaOperator criteria)
@@ -216,7 +207,6 @@ namespace DevExpress.Xpo
         {
             var p = (PersistentBase)obj;
             if (p == null || deleted.Contains(p)) return;
-            p.OnDeleting();
             deleted.Add(p);
             p.IsDeleted = true;
             foreach (PropertyInfo m in ClassInfoCache.Get(p.GetType()).Properties.Values)
@@ -231,9 +221,7 @@ namespace DevExpress.Xpo
 
         public void Delete(ICollection objects) { foreach (object o in objects.Cast<object>().ToList()) Delete(o); }
 
-        public void BeginTransaction() { InTransaction = true; }
-        public void CommitTransaction() { Flush(changed.ToList(), deleted.ToList()); InTransaction = false; }
-        public void RollbackTransaction() { Rollback(); InTransaction = false; }
+        public void CommitTransaction() { Flush(changed.ToList(), deleted.ToList()); }
 
         void Flush(IList<PersistentBase> toSave, IList<PersistentBase> toDelete)
         {
@@ -241,7 +229,7 @@ namespace DevExpress.Xpo
             var pending = toSave.Where(o => !deleted.Contains(o)).ToList();
             while (pending.Count > 0)
             {
-                foreach (PersistentBase o in pending) { saving.Add(o); o.OnSaving(); }
+                foreach (PersistentBase o in pending) saving.Add(o);
                 pending = changed.Where(o => !saving.Contains(o) && !deleted.Contains(o) && (TracksChanges || created.Contains(o))).ToList();
             }
             foreach (PersistentBase o in saving) EnsureKey(o);
@@ -265,10 +253,8 @@ namespace DevExpress.Xpo
                 }
                 deleted.Remove(o);
                 changed.Remove(o);
-                o.OnDeleted();
             }
             foreach (ObjectStore st in saving.Concat(toDelete).Select(o => StoreOf(o.GetType())).Concat(new[] { Store }).Distinct()) st.Save();
-            foreach (PersistentBase o in saving) o.OnSaved();
         }
 
         Dictionary<string, object> RowOf(PersistentBase obj)
@@ -326,26 +312,15 @@ namespace DevExpress.Xpo
             }
         }
 
-        public void DropIdentityMap() { identity.Clear(); }
-
         public virtual void Dispose() { }
     }
 
-    public enum PersistentCriteriaEvaluationBehavior { BeforeTransaction, InTransaction }
-
     public class UnitOfWork : Session
     {
-        public UnitOfWork() : base() { }
         public UnitOfWork(IDataLayer layer) : base(layer) { }
         public UnitOfWork(IDataLayer layer, params IDisposable[] disposeOnDisconnect) : base(layer) { }
         protected override bool TracksChanges { get { return true; } }
         public void CommitChanges() { CommitAll(); }
         public void RollbackChanges() { Rollback(); }
-        public void ReloadChangedObjects() { Rollback(); }
-    }
-
-    public class NestedUnitOfWork : UnitOfWork
-    {
-        public NestedUnitOfWork(Session parent) : base(parent.DataLayer) { }
     }
 }
