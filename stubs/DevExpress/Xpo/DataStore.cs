@@ -12,7 +12,6 @@ namespace DevExpress.Xpo.DB
 {
     public enum AutoCreateOption { None, DatabaseAndSchema, SchemaOnly, SchemaAlreadyExists }
     public enum SortingDirection { Ascending, Descending }
-    public interface IDataStore { }
 }
 
 namespace DevExpress.Xpo
@@ -41,11 +40,6 @@ namespace DevExpress.Xpo
         }
     }
 
-    public class ThreadSafeDataLayer : SimpleDataLayer
-    {
-        public ThreadSafeDataLayer(string connectionString) : base(connectionString) { }
-    }
-
     public static class XpoDefault
     {
         static IDataLayer dataLayer;
@@ -55,7 +49,6 @@ namespace DevExpress.Xpo
             get { return dataLayer ?? (dataLayer = new SimpleDataLayer(ConnectionString ?? "")); }
             set { dataLayer = value; }
         }
-        public static Session Session { get; set; }
         public static IDataLayer GetDataLayer(string connectionString, AutoCreateOption autoCreateOption)
         {
             return new SimpleDataLayer(connectionString);

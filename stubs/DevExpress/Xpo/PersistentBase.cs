@@ -16,7 +16,7 @@ namespace DevExpress.Xpo
 
         protected PersistentBase(Session session)
         {
-            this.session = session ?? XpoDefault.Session ?? new Session();
+            this.session = session ?? new Session();
             IsLoading = this.session.IsObjectsLoading;
             if (!IsLoading)
             {

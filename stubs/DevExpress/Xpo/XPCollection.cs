@@ -40,7 +40,7 @@ namespace DevExpress.Xpo
 
         protected XPBaseCollection(Session session, Type objectType, CriteriaOperator criteria, SortProperty[] sorting)
         {
-            Session = session ?? XpoDefault.Session ?? new Session();
+            Session = session ?? new Session();
             ObjectType = objectType;
             this.criteria = criteria;
             if (sorting != null) this.sorting.AddRange(sorting);
@@ -64,7 +64,6 @@ namespace DevExpress.Xpo
         public DevExpress.Xpo.Metadata.XPClassInfo GetObjectClassInfo() { return Session.GetClassInfo(ObjectType); }
         public bool LoadingEnabled { get; set; } = true;
         public int TopReturnedObjects { get; set; }
-        public bool IsLoaded { get { return loaded != null; } }
         public CriteriaOperator Criteria { get { return criteria; } set { criteria = value; Reload(); } }
         public CriteriaOperator Filter { get { return filter; } set { filter = value; } }
         public SortingCollection Sorting { get { return sorting; } set { sorting = value ?? new SortingCollection(); } }

@@ -16,13 +16,12 @@ namespace DevExpress.Xpo
     {
         public ViewProperty(string name, SortDirection sorting, string property, bool group, bool fetch)
         {
-            Name = name; Sorting = sorting; Property = CriteriaOperator.Parse(property); Group = group; Fetch = fetch;
+            Name = name; Sorting = sorting; Property = CriteriaOperator.Parse(property); Group = group;
         }
         public string Name { get; }
         public SortDirection Sorting { get; }
         public CriteriaOperator Property { get; }
         public bool Group { get; }
-        public bool Fetch { get; }
     }
 
     public class ViewRecord
