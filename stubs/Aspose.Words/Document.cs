@@ -74,9 +74,6 @@ namespace Aspose.Words
 
         protected CompositeNode(Document doc) : base(doc) { }
 
-        public Node FirstChild { get { return Children.Count > 0 ? Children[0] : null; } }
-        public Node LastChild { get { return Children.Count > 0 ? Children[Children.Count - 1] : null; } }
-
         public NodeCollection GetChildNodes(NodeType type, bool isDeep)
         {
             List<Node> list = new List<Node>();

@@ -17,7 +17,6 @@ namespace Aspose.Words.Tables
         public Row(Document doc) : base(doc) { }
         public override NodeType NodeType { get { return NodeType.Row; } }
         public ChildList<Cell> Cells { get { return new ChildList<Cell>(this); } }
-        public Table ParentTable { get { return ParentNode as Table; } }
         public override Node Clone(bool isCloneChildren) { return CloneInto(new Row(Document), isCloneChildren); }
         public override string GetText() { return base.GetText() + "\a"; }
     }
@@ -27,7 +26,6 @@ namespace Aspose.Words.Tables
         public Cell(Document doc) : base(doc) { }
         public override NodeType NodeType { get { return NodeType.Cell; } }
         public ChildList<Paragraph> Paragraphs { get { return new ChildList<Paragraph>(this); } }
-        public Paragraph FirstParagraph { get { return Paragraphs.Count > 0 ? Paragraphs[0] : null; } }
         public Paragraph LastParagraph { get { int n = Paragraphs.Count; return n > 0 ? Paragraphs[n - 1] : null; } }
         public Row ParentRow { get { return ParentNode as Row; } }
         public override Node Clone(bool isCloneChildren) { return CloneInto(new Cell(Document), isCloneChildren); }

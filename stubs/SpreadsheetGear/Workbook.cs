@@ -65,13 +65,6 @@ namespace SpreadsheetGear
 
         public IWorkbook OpenFromMemory(byte[] content) { return Keep(Read(content), ""); }
 
-        public IWorkbook OpenFromStream(Stream stream)
-        {
-            MemoryStream ms = new MemoryStream();
-            stream.CopyTo(ms);
-            return Keep(Read(ms.ToArray()), "");
-        }
-
         static IWorkbook Read(byte[] content)
         {
             if (content == null || content.Length == 0) throw new IOException("工作簿内容为空");
@@ -149,13 +142,6 @@ namespace SpreadsheetGear
             }
             foreach (IName n in names) root.Add(new XElement("name", new XAttribute("name", n.Name), new XAttribute("refersTo", n.RefersTo ?? "")));
             new XDocument(root).Save(stream);
-        }
-
-        public byte[] SaveToMemory(FileFormat format)
-        {
-            MemoryStream ms = new MemoryStream();
-            SaveToStream(ms, format);
-            return ms.ToArray();
         }
 
         public void SaveAs(string fileName, FileFormat format)
@@ -339,7 +325,6 @@ namespace SpreadsheetGear
         /// <summary>The cells from one position to another, counted from this block's first cell.</summary>
         public IRange this[int r1, int c1, int r2, int c2] { get { return new IRange(sheet, Row + r1, Column + c1, r2 - r1 + 1, c2 - c1 + 1); } }
         public IRange EntireRow { get { return new IRange(sheet, Row, 0, RowCount, 16384); } }
-        public IRange EntireColumn { get { return new IRange(sheet, 0, Column, 1048576, ColumnCount); } }
         public IRange Rows { get { return this; } }
         public IRange Columns { get { return this; } }
 
@@ -388,8 +373,6 @@ namespace SpreadsheetGear
             }
         }
 
-        public bool HasFormula { get { Cell c = sheet.Cell(Row, Column, false); return c != null && c.Formula != null; } }
-
         /// <summary>The first cell's comment, or null when it has none.</summary>
         public IComment Comment { get { Cell c = sheet.Cell(Row, Column, false); return c == null || c.Comment == null ? null : new IComment(this[0, 0]); } }
 
@@ -409,11 +392,8 @@ namespace SpreadsheetGear
                 }
         }
 
-        public void ClearContents() { Value = null; }
-
         /// <summary>Inserts as many whole rows as the block has, above it; the rows below move down.</summary>
         public void Insert() { sheet.InsertRows(Row, RowCount); }
-        public void Insert(InsertShiftDirection direction) { sheet.InsertRows(Row, RowCount); }
 
         /// <summary>"$B$3" for the cell in row 2, column 1 (from 0); "$B$3:$C$4" for a block.</summary>
         public string Address
@@ -440,8 +420,6 @@ namespace SpreadsheetGear
     }
 
     public enum ValueType { Empty, Number, Text, Logical, Error }
-
-    public enum InsertShiftDirection { Down, Right }
 
     /// <summary>The defined names of a workbook (or of a sheet).</summary>
     public partial class INames : IEnumerable<IName>

@@ -59,6 +59,5 @@ namespace DevExpress.XtraGrid.Columns
     public class GridColumnCollection : List<GridColumn>
     {
         public GridColumn this[string fieldName] { get { return Find(c => c.FieldName == fieldName); } }
-        public GridColumn ColumnByFieldName(string fieldName) { return this[fieldName]; }
     }
 }

@@ -12,18 +12,12 @@ namespace DevExpress.XtraRichEdit.API.Native
         public dynamic this[params object[] index] { get { return null; } set { } }
         public dynamic Update(params object[] args) { return null; }
     }
-    public partial class SubDocument
-    {
-    }
     public partial class DocumentPosition
     {
     }
     public partial class Paragraph
     {
         public dynamic Range { get; set; }
-    }
-    public partial class TableRow
-    {
     }
     public partial class DocumentRange
     {
