@@ -14,7 +14,6 @@ namespace DevExpress.Data.Filtering
 
     public class CriteriaOperatorCollection : List<CriteriaOperator>
     {
-        public CriteriaOperatorCollection() { }
         public CriteriaOperatorCollection(IEnumerable<CriteriaOperator> operands) : base(operands ?? Enumerable.Empty<CriteriaOperator>()) { }
     }
 
@@ -31,9 +30,6 @@ namespace DevExpress.Data.Filtering
         public static CriteriaOperator Or(params CriteriaOperator[] operands) { return GroupOperator.Combine(GroupOperatorType.Or, operands); }
         public static CriteriaOperator Or(IEnumerable<CriteriaOperator> operands) { return GroupOperator.Combine(GroupOperatorType.Or, operands); }
 
-        public static CriteriaOperator operator &(CriteriaOperator left, CriteriaOperator right) { return And(left, right); }
-        public static CriteriaOperator operator |(CriteriaOperator left, CriteriaOperator right) { return Or(left, right); }
-        public static CriteriaOperator operator !(CriteriaOperator operand) { return operand is null ? null : new NotOperator(operand); }
 
         public override string ToString() { return CriteriaFormatter.Format(this); }
         public string LegacyToString() { return ToString(); }
@@ -49,8 +45,6 @@ namespace DevExpress.Data.Filtering
 
     public class GroupOperator : CriteriaOperator
     {
-        public GroupOperator(params CriteriaOperator[] operands) : this(GroupOperatorType.And, operands) { }
-        public GroupOperator(GroupOperatorType type, params CriteriaOperator[] operands) : this(type, (IEnumerable<CriteriaOperator>)operands) { }
         public GroupOperator(GroupOperatorType type, IEnumerable<CriteriaOperator> operands)
         {
             OperatorType = type;
@@ -102,7 +96,6 @@ namespace DevExpress.Data.Filtering
             OperatorType = type;
             Operand = operand;
         }
-        public UnaryOperator(UnaryOperatorType type, string propertyName) : this(type, new OperandProperty(propertyName)) { }
 
         public CriteriaOperator Operand { get; set; }
         public UnaryOperatorType OperatorType { get; set; }
@@ -113,15 +106,8 @@ namespace DevExpress.Data.Filtering
         public NotOperator(CriteriaOperator operand) : base(UnaryOperatorType.Not, operand) { }
     }
 
-    public class NullOperator : UnaryOperator
-    {
-        public NullOperator(string propertyName) : base(UnaryOperatorType.IsNull, propertyName) { }
-        public NullOperator(CriteriaOperator operand) : base(UnaryOperatorType.IsNull, operand) { }
-    }
-
     public class InOperator : CriteriaOperator
     {
-        public InOperator(CriteriaOperator leftOperand, params CriteriaOperator[] operands) : this(leftOperand, (IEnumerable<CriteriaOperator>)operands) { }
         public InOperator(CriteriaOperator leftOperand, IEnumerable<CriteriaOperator> operands)
         {
             LeftOperand = leftOperand;
@@ -129,7 +115,6 @@ namespace DevExpress.Data.Filtering
         }
         public InOperator(string propertyName, ICollection values)
             : this(new OperandProperty(propertyName), (values ?? new object[0]).Cast<object>().Select(Wrap)) { }
-        public InOperator(string propertyName, params object[] values) : this(propertyName, (ICollection)values) { }
 
         public CriteriaOperator LeftOperand { get; set; }
         public CriteriaOperatorCollection Operands { get; }
@@ -143,8 +128,6 @@ namespace DevExpress.Data.Filtering
             BeginExpression = beginExpression;
             EndExpression = endExpression;
         }
-        public BetweenOperator(string propertyName, object beginValue, object endValue)
-            : this(new OperandProperty(propertyName), Wrap(beginValue), Wrap(endValue)) { }
 
         public CriteriaOperator TestExpression { get; set; }
         public CriteriaOperator BeginExpression { get; set; }
@@ -153,28 +136,18 @@ namespace DevExpress.Data.Filtering
 
     public class OperandProperty : CriteriaOperator
     {
-        public OperandProperty() { }
         public OperandProperty(string propertyName) { PropertyName = propertyName; }
         public string PropertyName { get; set; }
     }
 
     public class OperandValue : CriteriaOperator
     {
-        public OperandValue() { }
         public OperandValue(object value) { Value = value; }
         public virtual object Value { get; set; }
     }
 
-    public class ConstantValue : OperandValue
-    {
-        public ConstantValue() { }
-        public ConstantValue(object value) : base(value) { }
-    }
-
     public class OperandParameter : OperandValue
     {
-        public OperandParameter() { }
-        public OperandParameter(string parameterName) { ParameterName = parameterName; }
         public OperandParameter(string parameterName, object value) : base(value) { ParameterName = parameterName; }
         public string ParameterName { get; set; }
     }
@@ -189,7 +162,6 @@ namespace DevExpress.Data.Filtering
 
     public class FunctionOperator : CriteriaOperator
     {
-        public FunctionOperator(FunctionOperatorType type, params CriteriaOperator[] operands) : this(type, (IEnumerable<CriteriaOperator>)operands) { }
         public FunctionOperator(FunctionOperatorType type, IEnumerable<CriteriaOperator> operands)
         {
             OperatorType = type;
@@ -216,24 +188,13 @@ namespace DevExpress.Data.Filtering
             AggregateType = type;
             Condition = condition;
         }
-        public AggregateOperand(string collectionProperty, Aggregate type) : this(collectionProperty, type, null) { }
         public AggregateOperand(string collectionProperty, Aggregate type, CriteriaOperator condition)
             : this(string.IsNullOrEmpty(collectionProperty) ? null : new OperandProperty(collectionProperty), null, type, condition) { }
-        public AggregateOperand(string collectionProperty, string aggregatedExpression, Aggregate type, CriteriaOperator condition)
-            : this(string.IsNullOrEmpty(collectionProperty) ? null : new OperandProperty(collectionProperty),
-                   string.IsNullOrEmpty(aggregatedExpression) ? null : Parse(aggregatedExpression), type, condition) { }
 
         public OperandProperty CollectionProperty { get; set; }
         public CriteriaOperator AggregatedExpression { get; set; }
         public Aggregate AggregateType { get; set; }
         public CriteriaOperator Condition { get; set; }
         public bool IsTopLevel { get { return CollectionProperty is null; } }
-    }
-
-    /// <summary>True when some element of the collection fits the condition (Exists).</summary>
-    public class ContainsOperator : AggregateOperand
-    {
-        public ContainsOperator(OperandProperty collectionProperty, CriteriaOperator condition) : base(collectionProperty, null, Aggregate.Exists, condition) { }
-        public ContainsOperator(string collectionProperty, CriteriaOperator condition) : this(new OperandProperty(collectionProperty), condition) { }
     }
 }
