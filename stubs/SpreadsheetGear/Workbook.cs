@@ -21,13 +21,12 @@ namespace SpreadsheetGear
     public static class Factory
     {
         public static IWorkbookSet GetWorkbookSet() { return new IWorkbookSet(); }
-        public static IWorkbookSet GetWorkbookSet(CultureInfo culture) { return new IWorkbookSet(); }
     }
 
     public partial class IWorkbookSet
     {
         readonly IWorkbooks workbooks;
-        internal IWorkbookSet() { workbooks = new IWorkbooks(this); }
+        internal IWorkbookSet() { workbooks = new IWorkbooks(); }
         public IWorkbooks Workbooks { get { return workbooks; } }
         public void GetLock() { }
         public void ReleaseLock() { }
@@ -36,13 +35,11 @@ namespace SpreadsheetGear
     public partial class IWorkbooks : IEnumerable<IWorkbook>
     {
         readonly List<IWorkbook> open = new List<IWorkbook>();
-        internal IWorkbooks(IWorkbookSet set) { WorkbookSet = set; }
-        public IWorkbookSet WorkbookSet { get; private set; }
         public int Count { get { return open.Count; } }
         public IEnumerator<IWorkbook> GetEnumerator() { return open.ToList().GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
-        IWorkbook Keep(IWorkbook wb, string name) { wb.WorkbookSet = WorkbookSet; wb.FullName = name; open.Add(wb); return wb; }
+        IWorkbook Keep(IWorkbook wb, string name) { wb.FullName = name; open.Add(wb); return wb; }
 
         public IWorkbook Add()
         {
@@ -106,7 +103,6 @@ namespace SpreadsheetGear
         readonly IWorksheets worksheets;
         readonly INames names;
         internal IWorkbook() { worksheets = new IWorksheets(this); names = new INames(this, null); }
-        public IWorkbookSet WorkbookSet { get; internal set; }
         public IWorksheets Worksheets { get { return worksheets; } }
         public IWorksheets Sheets { get { return worksheets; } }
         public INames Names { get { return names; } }

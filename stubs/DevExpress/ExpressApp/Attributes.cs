@@ -7,9 +7,7 @@ namespace DevExpress.ExpressApp.Model
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
     public sealed class ModelDefaultAttribute : Attribute
     {
-        public ModelDefaultAttribute(string propertyName, string propertyValue) { PropertyName = propertyName; PropertyValue = propertyValue; }
-        public string PropertyName { get; }
-        public string PropertyValue { get; }
+        public ModelDefaultAttribute(string propertyName, string propertyValue) { }
     }
 }
 
@@ -18,8 +16,7 @@ namespace DevExpress.ExpressApp.ConditionalAppearance
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property, AllowMultiple = true)]
     public sealed class AppearanceAttribute : Attribute
     {
-        public AppearanceAttribute(string id) { Id = id; }
-        public string Id { get; }
+        public AppearanceAttribute(string id) { }
         public string TargetItems { get; set; }
         public int Priority { get; set; }
         public string BackColor { get; set; }
@@ -33,8 +30,7 @@ namespace DevExpress.Persistent.Base
     [AttributeUsage(AttributeTargets.All)]
     public sealed class ImageNameAttribute : Attribute
     {
-        public ImageNameAttribute(string imageName) { ImageName = imageName; }
-        public string ImageName { get; }
+        public ImageNameAttribute(string imageName) { }
     }
 
     [AttributeUsage(AttributeTargets.Property)]
@@ -54,8 +50,7 @@ namespace DevExpress.Persistent.Base
     [AttributeUsage(AttributeTargets.Property)]
     public sealed class VisibleInDetailViewAttribute : Attribute
     {
-        public VisibleInDetailViewAttribute(bool visible) { Visible = visible; }
-        public bool Visible { get; }
+        public VisibleInDetailViewAttribute(bool visible) { }
     }
 }
 

@@ -9,9 +9,7 @@ namespace DevExpress.Persistent.Validation
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = true)]
     public sealed class RuleRequiredFieldAttribute : Attribute
     {
-        public RuleRequiredFieldAttribute(string id, DefaultContexts context) { Id = id; Context = context; }
-        public string Id { get; }
-        public DefaultContexts Context { get; }
+        public RuleRequiredFieldAttribute(string id, DefaultContexts context) { }
     }
 }
 
@@ -26,7 +24,6 @@ namespace DevExpress.Persistent.Base
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public sealed class DataSourceCriteriaAttribute : Attribute
     {
-        public DataSourceCriteriaAttribute(string criteria) { Criteria = criteria; }
-        public string Criteria { get; }
+        public DataSourceCriteriaAttribute(string criteria) { }
     }
 }

@@ -18,16 +18,14 @@ namespace DevExpress.Xpo
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public sealed class KeyAttribute : Attribute
     {
-        public KeyAttribute(bool autoGenerate) { AutoGenerate = autoGenerate; }
-        public bool AutoGenerate { get; }
+        public KeyAttribute(bool autoGenerate) { }
     }
 
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
     public sealed class SizeAttribute : Attribute
     {
         public const int Unlimited = -1;
-        public SizeAttribute(int size) { Size = size; }
-        public int Size { get; }
+        public SizeAttribute(int size) { }
     }
 
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]

@@ -63,7 +63,6 @@ namespace DevExpress.Xpo
         public Type ObjectType { get; }
         public DevExpress.Xpo.Metadata.XPClassInfo GetObjectClassInfo() { return Session.GetClassInfo(ObjectType); }
         public bool LoadingEnabled { get; set; } = true;
-        public int TopReturnedObjects { get; set; }
         public CriteriaOperator Criteria { get { return criteria; } set { criteria = value; Reload(); } }
         public CriteriaOperator Filter { get { return filter; } set { filter = value; } }
         public SortingCollection Sorting { get { return sorting; } set { sorting = value ?? new SortingCollection(); } }
@@ -80,8 +79,7 @@ namespace DevExpress.Xpo
                 else items = loaded ?? (loaded = LoadingEnabled ? Session.Query(ObjectType, criteria, null, 0) : new List<object>());
                 items = items.Where(o => !((PersistentBase)o).IsDeleted).ToList();
                 if (!ReferenceEquals(filter, null)) { var ev = new ExpressionEvaluator(filter); items = items.Where(ev.Fit).ToList(); }
-                items = Session.Sort(items, sorting);
-                return TopReturnedObjects > 0 ? items.Take(TopReturnedObjects).ToList() : items;
+                return Session.Sort(items, sorting);
             }
         }
 

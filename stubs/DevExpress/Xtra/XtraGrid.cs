@@ -7,9 +7,8 @@ namespace DevExpress.XtraGrid
 {
     public class GridControl
     {
-        public GridControl() { MainView = new Views.Grid.GridView(this); }
-        public Views.Base.BaseView MainView { get; set; }
-        public Views.Base.BaseView FocusedView { get { return MainView; } }
+        public GridControl() { FocusedView = new Views.Grid.GridView(this); }
+        public Views.Base.BaseView FocusedView { get; }
         public object DataSource { get; set; }
     }
 }
@@ -26,12 +25,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     public class GridView : Base.BaseView
     {
-        public GridView() { }
         public GridView(GridControl grid) { GridControl = grid; }
         public Columns.GridColumnCollection Columns { get; } = new Columns.GridColumnCollection();
-        public int UpdateDepth { get; private set; }
-        public void BeginUpdate() { UpdateDepth++; }
-        public void EndUpdate() { UpdateDepth--; }
+        public void BeginUpdate() { }
+        public void EndUpdate() { }
     }
 }
 
