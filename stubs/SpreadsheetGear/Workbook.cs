@@ -1,7 +1,8 @@
 // Stand-in for SpreadsheetGear (spreadsheet library): workbooks of sheets whose cells hold values,
-// formula text and comments, with workbook names; rows can be inserted. A workbook opens from an
-// .xlsx package (values only), a .csv file, or the plain XML form this stand-in saves; every save
-// format writes that plain XML form. Nothing is calculated or drawn.
+// formula text and comments, with workbook names and merged blocks; rows can be inserted. A
+// workbook opens from an .xlsx package (values and merged blocks), a .csv file, or the plain XML
+// form this stand-in saves; every save format writes that plain XML form. Nothing is calculated or
+// drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -89,6 +90,8 @@ namespace SpreadsheetGear
                         XAttribute m = ce.Attribute("comment");
                         if (m != null) sheet.Cell(r, c, true).Comment = m.Value;
                     }
+                    foreach (XElement me in se.Elements("merge"))
+                        sheet.Merged.Add(new[] { (int)me.Attribute("r"), (int)me.Attribute("c"), (int)me.Attribute("rows"), (int)me.Attribute("columns") });
                     wb.Worksheets.Attach(sheet);
                 }
                 foreach (XElement ne in doc.Root.Elements("name"))
@@ -134,6 +137,8 @@ namespace SpreadsheetGear
                     if (cell.Comment != null) ce.SetAttributeValue("comment", cell.Comment);
                     se.Add(ce);
                 }
+                foreach (int[] m in sheet.Merged)
+                    se.Add(new XElement("merge", new XAttribute("r", m[0]), new XAttribute("c", m[1]), new XAttribute("rows", m[2]), new XAttribute("columns", m[3])));
                 root.Add(se);
             }
             foreach (IName n in names) root.Add(new XElement("name", new XAttribute("name", n.Name), new XAttribute("refersTo", n.RefersTo ?? "")));
@@ -199,6 +204,14 @@ namespace SpreadsheetGear
         public INames Names { get { return names; } }
         public int Index { get { return Workbook == null ? 0 : Workbook.Worksheets.IndexOf(this); } }
         internal Dictionary<long, Cell> AllCells { get { return cells; } }
+        /// <summary>The merged blocks, each as first row, first column, rows, columns.</summary>
+        internal readonly List<int[]> Merged = new List<int[]>();
+
+        /// <summary>The merged block that holds a cell, or null.</summary>
+        internal int[] MergedAt(int row, int column)
+        {
+            return Merged.FirstOrDefault(m => row >= m[0] && row < m[0] + m[2] && column >= m[1] && column < m[1] + m[3]);
+        }
 
         /// <summary>From the first cell to the last row and column that hold anything.</summary>
         public IRange UsedRange
@@ -250,6 +263,11 @@ namespace SpreadsheetGear
             List<KeyValuePair<long, Cell>> moved = cells.Where(k => (k.Key >> 20) >= atRow).ToList();
             foreach (var kv in moved) cells.Remove(kv.Key);
             foreach (var kv in moved) cells[kv.Key + ((long)count << 20)] = kv.Value;
+            foreach (int[] m in Merged)
+            {
+                if (m[0] >= atRow) m[0] += count;
+                else if (m[0] + m[2] > atRow) m[2] += count;
+            }
         }
 
         /// <summary>Comma-separated lines; a quoted field may hold commas and doubled quotes; numbers become numbers.</summary>
@@ -353,9 +371,10 @@ namespace SpreadsheetGear
             }
         }
 
-        /// <summary>Cells are never merged here: a block is its own merge area.</summary>
-        public bool MergeCells { get { return false; } set { } }
-        public IRange MergeArea { get { return this; } }
+        /// <summary>Whether the block's first cell lies in a merged block.</summary>
+        public bool MergeCells { get { return sheet.MergedAt(Row, Column) != null; } }
+        /// <summary>The merged block that holds the first cell; a block not merged is its own.</summary>
+        public IRange MergeArea { get { int[] m = sheet.MergedAt(Row, Column); return m == null ? this : new IRange(sheet, m[0], m[1], m[2], m[3]); } }
 
         public ValueType ValueType
         {
@@ -509,6 +528,14 @@ namespace SpreadsheetGear
                             else if (type == "str" || type == "b" || type == "e") value = v == null ? null : v.Value;
                             else value = v == null ? null : IWorksheet.Typed(v.Value);
                             sheet.Set(row, col, value);
+                        }
+                    if (doc != null)
+                        foreach (XElement mc in doc.Descendants(Main + "mergeCell"))
+                        {
+                            string[] ends = ((string)mc.Attribute("ref") ?? "").Split(':');
+                            int r1, c1, r2, c2;
+                            if (ends.Length == 2 && CellRef(ends[0], out r1, out c1) && CellRef(ends[1], out r2, out c2))
+                                sheet.Merged.Add(new[] { r1, c1, r2 - r1 + 1, c2 - c1 + 1 });
                         }
                 }
                 result.Add(sheet);
