@@ -126,7 +126,7 @@ namespace DevExpress.ExpressApp
         public Dictionary<string, CriteriaOperator> Criteria { get; } = new Dictionary<string, CriteriaOperator>();
         public List<DevExpress.Xpo.SortProperty> Sorting { get; } = new List<DevExpress.Xpo.SortProperty>();
         public abstract IList List { get; }
-        public void Reload() { }
+        public virtual void Reload() { }
         protected CriteriaOperator CombinedCriteria { get { return CriteriaOperator.And(Criteria.Values.ToArray()); } }
     }
 
@@ -140,6 +140,8 @@ namespace DevExpress.ExpressApp
             get { return collection ?? (collection = new DevExpress.Xpo.XPCollection(((ExpressApp.Xpo.XPObjectSpace)ObjectSpace).Session, ObjectType, CombinedCriteria)); }
         }
         public void Add(object obj) { ((DevExpress.Xpo.XPCollection)Collection).Add(obj); }
+        /// <summary>Reads the collection behind the source anew.</summary>
+        public override void Reload() { collection?.Reload(); }
         public override IList List
         {
             get
