@@ -33,20 +33,17 @@ namespace SpreadsheetGear
         public void ReleaseLock() { }
     }
 
-    public partial class IWorkbooks : IEnumerable<IWorkbook>
+    public partial class IWorkbooks
     {
-        readonly List<IWorkbook> open = new List<IWorkbook>();
-        public int Count { get { return open.Count; } }
-        public IEnumerator<IWorkbook> GetEnumerator() { return open.ToList().GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        int opened;
 
-        IWorkbook Keep(IWorkbook wb, string name) { wb.FullName = name; open.Add(wb); return wb; }
+        IWorkbook Keep(IWorkbook wb, string name) { wb.FullName = name; opened++; return wb; }
 
         public IWorkbook Add()
         {
             IWorkbook wb = new IWorkbook();
             wb.Worksheets.Add();
-            return Keep(wb, "Book" + (open.Count + 1));
+            return Keep(wb, "Book" + (opened + 1));
         }
 
         public IWorkbook Open(string fileName)

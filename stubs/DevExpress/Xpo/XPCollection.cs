@@ -13,7 +13,6 @@ namespace DevExpress.Xpo
 {
     public class SortProperty
     {
-        public SortProperty() { }
         public SortProperty(string propertyName, SortingDirection direction) : this(new OperandProperty(propertyName), direction) { }
         public SortProperty(CriteriaOperator property, SortingDirection direction) { Property = property; Direction = direction; }
         public CriteriaOperator Property { get; set; }
@@ -26,7 +25,6 @@ namespace DevExpress.Xpo
 
     public class SortingCollection : List<SortProperty>
     {
-        public SortingCollection() { }
         public SortingCollection(params SortProperty[] sortProperties) : base(sortProperties) { }
     }
 
