@@ -11,7 +11,6 @@ namespace Aspose.Words.Fields
     public abstract class FieldChar : Node
     {
         protected FieldChar(Document doc) : base(doc) { }
-        public override Node Clone(bool isCloneChildren) { return (Node)MemberwiseClone(); }
     }
 
     public class FieldStart : FieldChar
