@@ -146,7 +146,6 @@ namespace DevExpress.Xpo
         public new T this[int index] { get { return (T)base[index]; } set { throw new NotSupportedException(); } }
         public new IEnumerator<T> GetEnumerator() { return Items.Cast<T>().GetEnumerator(); }
         public void Add(T item) { BaseAdd(item); }
-        public void AddRange(IEnumerable<T> items) { foreach (T i in items) BaseAdd(i); }
         public bool Remove(T item) { return BaseRemove(item); }
         public bool Contains(T item) { return base.Contains(item); }
         public int IndexOf(T item) { return base.IndexOf(item); }
