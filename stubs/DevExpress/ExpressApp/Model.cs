@@ -5,14 +5,9 @@ namespace DevExpress.ExpressApp.Model
     public interface IModelNode
     {
         T GetValue<T>(string name);
-        void SetValue<T>(string name, T value);
     }
 
-    public interface IModelView : IModelNode
-    {
-        string Id { get; set; }
-        string Caption { get; set; }
-    }
+    public interface IModelView : IModelNode { }
 
     public interface IModelObjectView : IModelView { }
 }

@@ -15,14 +15,11 @@ namespace DevExpress.ExpressApp
     public enum ViewType { Any, ListView, DetailView, DashboardView }
     public enum Nesting { Any, Root, Nested }
 
-    /// <summary>The model node of a view: the values the code reads and writes by name.</summary>
+    /// <summary>The model node of a view. There are no model files, so no view carries a custom
+    /// model value: each one read is its type's default.</summary>
     public class ModelNode : IModelObjectView
     {
-        readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public string Id { get; set; }
-        public string Caption { get; set; }
-        public T GetValue<T>(string name) { object v; return values.TryGetValue(name, out v) && v is T ? (T)v : default(T); }
-        public void SetValue<T>(string name, T value) { values[name] = value; }
+        public T GetValue<T>(string name) { return default(T); }
     }
 
     public abstract class View : IDisposable
@@ -31,11 +28,12 @@ namespace DevExpress.ExpressApp
         protected View(string id, IObjectSpace objectSpace, bool isRoot)
         {
             Id = id; ObjectSpace = objectSpace; IsRoot = isRoot;
-            Model = new ModelNode { Id = id, Caption = id };
+            Caption = id;
+            Model = new ModelNode();
         }
         public string Id { get; }
         public ITypeInfo ObjectTypeInfo { get; protected set; }
-        public string Caption { get { return Model.Caption; } set { Model.Caption = value; } }
+        public string Caption { get; set; }
         public IObjectSpace ObjectSpace { get; }
         public bool IsRoot { get; }
         public ModelNode Model { get; }
