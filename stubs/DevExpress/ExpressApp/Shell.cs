@@ -68,8 +68,6 @@ namespace DevExpress.ExpressApp
             w.SetView(null);
         }
 
-        public static void Quit() { quit = true; }
-
         public static void Reset(XafApplication app) { Application = app; windows.Clear(); quit = false; }
 
         public static Type TypeOfViewId(XafApplication app, string viewId)
