@@ -58,12 +58,9 @@ namespace Microsoft.Office.Interop.Word
     public partial class Application : _Application
     {
         public dynamic Selection { get; set; }
-        public dynamic DisplayAlerts { get; set; }
         public dynamic AlertBeforeOverwriting { get; set; }
         public dynamic Workbooks { get; set; }
         public dynamic Quit(params object[] args) { return null; }
-        public dynamic Documents { get; set; }
-        public dynamic Quit(ref object a0, ref object a1, ref object a2) { return null; }
     }
     public partial class Tables
     {
@@ -126,24 +123,7 @@ namespace Microsoft.Office.Interop.Word
     public partial class Document : _Document
     {
         public dynamic Application { get; set; }
-        public dynamic Fields { get; set; }
-        public dynamic Selection { get; set; }
-        public dynamic CaretPosition { get; set; }
-        public dynamic Tables { get; set; }
-        public dynamic GetText(params object[] args) { return null; }
         public dynamic ComputeStatistics(object a0, ref object a1) { return null; }
         public dynamic ExportAsFixedFormat(object a0, object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9, object a10, object a11, object a12, object a13, ref object a14) { return null; }
-        public dynamic Close(ref object a0, ref object a1, ref object a2) { return null; }
-        public dynamic InsertText(params object[] args) { return null; }
-        public dynamic Delete(params object[] args) { return null; }
-        public dynamic Paragraphs { get; set; }
-        public dynamic BeginUpdate(params object[] args) { return null; }
-        public dynamic Variables { get; set; }
-        public dynamic CreateRange(params object[] args) { return null; }
-        public dynamic EndUpdate(params object[] args) { return null; }
     }
-}
-
-namespace Microsoft.Office.Interop.Word
-{
 }
