@@ -32,7 +32,6 @@ namespace DevExpress.XtraRichEdit.API.Native
     }
     public partial class Table
     {
-        public dynamic Columns { get; set; }
         public dynamic Rows { get; set; }
         public dynamic Range { get; set; }
         public dynamic Cell(params object[] args) { return null; }
@@ -40,8 +39,6 @@ namespace DevExpress.XtraRichEdit.API.Native
     }
     public partial class Field
     {
-        public dynamic Code { get; set; }
-        public dynamic Result { get; set; }
         public dynamic Range { get; set; }
         public dynamic CodeRange { get; set; }
         public dynamic ResultRange { get; set; }
@@ -49,15 +46,11 @@ namespace DevExpress.XtraRichEdit.API.Native
     }
     public partial class Document
     {
-        public dynamic Application { get; set; }
         public dynamic Fields { get; set; }
         public dynamic Selection { get; set; }
         public dynamic CaretPosition { get; set; }
         public dynamic Tables { get; set; }
         public dynamic GetText(params object[] args) { return null; }
-        public dynamic ComputeStatistics(object a0, ref object a1) { return null; }
-        public dynamic ExportAsFixedFormat(object a0, object a1, object a2, object a3, object a4, object a5, object a6, object a7, object a8, object a9, object a10, object a11, object a12, object a13, ref object a14) { return null; }
-        public dynamic Close(ref object a0, ref object a1, ref object a2) { return null; }
         public dynamic InsertText(params object[] args) { return null; }
         public dynamic Delete(params object[] args) { return null; }
         public dynamic Paragraphs { get; set; }
