@@ -58,8 +58,6 @@ namespace Microsoft.Office.Interop.Word
     public partial class Application : _Application
     {
         public dynamic Selection { get; set; }
-        public dynamic AlertBeforeOverwriting { get; set; }
-        public dynamic Workbooks { get; set; }
         public dynamic Quit(params object[] args) { return null; }
     }
     public partial class Tables
@@ -107,10 +105,6 @@ namespace Microsoft.Office.Interop.Word
         public dynamic Select(params object[] args) { return null; }
         public dynamic Code { get; set; }
         public dynamic Result { get; set; }
-        public dynamic Range { get; set; }
-        public dynamic CodeRange { get; set; }
-        public dynamic ResultRange { get; set; }
-        public dynamic ShowCodes { get; set; }
     }
     public partial class Selection
     {
