@@ -12,18 +12,12 @@ namespace Microsoft.Office.Interop.Excel
     {
         public static dynamic xlNoChange { get; set; }
     }
-    public partial class _Application
+    public partial class Application
     {
-        public dynamic Application { get; set; }
-    }
-    public partial class Application : _Application
-    {
-        public dynamic Selection { get; set; }
         public dynamic DisplayAlerts { get; set; }
         public dynamic AlertBeforeOverwriting { get; set; }
         public dynamic Workbooks { get; set; }
         public dynamic Quit(params object[] args) { return null; }
-        public dynamic Documents { get; set; }
         public dynamic Quit(ref object a0, ref object a1, ref object a2) { return null; }
     }
     public partial class _Name
