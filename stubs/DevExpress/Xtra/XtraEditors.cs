@@ -7,9 +7,6 @@ namespace DevExpress.XtraEditors
 {
     public static class XtraMessageBox
     {
-        public static DialogResult Show(string text) { return Show(text, "", MessageBoxButtons.OK, MessageBoxIcon.None); }
-        public static DialogResult Show(string text, string caption) { return Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.None); }
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) { return Show(text, caption, buttons, MessageBoxIcon.None); }
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
             string head = string.IsNullOrEmpty(caption) ? "" : "[" + caption + "] ";
@@ -22,6 +19,5 @@ namespace DevExpress.XtraEditors
             Shell.WriteLine("message: " + head + text);
             return DialogResult.OK;
         }
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return Show(text, caption, buttons, icon); }
     }
 }
