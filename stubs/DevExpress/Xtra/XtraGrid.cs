@@ -9,7 +9,6 @@ namespace DevExpress.XtraGrid
     {
         public GridControl() { FocusedView = new Views.Grid.GridView(this); }
         public Views.Base.BaseView FocusedView { get; }
-        public object DataSource { get; set; }
     }
 }
 
@@ -37,7 +36,6 @@ namespace DevExpress.XtraGrid.Columns
     public class GridSummaryItem
     {
         public SummaryItemType SummaryType { get; set; } = SummaryItemType.None;
-        public string DisplayFormat { get; set; }
     }
 
     public class GridColumn
@@ -46,10 +44,8 @@ namespace DevExpress.XtraGrid.Columns
         int visibleIndex = -1;
         public string FieldName { get; set; }
         public string Caption { get; set; }
-        public string Name { get; set; }
         public bool Visible { get { return visible; } set { visible = value; if (!value) visibleIndex = -1; } }
         public int VisibleIndex { get { return visibleIndex; } set { visibleIndex = value; visible = value >= 0; } }
-        public int Width { get; set; }
         public GridSummaryItem SummaryItem { get; } = new GridSummaryItem();
     }
 
