@@ -29,8 +29,6 @@ namespace SpreadsheetGear
         readonly IWorkbooks workbooks;
         internal IWorkbookSet() { workbooks = new IWorkbooks(); }
         public IWorkbooks Workbooks { get { return workbooks; } }
-        public void GetLock() { }
-        public void ReleaseLock() { }
     }
 
     public partial class IWorkbooks
@@ -104,7 +102,6 @@ namespace SpreadsheetGear
         readonly INames names;
         internal IWorkbook() { worksheets = new IWorksheets(this); names = new INames(this, null); }
         public IWorksheets Worksheets { get { return worksheets; } }
-        public IWorksheets Sheets { get { return worksheets; } }
         public INames Names { get { return names; } }
         public string FullName { get; internal set; }
         public string Name { get { return string.IsNullOrEmpty(FullName) ? "Book1" : Path.GetFileName(FullName); } }
@@ -150,7 +147,6 @@ namespace SpreadsheetGear
 
         public void Save() { if (!string.IsNullOrEmpty(FullName)) SaveAs(FullName, FileFormat.OpenXMLWorkbook); }
 
-        public void Close() { }
     }
 
     public partial class IWorksheets : IEnumerable<IWorksheet>
@@ -168,7 +164,6 @@ namespace SpreadsheetGear
             sheets.Add(sheet);
             if (Active == null) Active = sheet;
         }
-        internal void Detach(IWorksheet sheet) { sheets.Remove(sheet); if (Active == sheet) Active = sheets.FirstOrDefault(); }
         internal int IndexOf(IWorksheet sheet) { return sheets.IndexOf(sheet); }
         public IWorksheet Add()
         {
@@ -226,8 +221,6 @@ namespace SpreadsheetGear
         }
         public IRange Cells { get { return new IRange(this, 0, 0, 1048576, 16384); } }
         public IRange Range { get { return Cells; } }
-        public void Select() { if (Workbook != null) Workbook.Worksheets.Active = this; }
-        public void Delete() { if (Workbook != null) Workbook.Worksheets.Detach(this); }
 
         internal Cell Cell(int row, int column, bool create)
         {
@@ -310,7 +303,6 @@ namespace SpreadsheetGear
         readonly IRange cell;
         internal IComment(IRange cell) { this.cell = cell; }
         public override string ToString() { Cell c = cell.Worksheet.Cell(cell.Row, cell.Column, false); return c == null ? "" : c.Comment ?? ""; }
-        public void Delete() { cell.ClearComments(); }
         public bool Visible { get; set; }
     }
 
@@ -336,8 +328,6 @@ namespace SpreadsheetGear
         /// <summary>The cells from one position to another, counted from this block's first cell.</summary>
         public IRange this[int r1, int c1, int r2, int c2] { get { return new IRange(sheet, Row + r1, Column + c1, r2 - r1 + 1, c2 - c1 + 1); } }
         public IRange EntireRow { get { return new IRange(sheet, Row, 0, RowCount, 16384); } }
-        public IRange Rows { get { return this; } }
-        public IRange Columns { get { return this; } }
 
         public object Value
         {
@@ -451,7 +441,6 @@ namespace SpreadsheetGear
             n.RefersTo = refersTo;
             return n;
         }
-        internal void Remove(IName n) { names.Remove(n); }
         public IEnumerator<IName> GetEnumerator() { return names.ToList().GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
@@ -464,7 +453,6 @@ namespace SpreadsheetGear
         public string Name { get; set; }
         public string RefersTo { get; set; }
         public bool Visible { get; set; }
-        public void Delete() { owner.Remove(this); }
         public IRange RefersToRange
         {
             get
