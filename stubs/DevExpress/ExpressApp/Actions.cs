@@ -16,7 +16,6 @@ namespace DevExpress.ExpressApp.Utils
         readonly Dictionary<string, bool> items = new Dictionary<string, bool>();
         public bool this[string key] { get { bool v; return !items.TryGetValue(key, out v) || v; } set { SetItemValue(key, value); } }
         public void SetItemValue(string key, bool value) { items[key] = value; }
-        public void Clear() { items.Clear(); }
         public bool Contains(string key) { return items.ContainsKey(key); }
         public bool ResultValue { get { return items.Values.All(v => v); } }
         public static implicit operator bool(BoolList list) { return list.ResultValue; }

@@ -13,7 +13,6 @@ namespace DevExpress.ExpressApp
     public class Controller : Component
     {
         readonly List<ActionBase> actions = new List<ActionBase>();
-        public string Name { get { return GetType().FullName; } }
         public BoolList Active { get; } = new BoolList();
         public XafApplication Application { get; internal set; }
         public Frame Frame { get; internal set; }
@@ -84,7 +83,6 @@ namespace DevExpress.ExpressApp
         public Frame(XafApplication application) { Application = application; }
         public XafApplication Application { get; }
         public View View { get; private set; }
-        public IList<Controller> Controllers { get { return controllers; } }
         public T GetController<T>() where T : Controller { return controllers.OfType<T>().FirstOrDefault(); }
 
         internal void AddControllers(IEnumerable<Controller> extra)
@@ -135,7 +133,6 @@ namespace DevExpress.ExpressApp
     public class Window : Frame
     {
         public Window(XafApplication application) : base(application) { }
-        public bool Close() { Shell.CloseWindow(this); return true; }
     }
 }
 
