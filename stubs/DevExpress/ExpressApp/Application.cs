@@ -23,7 +23,6 @@ namespace DevExpress.ExpressApp
     {
         public XafApplication Application { get; internal set; }
         public ModuleTypeList RequiredModuleTypes { get; } = new ModuleTypeList();
-        public string Name { get { return GetType().Name; } }
 
         protected virtual IEnumerable<Type> GetRegularTypes() { return null; }
         protected virtual IEnumerable<Type> GetDeclaredExportedTypes() { return Type.EmptyTypes; }
@@ -98,7 +97,6 @@ namespace DevExpress.ExpressApp
         public ModuleList Modules { get; } = new ModuleList();
         public string ConnectionString { get; set; }
         public string ApplicationName { get; set; }
-        public string Title { get; set; }
         public ShowViewStrategyBase ShowViewStrategy { get; }
         public IEnumerable<Type> ControllerTypes { get { return controllerTypes; } }
         public IEnumerable<Type> ExportedTypes { get { return exportedTypes; } }
