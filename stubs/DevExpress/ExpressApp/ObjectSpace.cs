@@ -24,9 +24,7 @@ namespace DevExpress.ExpressApp
         IList<T> GetObjects<T>(CriteriaOperator criteria);
         IList GetObjects(Type type, CriteriaOperator criteria);
         IList GetObjects(Type type);
-        object Evaluate(Type type, CriteriaOperator expression, CriteriaOperator criteria);
         object GetKeyValue(object obj);
-        bool IsNewObject(object obj);
         bool IsModified { get; }
         void Delete(object obj);
         void CommitChanges();
@@ -62,9 +60,7 @@ namespace DevExpress.ExpressApp.Xpo
         public IList<T> GetObjects<T>(CriteriaOperator criteria) { return Session.Query(typeof(T), criteria, null, 0).Cast<T>().ToList(); }
         public IList GetObjects(Type type, CriteriaOperator criteria) { return Session.Query(type, criteria, null, 0); }
         public IList GetObjects(Type type) { return GetObjects(type, null); }
-        public object Evaluate(Type type, CriteriaOperator expression, CriteriaOperator criteria) { return Session.Evaluate(type, expression, criteria); }
         public object GetKeyValue(object obj) { return Session.GetKeyValue(obj); }
-        public bool IsNewObject(object obj) { return Session.IsNewObject(obj); }
         public bool IsModified { get { return Session.GetObjectsToSave().Count > 0 || Session.GetObjectsToDelete().Count > 0; } }
         public void Delete(object obj)
         {
