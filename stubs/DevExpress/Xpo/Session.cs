@@ -29,7 +29,6 @@ namespace DevExpress.Xpo
         internal ObjectStore StoreOf(Type type) { return ((SimpleDataLayer)DataLayer).StoreOf(type); }
         public bool IsObjectsLoading { get; private set; }
         public XPDictionary Dictionary { get { return dictionary ?? (dictionary = new XPDictionary()); } }
-        public string ConnectionString { get { return DataLayer.ConnectionString; } }
         protected virtual bool TracksChanges { get { return false; } }
 
         public XPClassInfo GetClassInfo(Type type) { return Dictionary.GetClassInfo(type); }

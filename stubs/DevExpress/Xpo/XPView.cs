@@ -74,7 +74,6 @@ namespace DevExpress.Xpo
             return ordered == null ? rows : ordered.ToList();
         }
 
-        public int Count { get { return Rows().Count; } }
         public IEnumerator GetEnumerator() { return Rows().GetEnumerator(); }
     }
 }
