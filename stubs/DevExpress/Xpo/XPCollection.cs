@@ -82,7 +82,6 @@ namespace DevExpress.Xpo
         }
 
         public void Reload() { if (LoadingEnabled) loaded = null; }
-        public void Load() { var x = Items; }
 
         public int Count { get { return Items.Count; } }
         public object this[int index] { get { return Items[index]; } set { throw new NotSupportedException(); } }
