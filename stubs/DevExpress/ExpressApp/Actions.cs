@@ -1,5 +1,5 @@
-// Stand-in for DevExpress.ExpressApp.Actions (application framework): actions with Active and
-// Enabled lists; DoExecute raises Execute with the view's current and selected objects.
+// Stand-in for DevExpress.ExpressApp.Actions (application framework): simple and single-choice
+// actions with an Active list; DoExecute raises Execute with the view's current and selected objects.
 using System;
 using System.Collections;
 using System.Collections.Generic;

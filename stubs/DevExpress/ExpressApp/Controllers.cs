@@ -119,7 +119,7 @@ namespace DevExpress.ExpressApp
             if (dv != null) foreach (ListPropertyEditor e in dv.Items) e.Create(Application);
         }
 
-        /// <summary>The actions that can run now: active and enabled, fitting the view and its selection.</summary>
+        /// <summary>The actions that can run now: active, fitting the view and its selection.</summary>
         public IEnumerable<ActionBase> ActiveActions
         {
             get
