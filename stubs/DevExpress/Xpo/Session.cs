@@ -200,7 +200,6 @@ namespace DevExpress.Xpo
             if (!TracksChanges) Flush(new[] { p }, new PersistentBase[0]);
         }
 
-        public void Save(ICollection objects) { foreach (object o in objects) Save(o); }
 
         public void Delete(object obj)
         {
