@@ -142,9 +142,7 @@ namespace Aspose.Words
     {
         readonly List<Node> items;
         internal NodeCollection(List<Node> items) { this.items = items; }
-        public int Count { get { return items.Count; } }
         public Node this[int index] { get { return items[index]; } }
-        public int IndexOf(Node node) { return items.IndexOf(node); }
         public IEnumerator<Node> GetEnumerator() { return items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
     }
@@ -281,7 +279,6 @@ namespace Aspose.Words
     /// <summary>Writes into a document; the callers create it and pass it along.</summary>
     public class DocumentBuilder
     {
-        public DocumentBuilder(Document doc) { Document = doc; }
-        public Document Document { get; private set; }
+        public DocumentBuilder(Document doc) { }
     }
 }

@@ -319,7 +319,6 @@ namespace SpreadsheetGear
         public int Column { get; private set; }
         public int RowCount { get; private set; }
         public int ColumnCount { get; private set; }
-        public int Count { get { return RowCount * ColumnCount; } }
         public int LastRow { get { return Row + RowCount - 1; } }
         public int LastColumn { get { return Column + ColumnCount - 1; } }
         public IRange Cells { get { return this; } }
@@ -431,7 +430,6 @@ namespace SpreadsheetGear
         readonly IWorksheet worksheet;
         internal INames(IWorkbook workbook, IWorksheet worksheet) { this.workbook = workbook; this.worksheet = worksheet; }
         internal IWorkbook Workbook { get { return workbook ?? (worksheet == null ? null : worksheet.Workbook); } }
-        public int Count { get { return names.Count; } }
         public IName this[int index] { get { return names[index]; } }
         public IName this[string name] { get { return names.FirstOrDefault(n => n.Name == name); } }
         public IName Add(string name, string refersTo)

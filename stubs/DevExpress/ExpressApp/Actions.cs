@@ -32,8 +32,7 @@ namespace DevExpress.ExpressApp.Actions
 
     public class ActionBaseEventArgs : EventArgs
     {
-        public ActionBaseEventArgs(ActionBase action) { Action = action; ShowViewParameters = new ShowViewParameters(); }
-        public ActionBase Action { get; }
+        public ActionBaseEventArgs(ActionBase action) { ShowViewParameters = new ShowViewParameters(); }
         public ShowViewParameters ShowViewParameters { get; }
     }
 
@@ -63,9 +62,7 @@ namespace DevExpress.ExpressApp.Actions
         public string TargetViewId { get; set; }
         public string TargetObjectsCriteria { get; set; }
         public TargetObjectsCriteriaMode TargetObjectsCriteriaMode { get; set; }
-        public Type TargetObjectType { get; set; }
         public ViewType TargetViewType { get; set; } = ViewType.Any;
-        public Nesting TargetViewNesting { get; set; } = Nesting.Any;
         public Type TypeOfView { get; set; }
         public object Tag { get; set; }
         public string Shortcut { get; set; }
@@ -81,7 +78,6 @@ namespace DevExpress.ExpressApp.Actions
             if (view == null) return true;
             if (TargetViewId != null && TargetViewId.Length > 0 && !TargetViewId.Split(';', ',').Select(s => s.Trim()).Contains(view.Id)) return false;
             if (TypeOfView != null && !TypeOfView.IsInstanceOfType(view)) return false;
-            if (TargetObjectType != null && !(view is ObjectView && TargetObjectType.IsAssignableFrom(((ObjectView)view).ObjectTypeInfo.Type))) return false;
             int n = view.SelectedObjects.Count;
             if (SelectionDependencyType == SelectionDependencyType.RequireSingleObject && n != 1) return false;
             if (SelectionDependencyType == SelectionDependencyType.RequireMultipleObjects && n == 0) return false;

@@ -79,7 +79,6 @@ namespace DevExpress.ExpressApp
         public ViewEditMode ViewEditMode { get; set; } = ViewEditMode.Edit;
         public IList<ListPropertyEditor> Items { get { return nested; } }
         public IList<T> GetItems<T>() { return nested.OfType<T>().ToList(); }
-        public T FindItem<T>(string id) where T : class { return nested.FirstOrDefault(n => n.PropertyName == id) as T; }
         public ViewItem FindItem(string id) { return nested.FirstOrDefault(n => n.PropertyName == id); }
 
         /// <summary>Each collection member becomes a nested list view in a frame of its own.</summary>

@@ -138,8 +138,6 @@ namespace DevExpress.Xpo
         }
 
         public T GetObjectByKey<T>(object key) { return (T)GetObjectByKey(typeof(T), key); }
-        public object GetObjectByKey(Type type, object key, bool alwaysGetFromDb) { return GetObjectByKey(type, key); }
-        public T GetObjectByKey<T>(object key, bool alwaysGetFromDb) { return (T)GetObjectByKey(typeof(T), key); }
 
         /// <summary>Every object of the type (committed, or new in this session) that fits the criteria.</summary>
         internal List<object> Query(Type type, CriteriaOperator criteria, SortingCollection sorting, int top)
@@ -199,7 +197,6 @@ namespace DevExpress.Xpo
             changed.Add(p);
             if (!TracksChanges) Flush(new[] { p }, new PersistentBase[0]);
         }
-
 
         public void Delete(object obj)
         {
