@@ -203,11 +203,6 @@ namespace Aspose.Words
             Load(XDocument.Load(stream));
         }
 
-        public Document(string fileName) : this()
-        {
-            using (FileStream fs = File.OpenRead(fileName)) Load(XDocument.Load(fs));
-        }
-
         public override NodeType NodeType { get { return NodeType.Document; } }
 
         public override Node Clone(bool isCloneChildren) { return CloneInto(new Document(), isCloneChildren); }

@@ -33,16 +33,7 @@ namespace SpreadsheetGear
 
     public partial class IWorkbooks
     {
-        int opened;
-
-        IWorkbook Keep(IWorkbook wb, string name) { wb.FullName = name; opened++; return wb; }
-
-        public IWorkbook Add()
-        {
-            IWorkbook wb = new IWorkbook();
-            wb.Worksheets.Add();
-            return Keep(wb, "Book" + (opened + 1));
-        }
+        IWorkbook Keep(IWorkbook wb, string name) { wb.FullName = name; return wb; }
 
         public IWorkbook Open(string fileName)
         {
@@ -104,7 +95,6 @@ namespace SpreadsheetGear
         public IWorksheets Worksheets { get { return worksheets; } }
         public INames Names { get { return names; } }
         public string FullName { get; internal set; }
-        public string Name { get { return string.IsNullOrEmpty(FullName) ? "Book1" : Path.GetFileName(FullName); } }
         public IWorksheet ActiveWorksheet { get { return worksheets.Active; } }
         public IWorksheet ActiveSheet { get { return worksheets.Active; } }
 
@@ -165,14 +155,6 @@ namespace SpreadsheetGear
             if (Active == null) Active = sheet;
         }
         internal int IndexOf(IWorksheet sheet) { return sheets.IndexOf(sheet); }
-        public IWorksheet Add()
-        {
-            int n = sheets.Count + 1;
-            while (this["Sheet" + n] != null) n++;
-            IWorksheet sheet = new IWorksheet("Sheet" + n, SheetVisibility.Visible);
-            Attach(sheet);
-            return sheet;
-        }
         public IEnumerator<IWorksheet> GetEnumerator() { return sheets.ToList().GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
@@ -450,7 +432,6 @@ namespace SpreadsheetGear
         internal IName(INames owner, string name) { this.owner = owner; Name = name; }
         public string Name { get; set; }
         public string RefersTo { get; set; }
-        public bool Visible { get; set; }
         public IRange RefersToRange
         {
             get
