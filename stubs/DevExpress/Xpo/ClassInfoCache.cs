@@ -81,11 +81,6 @@ namespace DevExpress.Xpo
             return null;
         }
 
-        public static bool IsAggregated(Type ownerType, string memberName)
-        {
-            PropertyInfo p = Get(ownerType).Find(memberName);
-            return p != null && p.IsDefined(typeof(AggregatedAttribute), true);
-        }
 
         public static Type FindType(string fullName)
         {

@@ -7,7 +7,7 @@ namespace DevExpress.XtraGrid
 {
     public class GridControl
     {
-        public GridControl() { FocusedView = new Views.Grid.GridView(this); }
+        public GridControl() { FocusedView = new Views.Grid.GridView(); }
         public Views.Base.BaseView FocusedView { get; }
     }
 }
@@ -16,7 +16,6 @@ namespace DevExpress.XtraGrid.Views.Base
 {
     public class BaseView
     {
-        public GridControl GridControl { get; internal set; }
     }
 }
 
@@ -24,7 +23,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     public class GridView : Base.BaseView
     {
-        public GridView(GridControl grid) { GridControl = grid; }
         public Columns.GridColumnCollection Columns { get; } = new Columns.GridColumnCollection();
         public void BeginUpdate() { }
         public void EndUpdate() { }
