@@ -39,9 +39,6 @@ namespace SpreadsheetGear
         public dynamic Copy(params object[] args) { return Inert.Instance; }
         public dynamic Width { get { return Inert.Instance; } set { } }
         public dynamic Height { get { return Inert.Instance; } set { } }
-
-
-
         public dynamic CellCount { get { return Inert.Instance; } set { } }
         public dynamic Borders { get { return Inert.Instance; } set { } }
     }

@@ -29,7 +29,6 @@ namespace DevExpress.Data.Filtering
         public static CriteriaOperator And(IEnumerable<CriteriaOperator> operands) { return GroupOperator.Combine(GroupOperatorType.And, operands); }
         public static CriteriaOperator Or(params CriteriaOperator[] operands) { return GroupOperator.Combine(GroupOperatorType.Or, operands); }
 
-
         public override string ToString() { return CriteriaFormatter.Format(this); }
         public string LegacyToString() { return ToString(); }
         public static string ToString(CriteriaOperator criteria) { return criteria is null ? string.Empty : criteria.ToString(); }

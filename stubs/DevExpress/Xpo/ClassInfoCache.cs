@@ -81,7 +81,6 @@ namespace DevExpress.Xpo
             return null;
         }
 
-
         public static Type FindType(string fullName)
         {
             lock (typesByName)
