@@ -74,9 +74,6 @@ namespace Aspose.Words
 
         protected CompositeNode(Document doc) : base(doc) { }
 
-        public Node FirstChild { get { return Children.Count > 0 ? Children[0] : null; } }
-        public Node LastChild { get { return Children.Count > 0 ? Children[Children.Count - 1] : null; } }
-
         public NodeCollection GetChildNodes(NodeType type, bool isDeep)
         {
             List<Node> list = new List<Node>();
@@ -145,9 +142,7 @@ namespace Aspose.Words
     {
         readonly List<Node> items;
         internal NodeCollection(List<Node> items) { this.items = items; }
-        public int Count { get { return items.Count; } }
         public Node this[int index] { get { return items[index]; } }
-        public int IndexOf(Node node) { return items.IndexOf(node); }
         public IEnumerator<Node> GetEnumerator() { return items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
     }
@@ -206,11 +201,6 @@ namespace Aspose.Words
         public Document(Stream stream) : this()
         {
             Load(XDocument.Load(stream));
-        }
-
-        public Document(string fileName) : this()
-        {
-            using (FileStream fs = File.OpenRead(fileName)) Load(XDocument.Load(fs));
         }
 
         public override NodeType NodeType { get { return NodeType.Document; } }
@@ -284,7 +274,6 @@ namespace Aspose.Words
     /// <summary>Writes into a document; the callers create it and pass it along.</summary>
     public class DocumentBuilder
     {
-        public DocumentBuilder(Document doc) { Document = doc; }
-        public Document Document { get; private set; }
+        public DocumentBuilder(Document doc) { }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for SpreadsheetGear (spreadsheet library): workbooks of sheets whose cells hold values,
-// formula text and comments, with workbook names; rows can be inserted. A workbook opens from an
-// .xlsx package (values only), a .csv file, or the plain XML form this stand-in saves; every save
-// format writes that plain XML form. Nothing is calculated or drawn.
+// formula text and comments, with workbook names and merged blocks; rows can be inserted. A
+// workbook opens from an .xlsx package (values and merged blocks), a .csv file, or the plain XML
+// form this stand-in saves; every save format writes that plain XML form. Nothing is calculated or
+// drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,35 +22,18 @@ namespace SpreadsheetGear
     public static class Factory
     {
         public static IWorkbookSet GetWorkbookSet() { return new IWorkbookSet(); }
-        public static IWorkbookSet GetWorkbookSet(CultureInfo culture) { return new IWorkbookSet(); }
     }
 
     public partial class IWorkbookSet
     {
         readonly IWorkbooks workbooks;
-        internal IWorkbookSet() { workbooks = new IWorkbooks(this); }
+        internal IWorkbookSet() { workbooks = new IWorkbooks(); }
         public IWorkbooks Workbooks { get { return workbooks; } }
-        public void GetLock() { }
-        public void ReleaseLock() { }
     }
 
-    public partial class IWorkbooks : IEnumerable<IWorkbook>
+    public partial class IWorkbooks
     {
-        readonly List<IWorkbook> open = new List<IWorkbook>();
-        internal IWorkbooks(IWorkbookSet set) { WorkbookSet = set; }
-        public IWorkbookSet WorkbookSet { get; private set; }
-        public int Count { get { return open.Count; } }
-        public IEnumerator<IWorkbook> GetEnumerator() { return open.ToList().GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
-
-        IWorkbook Keep(IWorkbook wb, string name) { wb.WorkbookSet = WorkbookSet; wb.FullName = name; open.Add(wb); return wb; }
-
-        public IWorkbook Add()
-        {
-            IWorkbook wb = new IWorkbook();
-            wb.Worksheets.Add();
-            return Keep(wb, "Book" + (open.Count + 1));
-        }
+        IWorkbook Keep(IWorkbook wb, string name) { wb.FullName = name; return wb; }
 
         public IWorkbook Open(string fileName)
         {
@@ -64,13 +48,6 @@ namespace SpreadsheetGear
         }
 
         public IWorkbook OpenFromMemory(byte[] content) { return Keep(Read(content), ""); }
-
-        public IWorkbook OpenFromStream(Stream stream)
-        {
-            MemoryStream ms = new MemoryStream();
-            stream.CopyTo(ms);
-            return Keep(Read(ms.ToArray()), "");
-        }
 
         static IWorkbook Read(byte[] content)
         {
@@ -99,6 +76,8 @@ namespace SpreadsheetGear
                         XAttribute m = ce.Attribute("comment");
                         if (m != null) sheet.Cell(r, c, true).Comment = m.Value;
                     }
+                    foreach (XElement me in se.Elements("merge"))
+                        sheet.Merged.Add(new[] { (int)me.Attribute("r"), (int)me.Attribute("c"), (int)me.Attribute("rows"), (int)me.Attribute("columns") });
                     wb.Worksheets.Attach(sheet);
                 }
                 foreach (XElement ne in doc.Root.Elements("name"))
@@ -113,12 +92,9 @@ namespace SpreadsheetGear
         readonly IWorksheets worksheets;
         readonly INames names;
         internal IWorkbook() { worksheets = new IWorksheets(this); names = new INames(this, null); }
-        public IWorkbookSet WorkbookSet { get; internal set; }
         public IWorksheets Worksheets { get { return worksheets; } }
-        public IWorksheets Sheets { get { return worksheets; } }
         public INames Names { get { return names; } }
         public string FullName { get; internal set; }
-        public string Name { get { return string.IsNullOrEmpty(FullName) ? "Book1" : Path.GetFileName(FullName); } }
         public IWorksheet ActiveWorksheet { get { return worksheets.Active; } }
         public IWorksheet ActiveSheet { get { return worksheets.Active; } }
 
@@ -145,17 +121,12 @@ namespace SpreadsheetGear
                     if (cell.Comment != null) ce.SetAttributeValue("comment", cell.Comment);
                     se.Add(ce);
                 }
+                foreach (int[] m in sheet.Merged)
+                    se.Add(new XElement("merge", new XAttribute("r", m[0]), new XAttribute("c", m[1]), new XAttribute("rows", m[2]), new XAttribute("columns", m[3])));
                 root.Add(se);
             }
             foreach (IName n in names) root.Add(new XElement("name", new XAttribute("name", n.Name), new XAttribute("refersTo", n.RefersTo ?? "")));
             new XDocument(root).Save(stream);
-        }
-
-        public byte[] SaveToMemory(FileFormat format)
-        {
-            MemoryStream ms = new MemoryStream();
-            SaveToStream(ms, format);
-            return ms.ToArray();
         }
 
         public void SaveAs(string fileName, FileFormat format)
@@ -166,7 +137,6 @@ namespace SpreadsheetGear
 
         public void Save() { if (!string.IsNullOrEmpty(FullName)) SaveAs(FullName, FileFormat.OpenXMLWorkbook); }
 
-        public void Close() { }
     }
 
     public partial class IWorksheets : IEnumerable<IWorksheet>
@@ -184,16 +154,7 @@ namespace SpreadsheetGear
             sheets.Add(sheet);
             if (Active == null) Active = sheet;
         }
-        internal void Detach(IWorksheet sheet) { sheets.Remove(sheet); if (Active == sheet) Active = sheets.FirstOrDefault(); }
         internal int IndexOf(IWorksheet sheet) { return sheets.IndexOf(sheet); }
-        public IWorksheet Add()
-        {
-            int n = sheets.Count + 1;
-            while (this["Sheet" + n] != null) n++;
-            IWorksheet sheet = new IWorksheet("Sheet" + n, SheetVisibility.Visible);
-            Attach(sheet);
-            return sheet;
-        }
         public IEnumerator<IWorksheet> GetEnumerator() { return sheets.ToList().GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
@@ -217,6 +178,14 @@ namespace SpreadsheetGear
         public INames Names { get { return names; } }
         public int Index { get { return Workbook == null ? 0 : Workbook.Worksheets.IndexOf(this); } }
         internal Dictionary<long, Cell> AllCells { get { return cells; } }
+        /// <summary>The merged blocks, each as first row, first column, rows, columns.</summary>
+        internal readonly List<int[]> Merged = new List<int[]>();
+
+        /// <summary>The merged block that holds a cell, or null.</summary>
+        internal int[] MergedAt(int row, int column)
+        {
+            return Merged.FirstOrDefault(m => row >= m[0] && row < m[0] + m[2] && column >= m[1] && column < m[1] + m[3]);
+        }
 
         /// <summary>From the first cell to the last row and column that hold anything.</summary>
         public IRange UsedRange
@@ -234,8 +203,6 @@ namespace SpreadsheetGear
         }
         public IRange Cells { get { return new IRange(this, 0, 0, 1048576, 16384); } }
         public IRange Range { get { return Cells; } }
-        public void Select() { if (Workbook != null) Workbook.Worksheets.Active = this; }
-        public void Delete() { if (Workbook != null) Workbook.Worksheets.Detach(this); }
 
         internal Cell Cell(int row, int column, bool create)
         {
@@ -268,6 +235,11 @@ namespace SpreadsheetGear
             List<KeyValuePair<long, Cell>> moved = cells.Where(k => (k.Key >> 20) >= atRow).ToList();
             foreach (var kv in moved) cells.Remove(kv.Key);
             foreach (var kv in moved) cells[kv.Key + ((long)count << 20)] = kv.Value;
+            foreach (int[] m in Merged)
+            {
+                if (m[0] >= atRow) m[0] += count;
+                else if (m[0] + m[2] > atRow) m[2] += count;
+            }
         }
 
         /// <summary>Comma-separated lines; a quoted field may hold commas and doubled quotes; numbers become numbers.</summary>
@@ -313,7 +285,6 @@ namespace SpreadsheetGear
         readonly IRange cell;
         internal IComment(IRange cell) { this.cell = cell; }
         public override string ToString() { Cell c = cell.Worksheet.Cell(cell.Row, cell.Column, false); return c == null ? "" : c.Comment ?? ""; }
-        public void Delete() { cell.ClearComments(); }
         public bool Visible { get; set; }
     }
 
@@ -330,7 +301,6 @@ namespace SpreadsheetGear
         public int Column { get; private set; }
         public int RowCount { get; private set; }
         public int ColumnCount { get; private set; }
-        public int Count { get { return RowCount * ColumnCount; } }
         public int LastRow { get { return Row + RowCount - 1; } }
         public int LastColumn { get { return Column + ColumnCount - 1; } }
         public IRange Cells { get { return this; } }
@@ -339,9 +309,6 @@ namespace SpreadsheetGear
         /// <summary>The cells from one position to another, counted from this block's first cell.</summary>
         public IRange this[int r1, int c1, int r2, int c2] { get { return new IRange(sheet, Row + r1, Column + c1, r2 - r1 + 1, c2 - c1 + 1); } }
         public IRange EntireRow { get { return new IRange(sheet, Row, 0, RowCount, 16384); } }
-        public IRange EntireColumn { get { return new IRange(sheet, 0, Column, 1048576, ColumnCount); } }
-        public IRange Rows { get { return this; } }
-        public IRange Columns { get { return this; } }
 
         public object Value
         {
@@ -372,9 +339,10 @@ namespace SpreadsheetGear
             }
         }
 
-        /// <summary>Cells are never merged here: a block is its own merge area.</summary>
-        public bool MergeCells { get { return false; } set { } }
-        public IRange MergeArea { get { return this; } }
+        /// <summary>Whether the block's first cell lies in a merged block.</summary>
+        public bool MergeCells { get { return sheet.MergedAt(Row, Column) != null; } }
+        /// <summary>The merged block that holds the first cell; a block not merged is its own.</summary>
+        public IRange MergeArea { get { int[] m = sheet.MergedAt(Row, Column); return m == null ? this : new IRange(sheet, m[0], m[1], m[2], m[3]); } }
 
         public ValueType ValueType
         {
@@ -387,8 +355,6 @@ namespace SpreadsheetGear
                 return ValueType.Number;
             }
         }
-
-        public bool HasFormula { get { Cell c = sheet.Cell(Row, Column, false); return c != null && c.Formula != null; } }
 
         /// <summary>The first cell's comment, or null when it has none.</summary>
         public IComment Comment { get { Cell c = sheet.Cell(Row, Column, false); return c == null || c.Comment == null ? null : new IComment(this[0, 0]); } }
@@ -409,11 +375,8 @@ namespace SpreadsheetGear
                 }
         }
 
-        public void ClearContents() { Value = null; }
-
         /// <summary>Inserts as many whole rows as the block has, above it; the rows below move down.</summary>
         public void Insert() { sheet.InsertRows(Row, RowCount); }
-        public void Insert(InsertShiftDirection direction) { sheet.InsertRows(Row, RowCount); }
 
         /// <summary>"$B$3" for the cell in row 2, column 1 (from 0); "$B$3:$C$4" for a block.</summary>
         public string Address
@@ -441,8 +404,6 @@ namespace SpreadsheetGear
 
     public enum ValueType { Empty, Number, Text, Logical, Error }
 
-    public enum InsertShiftDirection { Down, Right }
-
     /// <summary>The defined names of a workbook (or of a sheet).</summary>
     public partial class INames : IEnumerable<IName>
     {
@@ -451,7 +412,6 @@ namespace SpreadsheetGear
         readonly IWorksheet worksheet;
         internal INames(IWorkbook workbook, IWorksheet worksheet) { this.workbook = workbook; this.worksheet = worksheet; }
         internal IWorkbook Workbook { get { return workbook ?? (worksheet == null ? null : worksheet.Workbook); } }
-        public int Count { get { return names.Count; } }
         public IName this[int index] { get { return names[index]; } }
         public IName this[string name] { get { return names.FirstOrDefault(n => n.Name == name); } }
         public IName Add(string name, string refersTo)
@@ -461,7 +421,6 @@ namespace SpreadsheetGear
             n.RefersTo = refersTo;
             return n;
         }
-        internal void Remove(IName n) { names.Remove(n); }
         public IEnumerator<IName> GetEnumerator() { return names.ToList().GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
@@ -473,8 +432,6 @@ namespace SpreadsheetGear
         internal IName(INames owner, string name) { this.owner = owner; Name = name; }
         public string Name { get; set; }
         public string RefersTo { get; set; }
-        public bool Visible { get; set; }
-        public void Delete() { owner.Remove(this); }
         public IRange RefersToRange
         {
             get
@@ -535,6 +492,14 @@ namespace SpreadsheetGear
                             else if (type == "str" || type == "b" || type == "e") value = v == null ? null : v.Value;
                             else value = v == null ? null : IWorksheet.Typed(v.Value);
                             sheet.Set(row, col, value);
+                        }
+                    if (doc != null)
+                        foreach (XElement mc in doc.Descendants(Main + "mergeCell"))
+                        {
+                            string[] ends = ((string)mc.Attribute("ref") ?? "").Split(':');
+                            int r1, c1, r2, c2;
+                            if (ends.Length == 2 && CellRef(ends[0], out r1, out c1) && CellRef(ends[1], out r2, out c2))
+                                sheet.Merged.Add(new[] { r1, c1, r2 - r1 + 1, c2 - c1 + 1 });
                         }
                 }
                 result.Add(sheet);

@@ -7,9 +7,7 @@ namespace DevExpress.ExpressApp.Model
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
     public sealed class ModelDefaultAttribute : Attribute
     {
-        public ModelDefaultAttribute(string propertyName, string propertyValue) { PropertyName = propertyName; PropertyValue = propertyValue; }
-        public string PropertyName { get; }
-        public string PropertyValue { get; }
+        public ModelDefaultAttribute(string propertyName, string propertyValue) { }
     }
 }
 
@@ -18,15 +16,12 @@ namespace DevExpress.ExpressApp.ConditionalAppearance
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property, AllowMultiple = true)]
     public sealed class AppearanceAttribute : Attribute
     {
-        public AppearanceAttribute(string id) { Id = id; }
-        public string Id { get; }
+        public AppearanceAttribute(string id) { }
         public string TargetItems { get; set; }
         public int Priority { get; set; }
         public string BackColor { get; set; }
         public string FontColor { get; set; }
         public string Criteria { get; set; }
-        public string Context { get; set; }
-        public bool Enabled { get; set; }
     }
 }
 
@@ -35,8 +30,7 @@ namespace DevExpress.Persistent.Base
     [AttributeUsage(AttributeTargets.All)]
     public sealed class ImageNameAttribute : Attribute
     {
-        public ImageNameAttribute(string imageName) { ImageName = imageName; }
-        public string ImageName { get; }
+        public ImageNameAttribute(string imageName) { }
     }
 
     [AttributeUsage(AttributeTargets.Property)]
@@ -56,26 +50,7 @@ namespace DevExpress.Persistent.Base
     [AttributeUsage(AttributeTargets.Property)]
     public sealed class VisibleInDetailViewAttribute : Attribute
     {
-        public VisibleInDetailViewAttribute(bool visible) { Visible = visible; }
-        public bool Visible { get; }
-    }
-
-    [AttributeUsage(AttributeTargets.Property)]
-    public sealed class VisibleInLookupListViewAttribute : Attribute
-    {
-        public VisibleInLookupListViewAttribute(bool visible) { Visible = visible; }
-        public bool Visible { get; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DefaultClassOptionsAttribute : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
-    public sealed class NavigationItemAttribute : Attribute
-    {
-        public NavigationItemAttribute() { }
-        public NavigationItemAttribute(bool visible) { }
-        public NavigationItemAttribute(string group) { }
+        public VisibleInDetailViewAttribute(bool visible) { }
     }
 }
 

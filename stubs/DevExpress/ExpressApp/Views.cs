@@ -15,14 +15,11 @@ namespace DevExpress.ExpressApp
     public enum ViewType { Any, ListView, DetailView, DashboardView }
     public enum Nesting { Any, Root, Nested }
 
-    /// <summary>The model node of a view: the values the code reads and writes by name.</summary>
+    /// <summary>The model node of a view. There are no model files, so no view carries a custom
+    /// model value: each one read is its type's default.</summary>
     public class ModelNode : IModelObjectView
     {
-        readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public string Id { get; set; }
-        public string Caption { get; set; }
-        public T GetValue<T>(string name) { object v; return values.TryGetValue(name, out v) && v is T ? (T)v : default(T); }
-        public void SetValue<T>(string name, T value) { values[name] = value; }
+        public T GetValue<T>(string name) { return default(T); }
     }
 
     public abstract class View : IDisposable
@@ -31,38 +28,32 @@ namespace DevExpress.ExpressApp
         protected View(string id, IObjectSpace objectSpace, bool isRoot)
         {
             Id = id; ObjectSpace = objectSpace; IsRoot = isRoot;
-            Model = new ModelNode { Id = id, Caption = id };
+            Caption = id;
+            Model = new ModelNode();
         }
         public string Id { get; }
         public ITypeInfo ObjectTypeInfo { get; protected set; }
-        public string Caption { get { return Model.Caption; } set { Model.Caption = value; } }
+        public string Caption { get; set; }
         public IObjectSpace ObjectSpace { get; }
         public bool IsRoot { get; }
         public ModelNode Model { get; }
         public BoolList AllowEdit { get; } = new BoolList();
-        public BoolList AllowNew { get; } = new BoolList();
-        public BoolList AllowDelete { get; } = new BoolList();
         public bool IsControlCreated { get; private set; }
         public Frame Frame { get; internal set; }
         public object Tag { get; set; }
         /// <summary>The product's extension of the view: where its window is placed.</summary>
         public EnumViewWZ ViewWZ { get; set; }
-        public virtual object CurrentObject { get { return current; } set { current = value; CurrentObjectChanged?.Invoke(this, EventArgs.Empty); } }
+        public virtual object CurrentObject { get { return current; } set { current = value; } }
         public virtual IList SelectedObjects { get { return current == null ? new ArrayList() : new ArrayList { current }; } }
-        public event EventHandler CurrentObjectChanged;
-        public event EventHandler Closing;
-        public event EventHandler Closed;
-        public event EventHandler ControlsCreated;
 
         internal void CreateControls()
         {
             if (IsControlCreated) return;
             OnCreateControls();
             IsControlCreated = true;
-            ControlsCreated?.Invoke(this, EventArgs.Empty);
         }
         protected virtual void OnCreateControls() { }
-        public void Close() { Closing?.Invoke(this, EventArgs.Empty); Shell.CloseView(this); Closed?.Invoke(this, EventArgs.Empty); }
+        public void Close() { Shell.CloseView(this); }
         public void Refresh() { ObjectSpace.Refresh(); }
         public virtual void Dispose() { }
     }
@@ -88,7 +79,6 @@ namespace DevExpress.ExpressApp
         public ViewEditMode ViewEditMode { get; set; } = ViewEditMode.Edit;
         public IList<ListPropertyEditor> Items { get { return nested; } }
         public IList<T> GetItems<T>() { return nested.OfType<T>().ToList(); }
-        public T FindItem<T>(string id) where T : class { return nested.FirstOrDefault(n => n.PropertyName == id) as T; }
         public ViewItem FindItem(string id) { return nested.FirstOrDefault(n => n.PropertyName == id); }
 
         /// <summary>Each collection member becomes a nested list view in a frame of its own.</summary>
@@ -115,7 +105,7 @@ namespace DevExpress.ExpressApp
             var source = new PropertyCollectionSource(owner.ObjectSpace, owner.CurrentObject, member);
             // A nested list's id is <owner>_<member>_ListView, the owner named as in view ids.
             var view = new ListView(Shell.ViewIdName(owner.ObjectTypeInfo.Type) + "_" + member.Name + "_ListView", source, false);
-            Frame = new NestedFrame(app, TemplateContextKind.Nested, this);
+            Frame = new NestedFrame(app, this);
             Frame.SetView(view);
             ControlCreated?.Invoke(this, EventArgs.Empty);
         }
@@ -133,14 +123,13 @@ namespace DevExpress.ExpressApp
         public Dictionary<string, CriteriaOperator> Criteria { get; } = new Dictionary<string, CriteriaOperator>();
         public List<DevExpress.Xpo.SortProperty> Sorting { get; } = new List<DevExpress.Xpo.SortProperty>();
         public abstract IList List { get; }
-        public void Reload() { }
+        public virtual void Reload() { }
         protected CriteriaOperator CombinedCriteria { get { return CriteriaOperator.And(Criteria.Values.ToArray()); } }
     }
 
     public class CollectionSource : CollectionSourceBase
     {
         public CollectionSource(IObjectSpace objectSpace, Type objectType) : base(objectSpace, objectType) { }
-        public CollectionSource(IObjectSpace objectSpace, Type objectType, bool isServerMode) : base(objectSpace, objectType) { }
         DevExpress.Xpo.XPCollection collection;
         /// <summary>The collection behind the source; once asked for, the list is its objects.</summary>
         public object Collection
@@ -148,6 +137,8 @@ namespace DevExpress.ExpressApp
             get { return collection ?? (collection = new DevExpress.Xpo.XPCollection(((ExpressApp.Xpo.XPObjectSpace)ObjectSpace).Session, ObjectType, CombinedCriteria)); }
         }
         public void Add(object obj) { ((DevExpress.Xpo.XPCollection)Collection).Add(obj); }
+        /// <summary>Reads the collection behind the source anew.</summary>
+        public override void Reload() { collection?.Reload(); }
         public override IList List
         {
             get

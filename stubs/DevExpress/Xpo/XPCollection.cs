@@ -13,7 +13,6 @@ namespace DevExpress.Xpo
 {
     public class SortProperty
     {
-        public SortProperty() { }
         public SortProperty(string propertyName, SortingDirection direction) : this(new OperandProperty(propertyName), direction) { }
         public SortProperty(CriteriaOperator property, SortingDirection direction) { Property = property; Direction = direction; }
         public CriteriaOperator Property { get; set; }
@@ -26,7 +25,6 @@ namespace DevExpress.Xpo
 
     public class SortingCollection : List<SortProperty>
     {
-        public SortingCollection() { }
         public SortingCollection(params SortProperty[] sortProperties) : base(sortProperties) { }
     }
 
@@ -40,7 +38,7 @@ namespace DevExpress.Xpo
 
         protected XPBaseCollection(Session session, Type objectType, CriteriaOperator criteria, SortProperty[] sorting)
         {
-            Session = session ?? XpoDefault.Session ?? new Session();
+            Session = session ?? new Session();
             ObjectType = objectType;
             this.criteria = criteria;
             if (sorting != null) this.sorting.AddRange(sorting);
@@ -63,8 +61,6 @@ namespace DevExpress.Xpo
         public Type ObjectType { get; }
         public DevExpress.Xpo.Metadata.XPClassInfo GetObjectClassInfo() { return Session.GetClassInfo(ObjectType); }
         public bool LoadingEnabled { get; set; } = true;
-        public int TopReturnedObjects { get; set; }
-        public bool IsLoaded { get { return loaded != null; } }
         public CriteriaOperator Criteria { get { return criteria; } set { criteria = value; Reload(); } }
         public CriteriaOperator Filter { get { return filter; } set { filter = value; } }
         public SortingCollection Sorting { get { return sorting; } set { sorting = value ?? new SortingCollection(); } }
@@ -81,13 +77,11 @@ namespace DevExpress.Xpo
                 else items = loaded ?? (loaded = LoadingEnabled ? Session.Query(ObjectType, criteria, null, 0) : new List<object>());
                 items = items.Where(o => !((PersistentBase)o).IsDeleted).ToList();
                 if (!ReferenceEquals(filter, null)) { var ev = new ExpressionEvaluator(filter); items = items.Where(ev.Fit).ToList(); }
-                items = Session.Sort(items, sorting);
-                return TopReturnedObjects > 0 ? items.Take(TopReturnedObjects).ToList() : items;
+                return Session.Sort(items, sorting);
             }
         }
 
         public void Reload() { if (LoadingEnabled) loaded = null; }
-        public void Load() { var x = Items; }
 
         public int Count { get { return Items.Count; } }
         public object this[int index] { get { return Items[index]; } set { throw new NotSupportedException(); } }
@@ -151,7 +145,6 @@ namespace DevExpress.Xpo
         public new T this[int index] { get { return (T)base[index]; } set { throw new NotSupportedException(); } }
         public new IEnumerator<T> GetEnumerator() { return Items.Cast<T>().GetEnumerator(); }
         public void Add(T item) { BaseAdd(item); }
-        public void AddRange(IEnumerable<T> items) { foreach (T i in items) BaseAdd(i); }
         public bool Remove(T item) { return BaseRemove(item); }
         public bool Contains(T item) { return base.Contains(item); }
         public int IndexOf(T item) { return base.IndexOf(item); }

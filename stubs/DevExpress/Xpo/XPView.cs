@@ -16,13 +16,12 @@ namespace DevExpress.Xpo
     {
         public ViewProperty(string name, SortDirection sorting, string property, bool group, bool fetch)
         {
-            Name = name; Sorting = sorting; Property = CriteriaOperator.Parse(property); Group = group; Fetch = fetch;
+            Name = name; Sorting = sorting; Property = CriteriaOperator.Parse(property); Group = group;
         }
         public string Name { get; }
         public SortDirection Sorting { get; }
         public CriteriaOperator Property { get; }
         public bool Group { get; }
-        public bool Fetch { get; }
     }
 
     public class ViewRecord
@@ -75,7 +74,6 @@ namespace DevExpress.Xpo
             return ordered == null ? rows : ordered.ToList();
         }
 
-        public int Count { get { return Rows().Count; } }
         public IEnumerator GetEnumerator() { return Rows().GetEnumerator(); }
     }
 }

@@ -7,10 +7,8 @@ namespace DevExpress.XtraGrid
 {
     public class GridControl
     {
-        public GridControl() { MainView = new Views.Grid.GridView(this); }
-        public Views.Base.BaseView MainView { get; set; }
-        public Views.Base.BaseView FocusedView { get { return MainView; } }
-        public object DataSource { get; set; }
+        public GridControl() { FocusedView = new Views.Grid.GridView(); }
+        public Views.Base.BaseView FocusedView { get; }
     }
 }
 
@@ -18,7 +16,6 @@ namespace DevExpress.XtraGrid.Views.Base
 {
     public class BaseView
     {
-        public GridControl GridControl { get; internal set; }
     }
 }
 
@@ -26,12 +23,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     public class GridView : Base.BaseView
     {
-        public GridView() { }
-        public GridView(GridControl grid) { GridControl = grid; }
         public Columns.GridColumnCollection Columns { get; } = new Columns.GridColumnCollection();
-        public int UpdateDepth { get; private set; }
-        public void BeginUpdate() { UpdateDepth++; }
-        public void EndUpdate() { UpdateDepth--; }
+        public void BeginUpdate() { }
+        public void EndUpdate() { }
     }
 }
 
@@ -40,7 +34,6 @@ namespace DevExpress.XtraGrid.Columns
     public class GridSummaryItem
     {
         public SummaryItemType SummaryType { get; set; } = SummaryItemType.None;
-        public string DisplayFormat { get; set; }
     }
 
     public class GridColumn
@@ -49,16 +42,13 @@ namespace DevExpress.XtraGrid.Columns
         int visibleIndex = -1;
         public string FieldName { get; set; }
         public string Caption { get; set; }
-        public string Name { get; set; }
         public bool Visible { get { return visible; } set { visible = value; if (!value) visibleIndex = -1; } }
         public int VisibleIndex { get { return visibleIndex; } set { visibleIndex = value; visible = value >= 0; } }
-        public int Width { get; set; }
         public GridSummaryItem SummaryItem { get; } = new GridSummaryItem();
     }
 
     public class GridColumnCollection : List<GridColumn>
     {
         public GridColumn this[string fieldName] { get { return Find(c => c.FieldName == fieldName); } }
-        public GridColumn ColumnByFieldName(string fieldName) { return this[fieldName]; }
     }
 }
