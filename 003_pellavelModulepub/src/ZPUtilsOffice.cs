@@ -672,9 +672,7 @@ namespace pellavel.Module.pub
                     curZPPUBAUDGZDGFHYJ.FHYJType = EnumAudFHYJType.GZZY_Sheet;
                     if (QZZPExcel == EnumDocEditType.ZPExcel)
                     {
-                        // This stores the workbook name, not the sheet name, so the Code lookup
-                        // below matches against sheet records by that name.
-                        curZPPUBAUDGZDGFHYJ.SheetName = curWorkbookView.ActiveWorkbook.Name;
+                        curZPPUBAUDGZDGFHYJ.SheetName = curWorkbookView.ActiveWorksheet.Name;
                     }
                     else if (MSOfficeBZ)
                     {
@@ -686,7 +684,7 @@ namespace pellavel.Module.pub
                     curZPPUBAUDGZDGFHYJ.FHYJType = EnumAudFHYJType.GZZY_SheetRange;
                     if (QZZPExcel == EnumDocEditType.ZPExcel)
                     {
-                        curZPPUBAUDGZDGFHYJ.SheetName = curWorkbookView.ActiveWorkbook.Name;
+                        curZPPUBAUDGZDGFHYJ.SheetName = curWorkbookView.ActiveWorksheet.Name;
                         curZPPUBAUDGZDGFHYJ.SheetRange = curWorkbookView.RangeSelection.Address;
                     }
                     else if (MSOfficeBZ)
@@ -1160,7 +1158,7 @@ namespace pellavel.Module.pub
                 try
                 {
                     curWorkbookView.GetLock();
-                    SheetName = curWorkbookView.ActiveWorkbook.Name;
+                    SheetName = curWorkbookView.ActiveWorksheet.Name;
                     ZPUtilAllExcel.Run_SaveSheetAndAlias(curWorkbookView.ActiveWorkbook, ZPUtils.ExcelBarMode, srcOid);
                 }
                 finally
@@ -2365,7 +2363,7 @@ namespace pellavel.Module.pub
                 {
                     if (sName == "9")
                     {
-                        strAliasCriteria = string.Format("[ZPPUBAUDGZDG.ZPPUBDBCWCX]='{0}' && [ZPPUBAUDGZDG.ZPAUDAccountBookOid]='{1}' &&  [ZPPUBAUDGZDG.ZPPUBDBCWCX]={2} "
+                        strAliasCriteria = string.Format("[ZPPUBAUDGZDG.ZPPUBDBCWCX]='{0}' && [ZPPUBAUDGZDG.ZPAUDAccountBookOid]='{1}' &&  [ZPPUBAUDGZDG.Year]={2} "
                             ,curZPPUBGZDGTPLItem.ZPPUBDBCWCX, curZPPUBGZDGTPLItem.ZPAUDAccountBookOid, curZPPUBGZDGTPLItem.Year);
                     }
                     else if (sName == "8")

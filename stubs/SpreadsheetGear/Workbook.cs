@@ -285,7 +285,6 @@ namespace SpreadsheetGear
         readonly IRange cell;
         internal IComment(IRange cell) { this.cell = cell; }
         public override string ToString() { Cell c = cell.Worksheet.Cell(cell.Row, cell.Column, false); return c == null ? "" : c.Comment ?? ""; }
-        public bool Visible { get; set; }
     }
 
     /// <summary>A block of cells of a sheet, from a first row and column (from 0), with a size.</summary>
