@@ -81,15 +81,34 @@ namespace Audit.Tests
         {
             var os = t.NewObjectSpace();
             var m = os.GetObject(voucher);
-            var lv = t.App.CreateListView(os, typeof(ZPAUDVoucherItem), true);
             var picked = m.ZPAUDVoucherItems.Where(i => lines.Contains(i.FLXH)).OrderBy(i => i.FLXH).ToList();
-            lv.Select(new ArrayList(picked));
+            return SampleRows(t, os, m, new ArrayList(picked), mode, answer, 0);
+        }
+
+        /// <summary>PZ_CC with the given rows of a list under the voucher's detail view selected (entries, or ledger rows with model 1), the first one clicked.</summary>
+        static string SampleRows(TestApp t, IObjectSpace os, ZPAUDVoucherMaster m, IList picked, string mode, string answer, int model)
+        {
+            var lv = t.App.CreateListView(os, picked[0].GetType(), true);
+            lv.Select(picked);
             var dv = t.App.CreateDetailView(os, "ZPAUDVoucherMaster_DetailView", true, m);
             object r1 = null, r2 = null, r3 = null, r4 = null, r5 = null;
             string before = Shell.Out.ToString();
             Shell.In = new System.IO.StringReader(answer);
-            Assert.True(t.App.Modules.FindModule<zperpaudPZCCModule>().ZP_GetObject("PZ_CC", mode, picked[0], lv, dv, 0, ref r1, ref r2, ref r3, ref r4, ref r5));
+            Assert.True(t.App.Modules.FindModule<zperpaudPZCCModule>().ZP_GetObject("PZ_CC", mode, picked[0], lv, dv, model, ref r1, ref r2, ref r3, ref r4, ref r5));
             return Shell.Out.ToString().Substring(before.Length);
+        }
+
+        /// <summary>The sample-size table (up to 10 lines: 3 at the first level, 5 by the other basis; up to 100: 9) and the amount bands, committed.</summary>
+        static void Tables(TestApp t)
+        {
+            var os = t.NewObjectSpace();
+            var size = os.CreateObject<SampleSizeTable>();
+            size.YBL = 10; size.L1 = 3; size.M1 = 5;
+            var big = os.CreateObject<SampleSizeTable>();
+            big.YBL = 100; big.L1 = 9; big.M1 = 9;
+            var band = os.CreateObject<AmountBandTable>();
+            band.YBL = 10; band.A1 = 1000m; band.B1 = 2000m;
+            os.CommitChanges();
         }
 
         static SampledVoucher[] Samples(TestApp t)
@@ -172,6 +191,55 @@ namespace Audit.Tests
         }
 
         [Fact]
+        public void S3_SamplingFromLedgerRowsFlagsTheRowsAndTheirEntries()
+        {
+            var t = new TestApp();
+            var b = Book(t);
+            var v = Voucher(t, b, 2020, 6, 5, "记-8", 100m, 200m, 300m);
+            var os = t.NewObjectSpace();
+            var m = os.GetObject(v);
+            var rows = m.ZPAUDVoucherItems.OrderBy(i => i.FLXH).Select(i => { var r = os.CreateObject<LedgerDetail>(); r.ZPAUDVoucherItemOid1 = i.Oid; return r; }).ToList();
+            os.CommitChanges();
+
+            Assert.Contains("新增【2条】", SampleRows(t, os, m, new ArrayList { rows[0], rows[2] }, "", "y\n", 1));
+
+            Assert.Equal(new[] { 100m, 300m }, Samples(t).Select(s => s.JEJF).OrderBy(x => x));
+            var flagged = t.NewObjectSpace().GetObjects<ZPAUDVoucherItem>().Where(i => i.BZCC).Select(i => i.FLXH).OrderBy(x => x);
+            Assert.Equal(new[] { 1, 3 }, flagged);
+            Assert.Equal(new[] { true, false, true }, rows.Select(r => t.NewObjectSpace().GetObjectByKey<LedgerDetail>(r.Oid).BZCC));
+            Assert.Contains("当前分录已经抽查过了", SampleRows(t, os, m, new ArrayList { rows[2] }, "", "y\n", 1));
+        }
+
+        [Fact]
+        public void S2_TheBatchScreensActionSamplesByItsConditionsAndShowsTheSampledList()
+        {
+            var t = new TestApp();
+            var b = Book(t);
+            for (int n = 1; n <= 6; n++) Voucher(t, b, 2020, (ushort)n, 10, "记-" + n, 100m * n);
+            Tables(t);
+            SampleByHand(t, t.NewObjectSpace().FindObject<ZPAUDVoucherMaster>(CriteriaOperator.Parse("OldPZH='记-2'")), "", "y\n", 1);
+            Assert.True(t.App.Modules.FindModule<zperpaudPZCCModule>().ZPRun_NAV(null, "", "ZPPUBAUDPLCY_SearchClass_DetailView_DJ", (AppEnumViewSSMK)0, null, null, null, null));
+
+            t.Run("set KMCode 1002", "set Begin_Year 2020", "set Begin_Month 1", "set Begin_Day 1", "set End_Year 2020", "set End_Month 12", "set End_Day 31", "set JE1 150",
+                "do ZPPUBAUDPLCY_SearchClassVC_CY_SimpleAction");
+
+            // Five entries of 150 or more, less 记-2 sampled before: three of the four left, by the size table.
+            Assert.Equal("SampledVoucher_ListView", Shell.Current.View.Id);
+            var shown = ((ListView)Shell.Current.View).Objects.Cast<SampledVoucher>().ToList();
+            Assert.Equal(3, shown.Select(s => s.OldPZH).Distinct().Count());
+            Assert.DoesNotContain(shown, s => s.OldPZH == "记-1" || s.OldPZH == "记-2");
+            Assert.Equal(new uint[] { 2, 3, 4 }, shown.Select(s => s.SeqId).OrderBy(x => x));
+            var run = shown[0].ZPPUBAUDCJGJ;
+            Assert.All(shown, s => Assert.Same(run, s.ZPPUBAUDCJGJ));
+            Assert.Equal(new[] { 5, 3, 3, 2020, 12 }, new[] { run.YBZL, run.YBL, run.CYPZCount, run.Year, (int)run.AudPZCYType });
+            Assert.Equal(EnumAudPZCCLY.ZPPUBAUDCJGJList, run.AudPZCCLY);
+            Assert.Equal("货币资金", run.TJKMMC);
+            Assert.Equal(b.Oid.ToString(), run.ZPAUDAccountBookOid);
+
+            Assert.Contains("本次没有抽取到凭证", t.Run("close", "set JE1 10000", "do ZPPUBAUDPLCY_SearchClassVC_CY_SimpleAction"));
+        }
+
+        [Fact]
         public void S1_CutOffSearchGivesTheAccountsEntriesAroundTheYearEnd()
         {
             var t = new TestApp();
@@ -228,14 +296,7 @@ namespace Audit.Tests
             var t = new TestApp();
             var b = Book(t);
             for (int n = 1; n <= 6; n++) Voucher(t, b, 2020, (ushort)n, 10, "记-" + n, 100m * n);
-            var os = t.NewObjectSpace();
-            var size = os.CreateObject<SampleSizeTable>();
-            size.YBL = 10; size.L1 = 3; size.M1 = 5;
-            var big = os.CreateObject<SampleSizeTable>();
-            big.YBL = 100; big.L1 = 9; big.M1 = 9;
-            var band = os.CreateObject<AmountBandTable>();
-            band.YBL = 10; band.A1 = 1000m; band.B1 = 2000m;
-            os.CommitChanges();
+            Tables(t);
             SampleByHand(t, t.NewObjectSpace().FindObject<ZPAUDVoucherMaster>(CriteriaOperator.Parse("OldPZH='记-2'")), "", "y\n", 1);
 
             Func<ZPPUBAUDPLCY_SearchClass> search = () =>
@@ -271,18 +332,37 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void S5_CheckMarkAndToolActionsStayHiddenWhileTheEditionRefuses()
+        public void S5_CheckMarksStayHiddenWhileTheEditionRefusesAndPastItTickAndClearTheSelectedRows()
         {
             var t = new TestApp();
             var b = Book(t);
-            var v = Voucher(t, b, 2020, 6, 5, "记-8", 100m);
-            SampleByHand(t, v, "", "y\n", 1);
+            var v = Voucher(t, b, 2020, 6, 5, "记-8", 100m, 200m);
+            SampleByHand(t, v, "", "y\n", 1, 2);
 
             string actions = t.Run("open SampledVoucher_ListView", "select 1", "actions");
 
             Assert.DoesNotContain("ZPPUBAUDPZCC_LVVC_HDTool_simpleAction", actions);
             Assert.DoesNotContain("ZPPUBAUDPZCC_LVVC_Tool_simpleAction", actions);
             Assert.Contains("no active action", t.Run("do ZPPUBAUDPZCC_LVVC_HDTool_simpleAction 1"));
+
+            // What a registration in the Templet sampling mode would give.
+            ZpmainRemoteClient.sys_ZPPUBSignClass.AudPZCCMode = EnumAudPZCCMode.Templet;
+            try
+            {
+                t.Run("open SampledVoucher_ListView", "select 1");
+                Guid picked = ((SampledVoucher)((ListView)Shell.Current.View).SelectedObjects[0]).Oid;
+                Func<bool[][]> marks = () => Samples(t).OrderBy(s => s.Oid != picked)
+                    .Select(s => new[] { s.Check1, s.Check2, s.Check3, s.Check4, s.Check5, s.Check6, s.Check7, s.Check8 }).ToArray();
+
+                t.Run("do ZPPUBAUDPZCC_LVVC_HDTool_simpleAction 1");
+                Assert.Equal(new[] { Enumerable.Repeat(true, 8).ToArray(), new bool[8] }, marks());
+                t.Run("do ZPPUBAUDPZCC_LVVC_HDTool_simpleAction 2");
+                Assert.Equal(new[] { new bool[8], new bool[8] }, marks());
+            }
+            finally
+            {
+                ZpmainRemoteClient.sys_ZPPUBSignClass.AudPZCCMode = default(EnumAudPZCCMode);
+            }
         }
     }
 }

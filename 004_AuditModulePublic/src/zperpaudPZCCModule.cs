@@ -523,8 +523,7 @@ namespace Audit.Module.Public
                     try
                     {
                         // A failed commit is swallowed here, so the success message below still
-                        // shows and the entries' BZCC flags on the view's object space are still
-                        // committed.
+                        // shows and the entries' BZCC flags are still committed.
                         pentration.CommitChanges();
                     }
                     catch { }
@@ -532,6 +531,8 @@ namespace Audit.Module.Public
                     pentration = null;
                 }
 
+                // Saves the BZCC flags of the entries loaded from ledger rows.
+                curObjectSpace.CommitChanges();
                 if (curDetailView != null)
                 {
                     // Saves the BZCC flags set on the rows shown in the current view.
