@@ -252,6 +252,32 @@ namespace Audit.Tests
         }
 
         [Fact]
+        public void J4_TeamUsersAreListedOnceThoughTheyHoldTwoEntries()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            ZPPUBMyUser me = Me(os), ann = User(os, "ann", "安");
+            AuditProject p = Project(os, "团队项目");
+            foreach (ZPPUBMyUser u in new[] { me, me, ann, ann })
+            {
+                var m = os.CreateObject<AuditTeam>();
+                m.ZPPUBDBCWCX = p; m.CreateUser = u; m.AudRYRole = EnumAudRYRole.组长;
+            }
+            os.CommitChanges();
+            Ask("AutoLJ_CWbook", p.Oid, null);
+            Func<string, Guid, int> times = (text, key) => text.Split(new[] { key.ToString() }, StringSplitOptions.None).Length - 1;
+
+            var inList = (string)Ask("Get_XMQXTeam_Users");
+            object users = new List<ZPPUBMyUser> { t.NewObjectSpace().GetObjectByKey<ZPPUBMyUser>(ann.Oid) }, filtered = null, criteria = null;
+            ZPUtilsFun.ZP_GetObject(EnumDll.audZT, "CWXM", null, ref users);
+            ZPUtilsFun.ZP_GetObject(EnumDll.audZT, "Get_GZDG_Cri", null, ref filtered, ref criteria);
+
+            Assert.Equal(new[] { 1, 1 }, new[] { times(inList, me.Oid), times(inList, ann.Oid) });
+            Assert.Equal(new[] { ann.Oid, me.Oid }, ((List<ZPPUBMyUser>)users).Select(u => u.Oid));
+            Assert.Equal(new[] { 1, 1 }, new[] { times((string)criteria, me.Oid), times((string)criteria, ann.Oid) });
+        }
+
+        [Fact]
         public void J4_ProjectAccessAndApprovalLevelFollowTheTeam()
         {
             var t = new TestApp();
@@ -314,6 +340,33 @@ namespace Audit.Tests
             ZPPUBCalDBBase mine = stats[me.Oid], hers = stats[ann.Oid];
             Assert.Equal(new[] { 2, 15, 2023, 1, 1, 1, 0, 0, 1 }, new[] { mine.I1, mine.I2, mine.I3, mine.I4, mine.I5, mine.I10, mine.I11, mine.I12, mine.I13 });
             Assert.Equal(new[] { 1, 10, 0, 1, 1 }, new[] { hers.I1, hers.I2, hers.I4, hers.I5, hers.I11 });
+        }
+
+        [Fact]
+        public void J5_UnitStatisticsCountProjectsPerAuthorisingCompanyOfTheirUnit()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            ZPPUBMyUser ann = User(os, "ann", "安");
+            var company = os.CreateObject<ZPPUBCompany>();
+            var unit = os.CreateObject<ZPPUBCustomer>();
+            unit.MRSQCompany = company;
+            os.CommitChanges();
+            foreach (string days in new[] { "10", "5" })
+                t.Run("new AuditProject", "set Year 2023", "set ElapsedDate " + days, "set EntityCompany " + unit.Oid, "commit", "close");
+            foreach (AuditProject p in os.GetObjects<AuditProject>())
+            {
+                var m = os.CreateObject<AuditTeam>();
+                m.ZPPUBDBCWCX = p; m.CreateUser = ann;
+            }
+            os.CommitChanges();
+
+            var stats = (Dictionary<Guid, ZPPUBCalDBBase>)Ask("ZPPUBDBCWCX_DWCJXM_TJ", "Year=2023");
+
+            ZPPUBCalDBBase row = stats.Values.Single();
+            Assert.Equal(company.Oid, row.NBOid);
+            Assert.Equal(new[] { 2, 15, 2023, 2 }, new[] { row.I1, row.I2, row.I3, row.I4 });
+            Assert.Equal("安 ", row.M1);
         }
 
         [Fact]

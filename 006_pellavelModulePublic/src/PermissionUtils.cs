@@ -19,14 +19,14 @@ namespace pellavel.Module.Public
     {
         /// <summary>
         /// Builds an SQL-style IN list from the Oids of the project's team members, e.g. two
-        /// members give "('a','b')". Teams with no CreateUser are skipped.
+        /// members give "('a','b')", each user once. Teams with no CreateUser are skipped.
         /// </summary>
         public static string Get_XMQXTeam_Users(AuditProject impZPPUBDBCWCX)
         {
             string ll_Result = "";
             foreach (AuditTeam pZPPUBCWCXTeam in impZPPUBDBCWCX.XMQXTeams)
             {
-                if (pZPPUBCWCXTeam.CreateUser != null)
+                if (pZPPUBCWCXTeam.CreateUser != null && !ll_Result.Contains("'" + pZPPUBCWCXTeam.CreateUser.Oid.ToString() + "'"))
                 {
                     ll_Result = ll_Result + "'" + pZPPUBCWCXTeam.CreateUser.Oid.ToString() + "',";
                 }

@@ -429,7 +429,8 @@ namespace pellavel.Module.Public
             else if (funID == "CWXM")
             {
                 // result1 must arrive as a List of users; members with any role other than no
-                // permission are appended to it and the same list is handed back.
+                // permission that it does not hold yet (by key) are appended to it and the same
+                // list is handed back.
                 List<ZPPUBMyUser> curZPPUBMyUserS = (List<ZPPUBMyUser>)result1;
                 // With no current project the incoming list is returned unchanged.
                 if (GVar.SVar.CurrentZPPUBDBCWCXOid == Guid.Empty)
@@ -437,7 +438,7 @@ namespace pellavel.Module.Public
                 XPCollection<AuditTeam> curLsts = AuditUtils.GetCurrentProject(null).XMQXTeams;
                 foreach (AuditTeam v in curLsts)
                 {
-                    if (v.AudRYRole != EnumAudRYRole.无权限)
+                    if (v.AudRYRole != EnumAudRYRole.无权限 && !curZPPUBMyUserS.Exists(u => Equals(u?.Oid, v.CreateUser?.Oid)))
                         curZPPUBMyUserS.Add(v.CreateUser);
                 }
                 result1 = curZPPUBMyUserS;
@@ -840,11 +841,10 @@ namespace pellavel.Module.Public
                         {
                             foreach (AuditTeam t in curZPPUBDBCWCX.XMQXTeams)
                             {
-                                if (t.CreateUser != null && t.AudRYXZ == myZPPUBCWCXTeam.AudRYXZ)
+                                // Keys are compared and added as text, like the current
+                                // user's, so each user is listed once.
+                                if (t.CreateUser != null && t.AudRYXZ == myZPPUBCWCXTeam.AudRYXZ && curUS.IndexOf(t.CreateUser.Oid.ToString()) < 0)
                                 {
-                                    // Keys are added as text, like the current user's, so the
-                                    // IndexOf check below keeps the current user from being
-                                    // listed twice.
                                     curUS.Add(t.CreateUser.Oid.ToString());
                                 }
                             }

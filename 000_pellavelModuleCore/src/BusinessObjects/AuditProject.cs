@@ -67,7 +67,18 @@ namespace pellavel.Module
         [System.ComponentModel.DisplayName("项目分类")]
         public ZPPUBXMZYxmflMaster ZPPUBXMZYxmflMaster { get { return _ZPPUBXMZYxmflMaster; } set { SetPropertyValue<ZPPUBXMZYxmflMaster>("ZPPUBXMZYxmflMaster", ref _ZPPUBXMZYxmflMaster, value); } }
         [System.ComponentModel.DisplayName("被审单位")]
-        public ZPPUBCustomer EntityCompany { get { return _EntityCompany; } set { SetPropertyValue<ZPPUBCustomer>("EntityCompany", ref _EntityCompany, value); } }
+        public ZPPUBCustomer EntityCompany
+        {
+            get { return _EntityCompany; }
+            set
+            {
+                // The project is authorised by the unit's authorising company, as its book rows are.
+                if (SetPropertyValue<ZPPUBCustomer>("EntityCompany", ref _EntityCompany, value) && !IsLoading && value != null && value.MRSQCompany != null)
+                {
+                    CreateCompany = value.MRSQCompany;
+                }
+            }
+        }
         [System.ComponentModel.DisplayName("授权单位")]
         public ZPPUBCompany CreateCompany { get { return _CreateCompany; } set { SetPropertyValue<ZPPUBCompany>("CreateCompany", ref _CreateCompany, value); } }
         [System.ComponentModel.DisplayName("创建用户")]
