@@ -46,26 +46,103 @@ namespace Audit.Tests
             return doc.GetChildNodes(NodeType.FieldStart, true).Cast<FieldStart>().Select(f => f.GetField().Result).ToArray();
         }
 
+        /// <summary>A table of a header row, a row holding the formula's field and an empty row.</summary>
+        static Aspose.Words.Tables.Table FormulaTable(Document doc, string formula)
+        {
+            var table = new Aspose.Words.Tables.Table(doc);
+            foreach (int r in new[] { 0, 1, 2 })
+            {
+                var row = new Aspose.Words.Tables.Row(doc);
+                foreach (int c in new[] { 0, 1 })
+                {
+                    var cell = new Aspose.Words.Tables.Cell(doc);
+                    cell.AppendChild(r == 1 && c == 0 ? FieldParagraph(doc, formula) : new Paragraph(doc));
+                    if (r == 0) cell.LastParagraph.AppendChild(new Run(doc, c == 0 ? "项目" : "期末数"));
+                    row.AppendChild(cell);
+                }
+                table.AppendChild(row);
+            }
+            return table;
+        }
+
+        /// <summary>The rows of a document's tables, each as its cells' texts joined by "|".</summary>
+        static string[] Rows(byte[] content)
+        {
+            return new Document(new MemoryStream(content)).GetChildNodes(NodeType.Row, true).Cast<Aspose.Words.Tables.Row>()
+                .Select(r => string.Join("|", r.Cells.Select(c => c.GetText().Replace("\r", "").Replace("\a", "")))).ToArray();
+        }
+
+        /// <summary>A stored document of a kind, as the file of its source object.</summary>
+        static ZPPUBDocFileData DocFile(IObjectSpace os, ZPLiteBase source, EnumDocType kind, string fileName, byte[] content)
+        {
+            var f = os.CreateObject<ZPPUBDocFileData>();
+            f.DocType = kind;
+            f.FileName = fileName;
+            f.SrcTypeName = source.GetType().FullName;
+            f.SrcOid = source.Oid.ToString();
+            f.Content = content;
+            return f;
+        }
+
+        /// <summary>A note of the period on a new note item with a column (期末数, column 2), with rows of name and amount.</summary>
+        static ZPPUBFZTPLitem Note(IObjectSpace os, Guid period, string code, params string[] rows)
+        {
+            var item = os.CreateObject<ZPPUBFZTPLitem>();
+            item.Code = code;
+            item.Name = "附注" + code;
+            var column = os.CreateObject<ZPPUBFZTPLThree>();
+            column.ZPPUBFZTPLitem = item;
+            column.ExcelCol = 2;
+            column.FZColType = EnumFZColType.借方发生;
+            column.Name = "期末数";
+            var note = os.CreateObject<ZPPUBAUDFZ>();
+            note.ZPPUBAUDZJBB_SearchClass = period;
+            note.ZPPUBFZTPLitem = item;
+            for (int i = 0; i + 1 < rows.Length; i += 2)
+            {
+                var row = os.CreateObject<ZPPUBAUDFZThree>();
+                row.ZPPUBAUDFZ = note;
+                row.SeqId = (uint)(i / 2 + 1);
+                row.Name = rows[i];
+                row.S1 = rows[i + 1];
+            }
+            return item;
+        }
+
         [Fact]
-        public void K_NotesDocumentFromTheNotesList_NeedsTheNotesTemplate_ThenMarksItAndStopsWhereNoModuleMakesThePaper()
+        public void K_NotesDocument_IsMadeFromTheNotesTemplate_ReMade_AndLosesTheTablesOfNotesWithoutData()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
             ZPPUBMBGroup group = CurrentBook(t, os);
-
-            string output = t.Run("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDFZ_SimpleAction");
-            Assert.Contains("请先执行【工作模版组合】，选择“附注格式模版”", output);
+            Guid period = ZPUtilsFunOpen.Get_ZJBB(os, GVar.SVar.ZPAUDAccountEndYear);
+            Assert.Contains("请先执行【工作模版组合】，选择“附注格式模版”", t.Run("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDFZ_SimpleAction"));
 
             var template = os.CreateObject<ZPPUBGZDGTPLItem>();
-            template.Name = "附注";
+            template.Code = "FZ";
+            template.Name = "财务报表附注";
             group.ZPPUBGZDGTPLItemFZ = template.Oid;
+            Note(os, period, "01", "银行存款", "1500.50");
+            Note(os, period, "02");
+            var doc = new Document();
+            doc.AppendChild(FormulaTable(doc, "@附注体(01)"));
+            doc.AppendChild(FormulaTable(doc, "@附注体(02)"));
+            doc.AppendChild(FieldParagraph(doc, "@系统字段(编制人)"));
+            DocFile(os, template, EnumDocType.Word, "附注.doc", Save(doc));
             os.CommitChanges();
 
-            // Generating and re-generating go as far as the paper: "MakeGZDGOid" belongs to no module of this program.
-            Assert.Contains("无法生成附注底稿", t.Run("do ZPPUBAUDFZ_SimpleAction"));
-            Assert.Contains("无法生成附注底稿", t.RunAnswering("y\n", "do ZPPUBAUDFZ_ReSC_SimpleAction"));
-            Assert.Contains("无法生成附注底稿", t.RunAnswering("y\n", "do ZPPUBAUDFZ_DelTable_SimpleAction"));
-            Assert.Equal(EnumExlTemplate.附注格式模版, t.NewObjectSpace().GetObjectByKey<ZPPUBGZDGTPLItem>(template.Oid).ExlTemplate);
+            t.Run("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDFZ_SimpleAction");
+            ZPPUBAUDGZDG paper = t.NewObjectSpace().GetObjects<ZPPUBAUDGZDG>().Single();
+            Assert.Equal(new object[] { "FZ", "财务报表附注", EnumDocType.Word, (ushort)2024 }, new object[] { paper.Code, paper.Name, paper.SelDocType, paper.Year });
+            Assert.EndsWith("银行存款|1500.50", Rows(paper.File.Content)[1]);
+            Assert.Equal(6, Rows(paper.File.Content).Length);
+            Assert.Equal(Environment.UserName, FieldResults(paper.File.Content).Last());
+
+            t.RunAnswering("y\n", "do ZPPUBAUDFZ_ReSC_SimpleAction");
+            t.RunAnswering("y\n", "do ZPPUBAUDFZ_DelTable_SimpleAction");
+            paper = t.NewObjectSpace().GetObjects<ZPPUBAUDGZDG>().Single();
+            Assert.Equal(3, Rows(paper.File.Content).Length);
+            Assert.EndsWith("银行存款|1500.50", Rows(paper.File.Content)[1]);
         }
 
         [Fact]

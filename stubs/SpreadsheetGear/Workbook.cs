@@ -1,8 +1,8 @@
 // Stand-in for SpreadsheetGear (spreadsheet library): workbooks of sheets whose cells hold values,
 // formula text and comments, with workbook names and merged blocks; rows can be inserted. A
-// workbook opens from an .xlsx package (values and merged blocks), a .csv file, or the plain XML
-// form this stand-in saves; every save format writes that plain XML form. Nothing is calculated or
-// drawn.
+// workbook opens from an .xlsx package (values, formulas, comments, merged blocks and workbook
+// names), a .csv file, or the plain XML form this stand-in saves; every save format writes that
+// plain XML form. Nothing is calculated or drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -56,7 +56,7 @@ namespace SpreadsheetGear
             if (content.Length > 1 && content[0] == 'P' && content[1] == 'K')
             {
                 using (ZipArchive zip = new ZipArchive(new MemoryStream(content), ZipArchiveMode.Read))
-                    foreach (IWorksheet sheet in XlsxReader.Read(zip)) wb.Worksheets.Attach(sheet);
+                    XlsxReader.Read(zip, wb);
             }
             else
             {
@@ -450,14 +450,14 @@ namespace SpreadsheetGear
         }
     }
 
-    /// <summary>The sheets of an .xlsx package, with their cells' values.</summary>
+    /// <summary>The sheets of an .xlsx package, with their cells' values, formulas and comments, and the workbook's names.</summary>
     static class XlsxReader
     {
         static readonly XNamespace Main = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
         static readonly XNamespace Rel = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
         static readonly XNamespace PackageRel = "http://schemas.openxmlformats.org/package/2006/relationships";
 
-        public static IEnumerable<IWorksheet> Read(ZipArchive zip)
+        public static void Read(ZipArchive zip, IWorkbook workbook)
         {
             List<string> shared = new List<string>();
             XDocument sst = Load(zip, "xl/sharedStrings.xml");
@@ -468,7 +468,6 @@ namespace SpreadsheetGear
             XDocument rels = Load(zip, "xl/_rels/workbook.xml.rels");
             var targets = rels == null ? new Dictionary<string, string>()
                 : rels.Root.Elements(PackageRel + "Relationship").ToDictionary(r => (string)r.Attribute("Id"), r => (string)r.Attribute("Target"));
-            var result = new List<IWorksheet>();
             foreach (XElement s in wb.Root.Element(Main + "sheets").Elements(Main + "sheet"))
             {
                 string state = (string)s.Attribute("state");
@@ -492,6 +491,8 @@ namespace SpreadsheetGear
                             else if (type == "str" || type == "b" || type == "e") value = v == null ? null : v.Value;
                             else value = v == null ? null : IWorksheet.Typed(v.Value);
                             sheet.Set(row, col, value);
+                            XElement f = c.Element(Main + "f");
+                            if (f != null && f.Value.Length > 0) sheet.Cell(row, col, true).Formula = "=" + f.Value;
                         }
                     if (doc != null)
                         foreach (XElement mc in doc.Descendants(Main + "mergeCell"))
@@ -501,10 +502,41 @@ namespace SpreadsheetGear
                             if (ends.Length == 2 && CellRef(ends[0], out r1, out c1) && CellRef(ends[1], out r2, out c2))
                                 sheet.Merged.Add(new[] { r1, c1, r2 - r1 + 1, c2 - c1 + 1 });
                         }
+                    int slash = path.LastIndexOf('/');
+                    XDocument sheetRels = Load(zip, path.Substring(0, slash) + "/_rels" + path.Substring(slash) + ".rels");
+                    if (sheetRels != null)
+                        foreach (XElement r in sheetRels.Root.Elements(PackageRel + "Relationship").Where(r => ((string)r.Attribute("Type") ?? "").EndsWith("/comments")))
+                        {
+                            XDocument comments = Load(zip, PartPath(path, (string)r.Attribute("Target")));
+                            if (comments != null)
+                                foreach (XElement cm in comments.Descendants(Main + "comment"))
+                                {
+                                    int row, col;
+                                    if (CellRef((string)cm.Attribute("ref"), out row, out col))
+                                        sheet.Cell(row, col, true).Comment = string.Concat(cm.Descendants(Main + "t").Select(t => t.Value));
+                                }
+                        }
                 }
-                result.Add(sheet);
+                workbook.Worksheets.Attach(sheet);
             }
-            return result;
+            XElement names = wb.Root.Element(Main + "definedNames");
+            if (names != null)
+                foreach (XElement n in names.Elements(Main + "definedName").Where(n => n.Attribute("localSheetId") == null))
+                    workbook.Names.Add((string)n.Attribute("name"), "=" + n.Value);
+        }
+
+        /// <summary>The part a relationship's target names, from the part that holds the relationship.</summary>
+        static string PartPath(string from, string target)
+        {
+            if (target.StartsWith("/")) return target.Substring(1);
+            var parts = from.Split('/').ToList();
+            parts.RemoveAt(parts.Count - 1);
+            foreach (string p in target.Split('/'))
+            {
+                if (p == "..") parts.RemoveAt(parts.Count - 1);
+                else if (p != ".") parts.Add(p);
+            }
+            return string.Join("/", parts);
         }
 
         static XDocument Load(ZipArchive zip, string path)

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using DevExpress.ExpressApp;
 using DevExpress.Xpo;
 using pellavel.Module;
 
@@ -28,7 +29,42 @@ namespace pellavel.Module.audDB
         private string _GLPZFL;
         private Guid _ZPPUBTreeLBdafjfl;
         private ushort _SSYear;
+        private ZPPUBMyUser _CreateUser;
+        private DateTime _CreateDate;
+        private ZPPUBMyUser _AuditUser;
+        private DateTime? _AuditDate;
+        private ZPPUBMyUser _AuditUser2;
+        private DateTime? _AuditDate2;
+        private ZPPUBMyUser _AuditUser3;
+        private DateTime? _AuditDate3;
+        private ZPPUBMyUser _ArchiveUser;
+        private DateTime? _ArchiveDate;
+        private string _FHYJ1;
+        private string _FHYJ2;
+        private string _FHYJ3;
         public ZPPUBAUDGZDG(Session session) : base(session) { }
+
+        /// <summary>A new paper is made now by the current user.</summary>
+        public override void AfterConstruction()
+        {
+            base.AfterConstruction();
+            CreateDate = DateTime.Now;
+            if (SecuritySystem.CurrentUserId != null)
+            {
+                CreateUser = Session.GetObjectByKey<ZPPUBMyUser>(SecuritySystem.CurrentUserId);
+            }
+        }
+
+        /// <summary>A paper made for a template item gets a copy of the item's document, and its kind.</summary>
+        protected override void OnChanged(string propertyName, object oldValue, object newValue)
+        {
+            base.OnChanged(propertyName, oldValue, newValue);
+            if (!IsLoading && propertyName == "ZPPUBGZDGTPLItem" && File == null)
+            {
+                File = ZPUtilsMakeGZDG.CopyTemplateFile(ZPPUBGZDGTPLItem, this);
+                if (File != null) SelDocType = File.DocType;
+            }
+        }
 
         public string Name { get { return _Name; } set { SetPropertyValue<string>("Name", ref _Name, value); } }
         public Guid ZPPUBDBCWCX { get { return _ZPPUBDBCWCX; } set { SetPropertyValue<Guid>("ZPPUBDBCWCX", ref _ZPPUBDBCWCX, value); } }
@@ -47,6 +83,32 @@ namespace pellavel.Module.audDB
         public string GLPZFL { get { return _GLPZFL; } set { SetPropertyValue<string>("GLPZFL", ref _GLPZFL, value); } }
         public Guid ZPPUBTreeLBdafjfl { get { return _ZPPUBTreeLBdafjfl; } set { SetPropertyValue<Guid>("ZPPUBTreeLBdafjfl", ref _ZPPUBTreeLBdafjfl, value); } }
         public ushort SSYear { get { return _SSYear; } set { SetPropertyValue<ushort>("SSYear", ref _SSYear, value); } }
+        [System.ComponentModel.DisplayName("编制人")]
+        public ZPPUBMyUser CreateUser { get { return _CreateUser; } set { SetPropertyValue<ZPPUBMyUser>("CreateUser", ref _CreateUser, value); } }
+        [System.ComponentModel.DisplayName("编制日期")]
+        public DateTime CreateDate { get { return _CreateDate; } set { SetPropertyValue<DateTime>("CreateDate", ref _CreateDate, value); } }
+        [System.ComponentModel.DisplayName("复核人")]
+        public ZPPUBMyUser AuditUser { get { return _AuditUser; } set { SetPropertyValue<ZPPUBMyUser>("AuditUser", ref _AuditUser, value); } }
+        [System.ComponentModel.DisplayName("复核日期")]
+        public DateTime? AuditDate { get { return _AuditDate; } set { SetPropertyValue<DateTime?>("AuditDate", ref _AuditDate, value); } }
+        [System.ComponentModel.DisplayName("二级复核人")]
+        public ZPPUBMyUser AuditUser2 { get { return _AuditUser2; } set { SetPropertyValue<ZPPUBMyUser>("AuditUser2", ref _AuditUser2, value); } }
+        [System.ComponentModel.DisplayName("二级复核日期")]
+        public DateTime? AuditDate2 { get { return _AuditDate2; } set { SetPropertyValue<DateTime?>("AuditDate2", ref _AuditDate2, value); } }
+        [System.ComponentModel.DisplayName("三级复核人")]
+        public ZPPUBMyUser AuditUser3 { get { return _AuditUser3; } set { SetPropertyValue<ZPPUBMyUser>("AuditUser3", ref _AuditUser3, value); } }
+        [System.ComponentModel.DisplayName("三级复核日期")]
+        public DateTime? AuditDate3 { get { return _AuditDate3; } set { SetPropertyValue<DateTime?>("AuditDate3", ref _AuditDate3, value); } }
+        [System.ComponentModel.DisplayName("归档人")]
+        public ZPPUBMyUser ArchiveUser { get { return _ArchiveUser; } set { SetPropertyValue<ZPPUBMyUser>("ArchiveUser", ref _ArchiveUser, value); } }
+        [System.ComponentModel.DisplayName("归档日期")]
+        public DateTime? ArchiveDate { get { return _ArchiveDate; } set { SetPropertyValue<DateTime?>("ArchiveDate", ref _ArchiveDate, value); } }
+        [System.ComponentModel.DisplayName("一级复核意见")]
+        public string FHYJ1 { get { return _FHYJ1; } set { SetPropertyValue<string>("FHYJ1", ref _FHYJ1, value); } }
+        [System.ComponentModel.DisplayName("二级复核意见")]
+        public string FHYJ2 { get { return _FHYJ2; } set { SetPropertyValue<string>("FHYJ2", ref _FHYJ2, value); } }
+        [System.ComponentModel.DisplayName("三级复核意见")]
+        public string FHYJ3 { get { return _FHYJ3; } set { SetPropertyValue<string>("FHYJ3", ref _FHYJ3, value); } }
         [Association("ZPPUBAUDGZDG-ZPPUBAUDGZDGSheet")]
         public XPCollection<ZPPUBAUDGZDGSheet> ZPPUBAUDGZDGSheets { get { return GetCollection<ZPPUBAUDGZDGSheet>("ZPPUBAUDGZDGSheets"); } }
 

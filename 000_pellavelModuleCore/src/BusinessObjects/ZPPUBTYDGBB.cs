@@ -21,6 +21,16 @@ namespace pellavel.Module
         private ZPPUBGZDGTPLItem _ZPPUBGZDGTPLItem;
         public ZPPUBTYDGBB(Session session) : base(session) { }
 
+        /// <summary>A report made for a template item gets a copy of the item's document.</summary>
+        protected override void OnChanged(string propertyName, object oldValue, object newValue)
+        {
+            base.OnChanged(propertyName, oldValue, newValue);
+            if (!IsLoading && propertyName == "ZPPUBGZDGTPLItem" && File == null)
+            {
+                File = ZPUtilsMakeGZDG.CopyTemplateFile(ZPPUBGZDGTPLItem, this);
+            }
+        }
+
         public string Code { get { return _Code; } set { SetPropertyValue<string>("Code", ref _Code, value); } }
         public string Name { get { return _Name; } set { SetPropertyValue<string>("Name", ref _Name, value); } }
         public ZPPUBDocFileData File { get { return _File; } set { SetPropertyValue<ZPPUBDocFileData>("File", ref _File, value); } }

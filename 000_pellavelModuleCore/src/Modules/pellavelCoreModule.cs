@@ -7,7 +7,8 @@ namespace pellavel.Module
     /// <summary>
     /// The module of the product's core, which the modules of this program name as required. Of its
     /// work this program holds the logon: the user running the program is the current user (made
-    /// on first start, an administrator when no other user exists yet), with his parameters.
+    /// on first start, an administrator when no other user exists yet), with his parameters; and
+    /// the built-in records that the code loads by fixed keys, made when absent.
     /// </summary>
     public sealed class pellavelCoreModule : ModuleBase
     {
@@ -25,6 +26,18 @@ namespace pellavel.Module
                 user.FullName = name;
                 user.IsAdmin = first;
                 os.CommitChanges();
+            }
+            // The built-in fetch templates that formulas load by their fixed keys.
+            foreach (EnumXAFFixGuid fix in Enum.GetValues(typeof(EnumXAFFixGuid)))
+            {
+                Guid key = new Guid(ZPUtils.Get_XAFFixGuid(fix));
+                if (os.GetObjectByKey<ZPPUBQSGSMb>(key) == null)
+                {
+                    ZPPUBQSGSMb template = os.CreateObject<ZPPUBQSGSMb>();
+                    template.Oid = key;
+                    template.Name = fix.ToString();
+                    os.CommitChanges();
+                }
             }
             SecuritySystem.CurrentUserId = user.Oid;
             SecuritySystem.CurrentUserName = user.UserName;

@@ -37,12 +37,13 @@ namespace pellavel.Module
             return new string(str.Where(c => Array.IndexOf(bad, c) < 0).ToArray()).Trim();
         }
 
-        /// <summary>Deletes a folder with everything in it, when it exists.</summary>
+        /// <summary>Clears a folder, when it exists: everything in it is deleted, the folder stays.</summary>
         public static void DeleteDir(string dir)
         {
             if (!string.IsNullOrEmpty(dir) && Directory.Exists(dir))
             {
-                Directory.Delete(dir, true);
+                foreach (string sub in Directory.GetDirectories(dir)) Directory.Delete(sub, true);
+                foreach (string file in Directory.GetFiles(dir)) File.Delete(file);
             }
         }
 
@@ -155,7 +156,7 @@ namespace pellavel.Module
             return delFileNovstr(fileName ?? "");
         }
 
-        /// <summary>The kind of a document by its file name: Excel or Word files, pictures, others.</summary>
+        /// <summary>The kind of a document by its file name: Excel files, PDF files, pictures, and documents a word processor opens (the others).</summary>
         public static EnumDocType ZPDocTypeCheck(string fileName)
         {
             switch ((Path.GetExtension(fileName ?? "") ?? "").ToLowerInvariant())
@@ -163,9 +164,8 @@ namespace pellavel.Module
                 case ".xls":
                 case ".xlsx":
                     return EnumDocType.Excel;
-                case ".doc":
-                case ".docx":
-                    return EnumDocType.Word;
+                case ".pdf":
+                    return EnumDocType.PDF;
                 case ".jpg":
                 case ".jpeg":
                 case ".png":
@@ -212,7 +212,7 @@ namespace pellavel.Module
             return "";
         }
 
-        /// <summary>The program's backup folder for a class and a name, made anew (emptied).</summary>
+        /// <summary>The program's backup folder for a class and a name, made anew (emptied), ending in a separator so that file names can follow.</summary>
         public static string GetbackPath(string className, string name)
         {
             string dir = Path.Combine(ZpmainRemoteClient.BakeUpPath, delFileNovstr(className ?? ""), name ?? "");
@@ -221,7 +221,7 @@ namespace pellavel.Module
                 Directory.Delete(dir, true);
             }
             Directory.CreateDirectory(dir);
-            return dir;
+            return dir + Path.DirectorySeparatorChar;
         }
 
         /// <summary>Shows a file made for the user in its detail view.</summary>

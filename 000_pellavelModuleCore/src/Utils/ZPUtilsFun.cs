@@ -105,6 +105,10 @@ namespace pellavel.Module
             object para7, object para8, ref object result1, ref object result2, ref object result3, ref object result4,
             ref object result5, ref object result6, ref object result7, ref object result8)
         {
+            if (funID == "MakeGZDGOid" && (dll == EnumDll.audDG || dll == EnumDll.pellavel_Module_audoff || dll == (EnumDll)99))
+            {
+                return ZPUtilsMakeGZDG.MakeGZDGOid(para1, para3, ref result1, ref result2);
+            }
             ModuleBase m = FindModule(dll);
             return m != null && m.ZP_GetObjectM(funID, para1, para2, para3, para4, para5, para6, para7, para8,
                 ref result1, ref result2, ref result3, ref result4, ref result5, ref result6, ref result7, ref result8);

@@ -180,14 +180,53 @@ namespace pellavel.Module
         }
 
         /// <summary>
-        /// The text a one-value working-paper formula gives: the value of its functions
-        /// (GetBDSValue) to two decimals. The other arguments carry the document's options (date
-        /// form, period mode, owner texts) that these functions do not use.
+        /// The text a one-value working-paper formula gives. A system field ("@系统字段(编制人)",
+        /// also "@底稿字段(…)") gives that field's text for the current paper, project and book
+        /// (ZPExcelDGBGFun.Get_DGBG_ZDSYS_Value, dates in the date form asked), or the text in its
+        /// brackets when it names no field; any other formula the value of its functions
+        /// (GetBDSValue) to two decimals. The other arguments carry options these formulas do not use.
         /// </summary>
         public static string GetBDSText(string bds, EnumExcelMakeModel makeModel, EnumDateGS dateForm, EnumBDSDTCal periodCal,
             string s1, string s2, string s3, string s4, string s5, object owner, string s6, string s7, string s8, string s9)
         {
+            string text = (bds ?? "").Trim();
+            int open = text.IndexOf('(');
+            string kind = open < 0 ? "" : text.Substring(0, open).Trim();
+            if ((kind == "@系统字段" || kind == "@底稿字段") && text.EndsWith(")"))
+            {
+                return SystemFieldText(text.Substring(open + 1, text.Length - open - 2).Trim(), makeModel, dateForm);
+            }
             return GetBDSValue(bds, periodCal).ToString("N2", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The text of a system field: the preparer, reviewers and their dates from the current
+        /// paper, the project and unit names from the current project and book, the cut-off date and
+        /// period from the audit period; the field's own name when none of these gives it.
+        /// </summary>
+        static string SystemFieldText(string field, EnumExcelMakeModel makeModel, EnumDateGS dateForm)
+        {
+            Session session = ((XPObjectSpace)ZpmainRemoteClient.ZPApplication.CreateObjectSpace()).Session;
+            pellavel.Module.audDB.ZPPUBAUDGZDG paper = session.GetObjectByKey<pellavel.Module.audDB.ZPPUBAUDGZDG>(GVar.SVar.CurrentZPPUBAUDGZDGOid);
+            AuditProject project = AuditUtils.GetCurrentProject(session);
+            ZPAUDAccountBook book = AuditUtils.Get_ZPAUDAccountBook(session);
+            ZPPUBParaOther para = new ZPPUBParaOther(session);
+            para.XAFDGBGMode = EnumXAFDGBGMode.xafbcnr;
+            para.PLBGBZXXBZ = paper != null;
+            para.PLBGXMMCBZ = project != null;
+            para.PLBGXMMC = project == null ? "" : project.Name;
+            para.PLBGZTMCBZ = book != null;
+            para.PLBGZTMC = book == null ? "" : book.Name;
+            para.PLBGJZRQBZ = GVar.SVar.ZPAUDAccountEndYear > 0 && GVar.SVar.ZPAUDAccountEndMonth >= 1 && GVar.SVar.ZPAUDAccountEndMonth <= 12;
+            if (para.PLBGJZRQBZ)
+            {
+                DateTime end = new DateTime(GVar.SVar.ZPAUDAccountEndYear, GVar.SVar.ZPAUDAccountEndMonth, 1).AddMonths(1).AddDays(-1);
+                para.PLBGJZRQ = ZPUtilsDate.ZPOFFDateToStr(end, dateForm);
+            }
+            bool found = false;
+            string text = pellavel.Module.pub.ZPExcelDGBGFun.Get_DGBG_ZDSYS_Value(makeModel, dateForm,
+                DevExpress.ExpressApp.XafTypesInfo.Instance.FindTypeInfo(typeof(pellavel.Module.audDB.ZPPUBAUDGZDG)), paper, field, para, ref found);
+            return found ? text : field;
         }
 
         public static string GetBDSText(string bds, EnumExcelMakeModel makeModel, EnumDateGS dateForm, EnumBDSDTCal periodCal,

@@ -1,13 +1,23 @@
-// Stand-in for DevExpress.Pdf (PDF document processing): the types and members the code names,
-// typed dynamic. No PDF is drawn or merged here.
-using System;
-using System.Collections;
+// Stand-in for DevExpress.Pdf (PDF document processing): the processor that merges PDF files,
+// handing the work on to PDFsharp. Documents are appended page by page and saved to a stream.
+using System.IO;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
 
 namespace DevExpress.Pdf
 {
     public partial class PdfDocumentProcessor
     {
-        public dynamic AppendDocument(params object[] args) { return null; }
-        public dynamic SaveDocument(params object[] args) { return null; }
+        readonly PdfDocument document = new PdfDocument();
+
+        /// <summary>Appends every page of the PDF file.</summary>
+        public void AppendDocument(string fileName)
+        {
+            using (PdfDocument source = PdfReader.Open(fileName, PdfDocumentOpenMode.Import))
+                foreach (PdfPage page in source.Pages) document.AddPage(page);
+        }
+
+        /// <summary>Writes the document made so far to the stream, which stays open.</summary>
+        public void SaveDocument(Stream stream) { document.Save(stream, false); }
     }
 }
