@@ -1,12 +1,18 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Text;
 using Aspose.Words;
 using Aspose.Words.Fields;
 using DevExpress.ExpressApp;
 using pellavel.Module;
 using pellavel.Module.audDB;
 using pellavel.Module.Public;
+using pellavel.Module.pub;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+using SpreadsheetGear;
 using Xunit;
 
 namespace Audit.Tests
@@ -143,6 +149,212 @@ namespace Audit.Tests
             paper = t.NewObjectSpace().GetObjects<ZPPUBAUDGZDG>().Single();
             Assert.Equal(3, Rows(paper.File.Content).Length);
             Assert.EndsWith("银行存款|1500.50", Rows(paper.File.Content)[1]);
+        }
+
+        /// <summary>
+        /// An .xlsx package as a spreadsheet program writes it: one sheet "底稿" with the cells given
+        /// (the &lt;c&gt; elements), its comments part holding a comment for each (reference, text)
+        /// pair, and the workbook's defined names (the &lt;definedName&gt; elements).
+        /// </summary>
+        static byte[] Xlsx(string cells, string names, params string[] comments)
+        {
+            const string main = "xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"";
+            const string rels = "xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"";
+            const string type = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/";
+            var list = new StringBuilder();
+            for (int i = 0; i + 1 < comments.Length; i += 2)
+                list.Append("<comment ref=\"" + comments[i] + "\" authorId=\"0\"><text><r><t>" + comments[i + 1] + "</t></r></text></comment>");
+            var ms = new MemoryStream();
+            using (var zip = new ZipArchive(ms, ZipArchiveMode.Create))
+            {
+                void Part(string name, string xml)
+                {
+                    using (var w = new StreamWriter(zip.CreateEntry(name).Open())) w.Write(xml);
+                }
+                Part("xl/workbook.xml", "<workbook " + main + " xmlns:r=\"" + type.TrimEnd('/') + "\"><sheets><sheet name=\"底稿\" sheetId=\"1\" r:id=\"rId1\"/></sheets><definedNames>" + names + "</definedNames></workbook>");
+                Part("xl/_rels/workbook.xml.rels", "<Relationships " + rels + "><Relationship Id=\"rId1\" Type=\"" + type + "worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>");
+                Part("xl/worksheets/sheet1.xml", "<worksheet " + main + "><sheetData><row r=\"1\">" + cells + "</row></sheetData></worksheet>");
+                Part("xl/worksheets/_rels/sheet1.xml.rels", "<Relationships " + rels + "><Relationship Id=\"rId1\" Type=\"" + type + "comments\" Target=\"../comments1.xml\"/></Relationships>");
+                Part("xl/comments1.xml", "<comments " + main + "><authors><author>审计</author></authors><commentList>" + list + "</commentList></comments>");
+            }
+            return ms.ToArray();
+        }
+
+        /// <summary>A working paper of the current project and book with a stored document.</summary>
+        static ZPPUBAUDGZDG Paper(IObjectSpace os, string name, EnumDocType kind, string fileName, byte[] content)
+        {
+            var paper = os.CreateObject<ZPPUBAUDGZDG>();
+            paper.Name = name;
+            paper.SelDocType = kind;
+            paper.ZPPUBDBCWCX = GVar.SVar.CurrentZPPUBDBCWCXOid;
+            paper.ZPAUDAccountBookOid = GVar.SVar.CurrentZPAUDAccountBookOid;
+            paper.File = DocFile(os, paper, kind, fileName, content);
+            return paper;
+        }
+
+        [Fact]
+        public void B_StoredXlsxPaper_PastTheTrialCheck_GetsItsCommentFormulasComputed_TextFormulasAsText_CellFormulasKept()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            CurrentBook(t, os);
+            ZPPUBAUDGZDG paper = Paper(os, "货币资金审定表", EnumDocType.Excel, "货币资金.xlsx", Xlsx(
+                "<c r=\"A1\" t=\"inlineStr\"><is><t>编制人</t></is></c><c r=\"C1\"><f>SUM(A2:A3)</f><v>0</v></c>", "",
+                "B1", "@系统字段(编制人)", "B2", "@比例(1)+100", "B3", "@系统字段(货币资金审定表)"));
+            os.CommitChanges();
+
+            Assert.True(ZPUtilsFun.ZP_GetObject(EnumDll._104, "Excel_GZDG_HTSC", os, paper, paper.Name, true));
+            Assert.Contains("账套使用未注册授权或已经到期", Shell.Out.ToString());
+
+            // Past the trial check the stored workbook is opened and filled as Excel_DGHTSC does.
+            IWorkbook book = Factory.GetWorkbookSet().Workbooks.OpenFromMemory(paper.File.Content);
+            ZPUtils.ExcelBarMode_Set(paper.File);
+            ZPExcelDGFun.ZPPUBAUDGZDG_MakePro(EnumExcelMakeModel.目前工作表, paper.File.SrcTypeName, paper.File.SrcOid, book, "", null);
+            IRange cells = book.Worksheets[0].Cells;
+            Assert.Equal(new object[] { "编制人", Environment.UserName, "100.00", "货币资金审定表" },
+                new[] { cells[0, 0].Value, cells[0, 1].Value, cells[1, 1].Value, cells[2, 1].Value });
+            Assert.Equal("=SUM(A2:A3)", cells[0, 2].Formula);
+        }
+
+        [Fact]
+        public void B2_EvidenceSheetOfAPaper_IsMadeOnceFromTheEvidenceTemplatesDocument_AndGenerated()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            CurrentBook(t, os);
+            var template = os.CreateObject<ZPPUBGZDGTPLItem>();
+            template.Code = "QZD";
+            template.Name = "取证单";
+            var doc = new Document();
+            doc.AppendChild(FieldParagraph(doc, "@系统字段(编制人)"));
+            doc.AppendChild(FieldParagraph(doc, "@比例(1)+100"));
+            DocFile(os, template, EnumDocType.Word, "取证单.doc", Save(doc));
+            ZPPUBAUDGZDG source = Paper(os, "货币资金", EnumDocType.Word, "货币资金.doc", Save(new Document()));
+            source.SJWT = "未达账项";
+            os.CommitChanges();
+
+            Assert.True(ZPUtilsFun.ZP_GetObject(EnumDll._104, "QZD", source.Oid.ToString()));
+            Assert.True(ZPUtilsFun.ZP_GetObject(EnumDll._104, "QZD", source.Oid.ToString()));
+
+            ZPPUBAUDGZDG evidence = t.NewObjectSpace().GetObjects<ZPPUBAUDGZDG>().Single(p => p.QZDOid == source.Oid.ToString());
+            Assert.Equal(new object[] { "货币资金_取证单", "未达账项", EnumDocType.Word, true, typeof(ZPPUBAUDGZDG).FullName, evidence.Oid.ToString() },
+                new object[] { evidence.Name, evidence.SJWT, evidence.SelDocType, evidence.File.CalOK, evidence.File.SrcTypeName, evidence.File.SrcOid });
+            Assert.Equal(new[] { Environment.UserName, "100.00" }, FieldResults(evidence.File.Content));
+        }
+
+        [Fact]
+        public void B3_GeneralReportOfATemplateItem_GetsACopyOfTheItemsDocument_ThenStopsAtTheTrialCheck()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            var template = os.CreateObject<ZPPUBGZDGTPLItem>();
+            template.Code = "BB01";
+            template.Name = "资金报表";
+            byte[] content = Xlsx("<c r=\"A1\" t=\"inlineStr\"><is><t>资金</t></is></c>", "");
+            DocFile(os, template, EnumDocType.Excel, "资金报表.xlsx", content);
+            os.CommitChanges();
+
+            Assert.True(ZPUtilsFun.ZP_GetObject(EnumDll._104, "TYDGBB_Pro", template.Oid));
+
+            ZPPUBTYDGBB report = t.NewObjectSpace().GetObjects<ZPPUBTYDGBB>().Single();
+            Assert.Equal(new object[] { "BB01", "资金报表", "资金报表.xlsx", EnumDocType.Excel, typeof(ZPPUBTYDGBB).FullName, report.Oid.ToString() },
+                new object[] { report.Code, report.Name, report.File.FileName, report.File.DocType, report.File.SrcTypeName, report.File.SrcOid });
+            Assert.Equal(content, report.File.Content);
+            Assert.Contains("账套使用未注册授权或已经到期", Shell.Out.ToString());
+            Assert.Contains("资金报表.xlsx", Shell.Out.ToString());
+        }
+
+        [Fact]
+        public void J_ReviewInformation_PastTheTrialCheck_WritesThePapersReviewersDatesAndOpinions()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            CurrentBook(t, os);
+            var reviewer = os.CreateObject<ZPPUBMyUser>();
+            reviewer.FullName = "张复核";
+            var partner = os.CreateObject<ZPPUBMyUser>();
+            partner.FullName = "李合伙";
+            ZPPUBAUDGZDG paper = Paper(os, "货币资金", EnumDocType.Excel, "货币资金.xlsx", Xlsx("", "",
+                "A1", "@系统字段(复核人)", "A2", "复核：{{@系统字段(复核日期)}}", "A3", "@系统字段(二级复核人)", "A4", "@系统字段(二级复核意见)", "A5", "@系统字段(编制人)"));
+            paper.AuditUser = reviewer;
+            paper.AuditDate = new DateTime(2025, 3, 1);
+            paper.AuditUser2 = partner;
+            paper.FHYJ2 = "同意";
+            os.CommitChanges();
+
+            Assert.True(ZPUtilsFun.ZP_GetObject(EnumDll._104, "Excel_DGFHXX_Pro", paper));
+            Assert.Contains("账套使用未注册授权或已经到期", Shell.Out.ToString());
+            Assert.Equal(paper.Oid, GVar.SVar.CurrentZPPUBAUDGZDGOid);
+
+            // Past the trial check each comment formula of the stored workbook is resolved as Excel_DGBGQM_Pro does.
+            ZPPUBParaOther para = ZPUtilsObj.Get_ZPPUBParaOther(((DevExpress.ExpressApp.Xpo.XPObjectSpace)t.NewObjectSpace()).Session);
+            IRange cells = Factory.GetWorkbookSet().Workbooks.OpenFromMemory(paper.File.Content).Worksheets[0].Cells;
+            var texts = Enumerable.Range(0, 5).Select(r =>
+            {
+                string bds = cells[r, 0].Comment.ToString();
+                ZPUtils.CellBds_Pro(ref bds);
+                bool write = false;
+                string text = ZPExcelDGBGFun.Get_DGBG_BDSText(bds, EnumExcelMakeModel.BiaoTiChuLiHou, EnumDateGS.YMD, para, ref write);
+                return write ? text : null;
+            });
+            Assert.Equal(new[] { "张复核", "复核：2025-03-01", "李合伙", "同意", null }, texts.ToArray());
+        }
+
+        [Fact]
+        public void F4_NoteHarvest_PastTheTrialCheck_MakesTheNoteRowsFromAPapersAliasedRange()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            CurrentBook(t, os);
+            Guid period = ZPUtilsFunOpen.Get_ZJBB(os, GVar.SVar.ZPAUDAccountEndYear);
+            var item = os.CreateObject<ZPPUBGZDGTPLItem>();
+            item.ZPPUBGZDGTPLMaster = os.CreateObject<ZPPUBGZDGTPLMaster>();
+            var noteItem = os.CreateObject<ZPPUBFZTPLitem>();
+            noteItem.Code = "01";
+            var alias = new ZPPUBGZDGTPLItemShtAlias(((DevExpress.ExpressApp.Xpo.XPObjectSpace)os).Session);
+            alias.ZPPUBGZDGTPLItem = item;
+            alias.AliasName = "ZPAlias0001_货币资金";
+            alias.AudShtAlias = EnumAudShtAlias.三级明细账体系;
+            alias.ZPPUBFZTPLitem = noteItem.Oid;
+            ZPPUBAUDGZDG paper = Paper(os, "货币资金", EnumDocType.Excel, "货币资金.xlsx", Xlsx(
+                "<c r=\"A2\" t=\"inlineStr\"><is><t>银行存款</t></is></c><c r=\"B2\"><v>1500.5</v></c><c r=\"A3\" t=\"inlineStr\"><is><t>库存现金</t></is></c><c r=\"B3\"><v>200</v></c>",
+                "<definedName name=\"ZPAlias0001_货币资金\">底稿!$A$2:$B$3</definedName>"));
+            paper.ZPPUBGZDGTPLItem = item;
+            os.CommitChanges();
+
+            // Past the trial check Excel_DGHTSC saves the sheets and aliases of the stored workbook.
+            ZPUtilAllExcel.Run_SaveSheetAndAlias(Factory.GetWorkbookSet().Workbooks.OpenFromMemory(paper.File.Content), EnumExcelBarMode.审计工作底稿Sheet, paper.File.SrcOid);
+
+            ZPPUBAUDFZ note = t.NewObjectSpace().GetObjects<ZPPUBAUDFZ>().Single();
+            Assert.Equal(new object[] { period, "01" }, new object[] { note.ZPPUBAUDZJBB_SearchClass, note.ZPPUBFZTPLitem.Code });
+            Assert.Equal(new[] { "银行存款 1500.5", "库存现金 200" }, note.ZPPUBAUDFZThrees.OrderBy(r => r.SeqId).Select(r => r.Name + " " + r.J1).ToArray());
+        }
+
+        [Fact]
+        public void O_PdfAttachmentsOfTheSelectedPapers_MergeIntoOneFileOfTheUser()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            byte[] Pdf(int pages)
+            {
+                var pdf = new PdfDocument();
+                for (int i = 0; i < pages; i++) pdf.AddPage();
+                var ms = new MemoryStream();
+                pdf.Save(ms, false);
+                return ms.ToArray();
+            }
+            Paper(os, "函证", EnumDocType.CompoundDoc, "函证.pdf", Pdf(1));
+            Paper(os, "盘点表", EnumDocType.CompoundDoc, "盘点表.pdf", Pdf(2));
+            os.CommitChanges();
+            t.Run("open ZPPUBAUDGZDG_ListView");
+            var view = (ListView)Shell.Current.View;
+
+            object result = null, none = null;
+            ZPUtilsFun.ZP_GetObject(EnumDll._104, "ZP_PDF_SC", view, "底稿合并", "u1", true, view.Objects.Cast<ZPLiteBase>().ToList(), ref result, ref none);
+
+            ZPPUBFileMake made = t.NewObjectSpace().GetObjects<ZPPUBFileMake>().Single();
+            Assert.Equal(new[] { "u1", "底稿合并.pdf" }, new[] { made.UserOid, made.File.FileName });
+            Assert.Equal(3, PdfReader.Open(new MemoryStream(made.File.Content), PdfDocumentOpenMode.Import).PageCount);
         }
 
         [Fact]
