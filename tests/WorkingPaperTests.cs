@@ -519,60 +519,18 @@ namespace Audit.Tests
             IObjectSpace os = t.NewObjectSpace();
             CurrentBook(t, os);
             Guid period = ZPUtilsFunOpen.Get_ZJBB(os, GVar.SVar.ZPAUDAccountEndYear);
-            var item = os.CreateObject<ZPPUBFZTPLitem>();
-            item.Code = "01";
-            item.Name = "货币资金";
-            var column = os.CreateObject<ZPPUBFZTPLThree>();
-            column.ZPPUBFZTPLitem = item;
-            column.ExcelCol = 2;
-            column.FZColType = EnumFZColType.借方发生;
-            column.Name = "期末数";
-            var note = os.CreateObject<ZPPUBAUDFZ>();
-            note.ZPPUBAUDZJBB_SearchClass = period;
-            note.ZPPUBFZTPLitem = item;
-            uint seq = 1;
-            foreach (string name in new[] { "现金", "银行存款", "其他货币资金" })
-            {
-                var row = os.CreateObject<ZPPUBAUDFZThree>();
-                row.ZPPUBAUDFZ = note;
-                row.SeqId = seq++;
-                row.Name = name;
-                row.S1 = (100m * seq).ToString();
-            }
+            Note(os, period, "01", "现金", "200", "银行存款", "300", "其他货币资金", "400");
             var source = os.CreateObject<ZPPUBQSGSMb>();
             source.Name = "附注表";
             source.AudQSMBLX = EnumAudQSMBLX.底稿专用表;
-
             var doc = new Document();
-            var table = new Aspose.Words.Tables.Table(doc);
-            foreach (int r in new[] { 0, 1, 2 })
-            {
-                var row = new Aspose.Words.Tables.Row(doc);
-                foreach (int c in new[] { 0, 1 })
-                {
-                    var cell = new Aspose.Words.Tables.Cell(doc);
-                    cell.AppendChild(r == 1 && c == 0 ? FieldParagraph(doc, "@数据源(附注表,01,1)") : new Paragraph(doc));
-                    if (r == 0) cell.LastParagraph.AppendChild(new Run(doc, c == 0 ? "项目" : "期末数"));
-                    row.AppendChild(cell);
-                }
-                table.AppendChild(row);
-            }
-            doc.AppendChild(table);
-            var paper = os.CreateObject<ZPPUBAUDGZDG>();
-            paper.SelDocType = EnumDocType.Word;
-            paper.File = os.CreateObject<ZPPUBDocFileData>();
-            paper.File.DocType = EnumDocType.Word;
-            paper.File.FileName = "货币资金.doc";
-            paper.File.SrcTypeName = typeof(ZPPUBAUDGZDG).FullName;
-            paper.File.SrcOid = paper.Oid.ToString();
-            paper.File.Content = Save(doc);
+            doc.AppendChild(FormulaTable(doc, "@数据源(附注表,01,1)"));
+            ZPPUBAUDGZDG paper = Paper(os, "货币资金", EnumDocType.Word, "货币资金.doc", Save(doc));
             os.CommitChanges();
 
             ZPUtilsFun.ZP_GetObject(EnumDll._104, "WNCX_DGHTSC", EnumDocType.Word, os, paper.File, "货币资金", true);
 
-            var result = new Document(new MemoryStream(t.NewObjectSpace().GetObjectByKey<ZPPUBDocFileData>(paper.File.Oid).Content));
-            string[] rows = result.GetChildNodes(NodeType.Row, true).Cast<Aspose.Words.Tables.Row>()
-                .Select(r => string.Join("|", r.Cells.Select(c => c.GetText().Replace("\r", "").Replace("\a", "")))).ToArray();
+            string[] rows = Rows(t.NewObjectSpace().GetObjectByKey<ZPPUBDocFileData>(paper.File.Oid).Content);
             // The formula row takes the first note row (the field keeps its code, its result is the name); one row is added.
             Assert.Equal(4, rows.Length);
             Assert.Equal("项目|期末数", rows[0]);
