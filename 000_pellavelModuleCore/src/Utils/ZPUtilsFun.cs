@@ -105,6 +105,7 @@ namespace pellavel.Module
             object para7, object para8, ref object result1, ref object result2, ref object result3, ref object result4,
             ref object result5, ref object result6, ref object result7, ref object result8)
         {
+            // The paper of a template item: its module is not part of this program, the core answers it.
             if (funID == "MakeGZDGOid" && (dll == EnumDll.audDG || dll == EnumDll.pellavel_Module_audoff || dll == (EnumDll)99))
             {
                 return ZPUtilsMakeGZDG.MakeGZDGOid(para1, para3, ref result1, ref result2);
