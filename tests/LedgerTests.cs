@@ -44,7 +44,7 @@ namespace Audit.Tests
         /// <summary>Makes the book current through the book tools' select action, as a user does.</summary>
         static void Select(TestApp t, ZPAUDAccountBook b)
         {
-            t.Run("open ZPAUDAccountBook_ListView_Tools");
+            t.RunLicensed("open ZPAUDAccountBook_ListView_Tools");
             var rows = ((ListView)Shell.Current.View).Objects.Cast<ZPLiteBase>().ToList();
             t.Run("select " + (rows.FindIndex(o => o.Oid == b.Oid) + 1), "do ZPAUDAccountBookSelVC_SimpleAction");
         }
@@ -75,8 +75,8 @@ namespace Audit.Tests
             os.CommitChanges();
             Select(t, b);
 
-            Assert.Contains("(1 objects)", t.Run("open ZPAUDAccountYear_ListView_KMDZ"));
-            string shown = t.Run("open ZPAUDAccountYear_DetailView ZPAUDAccountBook.Oid='" + b.Oid + "' && Year=2020", "list");
+            Assert.Contains("(1 objects)", t.RunLicensed("open ZPAUDAccountYear_ListView_KMDZ"));
+            string shown = t.RunLicensed("open ZPAUDAccountYear_DetailView ZPAUDAccountBook.Oid='" + b.Oid + "' && Year=2020", "list");
             Assert.Contains("试算平衡校验结果", shown);
 
             var y = Year(t.NewObjectSpace(), b, 2020);
@@ -168,7 +168,7 @@ namespace Audit.Tests
             os.CommitChanges();
             Select(t, b);
 
-            t.Run("open ZPAUDAccountYear_ListView_KMDZ", "select 1");
+            t.RunLicensed("open ZPAUDAccountYear_ListView_KMDZ", "select 1");
             Assert.Contains("请先执行【工作模版组合】", t.Run("do ZPAUDAccountYear_ListView_KMDZ_LVVC_NCTZ_SimpleAction"));
             Assert.False(Year(t.NewObjectSpace(), b, 2020).KMDZOK);
 
@@ -189,7 +189,7 @@ namespace Audit.Tests
             group.ZPPUBSubjectTPLMaster = tpl;
             os.CommitChanges();
 
-            t.Run("open ZPAUDAccountYear_ListView_KMDZ", "select 1");
+            t.RunLicensed("open ZPAUDAccountYear_ListView_KMDZ", "select 1");
             Assert.Contains("科目年初、方向调整", t.Run("do ZPAUDAccountYear_ListView_KMDZ_LVVC_NCTZ_SimpleAction") + Shell.Current.View.Caption);
             var check = t.NewObjectSpace();
             Assert.Equal(cashItem.Oid, check.GetObjectByKey<ZPAUDVoucherSubject>(cash.Oid).KMDZ.Oid);
@@ -233,7 +233,7 @@ namespace Audit.Tests
             string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ledger-" + Guid.NewGuid().ToString("N") + ".csv");
             System.IO.File.WriteAllText(file, "科目代码,年初余额借方,年初余额贷方\n1001,500,0\n2001,0,300\n");
 
-            t.Run("open ZPAUDVoucherSubject_ListView_KMSZ_ZZPP Year=2020", "select 1", "do ZPAUDVoucherSubject_DKM_ExcelDR_singleChoiceAction 1",
+            t.RunLicensed("open ZPAUDVoucherSubject_ListView_KMSZ_ZZPP Year=2020", "select 1", "do ZPAUDVoucherSubject_DKM_ExcelDR_singleChoiceAction 1",
                 "set FileName " + file);
             t.RunAnswering("y\n", "accept");
             var check = t.NewObjectSpace();
@@ -257,8 +257,8 @@ namespace Audit.Tests
             os.CommitChanges();
             Select(t, b);
 
-            Assert.Contains("(2 objects)", t.Run("open ZPAUDAccountKMKNTZ_ListView"));
-            t.Run("open ZPAUDAccountKMKNTZ_DetailView ZPAUDAccountBook.Oid='" + b.Oid + "' && Year=2019");
+            Assert.Contains("(2 objects)", t.RunLicensed("open ZPAUDAccountKMKNTZ_ListView"));
+            t.RunLicensed("open ZPAUDAccountKMKNTZ_DetailView ZPAUDAccountBook.Oid='" + b.Oid + "' && Year=2019");
             var check = t.NewObjectSpace();
             var header = check.FindObject<ZPAUDAccountKMKNTZ>(CriteriaOperator.Parse("ZPAUDAccountBook.Oid=? && Year=2019", b.Oid));
             Assert.Equal("1001", header.ZPAUDAccountKMKNTZItems.Single(i => i.Code == "101").TZCode);
@@ -312,7 +312,7 @@ namespace Audit.Tests
             Assert.Equal("A03", Get(c3).OldCode);
             Assert.Equal("北京西", Get(c3).HBDWJC);
 
-            t.Run("open ZPAUDAccountBook_ListView_Tools", "select 1");
+            t.RunLicensed("open ZPAUDAccountBook_ListView_Tools", "select 1");
             t.RunAnswering("y\n", "do ZPAUDAccountBookSelVC_Tools_SimpleAction QXHSKN");
             check = t.NewObjectSpace();
             Assert.Equal("A01", Get(c1).OldCode);
@@ -333,7 +333,7 @@ namespace Audit.Tests
             os.CommitChanges();
             Select(t, b);
 
-            t.Run("open ZPAUDAccountYear_ListView_KMDZ Year=2020", "select 1");
+            t.RunLicensed("open ZPAUDAccountYear_ListView_KMDZ Year=2020", "select 1");
             t.RunAnswering("y\n", "do ZPAUDAccountYear_ListView_KMDZ_LVVC_Move_SimpleAction 1");
             var check = t.NewObjectSpace();
             Assert.Equal(150m, check.GetObjectByKey<ZPAUDVoucherSubject>(next.Oid).YE0);
@@ -354,7 +354,7 @@ namespace Audit.Tests
             Select(t, b);
             Ask((EnumDll)89, "Year_JYPro", os.GetObject(b), (ushort)2020, false, false);
 
-            t.Run("open ZPAUDAccountYear_ListView_KMDZ", "select 1", "do ZPAUDAccountYear_ListView_KMDZ_LVVC_singleChoiceAction 3.7");
+            t.RunLicensed("open ZPAUDAccountYear_ListView_KMDZ", "select 1", "do ZPAUDAccountYear_ListView_KMDZ_LVVC_singleChoiceAction 3.7");
             var v = t.NewObjectSpace().GetObjects<ZPAUDVoucherMaster>().Cast<ZPAUDVoucherMaster>().Single();
             Assert.Equal("本年利润及利润分配结转", v.ReMark);
             Assert.Equal((ushort)31, v.Day);

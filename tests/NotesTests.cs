@@ -218,7 +218,7 @@ namespace Audit.Tests
             ZPPUBAUDFZ note = Note(os, Guid.NewGuid(), item, "x");
             os.CommitChanges();
 
-            t.Run("open ZPPUBAUDFZ_DetailView Oid='" + note.Oid + "'");
+            t.RunLicensed("open ZPPUBAUDFZ_DetailView Oid='" + note.Oid + "'");
 
             var nested = ((DetailView)Shell.Current.View).Items.Single(i => i.PropertyName == "ZPPUBAUDFZThrees").ListView;
             var grid = (GridView)((DevExpress.XtraGrid.GridControl)nested.Editor.Control).FocusedView;

@@ -101,7 +101,7 @@ namespace Audit.Tests
             Me(os).IsAdmin = false;
             os.CommitChanges();
             Ask("AutoLJ_CWbook", p.Oid, null);
-            t.Run("open ZPAUDAccountBook_ListView_Tools");
+            t.RunLicensed("open ZPAUDAccountBook_ListView_Tools");
             t.Run(SelectRow(b.Oid));
 
             // The project is kept in MySQL from now on (its books were read while it was in the main store).
@@ -424,7 +424,7 @@ namespace Audit.Tests
             ZPAUDAccountBook set = Book(os, "甲公司旧账", null);
             set.CreateCompanyName = "旧单位";
             os.CommitChanges();
-            t.Run("open ZPAUDAccountBook_ListView_Tools", "select 1");
+            t.RunLicensed("open ZPAUDAccountBook_ListView_Tools", "select 1");
 
             t.RunAnswering("y\n", "do ZPAUDAccountBookSelVC_Tools_SimpleAction 4");
 
@@ -448,7 +448,7 @@ namespace Audit.Tests
             var subjects = new[] { a, a, b }.Select(book => { var s = os.CreateObject<ZPAUDVoucherSubject>(); s.ZPAUDAccountBook = book; return s; }).ToList();
             os.CommitChanges();
             string dir = Path.Combine(ZpmainRemoteClient.BasePath, "V11升级用", "账套导出", ZPUtilsCore.GuidTOLong(a.Oid) + "~账套A");
-            t.Run("open ZPAUDAccountBook_ListView_Tools");
+            t.RunLicensed("open ZPAUDAccountBook_ListView_Tools");
 
             string output = t.RunAnswering("y\n", SelectRow(a.Oid), "do ZPAUDAccountBook_LVWinVC_ZTBFHF_singleChoiceAction ZTSJDCV11");
 
@@ -478,8 +478,8 @@ namespace Audit.Tests
             b.CreateYear = 2022; b.CreateMonth = 3; b.CurYear = 2024; b.CurMonth = 2;
             os.CommitChanges();
 
-            Assert.Contains("no active action", t.Run("open ZPAUDAccountBook_DetailView Oid='" + b.Oid + "'", "do ZPAUDAccountBook_DVVC_SZQJ_SimpleAction"));
-            t.Run("open ZPAUDAccountBook_DetailView_ZTCSSZ Oid='" + b.Oid + "'", "do ZPAUDAccountBook_DVVC_SZQJ_SimpleAction");
+            Assert.Contains("no active action", t.RunLicensed("open ZPAUDAccountBook_DetailView Oid='" + b.Oid + "'", "do ZPAUDAccountBook_DVVC_SZQJ_SimpleAction"));
+            t.RunLicensed("open ZPAUDAccountBook_DetailView_ZTCSSZ Oid='" + b.Oid + "'", "do ZPAUDAccountBook_DVVC_SZQJ_SimpleAction");
 
             ZPAUDAccountBook s = t.NewObjectSpace().GetObjectByKey<ZPAUDAccountBook>(b.Oid);
             Assert.Equal(new[] { 2022, 3, 1, 2024, 2, 29 }, new[] { s.AuditBeginYear, s.AuditBeginMonth, s.AuditBeginDay, s.AuditEndYear, s.AuditEndMonth, s.AuditEndDay }.Select(v => (int)v));

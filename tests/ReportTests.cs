@@ -194,7 +194,7 @@ namespace Audit.Tests
 
             Assert.Equal(set, ReportSet(t));
             Assert.Single(t.NewObjectSpace().GetObjects<ZPPUBAUDZJBB_SearchClass>());
-            t.Run(WS);
+            t.RunLicensed(WS);
             var shown = (ZPPUBAUDZJBB_SearchClass)Shell.Current.View.CurrentObject;
             Assert.Equal(set, shown.Oid);
             Assert.Equal(new[] { 10, 3, 3 }, new[] { shown.SearchClassResultZC.Count, shown.SearchClassResultLR.Count, shown.SearchClassResultXJLL.Count });
@@ -219,7 +219,7 @@ namespace Audit.Tests
             os.CommitChanges();
 
             // Fetching the book data again is licence-gated: refused, nothing posted.
-            Assert.Contains("权限不足，不能执行此功能", t.Run(WS, Flow + "1"));
+            Assert.Contains("权限不足，不能执行此功能", t.RunLicensed(WS, Flow + "1"));
             Assert.Equal(100000m, Lines(t, set)["Z3"].QMOK);
 
             t.Run(Recalc, Recalc);
@@ -247,7 +247,7 @@ namespace Audit.Tests
             File.WriteAllLines(csv, new[] { "资产负债表,,,", "项目,行次,年初数,期末数", "一、货币资金,1,51100,66900", "应收帐款,2,\"31,000\",10500", "短期借款：,5,40000,36000", "其它,9,1,2" }, Encoding.UTF8);
             try
             {
-                t.Run(WS, Flow + "DRXLS", "set FileName " + csv, "set ReportType Z", "set ClearQC Yes", "accept");
+                t.RunLicensed(WS, Flow + "DRXLS", "set FileName " + csv, "set ReportType Z", "set ClearQC Yes", "accept");
             }
             finally
             {
@@ -280,7 +280,7 @@ namespace Audit.Tests
             os.GetObjectByKey<ZPPUBAUDZJBB_SearchClass>(set).ReadSBOK = EnumXAFYesNo.Yes;
             os.CommitChanges();
 
-            Assert.Contains("current view: ZPPUBAUDTZFLMaster_DetailView", t.Run(WS, Flow + "3.1"));
+            Assert.Contains("current view: ZPPUBAUDTZFLMaster_DetailView", t.RunLicensed(WS, Flow + "3.1"));
             var entry = (ZPPUBAUDTZFLMaster)Shell.Current.View.CurrentObject;
             Assert.Equal(EnumAUDTZFLType.QCZBCY, entry.AUDTZFLType);
             Assert.Equal("期初账表差异调整分录：2024", entry.ReMark);
@@ -303,7 +303,7 @@ namespace Audit.Tests
             Data(t);
             ReportSet(t);
 
-            Assert.Contains("view: ZPPUBAUDZJBBNCSDBFX_ListView (16 objects)", t.Run(WS, Flow + "61"));
+            Assert.Contains("view: ZPPUBAUDZJBBNCSDBFX_ListView (16 objects)", t.RunLicensed(WS, Flow + "61"));
 
             Assert.Equal(new ushort[] { 2023, 2024 }, t.NewObjectSpace().GetObjects<ZPPUBAUDZJBB_SearchClass>().Select(x => x.End_Year).OrderBy(y => y));
             var rows = Shown<PriorYearCompareLine>().ToDictionary(r => r.ZPPUBReportTPL.ReportType + r.ZPPUBReportTPL.Code);
@@ -318,7 +318,7 @@ namespace Audit.Tests
             Data(t);
             ReportSet(t);
 
-            string output = t.Run(WS, Flow + "4");
+            string output = t.RunLicensed(WS, Flow + "4");
 
             int bs = output.IndexOf("1、缺少资产负债科目"), pl = output.IndexOf("2、缺少损益类科目");
             Assert.True(bs >= 0 && pl > bs);
@@ -334,11 +334,11 @@ namespace Audit.Tests
             var t = new TestApp();
             Data(t);
             ReportSet(t);
-            Assert.Contains("先执行年度数据校验", t.Run(WS, Flow + "5"));
+            Assert.Contains("先执行年度数据校验", t.RunLicensed(WS, Flow + "5"));
 
             // Selecting the book and opening its years runs the ledger's year check (module 005).
-            t.Run("open ZPAUDAccountBook_ListView_Tools", "select 1", "do ZPAUDAccountBookSelVC_SimpleAction", "open ZPAUDAccountYear_ListView_KMDZ");
-            Assert.Contains("view: ZPPUBAUDZZBBPHJY_ListView (8 objects)", t.Run(WS, Flow + "5"));
+            t.RunLicensed("open ZPAUDAccountBook_ListView_Tools", "select 1", "do ZPAUDAccountBookSelVC_SimpleAction", "open ZPAUDAccountYear_ListView_KMDZ");
+            Assert.Contains("view: ZPPUBAUDZZBBPHJY_ListView (8 objects)", t.RunLicensed(WS, Flow + "5"));
 
             var rows = Shown<TrialBalanceLine>().ToDictionary(r => r.AudZZBBPHJY);
             Func<EnumAudZZBBPHJY, decimal[]> row = k => new[] { rows[k].ZZNC, rows[k].ZZNM, rows[k].BBNC, rows[k].BBNM };
@@ -359,7 +359,7 @@ namespace Audit.Tests
             os.CommitChanges();
             ReportSet(t);
 
-            t.Run(WS, "do ZPPUBAUDZJBB_SearchClass_WS_DVVC_BBFX_SingleChoiceAction Z1");
+            t.RunLicensed(WS, "do ZPPUBAUDZJBB_SearchClass_WS_DVVC_BBFX_SingleChoiceAction Z1");
 
             Assert.Equal("比较百分比_资产负债表(已审)", Shell.Current.View.Caption);
             var rows = Shown<AuditReportRatio>().ToDictionary(r => r.ReportType + r.ZPPUBReportTPL.Code);
@@ -386,7 +386,8 @@ namespace Audit.Tests
             Guid current = ReportSet(t);
             Ask(EnumDll.audBS, "XJLL_Make", (ushort)2024);
 
-            t.RunAnswering("y\n", "open ZPAUDAccountBook_ListView_Tools", "select 1", "do ZPAUDAccountBookSelVC_Tools_SimpleAction 6");
+            t.RunLicensed("open ZPAUDAccountBook_ListView_Tools", "select 1");
+            t.RunAnswering("y\n", "do ZPAUDAccountBookSelVC_Tools_SimpleAction 6");
 
             var sets = t.NewObjectSpace().GetObjects<ZPPUBAUDZJBB_SearchClass>().OrderBy(x => x.End_Year).ToList();
             Assert.Equal(new ushort[] { 2023, 2024 }, sets.Select(x => x.End_Year));
@@ -408,7 +409,7 @@ namespace Audit.Tests
             Data(t);
             ReportSet(t);
 
-            Assert.Contains("current view: ZPPUBAUDXJLL_DetailView", t.Run(WS, Flow + "2.1"));
+            Assert.Contains("current view: ZPPUBAUDXJLL_DetailView", t.RunLicensed(WS, Flow + "2.1"));
 
             var inflow = (CashFlowReport)Shell.Current.View.CurrentObject;
             Assert.Equal(CashFlowDirection.In, inflow.JDFX);
@@ -458,7 +459,7 @@ namespace Audit.Tests
             Data(t);
             ReportSet(t);
             Ask(EnumDll.audBS, "GetZJBBOidYear", t.NewObjectSpace(), (ushort)2023);
-            t.Run("open ZPPUBAUDZJBB_ListView_JY_YS ZPPUBReportTPL.Name='应收账款'");
+            t.RunLicensed("open ZPPUBAUDZJBB_ListView_JY_YS ZPPUBReportTPL.Name='应收账款'");
             var rows = Shown<AuditReport>();
             AuditReport prior = rows.Single(r => r.End_Year == 2023), later = rows.Single(r => r.End_Year == 2024);
 
@@ -468,7 +469,7 @@ namespace Audit.Tests
             t.Run("select " + (rows.IndexOf(later) + 1), "do ZPPUBAUDZJBB_LVVC_PLYSSZ_SimpleAction 5");
             Assert.Equal(new decimal[] { 35574, 35574, 0 }, new[] { later.QYQMYS, later.SYZQYHJ, prior.QYQMYS });
 
-            Assert.Contains("no active action", t.Run("open ZPPUBAUDZJBB_ListView ZPPUBReportTPL.Name='应收账款'", "select 1", "do ZPPUBAUDZJBB_LVVC_PLYSSZ_SimpleAction 5"));
+            Assert.Contains("no active action", t.RunLicensed("open ZPPUBAUDZJBB_ListView ZPPUBReportTPL.Name='应收账款'", "select 1", "do ZPPUBAUDZJBB_LVVC_PLYSSZ_SimpleAction 5"));
         }
 
         [Fact]
@@ -484,8 +485,8 @@ namespace Audit.Tests
             Assert.Contains("账套使用未注册授权或已经到期", Shell.Out.ToString());
 
             ReportSet(t);
-            Assert.Contains("权限不足，不能执行此功能", t.Run(WS, "do ZPPUBAUDZJBB_SearchClass_WS_DVVC_ZSBB_SimpleAction"));
-            Assert.Contains("current view: ZPPUBAUDFZ_ListView_BN", t.Run("open ZPPUBAUDZJBB_SearchClass_ListView", "select 1", "do ZPPUBAUDZJBB_SearchClass_LVVC_FZ_SimpleAction"));
+            Assert.Contains("权限不足，不能执行此功能", t.RunLicensed(WS, "do ZPPUBAUDZJBB_SearchClass_WS_DVVC_ZSBB_SimpleAction"));
+            Assert.Contains("current view: ZPPUBAUDFZ_ListView_BN", t.RunLicensed("open ZPPUBAUDZJBB_SearchClass_ListView", "select 1", "do ZPPUBAUDZJBB_SearchClass_LVVC_FZ_SimpleAction"));
 
             string output = t.Run("close", "do ZPPUBAUDZJBB_SearchClass_LVVC_singleChoiceAction 6", "do ZPPUBAUDZJBB_SearchClass_LVVC_WS_SimpleAction");
             Assert.Contains("账套使用未注册授权或已经到期", output);
@@ -504,7 +505,7 @@ namespace Audit.Tests
             os.CommitChanges();
             ReportSet(t);
 
-            t.Run(WS, "do ZPPUBAUDZJBB_SearchClass_WS_DVVC_BBFX_SingleChoiceAction Z1", "close", "do ZPPUBAUDZJBB_SearchClass_WS_DVVC_BBFX_SingleChoiceAction Z2");
+            t.RunLicensed(WS, "do ZPPUBAUDZJBB_SearchClass_WS_DVVC_BBFX_SingleChoiceAction Z1", "close", "do ZPPUBAUDZJBB_SearchClass_WS_DVVC_BBFX_SingleChoiceAction Z2");
 
             Assert.Equal("比较百分比_资产负债表(未审)", Shell.Current.View.Caption);
             AuditReportRatio fixedAssets = Shown<AuditReportRatio>().Single(r => r.ReportType + r.ZPPUBReportTPL.Code == "Z3");
@@ -522,7 +523,7 @@ namespace Audit.Tests
             Entry(os, s, EnumAUDTZFLType.QMZBCY, "Z3", 1000m, 0m, "Z5", 0m, 1000m);
             os.CommitChanges();
 
-            t.Run(WS, Recalc);
+            t.RunLicensed(WS, Recalc);
 
             var l = Lines(t, set);
             Assert.Equal(new decimal[] { 101000, 178600, 36000, 178600 }, new[] { l["Z3"].QMOK, l["Z4"].QMOK, l["Z6"].QMOK, l["Z10"].QMOK });
@@ -539,7 +540,7 @@ namespace Audit.Tests
             os.GetObjectByKey<ZPPUBAUDZJBB_SearchClass>(set).ReadSBOK = EnumXAFYesNo.Yes;
             os.CommitChanges();
 
-            t.Run(WS, Flow + "3.2");
+            t.RunLicensed(WS, Flow + "3.2");
 
             ZPPUBAUDTZFLItem item = ((ZPPUBAUDTZFLMaster)Shell.Current.View.CurrentObject).ZPPUBAUDTZFLItems.Single();
             Assert.Equal(new[] { "应收账款", "1122" }, new[] { item.KMDMName, item.KMDMCode });

@@ -37,7 +37,7 @@ namespace Audit.Tests
                 s.HYKMMC = "货币资金";
             }
             os.CommitChanges();
-            t.Run("open ZPAUDAccountBook_ListView_Tools", "select 1", "do ZPAUDAccountBookSelVC_SimpleAction");
+            t.RunLicensed("open ZPAUDAccountBook_ListView_Tools", "select 1", "do ZPAUDAccountBookSelVC_SimpleAction");
             GVar.SVar.ZPAUDAccountEndYear = 2020;
             GVar.SVar.ZPAUDAccountEndMonth = 12;
             return b;

@@ -38,5 +38,19 @@ namespace Audit.Tests
         }
 
         public string Run(params string[] lines) { return RunAnswering("", lines); }
+
+        /// <summary>Runs shell commands past the menu's licence gate, which this program's licence
+        /// never opens: `open` shows the view as the host does once the gate lets it through and no
+        /// module takes it. The test sets beforehand what the licensed path sets where the job reads it.</summary>
+        public string RunLicensed(params string[] lines)
+        {
+            int start = output.GetStringBuilder().Length;
+            foreach (string l in lines)
+            {
+                string[] open = l.StartsWith("open ") ? l.Substring(5).Split(new[] { ' ' }, 2) : null;
+                if (open == null) Shell.Execute(l); else Shell.OpenView(open[0], open.Length > 1 ? open[1] : null);
+            }
+            return output.ToString().Substring(start);
+        }
     }
 }

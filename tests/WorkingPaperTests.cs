@@ -53,7 +53,7 @@ namespace Audit.Tests
             IObjectSpace os = t.NewObjectSpace();
             ZPPUBMBGroup group = CurrentBook(t, os);
 
-            string output = t.Run("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDFZ_SimpleAction");
+            string output = t.RunLicensed("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDFZ_SimpleAction");
             Assert.Contains("请先执行【工作模版组合】，选择“附注格式模版”", output);
 
             var template = os.CreateObject<ZPPUBGZDGTPLItem>();
@@ -88,7 +88,7 @@ namespace Audit.Tests
             }
             os.CommitChanges();
 
-            string output = t.Run("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDReadBM_SimpleAction");
+            string output = t.RunLicensed("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDReadBM_SimpleAction");
 
             Assert.Single(output.Split('\n'), l => l.Contains("账套使用未注册授权或已经到期"));
             Assert.Contains("本次底稿生成数：1", output);

@@ -1,7 +1,6 @@
 using System;
 using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp;
-using DevExpress.ExpressApp.SystemModule;
 
 namespace pellavel.Module
 {
@@ -105,14 +104,12 @@ namespace pellavel.Module
             app.ShowViewStrategy.ShowView(svp, new ShowViewSource(null, null));
         }
 
-        /// <summary>Makes the view of the parameters a popup: a modal window with OK and Cancel that saves on OK.</summary>
+        /// <summary>Makes the view of the parameters a popup: a modal window, which the host gives OK
+        /// and Cancel (saving on OK) unless the caller adds its own dialog controller.</summary>
         public static void ZPPopupDVView(ShowViewParameters svp)
         {
             svp.TargetWindow = TargetWindow.NewModalWindow;
             svp.Context = TemplateContext.PopupWindow;
-            DialogController dc = new DialogController();
-            ZPUtilsCore.SetDialogController(dc);
-            svp.Controllers.Add(dc);
         }
 
         /// <summary>Makes the view of the parameters a popup of the given kind; all kinds are modal windows with OK and Cancel here.</summary>

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp;
 using DevExpress.ExpressApp.Actions;
@@ -28,7 +27,10 @@ namespace pellavel.Module
             }
             ShowViewParameters svp = new ShowViewParameters(app.CreateDetailView(os, settings));
             XafUtils.ZPPopupDVView(svp);
-            svp.Controllers.OfType<DialogController>().First().AcceptAction.Execute += acceptHandler;
+            DialogController dc = new DialogController();
+            ZPUtilsCore.SetDialogController(dc);
+            dc.AcceptAction.Execute += acceptHandler;
+            svp.Controllers.Add(dc);
             app.ShowViewStrategy.ShowView(svp, new ShowViewSource(null, null));
         }
 

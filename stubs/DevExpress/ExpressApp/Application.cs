@@ -79,6 +79,8 @@ namespace DevExpress.ExpressApp
         {
             if (parameters?.CreatedView == null) return;
             var w = new Window(application);
+            // A modal window gets OK and Cancel when the code gave it no dialog controller.
+            if (parameters.TargetWindow == TargetWindow.NewModalWindow && !parameters.Controllers.OfType<DialogController>().Any()) parameters.Controllers.Add(new DialogController());
             w.AddControllers(parameters.Controllers);
             Shell.Push(w);
             w.SetView(parameters.CreatedView);
@@ -117,6 +119,10 @@ namespace DevExpress.ExpressApp
                 exportedTypes.AddRange(m.ExportedTypes.Where(t => !exportedTypes.Contains(t)));
             }
         }
+
+        /// <summary>The product's menu, which the navigation (the shell's `open`) offers a view and the
+        /// function id of its entry before the host shows the view: true when the menu took it.</summary>
+        public virtual bool ShowNavigationItem(string viewId, string funID) { return false; }
 
         /// <summary>Runs the text shell on standard input.</summary>
         public virtual void Start() { Shell.Run(this); }

@@ -110,8 +110,9 @@ namespace DevExpress.ExpressApp
             {
                 if (!c.Fits()) { c.Active.SetItemValue("FitsView", false); continue; }
                 c.Active.SetItemValue("FitsView", true);
-                c.Activate();
-                active.Add(c);
+                // A controller that throws while activating stays inactive; the others go on.
+                try { c.Activate(); active.Add(c); }
+                catch (Exception e) { c.Active.SetItemValue("FitsView", false); Shell.WriteError(e); }
             }
             view.CreateControls();
             foreach (Controller c in active) if (c.Active) c.ControlsCreated();

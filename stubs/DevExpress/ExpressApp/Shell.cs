@@ -16,9 +16,12 @@ namespace DevExpress.ExpressApp
     public static class Shell
     {
         const string Help = @"commands:
-  open <ViewId> [criteria]   show a view (<Type>_ListView..., <Type>_DetailView...)
+  open <ViewId> [fun=<funID>] [criteria]
+                             the menu: offers the view (and function) to the modules,
+                             else shows it (<Type>_ListView..., <Type>_DetailView...)
   list                       the current list view's objects, numbered
-  select <n>[,<n>...]        select objects of the list
+  select [<nested list>] <n>[,<n>...]
+                             select objects of the list (or of a nested list of the detail view)
   show                       the current object's members and values
   new <Type>                 a new object in a detail view
   set <Member> <value>       set a member of the current object (a reference by its key, or null)
@@ -111,12 +114,14 @@ namespace DevExpress.ExpressApp
                 line = line.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 try { Execute(line); }
-                catch (Exception e)
-                {
-                    while (e.InnerException != null && e is System.Reflection.TargetInvocationException) e = e.InnerException;
-                    WriteLine("error: " + e.GetType().Name + ": " + e.Message);
-                }
+                catch (Exception e) { WriteError(e); }
             }
+        }
+
+        internal static void WriteError(Exception e)
+        {
+            while (e.InnerException != null && e is System.Reflection.TargetInvocationException) e = e.InnerException;
+            WriteLine("error: " + e.GetType().Name + ": " + e.Message);
         }
 
         public static void Execute(string line)
@@ -130,7 +135,7 @@ namespace DevExpress.ExpressApp
                 case "quit": quit = true; break;
                 case "open": Open(rest); break;
                 case "list": List(view); break;
-                case "select": Select(view as ListView, rest); break;
+                case "select": Select(view, rest); break;
                 case "show": ShowObject(view); break;
                 case "new":
                     {
@@ -172,11 +177,27 @@ namespace DevExpress.ExpressApp
             Application.ShowViewStrategy.ShowView(new ShowViewParameters(view), new ShowViewSource(null, null));
         }
 
+        /// <summary>The menu: the view (with the function id after `fun=`) goes first to the
+        /// application's menu, which offers it to the modules; the host shows it when none takes it.</summary>
         static void Open(string rest)
         {
             int sp = rest.IndexOf(' ');
             string id = sp < 0 ? rest : rest.Substring(0, sp);
             string criteria = sp < 0 ? null : rest.Substring(sp + 1);
+            string fun = "";
+            if (criteria != null && criteria.StartsWith("fun="))
+            {
+                sp = criteria.IndexOf(' ');
+                fun = sp < 0 ? criteria.Substring(4) : criteria.Substring(4, sp - 4);
+                criteria = sp < 0 ? null : criteria.Substring(sp + 1);
+            }
+            if (!Application.ShowNavigationItem(id, fun)) OpenView(id, criteria);
+        }
+
+        /// <summary>Shows a view as the host does: a list of the objects that fit the criteria, or a
+        /// detail view of the first one.</summary>
+        public static void OpenView(string id, string criteria)
+        {
             Type t = TypeOfViewId(Application, id) ?? throw new ArgumentException("no type for view " + id);
             IObjectSpace os = Application.CreateObjectSpace();
             View view;
@@ -233,8 +254,15 @@ namespace DevExpress.ExpressApp
             WriteLine(n + " objects");
         }
 
-        static void Select(ListView lv, string rest)
+        static void Select(View view, string rest)
         {
+            var lv = view as ListView;
+            string[] parts = rest.Split(' ');
+            if (parts.Length > 1 && view is DetailView)
+            {
+                rest = parts[1];
+                lv = ((DetailView)view).Items.Where(e => e.PropertyName == parts[0] || e.ListView?.Id == parts[0]).Select(e => e.ListView).FirstOrDefault();
+            }
             if (lv == null) { WriteLine("no list"); return; }
             IList all = lv.Objects;
             var sel = new ArrayList();
