@@ -1,6 +1,6 @@
 // Stand-in for the controllers and frames of DevExpress.ExpressApp (application framework): a frame
 // creates every registered controller for its view; a view controller is active when its target
-// type, view type, view id and nesting fit and its Active list holds.
+// type, view type, view id and nesting fit and its Active list holds, and it activates without throwing.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

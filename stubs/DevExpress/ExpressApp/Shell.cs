@@ -1,5 +1,6 @@
 // Stand-in for the host's windows: a text shell on standard input, one command a line, answers on
-// standard output. It shows views, lists and edits objects, and runs the active actions.
+// standard output. It shows views (through the application's menu first), lists and edits objects,
+// and runs the active actions.
 using System;
 using System.Collections;
 using System.Collections.Generic;
