@@ -37,7 +37,7 @@ namespace Audit.Tests
                 s.HYKMMC = "货币资金";
             }
             os.CommitChanges();
-            t.Run("open ZPAUDAccountBook_ListView_Tools", "select 1", "do ZPAUDAccountBookSelVC_SimpleAction");
+            t.RunLicensed("open ZPAUDAccountBook_ListView_Tools", "select 1", "do ZPAUDAccountBookSelVC_SimpleAction");
             GVar.SVar.ZPAUDAccountEndYear = 2020;
             GVar.SVar.ZPAUDAccountEndMonth = 12;
             return b;
@@ -339,7 +339,7 @@ namespace Audit.Tests
             var v = Voucher(t, b, 2020, 6, 5, "记-8", 100m, 200m);
             SampleByHand(t, v, "", "y\n", 1, 2);
 
-            string actions = t.Run("open SampledVoucher_ListView", "select 1", "actions");
+            string actions = t.RunLicensed("open SampledVoucher_ListView", "select 1", "actions");
 
             Assert.DoesNotContain("ZPPUBAUDPZCC_LVVC_HDTool_simpleAction", actions);
             Assert.DoesNotContain("ZPPUBAUDPZCC_LVVC_Tool_simpleAction", actions);
@@ -349,7 +349,7 @@ namespace Audit.Tests
             ZpmainRemoteClient.sys_ZPPUBSignClass.AudPZCCMode = EnumAudPZCCMode.Templet;
             try
             {
-                t.Run("open SampledVoucher_ListView", "select 1");
+                t.RunLicensed("open SampledVoucher_ListView", "select 1");
                 Guid picked = ((SampledVoucher)((ListView)Shell.Current.View).SelectedObjects[0]).Oid;
                 Func<bool[][]> marks = () => Samples(t).OrderBy(s => s.Oid != picked)
                     .Select(s => new[] { s.Check1, s.Check2, s.Check3, s.Check4, s.Check5, s.Check6, s.Check7, s.Check8 }).ToArray();

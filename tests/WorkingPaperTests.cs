@@ -122,7 +122,7 @@ namespace Audit.Tests
             IObjectSpace os = t.NewObjectSpace();
             ZPPUBMBGroup group = CurrentBook(t, os);
             Guid period = ZPUtilsFunOpen.Get_ZJBB(os, GVar.SVar.ZPAUDAccountEndYear);
-            Assert.Contains("请先执行【工作模版组合】，选择“附注格式模版”", t.Run("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDFZ_SimpleAction"));
+            Assert.Contains("请先执行【工作模版组合】，选择“附注格式模版”", t.RunLicensed("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDFZ_SimpleAction"));
 
             var template = os.CreateObject<ZPPUBGZDGTPLItem>();
             template.Code = "FZ";
@@ -137,7 +137,7 @@ namespace Audit.Tests
             DocFile(os, template, EnumDocType.Word, "附注.doc", Save(doc));
             os.CommitChanges();
 
-            t.Run("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDFZ_SimpleAction");
+            t.RunLicensed("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDFZ_SimpleAction");
             ZPPUBAUDGZDG paper = t.NewObjectSpace().GetObjects<ZPPUBAUDGZDG>().Single();
             Assert.Equal(new object[] { "FZ", "财务报表附注", EnumDocType.Word, (ushort)2024 }, new object[] { paper.Code, paper.Name, paper.SelDocType, paper.Year });
             Assert.EndsWith("银行存款|1500.50", Rows(paper.File.Content)[1]);
@@ -346,7 +346,7 @@ namespace Audit.Tests
             Paper(os, "函证", EnumDocType.CompoundDoc, "函证.pdf", Pdf(1));
             Paper(os, "盘点表", EnumDocType.CompoundDoc, "盘点表.pdf", Pdf(2));
             os.CommitChanges();
-            t.Run("open ZPPUBAUDGZDG_ListView");
+            t.RunLicensed("open ZPPUBAUDGZDG_ListView");
             var view = (ListView)Shell.Current.View;
 
             object result = null, none = null;
@@ -377,7 +377,7 @@ namespace Audit.Tests
             }
             os.CommitChanges();
 
-            string output = t.Run("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDReadBM_SimpleAction");
+            string output = t.RunLicensed("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDReadBM_SimpleAction");
 
             Assert.Single(output.Split('\n'), l => l.Contains("账套使用未注册授权或已经到期"));
             Assert.Contains("本次底稿生成数：1", output);
