@@ -287,7 +287,10 @@ namespace pellavel.Module.pub {
                 ushort begYear = (ushort)para2;
                 ushort endYear = (ushort)para3;
                 ushort endMonth = (ushort)para4;
-                LedgerUtils.ZPAUDAccountYearVC_SYJY_Pro(curZPAUDAccountBook, begYear, endYear, endMonth);
+                for (int year = begYear; year <= endYear; year++)
+                {
+                    LedgerUtils.ZPAUDAccountYearVC_SYJY_Pro(curZPAUDAccountBook, (ushort)year, 1, year == endYear ? endMonth : (ushort)12);
+                }
                 return true;
             }
                 return false;

@@ -21,12 +21,28 @@ namespace pellavel.Module
         private EnumAudDataHappen _Happen;
         public ZPAUDCheckBalance(Session session) : base(session) { }
 
+        public override void AfterConstruction()
+        {
+            base.AfterConstruction();
+            ZPAUDAccountBook = CurrentAccountBook();
+        }
+
         [System.ComponentModel.DisplayName("账套"), NoForeignKey]
         public ZPAUDAccountBook ZPAUDAccountBook { get { return _ZPAUDAccountBook; } set { SetPropertyValue<ZPAUDAccountBook>("ZPAUDAccountBook", ref _ZPAUDAccountBook, value); } }
         [System.ComponentModel.DisplayName("年度")]
         public ushort Year { get { return _Year; } set { SetPropertyValue<ushort>("Year", ref _Year, value); } }
         [System.ComponentModel.DisplayName("科目")]
-        public ZPAUDVoucherSubject KMDM { get { return _KMDM; } set { SetPropertyValue<ZPAUDVoucherSubject>("KMDM", ref _KMDM, value); } }
+        public ZPAUDVoucherSubject KMDM
+        {
+            get { return _KMDM; }
+            set
+            {
+                if (SetPropertyValue<ZPAUDVoucherSubject>("KMDM", ref _KMDM, value) && !IsLoading && value != null)
+                {
+                    KMDMCode = value.Code;
+                }
+            }
+        }
         [System.ComponentModel.DisplayName("科目代码")]
         public string KMDMCode { get { return _KMDMCode; } set { SetPropertyValue<string>("KMDMCode", ref _KMDMCode, value); } }
         [System.ComponentModel.DisplayName("核算项目")]

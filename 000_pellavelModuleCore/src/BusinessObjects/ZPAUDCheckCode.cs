@@ -22,6 +22,12 @@ namespace pellavel.Module
         private string _HBDWJC;
         public ZPAUDCheckCode(Session session) : base(session) { }
 
+        public override void AfterConstruction()
+        {
+            base.AfterConstruction();
+            ZPAUDAccountBook = CurrentAccountBook();
+        }
+
         [System.ComponentModel.DisplayName("账套"), NoForeignKey]
         public ZPAUDAccountBook ZPAUDAccountBook { get { return _ZPAUDAccountBook; } set { SetPropertyValue<ZPAUDAccountBook>("ZPAUDAccountBook", ref _ZPAUDAccountBook, value); } }
         [System.ComponentModel.DisplayName("代码")]

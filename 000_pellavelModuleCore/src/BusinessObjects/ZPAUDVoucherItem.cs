@@ -44,9 +44,30 @@ namespace pellavel.Module
         private ZPAUDCheckCode _Check8;
         public ZPAUDVoucherItem(Session session) : base(session) { }
 
+        public override void AfterConstruction()
+        {
+            base.AfterConstruction();
+            ZPAUDAccountBook = CurrentAccountBook();
+        }
+
         [Association("ZPAUDVoucherMaster-ZPAUDVoucherItems")]
         [System.ComponentModel.DisplayName("凭证")]
-        public ZPAUDVoucherMaster ZPAUDVoucherMaster { get { return _ZPAUDVoucherMaster; } set { SetPropertyValue<ZPAUDVoucherMaster>("ZPAUDVoucherMaster", ref _ZPAUDVoucherMaster, value); } }
+        public ZPAUDVoucherMaster ZPAUDVoucherMaster
+        {
+            get { return _ZPAUDVoucherMaster; }
+            set
+            {
+                // A line takes its voucher's book, date and number.
+                if (SetPropertyValue<ZPAUDVoucherMaster>("ZPAUDVoucherMaster", ref _ZPAUDVoucherMaster, value) && !IsLoading && value != null)
+                {
+                    ZPAUDAccountBook = value.ZPAUDAccountBook;
+                    Year = value.Year;
+                    Month = value.Month;
+                    Day = value.Day;
+                    PZH = value.PZH;
+                }
+            }
+        }
         [System.ComponentModel.DisplayName("账套")]
         public ZPAUDAccountBook ZPAUDAccountBook { get { return _ZPAUDAccountBook; } set { SetPropertyValue<ZPAUDAccountBook>("ZPAUDAccountBook", ref _ZPAUDAccountBook, value); } }
         [System.ComponentModel.DisplayName("年度")]
@@ -62,7 +83,17 @@ namespace pellavel.Module
         [System.ComponentModel.DisplayName("摘要")]
         public string PZZY { get { return _PZZY; } set { SetPropertyValue<string>("PZZY", ref _PZZY, value); } }
         [System.ComponentModel.DisplayName("科目")]
-        public ZPAUDVoucherSubject KMDM { get { return _KMDM; } set { SetPropertyValue<ZPAUDVoucherSubject>("KMDM", ref _KMDM, value); } }
+        public ZPAUDVoucherSubject KMDM
+        {
+            get { return _KMDM; }
+            set
+            {
+                if (SetPropertyValue<ZPAUDVoucherSubject>("KMDM", ref _KMDM, value) && !IsLoading && value != null)
+                {
+                    KMDMCode = value.Code;
+                }
+            }
+        }
         [System.ComponentModel.DisplayName("科目代码")]
         public string KMDMCode { get { return _KMDMCode; } set { SetPropertyValue<string>("KMDMCode", ref _KMDMCode, value); } }
         [System.ComponentModel.DisplayName("借方")]

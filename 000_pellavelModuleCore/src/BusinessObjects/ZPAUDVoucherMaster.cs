@@ -32,6 +32,12 @@ namespace pellavel.Module
         private string _PZLXH2;
         public ZPAUDVoucherMaster(Session session) : base(session) { }
 
+        public override void AfterConstruction()
+        {
+            base.AfterConstruction();
+            ZPAUDAccountBook = CurrentAccountBook();
+        }
+
         [System.ComponentModel.DisplayName("凭证类型")]
         public EnumAudVoucherType AudVoucherType { get { return _AudVoucherType; } set { SetPropertyValue<EnumAudVoucherType>("AudVoucherType", ref _AudVoucherType, value); } }
         [System.ComponentModel.DisplayName("原凭证号")]

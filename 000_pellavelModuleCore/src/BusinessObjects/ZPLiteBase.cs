@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using DevExpress.Xpo;
+using pellavel.Module.Public;
 
 namespace pellavel.Module
 {
@@ -25,6 +26,14 @@ namespace pellavel.Module
         {
             base.AfterConstruction();
             Oid = Guid.NewGuid();
+        }
+
+        /// <summary>The account book in use, which a new record of a book takes (null while a database
+        /// is imported or when no book is current), as a new account year does.</summary>
+        protected ZPAUDAccountBook CurrentAccountBook()
+        {
+            return GVar.SVar.IsDbDr || GVar.SVar.CurrentZPAUDAccountBookOid == Guid.Empty ? null
+                : Session.GetObjectByKey<ZPAUDAccountBook>(GVar.SVar.CurrentZPAUDAccountBookOid);
         }
 
         public int ZPPUBSYSFlag { get { return _ZPPUBSYSFlag; } set { SetPropertyValue<int>("ZPPUBSYSFlag", ref _ZPPUBSYSFlag, value); } }

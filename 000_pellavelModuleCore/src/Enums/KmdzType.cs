@@ -13,7 +13,7 @@ namespace pellavel.Module
         NAMEKMMC = 3,
         /// <summary>Not mapped in this year, taken over from another year.</summary>
         NEWNO = 4,
-        /// <summary>Taken over from another year's mapping of the same name and code.</summary>
+        /// <summary>Not mapped, and the subject has postings.</summary>
         NEWMCZCYZJ = 5,
         /// <summary>Taken over from another year's mapping by name.</summary>
         NEWMCZCGL = 6,

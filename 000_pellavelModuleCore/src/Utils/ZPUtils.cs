@@ -112,10 +112,10 @@ namespace pellavel.Module
             return ZPTestJE00(amount);
         }
 
-        /// <summary>True when two amounts are equal in cents.</summary>
+        /// <summary>True when two amounts differ in cents.</summary>
         public static bool ZPTestJE12(decimal amount1, decimal amount2)
         {
-            return Math.Round(amount1, 2) == Math.Round(amount2, 2);
+            return Math.Round(amount1, 2) != Math.Round(amount2, 2);
         }
 
         /// <summary>"field ('a','b')" for the keys of a list (the field text ends with In or not in); 1=1 for an empty list.</summary>

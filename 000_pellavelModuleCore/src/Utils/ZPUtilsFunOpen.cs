@@ -1,5 +1,4 @@
 using System;
-using DevExpress.Data.Filtering;
 using DevExpress.ExpressApp;
 using pellavel.Module.Public;
 using pellavel.Module.pub;
@@ -83,11 +82,17 @@ namespace pellavel.Module
             XafUtils.ShowListObject(null, typeof(ZPAUDCheckBalance), "ZPAUDCheckBalance_ListView", criteria, false, true);
         }
 
+        /// <summary>The mapping states of subjects that no template item was found for: they still need a manual mapping.</summary>
+        static string ManualMapping()
+        {
+            return " && KMDZTYPE In (" + (int)KmdzType.NO + "," + (int)KmdzType.NEWNO + "," + (int)KmdzType.NEWMCZCYZJ + ")";
+        }
+
         /// <summary>The subjects of the current book's end year that still need a manual mapping (需手工对照).</summary>
         public static void Open_XSGDZ_Pro(EnumXAFShowForm showForm)
         {
             XafUtils.ShowListObject(null, typeof(ZPAUDVoucherSubject), "ZPAUDVoucherSubject_ListView_KMDZ_ZZPP",
-                CurrentBook() + " && Year=" + GVar.SVar.ZPAUDAccountEndYear + " && KMDZTYPE=" + (int)KmdzType.NO, false, true);
+                CurrentBook() + " && Year=" + GVar.SVar.ZPAUDAccountEndYear + ManualMapping(), false, true);
         }
 
         /// <summary>The same over the audit period's years.</summary>
@@ -95,12 +100,13 @@ namespace pellavel.Module
         {
             XafUtils.ShowListObject(null, typeof(ZPAUDVoucherSubject), "ZPAUDVoucherSubject_ListView_KMDZ_ZZPP",
                 CurrentBook() + " && Year>=" + GVar.SVar.ZPAUDAccountBeginYear + " && Year<=" + GVar.SVar.ZPAUDAccountEndYear
-                + " && KMDZTYPE=" + (int)KmdzType.NO, false, true);
+                + ManualMapping(), false, true);
         }
 
         /// <summary>
         /// The detail ledger (明细账): the voucher lines of a subject (its code or the codes under it)
-        /// in the book from a year and month to a year and month, as a list view; null without a book.
+        /// in the book from a year and month to a year and month, as a detail view of the ledger with the
+        /// lines nested; null without a book.
         /// </summary>
         public static View ZPAUD_DisMXZ(ZPAUDAccountBook book, string kmdm, ushort beginYear, ushort beginMonth, ushort endYear, ushort endMonth,
             EnumAudBalanceMode balanceMode, EnumAudMXZMode mxzMode, string check, string filter, string viewId, EnumAudPostBZHZCX postMode)
@@ -111,11 +117,14 @@ namespace pellavel.Module
             }
             XafApplication app = ZpmainRemoteClient.ZPApplication;
             IObjectSpace os = app.CreateObjectSpace();
-            CollectionSourceBase cs = app.CreateCollectionSource(os, typeof(ZPAUDVoucherItem), "ZPAUDVoucherItem_ListView");
-            cs.Criteria["ZPCriteria"] = CriteriaOperator.Parse(
-                "ZPAUDAccountBook.Oid=? && StartsWith(KMDMCode, ?) && Year*100+Month>=? && Year*100+Month<=?",
-                book.Oid, kmdm ?? "", beginYear * 100 + beginMonth, endYear * 100 + endMonth);
-            return app.CreateListView("ZPAUDVoucherItem_ListView", cs, true);
+            ZPAUD_MXZ ledger = os.CreateObject<ZPAUD_MXZ>();
+            ledger.ZPAUDAccountBook = os.GetObject(book);
+            ledger.KMDM = kmdm;
+            ledger.Begin_Year = beginYear;
+            ledger.Begin_Month = beginMonth;
+            ledger.End_Year = endYear;
+            ledger.End_Month = endMonth;
+            return app.CreateDetailView(os, "ZPAUD_MXZ_DetailView", true, ledger);
         }
 
         /// <summary>The Oid of a year's industry report (ZJBB) of the current book, from the report module.</summary>

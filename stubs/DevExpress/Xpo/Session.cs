@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.Xpo (persistence library): Session and UnitOfWork. Each session holds its
-// own copies of the objects it loads; CommitChanges writes its new, changed and deleted objects to
-// the store, where other sessions see them when they load.
+// own copies of the objects it loads; CommitChanges writes its new and deleted objects, and the
+// members of its objects that it changed since it loaded them, to the store, where other sessions
+// see them when they load.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,6 +20,7 @@ namespace DevExpress.Xpo
         readonly List<PersistentBase> created = new List<PersistentBase>();
         readonly HashSet<PersistentBase> changed = new HashSet<PersistentBase>();
         readonly List<PersistentBase> deleted = new List<PersistentBase>();
+        readonly Dictionary<PersistentBase, Dictionary<string, object>> loaded = new Dictionary<PersistentBase, Dictionary<string, object>>();
         XPDictionary dictionary;
 
         public Session() : this(XpoDefault.DataLayer) { }
@@ -77,6 +79,7 @@ namespace DevExpress.Xpo
 
         void Apply(PersistentBase obj, Dictionary<string, object> row)
         {
+            loaded[obj] = row;
             obj.IsLoading = true;
             try
             {
@@ -114,6 +117,7 @@ namespace DevExpress.Xpo
 
         public object GetObjectByKey(Type type, object key)
         {
+            if (key is PersistentBase) key = KeyOf(key);
             if (key == null) return null;
             foreach (PersistentBase o in created)
                 if (type.IsInstanceOfType(o) && KeyEquals(KeyOf(o), key)) return o;
@@ -233,7 +237,7 @@ namespace DevExpress.Xpo
                 // A class marked [NonPersistent] itself has no table: its objects are not written.
                 if (o.GetType().IsDefined(typeof(NonPersistentAttribute), false)) { created.Remove(o); changed.Remove(o); continue; }
                 string text = ObjectStore.KeyText(KeyOf(o));
-                StoreOf(o.GetType()).Write(o.GetType().FullName, text, RowOf(o));
+                StoreOf(o.GetType()).Write(o.GetType().FullName, text, loaded[o] = ChangedRow(o, text));
                 identity[o.GetType().FullName + "|" + text] = o;
                 created.Remove(o);
                 changed.Remove(o);
@@ -245,6 +249,7 @@ namespace DevExpress.Xpo
                 {
                     StoreOf(o.GetType()).Remove(o.GetType().FullName, ObjectStore.KeyText(key));
                     identity.Remove(Id(o.GetType(), key));
+                    loaded.Remove(o);
                 }
                 deleted.Remove(o);
                 changed.Remove(o);
@@ -272,6 +277,31 @@ namespace DevExpress.Xpo
                 row[p.Name] = v;
             }
             return row;
+        }
+
+        /// <summary>The row to write: the whole object when it is new or its row is gone, else the
+        /// stored row with the members that differ from what this session loaded.</summary>
+        Dictionary<string, object> ChangedRow(PersistentBase obj, string keyText)
+        {
+            Dictionary<string, object> now = RowOf(obj), was, stored = StoreOf(obj.GetType()).Row(obj.GetType().FullName, keyText);
+            if (created.Contains(obj) || stored == null || !loaded.TryGetValue(obj, out was)) return now;
+            var row = new Dictionary<string, object>(stored);
+            foreach (var m in now)
+            {
+                object old;
+                was.TryGetValue(m.Key, out old);
+                if (!SameValue(old, m.Value)) row[m.Key] = m.Value;
+            }
+            return row;
+        }
+
+        static bool SameValue(object a, object b)
+        {
+            if (a == null || b == null) return a == b;
+            StoredRef ra = a as StoredRef, rb = b as StoredRef;
+            if (ra != null || rb != null) return ra != null && rb != null && ra.TypeName == rb.TypeName && ObjectStore.KeyText(ra.Key) == ObjectStore.KeyText(rb.Key);
+            if (a is byte[] && b is byte[]) return ((byte[])a).SequenceEqual((byte[])b);
+            try { return Equals(ConvertTo(a, b.GetType()), b); } catch (Exception) { return false; }
         }
 
         protected void CommitAll() { Flush(changed.ToList(), deleted.ToList()); }
