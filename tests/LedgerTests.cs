@@ -63,6 +63,74 @@ namespace Audit.Tests
             return os.FindObject<ZPAUDAccountYear>(CriteriaOperator.Parse("ZPAUDAccountBook.Oid=? && Year=?", b.Oid, year));
         }
 
+        /// <summary>Makes the book current as the book chooser does once the licence lets it through.</summary>
+        static void Current(ZPAUDAccountBook b)
+        {
+            AuditUtils.Set_AudInfo(b, true);
+        }
+
+        /// <summary>A voucher of the current book dated 2020-01-31, its lines given as subject code and amount (a debit above zero, a credit below).</summary>
+        static void Voucher(IObjectSpace os, string no, params object[] lines)
+        {
+            var m = os.CreateObject<ZPAUDVoucherMaster>();
+            m.Year = 2020;
+            m.Month = 1;
+            m.Day = 31;
+            m.PZH = m.OldPZH = no;
+            for (int i = 0; i < lines.Length; i += 2)
+            {
+                var l = os.CreateObject<ZPAUDVoucherItem>();
+                l.ZPAUDVoucherMaster = m;
+                l.FLXH = i / 2 + 1;
+                l.KMDM = os.FindObject<ZPAUDVoucherSubject>(CriteriaOperator.Parse("Year=2020 && Code=?", lines[i]));
+                decimal amount = Convert.ToDecimal(lines[i + 1]);
+                l.JDFX = amount > 0;
+                if (amount > 0) l.JEJF = amount; else l.JEDF = -amount;
+            }
+            m.MastercalculatePro();
+            os.CommitChanges();
+        }
+
+        /// <summary>
+        /// The current book with a sale (1001/6001 100), a cost (6401/1001 30) and the carry-over voucher
+        /// (6001 debit 100, 6401 credit 30, against 本年利润) in January 2020; the ledger's January
+        /// debits and credits of 6001 are 100/90 and of 6401 25/30.
+        /// </summary>
+        static ZPAUDAccountBook CarryOverBook(TestApp t)
+        {
+            var os = t.NewObjectSpace();
+            var b = Book(os, "账套A");
+            Subject(os, b, 2020, "1001", "库存现金", 0, j1: 100, d1: 30);
+            Subject(os, b, 2020, "3131", "本年利润", 0, j1: 30, d1: 100);
+            Subject(os, b, 2020, "6001", "主营业务收入", 0, j1: 100, d1: 90).YEFX = EnumAudKMFX.贷;
+            Subject(os, b, 2020, "6401", "主营业务成本", 0, j1: 25, d1: 30).YEFX = EnumAudKMFX.CostC;
+            os.CommitChanges();
+            Current(b);
+            Voucher(os, "1", "1001", 100, "6001", -100);
+            Voucher(os, "2", "6401", 30, "1001", -30);
+            Voucher(os, "3", "6001", 100, "3131", -100, "3131", 30, "6401", -30);
+            return b;
+        }
+
+        /// <summary>The rows of a nested list of the current detail view.</summary>
+        static ListView Nested(string member)
+        {
+            return ((DetailView)Shell.Current.View).Items.Single(i => i.PropertyName == member).ListView;
+        }
+
+        /// <summary>Selects the rows of a nested list that fit (the shell selects in nested lists with the host's next version).</summary>
+        static void SelectNested<T>(string member, Func<T, bool> fits)
+        {
+            ListView lv = Nested(member);
+            lv.Select(lv.Objects.Cast<T>().Where(fits).ToList());
+        }
+
+        static decimal[] DebitCredit(TestApp t, string code)
+        {
+            var s = t.NewObjectSpace().FindObject<ZPAUDVoucherSubject>(CriteriaOperator.Parse("Year=2020 && Code=?", code));
+            return new[] { s.J1, s.D1 };
+        }
+
         [Fact]
         public void J1_OpeningTheYearFromTheShellChecksTheTrialBalanceMonthByMonth()
         {
@@ -155,6 +223,170 @@ namespace Audit.Tests
         }
 
         [Fact]
+        public void J3_TheCarryOverCheckOfAYearWithPostingsFindsTheSubjectMonthsThatDifferAndRecountsAHandConfirmedLine()
+        {
+            var t = new TestApp();
+            var b = CarryOverBook(t);
+
+            // The year's view, as the navigation opens it: the annual check runs on it first.
+            Ask((EnumDll)89, "Year_JYPro", b, (ushort)2020, false, true);
+            var year = (ZPAUDAccountYear)Shell.Current.View.CurrentObject;
+            Assert.Equal("校验了2个科目(月)", year.SYJYYE);
+            var lines = Nested("ZPAUDAccountSYJYPZs").Objects.Cast<ZPAUDAccountSYJYPZ>().ToList();
+            Assert.Equal(new[] { "6001", "6401" }, lines.Select(l => l.KMDMCode).OrderBy(c => c));
+            Assert.All(lines, l => Assert.Equal(AuditBalanceKind.Carry, l.AudBYLRFLXZ));
+            var rows = Nested("ZPAUDAccountSYJYCYs").Objects.Cast<ZPAUDAccountSYJYCY>().ToList();
+            // 6001 (income): credited 100 outside the carry-over voucher, carried over 100; the ledger says 90.
+            var sales = rows.Single(r => r.SYKMDM == "6001");
+            Assert.Equal(new[] { 100m, 90m, 0m, 100m, 0m, 100m, 100m, 10m },
+                new[] { sales.PreCheckDebit, sales.PreCheckCredit, sales.NonProfitDebit, sales.NonProfitCredit, sales.ProfitClosingActual, sales.ClosingAmount, sales.ActualAmountAfterCheck, sales.AmountDifference });
+            // 6401 (cost): debited 30, carried over 30; the ledger says 25.
+            var cost = rows.Single(r => r.SYKMDM == "6401");
+            Assert.Equal(new[] { 30m, 30m, 30m, 5m }, new[] { cost.NonProfitDebit, cost.ClosingAmount, cost.ActualAmountAfterCheck, cost.AmountDifference });
+
+            // The user marks the carry-over voucher's 6001 line as an amount of the period and recounts (统计):
+            // it now counts -100 as happened (credit 0 - debit 100) and nothing as carried over.
+            lines.Single(l => l.KMDMCode == "6001").AudBYLRFLXZ = AuditBalanceKind.Transfer;
+            SelectNested<ZPAUDAccountSYJYCY>("ZPAUDAccountSYJYCYs", r => r.SYKMDM == "6001");
+            t.Run("do ZPAUDAccountSYJYCY_LVVC_SGTJ_SimpleAction");
+            Assert.Equal(new[] { -100m, 0m, 0m, -90m }, new[] { sales.ProfitClosingActual, sales.ClosingAmount, sales.ActualAmountAfterCheck, sales.AmountDifference });
+            Assert.Equal(AuditBalanceKind.Transfer, t.NewObjectSpace().GetObjects<ZPAUDAccountSYJYPZ>().Single(l => l.KMDMCode == "6001").AudBYLRFLXZ);
+        }
+
+        [Fact]
+        public void J3_UpdatingTheSelectedOrAllSubjectsWritesTheCheckedAmountsAndRestoringPutsBackTheLedgers()
+        {
+            var t = new TestApp();
+            CarryOverBook(t);
+            Ask((EnumDll)89, "Year_JYPro", t.NewObjectSpace().GetObjects<ZPAUDAccountBook>().Single(), (ushort)2020, false, true);
+
+            // An income row takes the carried-over amount as debit and the checked amount as credit.
+            SelectNested<ZPAUDAccountSYJYCY>("ZPAUDAccountSYJYCYs", r => r.SYKMDM == "6001");
+            Assert.Contains("6001 月:1", t.Run("do ZPAUDAccountSYJYCY_LVVC_Write_SimpleAction"));
+            Assert.Equal(new[] { 100m, 100m }, DebitCredit(t, "6001"));
+            Assert.Equal(new[] { 25m, 30m }, DebitCredit(t, "6401"));
+            t.Run("do ZPAUDAccountSYJYCY_LVVC_Reset_SimpleAction");
+            Assert.Equal(new[] { 100m, 90m }, DebitCredit(t, "6001"));
+            // A cost row takes the checked amount as debit and the carried-over amount as credit.
+            t.Run("do ZPAUDAccountSYJYCY_LVVC_WriteALL_SimpleAction");
+            Assert.Equal(new[] { 100m, 100m }, DebitCredit(t, "6001"));
+            Assert.Equal(new[] { 30m, 30m }, DebitCredit(t, "6401"));
+        }
+
+        [Fact]
+        public void J3_TheDetailLedgerOfADifferenceRowShowsTheSubjectsVoucherLinesOfThatMonth()
+        {
+            var t = new TestApp();
+            CarryOverBook(t);
+            Ask((EnumDll)89, "Year_JYPro", t.NewObjectSpace().GetObjects<ZPAUDAccountBook>().Single(), (ushort)2020, false, true);
+
+            SelectNested<ZPAUDAccountSYJYCY>("ZPAUDAccountSYJYCYs", r => r.SYKMDM == "6001");
+            t.Run("do ZPAUDAccountSYJYCY_LVVC_MXZ_SimpleAction");
+            var ledger = (DetailView)Shell.Current.View;
+            Assert.Equal(DevExpress.ExpressApp.Editors.ViewEditMode.View, ledger.ViewEditMode);
+            var shown = Nested("ZPAUDVoucherItems").Objects.Cast<ZPAUDVoucherItem>().ToList();
+            Assert.Equal(new[] { "1:0:100", "3:100:0" }, shown.Select(l => l.PZH + ":" + l.JEJF + ":" + l.JEDF));
+        }
+
+        [Fact]
+        public void J3_TheCarryOverCheckOfARangeOfYearsRunsEachYearAndWritesTheCheckedAmounts()
+        {
+            var t = new TestApp();
+            var b = CarryOverBook(t);
+
+            Ask((EnumDll)89, "SYJY_Pro", b, (ushort)2019, (ushort)2020, (ushort)6);
+            var y = Year(t.NewObjectSpace(), b, 2020);
+            Assert.Equal(new[] { "6001", "6401" }, y.ZPAUDAccountSYJYCYs.Select(r => r.SYKMDM).OrderBy(c => c));
+            Assert.Equal(new[] { 100m, 100m }, DebitCredit(t, "6001"));
+            Assert.Equal(new[] { 30m, 30m }, DebitCredit(t, "6401"));
+            Assert.NotNull(Year(t.NewObjectSpace(), b, 2019));
+        }
+
+        [Fact]
+        public void J2_SubjectDifferencesFlagChangedAmountsAndNewOrDroppedBalancesButNotEqualAmounts()
+        {
+            var t = new TestApp();
+            var os = t.NewObjectSpace();
+            var b = Book(os, "账套A");
+            b.CreateYear = 2019;
+            Subject(os, b, 2019, "1001", "库存现金", 500);
+            Subject(os, b, 2019, "1122", "应收账款", 80);
+            Subject(os, b, 2019, "2001", "短期借款", -300);
+            Subject(os, b, 2019, "2202", "应付账款", -40);
+            Subject(os, b, 2020, "1001", "库存现金", 500);
+            Subject(os, b, 2020, "1122", "应收账款", 90);
+            Subject(os, b, 2020, "2001", "银行借款", -300);
+            Subject(os, b, 2020, "1002", "银行存款", 20);
+            os.CommitChanges();
+            Current(b);
+
+            Ask((EnumDll)89, "Year_JYPro", b, (ushort)2020, false, false);
+            var rows = Year(t.NewObjectSpace(), b, 2020).ZPAUDAccountNDJKMCYs.ToList();
+            string Row(ZPAUDAccountNDJKMCY r) { return (r.BNKMDM ?? r.SNKMDM) + ":" + r.CEYY + ":" + r.CY; }
+            Assert.Equal(new[] { "1002:NewName:True", "1122:Amount:True", "2001:Name:False", "2202:ClosingBalance:True" },
+                rows.Select(Row).OrderBy(r => r));
+        }
+
+        [Fact]
+        public void J4_TheManualMappingListShowsTheEndYearsSubjectsNoTemplateItemWasFoundFor()
+        {
+            var t = new TestApp();
+            var os = t.NewObjectSpace();
+            var b = Book(os, "账套A");
+            var group = os.CreateObject<ZPPUBMBGroup>();
+            group.ZPPUBSubjectTPLMaster = os.CreateObject<ZPPUBSubjectTPLMaster>();
+            var item = os.CreateObject<ZPPUBSubjectTPLItem>();
+            item.ZPPUBSubjectTPLMaster = group.ZPPUBSubjectTPLMaster;
+            item.Code = "1001";
+            item.Name = item.FullName = "库存现金";
+            item.Level = 1;
+            b.ZPPUBMBGroup = group.Oid;
+            Subject(os, b, 2020, "1001", "库存现金", 100);
+            Subject(os, b, 2020, "3131", "本年利润", 0, j1: 5);
+            Subject(os, b, 2020, "2001", "短期借款", 0);
+            os.CommitChanges();
+            Current(b);
+
+            Ask((EnumDll)89, "KMDZPro", b, (ushort)2020, EnumXAFShowForm.默认);
+            ZPUtilsFunOpen.Open_KN_KMDZ_Pro(EnumXAFShowForm.XAFShowDetailView, EnumXAFShowForm.XAFShowDetailView);
+            t.Run("do ZPAUDAccountYear_ListView_KMDZ_LVVC_XSGDZ_SimpleAction");
+            var shown = ((ListView)Shell.Current.View).Objects.Cast<ZPAUDVoucherSubject>().ToList();
+            // 3131 has postings (NEWMCZCYZJ), 2001 has none (NO); 1001 is mapped by name.
+            Assert.Equal(new[] { "2001:NO", "3131:NEWMCZCYZJ" }, shown.Select(x => x.Code + ":" + x.KMDZTYPE).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void J4_BatchMappingMapsEveryListedYearAndThenListsWhatStillNeedsAManualMapping()
+        {
+            var t = new TestApp();
+            var os = t.NewObjectSpace();
+            var b = Book(os, "账套A");
+            b.CreateYear = b.AuditBeginYear = 2019;
+            var group = os.CreateObject<ZPPUBMBGroup>();
+            group.ZPPUBSubjectTPLMaster = os.CreateObject<ZPPUBSubjectTPLMaster>();
+            var item = os.CreateObject<ZPPUBSubjectTPLItem>();
+            item.ZPPUBSubjectTPLMaster = group.ZPPUBSubjectTPLMaster;
+            item.Code = "6001";
+            item.Name = item.FullName = "营业收入";
+            item.Kmmc1 = "主营业务收入";
+            item.Level = 1;
+            b.ZPPUBMBGroup = group.Oid;
+            var sales = new[] { Subject(os, b, 2019, "6001", "主营业务收入", 0), Subject(os, b, 2020, "6001", "主营业务收入", 0) };
+            Subject(os, b, 2019, "3131", "本年利润", 0, j1: 5);
+            Subject(os, b, 2020, "3131", "本年利润", 0, j1: 5);
+            os.CommitChanges();
+            Current(b);
+
+            XafUtils.ShowListObject(null, typeof(ZPAUDAccountYear), "ZPAUDAccountYear_ListView_KMDZ_All", null, false, true);
+            t.Run("select 1,2");
+            t.RunAnswering("y\n", "do ZPAUDAccountYearVC_KMDZ_simpleAction");
+            var check = t.NewObjectSpace();
+            Assert.All(sales, x => Assert.Equal(KmdzType.NAMEKMMC, check.GetObjectByKey<ZPAUDVoucherSubject>(x.Oid).KMDZTYPE));
+            var shown = ((ListView)Shell.Current.View).Objects.Cast<ZPAUDVoucherSubject>();
+            Assert.Equal(new[] { "2019:3131", "2020:3131" }, shown.Select(x => x.Year + ":" + x.Code).OrderBy(x => x));
+        }
+
+        [Fact]
         public void J4_OpeningBalanceAdjustmentMapsFirstLevelSubjectsToTheTemplateOnceAndNeedsATemplate()
         {
             var t = new TestApp();
@@ -197,6 +429,128 @@ namespace Audit.Tests
             Assert.Equal(salesItem.Oid, check.GetObjectByKey<ZPAUDVoucherSubject>(sales.Oid).KMDZ?.Oid);
             Assert.Null(check.GetObjectByKey<ZPAUDVoucherSubject>(odd.Oid).KMDZ);
             Assert.True(Year(check, b, 2020).KMDZOK);
+            // The year keeps the template that the mapping wrote in its own unit of work.
+            Assert.Equal(tpl.Oid, Year(check, b, 2020).ZPPUBSubjectTPLMaster);
+        }
+
+        /// <summary>A check balance of 1122 for check code C01 (model Check1) in a year of the book.</summary>
+        static ZPAUDCheckBalance CheckBalance(IObjectSpace os, ZPAUDAccountBook b, ZPAUDVoucherSubject subject, ZPAUDCheckCode code, decimal ye0, decimal ye12)
+        {
+            var c = os.CreateObject<ZPAUDCheckBalance>();
+            c.ZPAUDAccountBook = b;
+            c.Year = subject.Year;
+            c.KMDM = subject;
+            c.Check = code;
+            c.CheckModel = EnumAudCheckModel.Check1;
+            c.CheckCount = 1;
+            c.YE0 = ye0;
+            c.YE12 = ye12;
+            return c;
+        }
+
+        [Fact]
+        public void J8_DeletingTheAuxiliaryBalancesOfACheckRowRemovesThatYearsBalancesAndTheSubjectsCheckFlag()
+        {
+            var t = new TestApp();
+            var os = t.NewObjectSpace();
+            var b = Book(os, "账套A");
+            var code = os.CreateObject<ZPAUDCheckCode>();
+            code.ZPAUDAccountBook = b;
+            code.Code = "C01";
+            var last = Subject(os, b, 2019, "1122", "应收账款", 80);
+            var receivable = Subject(os, b, 2020, "1122", "应收账款", 90);
+            receivable.CheckCount = 1;
+            receivable.Check1 = true;
+            var kept = CheckBalance(os, b, last, code, 80, 80);
+            CheckBalance(os, b, receivable, code, 60, 60);
+            os.CommitChanges();
+            Current(b);
+
+            Ask((EnumDll)89, "Year_JYPro", b, (ushort)2020, false, true);
+            var row = Nested("ZPAUDAccountZZHSCYs").Objects.Cast<ZPAUDAccountZZHSCY>().Single();
+            Assert.Equal(new[] { 90m, 60m }, new[] { row.ZZYE0, row.HSYE0 });
+            Assert.True(row.CY);
+            SelectNested<ZPAUDAccountZZHSCY>("ZPAUDAccountZZHSCYs", r => true);
+            t.RunAnswering("y\n", "do ZPAUDAccountZZHSCY_LVVC_Del_singleChoiceAction 0");
+            var check = t.NewObjectSpace();
+            Assert.Equal(kept.Oid, check.GetObjects<ZPAUDCheckBalance>().Single().Oid);
+            Assert.False(check.GetObjectByKey<ZPAUDVoucherSubject>(receivable.Oid).Check1);
+            Assert.Empty(check.GetObjects<ZPAUDAccountZZHSCY>());
+        }
+
+        [Fact]
+        public void J9_RollingCheckBalancesOrEveryAuditedYearForwardCarriesYearEndsIntoTheNextYear()
+        {
+            var t = new TestApp();
+            var os = t.NewObjectSpace();
+            var b = Book(os, "账套A");
+            b.CreateYear = b.AuditBeginYear = 2019;
+            var code = os.CreateObject<ZPAUDCheckCode>();
+            code.Code = "C01";
+            var s2019 = Subject(os, b, 2019, "1122", "应收账款", 0, j1: 80);
+            var s2020 = Subject(os, b, 2020, "1122", "应收账款", 0, j1: 50);
+            var s2021 = Subject(os, b, 2021, "1122", "应收账款", 0);
+            CheckBalance(os, b, s2019, code, 0, 75);
+            var next = CheckBalance(os, b, s2020, code, 0, 0);
+            os.CommitChanges();
+            Current(b);
+
+            ZPUtilsFunOpen.Open_KN_KMDZ_Pro(EnumXAFShowForm.XAFShowDetailView, EnumXAFShowForm.XAFShowDetailView);
+            t.Run("select 1");
+            Assert.Equal((ushort)2019, ((ZPAUDAccountYear)Shell.Current.View.CurrentObject).Year);
+            t.RunAnswering("y\n", "do ZPAUDAccountYear_ListView_KMDZ_LVVC_Move_SimpleAction 2");
+            var check = t.NewObjectSpace();
+            Assert.Equal(75m, check.GetObjectByKey<ZPAUDCheckBalance>(next.Oid).YE0);
+            Assert.Equal(0m, check.GetObjectByKey<ZPAUDVoucherSubject>(s2020.Oid).YE0);
+            // All audited years: 2019 into 2020, then 2020 (its new opening 80 plus 50) into 2021.
+            t.RunAnswering("y\n", "do ZPAUDAccountYear_ListView_KMDZ_LVVC_Move_SimpleAction All");
+            check = t.NewObjectSpace();
+            Assert.Equal(80m, check.GetObjectByKey<ZPAUDVoucherSubject>(s2020.Oid).YE0);
+            Assert.Equal(50m, check.GetObjectByKey<ZPAUDVoucherSubject>(s2021.Oid).YE0);
+        }
+
+        [Fact]
+        public void J10_TheQuickCheckOfAllYearsCountsUnbalancedVouchersOpeningsAndLinesAMonth()
+        {
+            var t = new TestApp();
+            var b = CarryOverBook(t);
+            var os = t.NewObjectSpace();
+            Subject(os, os.GetObject(b), 2020, "1002", "银行存款", 5);
+            os.CommitChanges();
+            Voucher(os, "4", "1002", 20);
+
+            t.Run("new ZPAUDAccountJYAllYear");
+            var q = (ZPAUDAccountJYAllYear)Shell.Current.View.CurrentObject;
+            Assert.Equal("共有(1)张凭证不平衡", q.PZPHJY);
+            Assert.Equal("2020不平衡 ", q.JGPHJY);
+            var jan = q.ZPAUDAccountJYAllFLTJs.Single();
+            Assert.Equal(new[] { 280m, 260m, 4m, 5m, 4m }, new[] { jan.JFHJ, jan.DFHJ, jan.PZCount, jan.JFPZFLCount, jan.DFPZFLCount });
+        }
+
+        [Fact]
+        public void J5_ImportingAuxiliaryOpeningsGivesNewCodesAndBalancesTheBookAndAReimportUpdatesThem()
+        {
+            var t = new TestApp();
+            var os = t.NewObjectSpace();
+            var b = Book(os, "账套A");
+            Subject(os, b, 2020, "1122", "应收账款", 90);
+            os.CommitChanges();
+            Current(b);
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ledger-" + Guid.NewGuid().ToString("N") + ".csv");
+
+            ZPUtilsFunOpen.Open_AddKM(EnumXAFShowForm.XAFShowPopup);
+            foreach (string amount in new[] { "40", "50" })
+            {
+                System.IO.File.WriteAllText(file, "科目代码,核算代码,核算名称,年初余额\n1122,C02,乙公司," + amount + "\n");
+                t.Run("select 1", "do ZPAUDVoucherSubject_DKM_ExcelDR_singleChoiceAction 2", "set FileName " + file);
+                t.RunAnswering("y\n", "accept");
+            }
+            var check = t.NewObjectSpace();
+            var balance = check.GetObjects<ZPAUDCheckBalance>().Single();
+            Assert.Equal(50m, balance.YE0);
+            Assert.Equal(b.Oid, balance.ZPAUDAccountBook.Oid);
+            Assert.Equal("1122", balance.KMDMCode);
+            Assert.Equal(b.Oid, check.GetObjects<ZPAUDCheckCode>().Single().ZPAUDAccountBook.Oid);
         }
 
         [Fact]
@@ -341,7 +695,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J9_YearEndProfitTransferBooksAVoucherThatReversesTheProfitAndLossBalances()
+        public void J9_YearEndProfitTransferBooksAVoucherOfTheBookThatReversesTheProfitAndLossBalances()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -365,6 +719,9 @@ namespace Audit.Tests
             Assert.Equal(3, lines.Count);
             Assert.Equal(100m, v.JHJ);
             Assert.True(v.JHPH);
+            // The voucher takes the current book; its lines the voucher's book and date and their subjects' codes.
+            Assert.Equal(b.Oid, v.ZPAUDAccountBook.Oid);
+            Assert.All(lines, l => Assert.Equal(b.Oid + " 2020-12-31 " + l.KMDM.Code, l.ZPAUDAccountBook.Oid + " " + l.Year + "-" + l.Month + "-" + l.Day + " " + l.KMDMCode));
         }
 
         [Fact]

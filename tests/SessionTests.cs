@@ -51,6 +51,24 @@ namespace Audit.Tests
         }
 
         [Fact]
+        public void ACommitWritesTheMembersItsSessionChangedAndKeepsWhatAnotherWrote()
+        {
+            var t = new TestApp();
+            IObjectSpace a = t.NewObjectSpace();
+            var item = a.CreateObject<ZPPUBFZTPLitem>();
+            item.Code = "01";
+            a.CommitChanges();
+            IObjectSpace b = t.NewObjectSpace();
+            b.GetObject(item).Name = "货币资金";
+            b.CommitChanges();
+            item.SeqId = 3;
+            a.CommitChanges();
+            var read = t.NewObjectSpace().GetObject(item);
+            Assert.Equal("货币资金", read.Name);
+            Assert.Equal(3u, read.SeqId);
+        }
+
+        [Fact]
         public void CommitsAreWrittenToTheDataFileAndReadBack()
         {
             var t = new TestApp();

@@ -1945,9 +1945,9 @@ namespace pellavel.Module.pub
                                 if (!tmpzccbyesno)
                                 {
                                     bool tmpBYLRFLXZFSBZ = false;
-                                    // A transfer line is the one posted against the normal balance
-                                    // side. That is a credit on a cost subject, or a debit on an
-                                    // income subject.
+                                    // A line on the subject's own side (a debit on a cost subject,
+                                    // a credit on an income subject) is marked Transfer, an amount
+                                    // of the period; the other side is the amount carried over.
                                     if (x11.KMDM.YEFX == EnumAudKMFX.CostC || x11.KMDM.YEFX == EnumAudKMFX.AssetZ)
                                     {
                                         if (x11.JDFX)
