@@ -112,6 +112,20 @@ namespace Audit.Tests
             return b;
         }
 
+        /// <summary>Gives the book a template group whose subject template holds one first-level item.</summary>
+        static void Template(IObjectSpace os, ZPAUDAccountBook b, string code, string name, string alias)
+        {
+            var group = os.CreateObject<ZPPUBMBGroup>();
+            group.ZPPUBSubjectTPLMaster = os.CreateObject<ZPPUBSubjectTPLMaster>();
+            var item = os.CreateObject<ZPPUBSubjectTPLItem>();
+            item.ZPPUBSubjectTPLMaster = group.ZPPUBSubjectTPLMaster;
+            item.Code = code;
+            item.Name = item.FullName = name;
+            item.Kmmc1 = alias;
+            item.Level = 1;
+            b.ZPPUBMBGroup = group.Oid;
+        }
+
         /// <summary>The rows of a nested list of the current detail view.</summary>
         static ListView Nested(string member)
         {
@@ -333,14 +347,7 @@ namespace Audit.Tests
             var t = new TestApp();
             var os = t.NewObjectSpace();
             var b = Book(os, "账套A");
-            var group = os.CreateObject<ZPPUBMBGroup>();
-            group.ZPPUBSubjectTPLMaster = os.CreateObject<ZPPUBSubjectTPLMaster>();
-            var item = os.CreateObject<ZPPUBSubjectTPLItem>();
-            item.ZPPUBSubjectTPLMaster = group.ZPPUBSubjectTPLMaster;
-            item.Code = "1001";
-            item.Name = item.FullName = "库存现金";
-            item.Level = 1;
-            b.ZPPUBMBGroup = group.Oid;
+            Template(os, b, "1001", "库存现金", null);
             Subject(os, b, 2020, "1001", "库存现金", 100);
             Subject(os, b, 2020, "3131", "本年利润", 0, j1: 5);
             Subject(os, b, 2020, "2001", "短期借款", 0);
@@ -362,15 +369,7 @@ namespace Audit.Tests
             var os = t.NewObjectSpace();
             var b = Book(os, "账套A");
             b.CreateYear = b.AuditBeginYear = 2019;
-            var group = os.CreateObject<ZPPUBMBGroup>();
-            group.ZPPUBSubjectTPLMaster = os.CreateObject<ZPPUBSubjectTPLMaster>();
-            var item = os.CreateObject<ZPPUBSubjectTPLItem>();
-            item.ZPPUBSubjectTPLMaster = group.ZPPUBSubjectTPLMaster;
-            item.Code = "6001";
-            item.Name = item.FullName = "营业收入";
-            item.Kmmc1 = "主营业务收入";
-            item.Level = 1;
-            b.ZPPUBMBGroup = group.Oid;
+            Template(os, b, "6001", "营业收入", "主营业务收入");
             var sales = new[] { Subject(os, b, 2019, "6001", "主营业务收入", 0), Subject(os, b, 2020, "6001", "主营业务收入", 0) };
             Subject(os, b, 2019, "3131", "本年利润", 0, j1: 5);
             Subject(os, b, 2020, "3131", "本年利润", 0, j1: 5);
