@@ -4,6 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using DevExpress.ExpressApp;
+using DevExpress.ExpressApp.Actions;
+using DevExpress.ExpressApp.Editors;
+using DevExpress.Xpo;
 using pellavel.Module;
 using pellavel.Module.Public;
 using pellavel.Module.pub;
@@ -345,6 +348,8 @@ namespace Audit.Tests
             Assert.Equal(new decimal[] { 181800, 177600, 181800, 177600 }, row(EnumAudZZBBPHJY.资产));
             Assert.Equal(new decimal[] { 40000, 35000, 40000, 35000 }, row(EnumAudZZBBPHJY.负债));
             Assert.Equal(new decimal[] { 141800, 141800, 0, 800 }, new[] { rows[EnumAudZZBBPHJY.净资产].ZZNC, rows[EnumAudZZBBPHJY.净资产].ZZNM, rows[EnumAudZZBBPHJY.损益].ZZNC, rows[EnumAudZZBBPHJY.损益].ZZNM });
+            // The statement's equity total stands in the net-asset row, beside the ledger's equity.
+            Assert.Equal(new decimal[] { 141800, 142600, 0, 0 }, new[] { rows[EnumAudZZBBPHJY.净资产].BBNC, rows[EnumAudZZBBPHJY.净资产].BBNM, rows[EnumAudZZBBPHJY.损益].BBNC, rows[EnumAudZZBBPHJY.损益].BBNM });
             Assert.Equal(new decimal[] { 181800, 177600, 181800, 177600 }, row(EnumAudZZBBPHJY.负债加收入));
             Assert.Equal(new decimal[] { 0, 0, 0, 0 }, row(EnumAudZZBBPHJY.资产负债总计));
         }
@@ -562,6 +567,260 @@ namespace Audit.Tests
 
             Assert.Equal((ushort)6, t.NewObjectSpace().GetObjectByKey<ZPPUBAUDZJBB_SearchClass>(set).End_Month);
             Assert.Equal(100000m, Lines(t, set)["Z3"].QMWS);
+        }
+        static object[] AskAll(EnumDll dll, string funID, object p1 = null, object p2 = null, object p3 = null, object p4 = null, object p5 = null)
+        {
+            object[] r = new object[5];
+            Assert.True(ZPUtilsFun.ZP_GetObject(dll, funID, p1, p2, p3, p4, p5, ref r[0], ref r[1], ref r[2], ref r[3], ref r[4]));
+            return r;
+        }
+
+        /// <summary>An indicator of the cash subjects' balance, and a multiple one of cash and of short-term loans.</summary>
+        static void Indicators(IObjectSpace os, Action<ZPPUBZBFXitem> owner)
+        {
+            foreach (var f in new[] { Tuple.Create("@账户(期末借方,库存现金|银行存款)", (EnumAudZBFXLX)0), Tuple.Create("@账户(期末借方,库存现金)@账户(期末贷方,短期借款)", EnumAudZBFXLX.Multiple) })
+            {
+                var item = os.CreateObject<ZPPUBZBFXitem>();
+                item.BDS = f.Item1;
+                item.ZBFXLX = f.Item2;
+                owner(item);
+            }
+        }
+
+        static decimal[] Column(IEnumerable<ZPPUBAUDZBFX> rows, string field) { return rows.Select(r => (decimal)r.GetMemberValue(field)).ToArray(); }
+
+        /// <summary>The report module's views that the licence gate stands in front of, shown as the licensed path shows them.</summary>
+        static ListView SetList(TestApp t)
+        {
+            XafUtils.ShowListObject(null, typeof(ZPPUBAUDZJBB_SearchClass), "ZPPUBAUDZJBB_SearchClass_ListView", "", false, true);
+            return (ListView)Shell.Current.View;
+        }
+
+        static ListView Nested(string member)
+        {
+            ZPUtilsaudBB.OpenSC_HYBBSC_Pro(null, false, "ZPPUBAUDZJBB_SearchClass_DetailView_WS");
+            return ((DetailView)Shell.Current.View).Items.Single(i => i.PropertyName == member).ListView;
+        }
+
+        [Fact]
+        public void J8_IndicatorAnalysisWorksOutTheTemplatesIndicatorsByMonth_AndBookTool7StoresEachYearsValue()
+        {
+            var t = new TestApp();
+            Data(t);
+            IObjectSpace os = t.NewObjectSpace();
+            var master = os.CreateObject<ZPPUBZBFXMaster>();
+            master.Name = "资金";
+            Indicators(os, i => i.ZPPUBZBFXMaster = master);
+            os.CommitChanges();
+
+            var search = os.CreateObject<ZPPUBAUDZBFX_SearchClass>();
+            search.ZPPUBZBFXMaster = master;
+            search.Begin_Year = 2024;
+            search.End_Month = 6;
+            search.DoSearch();
+
+            var rows = search.SearchClassResult.ToList();
+            Assert.Equal(new[] { "2024年1月", "2024年2月", "2024年3月", "2024年4月", "2024年5月", "2024年6月" }, rows.Select(r => r.YueStr));
+            Assert.Equal(new decimal[] { 51300, 51300, 66300, 66300, 66300, 66800 }, Column(rows, "J1"));
+            Assert.Equal(new decimal[] { 1300, 1300, 1300, 1300, 1300, 2100 }, Column(rows, "J2"));
+            Assert.Equal(new decimal[] { 40000, 40000, 35000, 35000, 35000, 35000 }, Column(rows, "J3"));
+            Assert.Equal(66800m, search.BCXValue);
+            var captions = (XPCollection<ZPPUBDTCaptionThree>)Ask(EnumDll.audBS, "Get_ZBFX", search);
+            Assert.Equal(new[] { "YueStr 期间 0", "J1 资金 1", "J2 库存现金 2", "J3 短期借款 3" }, captions.Select(c => c.FieldName + " " + c.Name + " " + c.ExcelCol));
+            Assert.Equal(new object[] { DevExpress.ExpressApp.ChartType.Bar, "资金", "YueStr", "J1", "资金" }, AskAll(EnumDll.audBS, "ZBFX_ChartXX", search));
+
+            Ask(EnumDll.audGZT, "ZBFX_DB_DNFX", true, true);
+            Assert.Equal(new[] { "2023:51000", "2024:66800" }, t.NewObjectSpace().GetObjects<ZPPUBAUDZBFX_DB>().OrderBy(d => d.Year).Select(d => d.Year + ":" + d.BCXValue));
+        }
+
+        [Fact]
+        public void J9_WorkingPaperFetchesGiveReportLines_IndicatorsOfTheMonth_AndTheStatementByYear_WithTheirColumns()
+        {
+            var t = new TestApp();
+            Data(t);
+            ReportSet(t);
+            Ask(EnumDll.audBS, "GetZJBBOidYear", t.NewObjectSpace(), (ushort)2023);
+            IObjectSpace os = t.NewObjectSpace();
+            var template = os.CreateObject<ZPPUBCWZBMBMaster>();
+            template.Name = "资金";
+            Indicators(os, i => i.ZPPUBCWZBMBMaster = template);
+            foreach (var s in new[] { Tuple.Create("利润表", EnumAudQSMBLX.预估事项及其他工作记录查询, EnumReportType.S), Tuple.Create("指标表", EnumAudQSMBLX.常规报表, EnumReportType.Z), Tuple.Create("比较表", EnumAudQSMBLX.比较财务报表, EnumReportType.Z) })
+            {
+                var source = os.CreateObject<ZPPUBQSGSMb>();
+                source.Name = s.Item1; source.AudQSMBLX = s.Item2; source.ReportType = s.Item3;
+            }
+            os.CommitChanges();
+            // A year-end working paper of 2024 fills its formulas' cells from column 2.
+            GVar.SVar.CaclEndYear = 2024;
+            GVar.SVar.CaclEndMonth = 12;
+            ZPWordExcelSYJ.curAudDGJZRQ = EnumAudDGJZRQ.年末;
+            Func<string, List<object>> fetch = bds =>
+            {
+                ZPPUBQSGSBDS_JX jx = ZPUtilsBDS_JXQS.ZPPUBQSGSBDS_JX_Pro(os, bds, true);
+                jx.Col = 2;
+                ZPWordExcelSYJ.Excel_QUTC_MakePro(os, jx, EnumExcelMakeModel.Default);
+                return ZPWordExcelSYJ.curXPBaseCollection.Cast<object>().ToList();
+            };
+            Func<string> columns = () => string.Join(" ", ZPWordExcelSYJ.ColFieldDictionary.OrderBy(c => c.Key).Select(c => c.Key + ":" + c.Value + ":" + ZPWordExcelSYJ.ColDisCaptionDictionary[c.Key]));
+
+            Assert.Equal(new[] { "营业收入:1000", "营业成本:200", "营业利润:800" }, fetch("@数据源(利润表,,2)").Cast<AuditReport>().Select(l => l.Name + ":" + l.QMWS));
+
+            var indicators = fetch("@数据源(指标表," + template.Oid + ",2)").Cast<ZPPUBAUDBBZBFX>().ToList();
+            Assert.Equal(new[] { "2024年12月:66800:2100:35000" }, indicators.Select(r => r.YueStr + ":" + r.J1 + ":" + r.J2 + ":" + r.J3));
+            Assert.Equal("2:YueStr:期间 3:J1:资金 4:J2:库存现金 5:J3:短期借款", columns());
+
+            var lines = fetch("@数据源(比较表,,2)").Cast<ZPPUBAUDZJBBDNFX>().ToList();
+            Assert.Equal(10, lines.Count);
+            Assert.Equal(new[] { "货币资金:51000:66800", "资产总计:181800:177600" }, lines.Where(l => l.Code == "1" || l.Code == "4").Select(l => l.Name + ":" + l.J1 + ":" + l.J2));
+            Assert.Equal("2:Name:项目 3:J1:2023年 4:J2:2024年", columns());
+        }
+
+        [Fact]
+        public void J10_PerformanceBenchmarksGradeTheIndicatorLinesByTheMemosTiers()
+        {
+            var t = new TestApp();
+            Data(t);
+            IObjectSpace os = t.NewObjectSpace();
+            var master = os.GetObjects<ZPPUBReportTPLMaster>().Single();
+            var benchmarks = os.CreateObject<ZPPUBReportTPLJXPJMaster>();
+            benchmarks.Year = 2024;
+            // name, formula, benchmarks (a lower ratio is better when the first is the smallest)
+            foreach (var l in new[] { Tuple.Create("资产负债率", "Z6/Z4*100", new[] { 5m, 8m, 10m, 15m, 18m }), Tuple.Create("营业利润率", "S3/S1*100", new[] { 90m, 85m, 82m, 80m, 70m }) })
+            {
+                var tpl = os.CreateObject<ZPPUBReportTPL>();
+                tpl.ZPPUBReportTPLMaster = master; tpl.ReportType = EnumReportType.ZBFX; tpl.Code = l.Item1; tpl.Name = l.Item1; tpl.Kmmc = l.Item2;
+                tpl.ReportXMSX = EnumReportXMSX.核对逻辑; tpl.ReportZBType = EnumReportZBType.经营状态; tpl.SeqId = 100;
+                var b = os.CreateObject<ZPPUBReportTPLJXPJ>();
+                b.ZPPUBReportTPLJXPJMaster = benchmarks; b.HY1 = "工业"; b.Name = "全行业"; b.XM = l.Item1;
+                for (int i = 1; i <= 5; i++) b.SetMemberValue("YXZ" + i, l.Item3[i - 1]);
+            }
+            os.CommitChanges();
+            Guid set = ReportSet(t);
+
+            ListView indicators = Nested("SearchClassResultZBFX");
+            indicators.Select(new System.Collections.ArrayList { indicators.Objects[0] });
+            t.Run("do ZPPUBAUDZJBB_LVVC_JXPJ_SimpleAction", "select 1", "accept");
+
+            var l2 = Lines(t, set);
+            Assert.Equal(new object[] { EnumJXPJJL.较差, 18m }, new object[] { l2["ZBFX资产负债率"].JXPJJL, l2["ZBFX资产负债率"].HYPJZ });
+            Assert.Equal(new object[] { 80m, EnumJXPJJL.较低, 80m, "优秀:90 良好:85 平均:82 较低:80 较差:70" },
+                new object[] { l2["ZBFX营业利润率"].QMWS, l2["ZBFX营业利润率"].JXPJJL, l2["ZBFX营业利润率"].HYPJZ, l2["ZBFX营业利润率"].ReMark });
+            Assert.Equal("2024_工业_____全行业", t.NewObjectSpace().GetObjectByKey<ZPPUBAUDZJBB_SearchClass>(set).HY);
+        }
+
+        [Fact]
+        public void J12_AccountSummaryOfALineOpensItsFirstSubjectReadOnly_WithItsBalancesAndSubSubjects()
+        {
+            var t = new TestApp();
+            Seed s = Data(t);
+            IObjectSpace os = t.NewObjectSpace();
+            var sub = os.CreateObject<ZPAUDVoucherSubject>();
+            sub.ZPAUDAccountBook = os.GetObject(s.Book); sub.Year = 2024; sub.Code = "100101"; sub.Name = "人民币现金";
+            sub.Parent = os.GetObjects<ZPAUDVoucherSubject>().Single(x => x.Year == 2024 && x.Code == "1001");
+            os.CommitChanges();
+            ReportSet(t);
+
+            ListView statement = Nested("SearchClassResultZC");
+            statement.Select(new System.Collections.ArrayList { statement.Objects.Cast<AuditReport>().Single(l => l.Code == "1") });
+            t.Run("do ZPPUBAUDZJBB_LVVC_LCKM_SimpleAction");
+
+            var view = (DetailView)Shell.Current.View;
+            var cash = (ZPAUDVoucherSubject)view.CurrentObject;
+            Assert.Equal(new object[] { ViewEditMode.View, "1001", (ushort)2024, 1000m, 2100m }, new object[] { view.ViewEditMode, cash.Code, cash.Year, cash.YE0, cash.YE12 });
+            Assert.Equal(new[] { "人民币现金" }, view.Items.Single(i => i.PropertyName == "Children").ListView.Objects.Cast<ZPAUDVoucherSubject>().Select(x => x.Name));
+
+            // A double-click on a line of the statement opens the same summary.
+            var args = new ActionBaseEventArgs(null);
+            Ask(EnumDll.AudBB, "Dbl_ZJBB", statement, args);
+            Assert.Equal("1001", ((ZPAUDVoucherSubject)args.ShowViewParameters.CreatedView.CurrentObject).Code);
+            Assert.Equal(ViewEditMode.View, ((DetailView)args.ShowViewParameters.CreatedView).ViewEditMode);
+        }
+
+        [Fact]
+        public void J12_NotesOfTheSelectedReportSetOpenFromTheSetList()
+        {
+            var t = new TestApp();
+            Data(t);
+            Guid set = ReportSet(t);
+            Guid prior = (Guid)Ask(EnumDll.audBS, "GetZJBBOidYear", t.NewObjectSpace(), (ushort)2023);
+            IObjectSpace os = t.NewObjectSpace();
+            foreach (Guid period in new[] { set, prior, prior })
+            {
+                os.CreateObject<ZPPUBAUDFZ>().ZPPUBAUDZJBB_SearchClass = period;
+            }
+            os.CommitChanges();
+
+            ListView sets = SetList(t);
+            sets.Select(new System.Collections.ArrayList { sets.Objects.Cast<ZPPUBAUDZJBB_SearchClass>().Single(x => x.End_Year == 2023) });
+            t.Run("do ZPPUBAUDZJBB_SearchClass_LVVC_FZ_SimpleAction");
+
+            Assert.Equal("ZPPUBAUDFZ_ListView_BN", Shell.Current.View.Id);
+            Assert.Equal(new[] { prior, prior }, Shown<ZPPUBAUDFZ>().Select(n => n.ZPPUBAUDZJBB_SearchClass));
+        }
+
+        [Fact]
+        public void J12_DoubleClickOnASetOpensItsUnauditedScreenReadOnly_RebuildingMissingLines()
+        {
+            var t = new TestApp();
+            Data(t);
+            Guid set = ReportSet(t);
+            IObjectSpace os = t.NewObjectSpace();
+            os.Delete(os.GetObjectByKey<ZPPUBAUDZJBB_SearchClass>(set).ZPPUBAUDZJBBs.Cast<object>().ToList());
+            os.CommitChanges();
+
+            ListView sets = SetList(t);
+            sets.Select(new System.Collections.ArrayList { sets.Objects[0] });
+            var args = new ActionBaseEventArgs(null);
+            Ask(EnumDll.AudBB, "Dbl_ZJBB_LV", sets, args);
+
+            var view = (DetailView)args.ShowViewParameters.CreatedView;
+            Assert.Equal(new object[] { "ZPPUBAUDZJBB_SearchClass_DetailView_WS", ViewEditMode.View, 10 },
+                new object[] { view.Id, view.ViewEditMode, ((ZPPUBAUDZJBB_SearchClass)view.CurrentObject).SearchClassResultZC.Count });
+        }
+
+        [Fact]
+        public void J13_FormalReportLinkIsMadeOnceForTheBookAndPeriod_AndOpensItsFile()
+        {
+            var t = new TestApp();
+            Seed s = Data(t);
+            IObjectSpace os = t.NewObjectSpace();
+            var item = os.CreateObject<ZPPUBGZDGTPLItem>();
+            item.Name = "正式报表";
+            os.CommitChanges();
+
+            Ask(EnumDll.AudBB, "HYBB_Make", item.Oid, (ushort)2024, (ushort)12);
+            Ask(EnumDll.AudBB, "HYBB_Make", item.Oid, (ushort)2024, (ushort)12);
+
+            AuditDocumentLink link = os.GetObjects<AuditDocumentLink>().Single();
+            Assert.Equal(new object[] { item.Oid, (ushort)2024, (ushort)12, s.Project.Oid, s.Book.Oid.ToString() },
+                new object[] { link.ZPPUBGZDGTPLItem.Oid, link.End_Year, link.End_Month, link.ZPPUBDBCWCX, link.ZPAUDAccountBookOid });
+            link.File = os.CreateObject<ZPPUBDocFileData>();
+            link.File.FileName = "正式报表-" + Guid.NewGuid().ToString("N") + ".xlsx";
+            link.File.Content = new byte[] { 1, 2, 3 };
+            os.CommitChanges();
+            Ask(EnumDll.AudBB, "HYBB_Make", item.Oid, (ushort)2024, (ushort)12);
+            string path = Path.Combine(Path.GetTempPath(), "Audit", link.File.FileName);
+            Assert.Contains("文件：" + path, Shell.Out.ToString());
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(path));
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void Fault_MonitoringReportWithIsShowGetsItsLinesAgainBeforeTheRecalculation()
+        {
+            var t = new TestApp();
+            Data(t);
+            Ask(EnumDll.AudBB, "CWJK_SCBB", (ushort)2024, (ushort)6, false);
+            IObjectSpace os = t.NewObjectSpace();
+            ZPPUBAUDZJBB_SearchClass set = os.GetObjects<ZPPUBAUDZJBB_SearchClass>().Single();
+            Assert.Equal(new object[] { AuditCutoffMode.eight, (ushort)6, Template.Length }, new object[] { set.KJQJMode, set.End_Month, set.ZPPUBAUDZJBBs.Count });
+
+            Ask(EnumDll.AudBB, "CWJK_SCBB", (ushort)2024, (ushort)6, true);
+
+            var l = Lines(t, set.Oid);
+            Assert.Equal(Template.Length, l.Count);
+            // June 2024: cash 2100 and bank 64700; the loan 35000.
+            Assert.Equal(new decimal[] { 66800, 35000 }, new[] { l["Z1"].QMWS, l["Z5"].QMWS });
         }
     }
 }

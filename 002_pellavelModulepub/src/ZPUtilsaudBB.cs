@@ -117,10 +117,11 @@ namespace pellavel.Module.pub
                     decimal ZypjzValue = tmpobj2.QMWS; decimal ZypjzOut = 0;
                     if (DoFlag)
                     {
-                        // Thresholds are tried from best to worst and the first one met wins. Both
-                        // YXZ3 and YXZ4 give 平均, and anything below YXZ4 gives 较低 with YXZ5 as its
-                        // benchmark. For example, with thresholds 20, 15, 10, 5, 0 a value of 12
-                        // gives 平均 with HYPJZ 10, and a value of 3 gives 较低 with HYPJZ 0.
+                        // Thresholds are tried from best to worst and the first one met wins, the
+                        // tiers named as in the memo below; anything below YXZ4 gives 较差 with YXZ5
+                        // as its benchmark. For example, with thresholds 20, 15, 10, 5, 0 a value of
+                        // 12 gives 平均 with HYPJZ 10, 7 gives 较低 with HYPJZ 5, and 3 gives 较差 with
+                        // HYPJZ 0.
                         if (ZypjzValue >= tmpobj1.YXZ1)
                         {
                             ny = EnumJXPJJL.优秀;
@@ -138,19 +139,19 @@ namespace pellavel.Module.pub
                         }
                         else if (ZypjzValue >= tmpobj1.YXZ4)
                         {
-                            ny = EnumJXPJJL.平均;
+                            ny = EnumJXPJJL.较低;
                             ZypjzOut = tmpobj1.YXZ4;
                         }
                         else
                         {
-                            ny = EnumJXPJJL.较低;
+                            ny = EnumJXPJJL.较差;
                             ZypjzOut = tmpobj1.YXZ5;
                         }
                     }
                     else
                     {
                         // Reversed scale. With thresholds 1, 2, 3, 4, 5 a value of 2.5 gives 平均
-                        // with HYPJZ 3, and a value of 6 gives 较低 with HYPJZ 5.
+                        // with HYPJZ 3, 3.5 gives 较低 with HYPJZ 4, and 6 gives 较差 with HYPJZ 5.
                         if (ZypjzValue <= tmpobj1.YXZ1)
                         {
                             ny = EnumJXPJJL.优秀;
@@ -168,12 +169,12 @@ namespace pellavel.Module.pub
                         }
                         else if (ZypjzValue <= tmpobj1.YXZ4)
                         {
-                            ny = EnumJXPJJL.平均;
+                            ny = EnumJXPJJL.较低;
                             ZypjzOut = tmpobj1.YXZ4;
                         }
                         else
                         {
-                            ny = EnumJXPJJL.较低;
+                            ny = EnumJXPJJL.较差;
                             ZypjzOut = tmpobj1.YXZ5;
                         }
                     }
@@ -808,10 +809,10 @@ namespace pellavel.Module.pub
                     }
                     else if (tmp2.ZPPUBReportTPL.ReportXMZC == EnumReportXMZC.所有者权益合计)
                     {
-                        // The statement's equity total is placed in the profit-and-loss row. The
-                        // net-asset and cost rows get no statement value.
-                        diction[EnumAudZZBBPHJY.损益].BBNC = tmp2.NCWS;
-                        diction[EnumAudZZBBPHJY.损益].BBNM = tmp2.QMWS;
+                        // The statement's equity total stands beside the ledger's equity in the
+                        // net-asset row. The cost and profit-and-loss rows get no statement value.
+                        diction[EnumAudZZBBPHJY.净资产].BBNC = tmp2.NCWS;
+                        diction[EnumAudZZBBPHJY.净资产].BBNM = tmp2.QMWS;
                     }
                     else if (tmp2.ZPPUBReportTPL.ReportXMZC == EnumReportXMZC.负债和所有者权益总计)
                     {

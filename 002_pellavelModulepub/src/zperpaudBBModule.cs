@@ -629,10 +629,12 @@ namespace pellavel.Module.pub
                 IObjectSpace os = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
                 curObj = os.GetObjectByKey<ZPPUBAUDZJBB_SearchClass>(curObj.Oid);
                 // Fewer than 5 balance-sheet rows is treated as "not built". The rows are rebuilt,
-                // and the object is fetched again so the view sees the new rows.
+                // and the object is fetched again in a new object space so the view sees the new
+                // rows.
                 if (curObj.SearchClassResultZC.Count < 5)
                 {
                     ZPUtilsaudBB.RebuildReportLines(true, curObj);
+                    os = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
                     curObj = os.GetObjectByKey<ZPPUBAUDZJBB_SearchClass>(curObj.Oid);
                 }
 
@@ -833,8 +835,8 @@ namespace pellavel.Module.pub
             else if (funID == "CWJK_SCBB")//CWJK_SCBB
             {
                 // Monthly report set with cutoff mode eight for pyear/pmonth. When isShow is true,
-                // its existing rows are deleted and committed first, and the set is refilled by
-                // the recalculation below.
+                // its existing rows are deleted and committed first, and the set gets its rows
+                // from the template again, as a new set does, before the recalculation below.
                 ushort pyear = (ushort)para1;
                 ushort pmonth = (ushort)para2;
                 bool isShow = (bool)para3;
@@ -846,6 +848,7 @@ namespace pellavel.Module.pub
                 ZPPUBAUDZJBB_SearchClass tempZPPUBAUDZJBB_SearchClass = curos.FindObject<ZPPUBAUDZJBB_SearchClass>(CriteriaOperator.Parse(Str));
 
                 #region 代码段
+                bool makeLines = tempZPPUBAUDZJBB_SearchClass == null;
                 if (tempZPPUBAUDZJBB_SearchClass != null)
                 {
 
@@ -855,10 +858,9 @@ namespace pellavel.Module.pub
                         XPCollection deleteObjs = new XPCollection(((XPObjectSpace)curos).Session, typeof(AuditReport), CriteriaOperator.Parse(Str));
                         ((XPObjectSpace)curos).Session.Delete(deleteObjs);
                         curos.CommitChanges();
+                        makeLines = true;
                     }
                 }
-                // A new set gets one report row per template line of the account book's template
-                // master.
                 if (tempZPPUBAUDZJBB_SearchClass == null)
                 {
                     tempZPPUBAUDZJBB_SearchClass = curos.CreateObject<ZPPUBAUDZJBB_SearchClass>();
@@ -866,7 +868,11 @@ namespace pellavel.Module.pub
                     tempZPPUBAUDZJBB_SearchClass.End_Month = pmonth;
                     tempZPPUBAUDZJBB_SearchClass.KJQJMode = AuditCutoffMode.eight;
                     tempZPPUBAUDZJBB_SearchClass.ZPPUBReportTPLMaster = curos.GetObjectByKey<ZPPUBReportTPLMaster>(AuditUtils.Get_ZPPUBMBGroup(tempZPAUDAccountBook).ZPPUBReportTPLMaster.Oid);
-
+                }
+                // A new set, or one whose rows were just deleted, gets one report row per template
+                // line of the account book's template master.
+                if (makeLines)
+                {
                     Str = "ZPPUBReportTPLMaster.Oid='" + AuditUtils.Get_ZPPUBMBGroup(tempZPAUDAccountBook).ZPPUBReportTPLMaster.Oid + "'";
                     XPCollection<ZPPUBReportTPL> tempXPView1 = new XPCollection<ZPPUBReportTPL>(((XPObjectSpace)curos).Session, CriteriaOperator.Parse(Str));
                     foreach (ZPPUBReportTPL curZPPUBReportTPL in tempXPView1)

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using DevExpress.Xpo;
 
 namespace pellavel.Module
@@ -61,11 +62,23 @@ namespace pellavel.Module
         }
 
         /// <summary>
-        /// The analysis that fills the result and its captions is made by the indicator analysis
-        /// (财务指标分析) of the product, which is not part of this program: the result stays empty.
+        /// Works out the template's indicators for each month from the begin to the end period into
+        /// the result and its captions, as the indicator analysis does (ZPPUBAUDZBFX_SearchClass).
+        /// Without a template the result stays empty.
         /// </summary>
         public void DoSearch()
         {
+            result = new XPCollection<ZPPUBAUDBBZBFX>(Session, false);
+            captions = new XPCollection<ZPPUBDTCaptionThree>(Session, false);
+            if (ZPPUBCWZBMBMaster != null)
+            {
+                ZPPUBAUDZBFX_SearchClass.Analyse(Session, ZPPUBAUDZBFX_SearchClass.Indicators(ZPPUBCWZBMBMaster.Name, ZPPUBCWZBMBMaster.ZPPUBZBFXitems),
+                    Begin_Year, Begin_Month, End_Year, End_Month, false, () => new ZPPUBAUDBBZBFX(Session), result, captions);
+                ValueMember = "J1";
+                MemberCaption = captions.Where(c => c.FieldName == "J1").Select(c => c.Name).FirstOrDefault();
+            }
+            OnChanged("SearchClassResult");
+            OnChanged("XPZPPUBDTCaptionThrees");
         }
     }
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using DevExpress.Xpo;
 
 namespace pellavel.Module
@@ -54,6 +57,24 @@ namespace pellavel.Module
         [System.ComponentModel.DisplayName("值标题")]
         public string MemberCaption { get { return _MemberCaption; } set { SetPropertyValue<string>("MemberCaption", ref _MemberCaption, value); } }
 
+        /// <summary>A new analysis runs over the current book's audit period.</summary>
+        public override void AfterConstruction()
+        {
+            base.AfterConstruction();
+            Begin_Year = GVar.SVar.ZPAUDAccountBeginYear;
+            Begin_Month = GVar.SVar.ZPAUDAccountBeginMonth;
+            End_Year = GVar.SVar.ZPAUDAccountEndYear;
+            End_Month = GVar.SVar.ZPAUDAccountEndMonth;
+        }
+
+        XPCollection<ZPPUBAUDZBFX> result;
+        /// <summary>The rows the analysis gives: one a period.</summary>
+        [System.ComponentModel.DisplayName("分析结果")]
+        public XPCollection<ZPPUBAUDZBFX> SearchClassResult
+        {
+            get { return result ?? (result = new XPCollection<ZPPUBAUDZBFX>(Session, false)); }
+        }
+
         XPCollection<ZPPUBDTCaptionThree> captions;
         /// <summary>The captions of the result's columns, as the analysis gives them.</summary>
         [System.ComponentModel.DisplayName("列标题")]
@@ -63,11 +84,84 @@ namespace pellavel.Module
         }
 
         /// <summary>
-        /// The analysis that fills the result and its captions is made by the indicator analysis
-        /// (财务指标分析) of the product, which is not part of this program: the result stays empty.
+        /// Works out the template's indicators for each period, each month from the begin to the end
+        /// period, or each year (ZBFXNY Year), into the result and its captions; the analysis value
+        /// (BCXValue) is the first indicator's value in the last period. Without a template the
+        /// result stays empty.
         /// </summary>
         public void DoSearch()
         {
+            result = new XPCollection<ZPPUBAUDZBFX>(Session, false);
+            captions = new XPCollection<ZPPUBDTCaptionThree>(Session, false);
+            if (ZPPUBZBFXMaster != null)
+            {
+                BCXValue = Analyse(Session, Indicators(ZPPUBZBFXMaster.Name, ZPPUBZBFXMaster.ZPPUBZBFXitems),
+                    Begin_Year, Begin_Month, End_Year, End_Month, ZBFXNY == EnumAudZBFXNY.Year, () => new ZPPUBAUDZBFX(Session), result, captions);
+                ValueMember = "J1";
+                MemberCaption = captions.Cast<ZPPUBDTCaptionThree>().Where(c => c.FieldName == "J1").Select(c => c.Name).FirstOrDefault();
+            }
+            OnChanged("SearchClassResult");
+            OnChanged("XPZPPUBDTCaptionThrees");
+        }
+
+        /// <summary>
+        /// The indicators of a template's items with their captions: an item's formula, captioned by
+        /// the template's name, or for a multiple item (Multiple) each of its functions, captioned by
+        /// the subjects it names.
+        /// </summary>
+        internal static List<KeyValuePair<string, string>> Indicators(string name, IEnumerable<ZPPUBZBFXitem> items)
+        {
+            List<KeyValuePair<string, string>> indicators = new List<KeyValuePair<string, string>>();
+            foreach (ZPPUBZBFXitem item in items.Where(i => !string.IsNullOrEmpty(i.BDS)))
+            {
+                if (item.ZBFXLX < EnumAudZBFXLX.Multiple)
+                {
+                    indicators.Add(new KeyValuePair<string, string>(name, item.BDS));
+                    continue;
+                }
+                foreach (string part in item.BDS.Trim().Split(')').Where(p => p.Trim().Length > 0))
+                {
+                    string subjects = ZPUtilsCore.ZPGetMSBegToStr(ZPUtils.ZPGetMSStrStart(part, ","), ",");
+                    indicators.Add(new KeyValuePair<string, string>(subjects, part + ")"));
+                }
+            }
+            return indicators;
+        }
+
+        /// <summary>
+        /// Fills the rows, one a period (its text in YueStr, the first ten indicators' values,
+        /// ZPWordExcelFun.GetBDSValue of the period's year and month, in J1, J2 ...), and the captions
+        /// of those columns (the period at column 0, indicator n at column n). A period is a month
+        /// from the begin period to the end period, or with byYear a year, at its month 12 or the end
+        /// month in the end year. Gives the first indicator's value in the last period.
+        /// </summary>
+        internal static decimal Analyse(Session session, List<KeyValuePair<string, string>> indicators, ushort beginYear, ushort beginMonth,
+            ushort endYear, ushort endMonth, bool byYear, Func<ZPPUBAUDZBFX> newRow, IList rows, IList captions)
+        {
+            indicators = indicators.Take(10).ToList();
+            captions.Add(new ZPPUBDTCaptionThree(session) { FieldName = "YueStr", Name = "期间", ExcelCol = 0 });
+            for (int n = 1; n <= indicators.Count; n++)
+            {
+                captions.Add(new ZPPUBDTCaptionThree(session) { FieldName = "J" + n, Name = indicators[n - 1].Key, ExcelCol = n });
+            }
+            decimal last = 0;
+            for (int period = beginYear * 12 + Math.Max(beginMonth, (ushort)1) - 1; period <= endYear * 12 + endMonth - 1; period++)
+            {
+                ushort year = (ushort)(period / 12), month = (ushort)(period % 12 + 1);
+                if (byYear && month != 12 && period != endYear * 12 + endMonth - 1)
+                {
+                    continue;
+                }
+                ZPPUBAUDZBFX row = newRow();
+                row.YueStr = byYear ? year + "年" : ZPUtilsDate.ZPYearMonthStr(year, month);
+                for (int n = 1; n <= indicators.Count; n++)
+                {
+                    row.SetMemberValue("J" + n, ZPWordExcelFun.GetBDSValue(indicators[n - 1].Value, EnumBDSDTCal.年月, year.ToString(), month.ToString()));
+                }
+                last = row.J1;
+                rows.Add(row);
+            }
+            return last;
         }
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using DevExpress.Xpo;
 
 namespace pellavel.Module
@@ -44,11 +46,42 @@ namespace pellavel.Module
         }
 
         /// <summary>
-        /// The analysis that fills the result and its captions is made by the indicator analysis
-        /// (财务指标分析) of the product, which is not part of this program: the result stays empty.
+        /// One row a line of the statement (ReportType), in the lines' order, with its audited
+        /// closing figure (QMOK) of each year's report of the current book, from the audit begin
+        /// year to the end year, at most six years; a year without a report gets no column. The
+        /// captions name the line (Name) and the years (J1, J2 ...).
         /// </summary>
         public void DoSearch()
         {
+            result = new XPCollection<ZPPUBAUDZJBBDNFX>(Session, false);
+            captions = new XPCollection<ZPPUBDTCaptionThree>(Session, false);
+            captions.Add(new ZPPUBDTCaptionThree(Session) { FieldName = "Name", Name = "项目", ExcelCol = 0 });
+            Dictionary<string, ZPPUBAUDZJBBDNFX> rows = new Dictionary<string, ZPPUBAUDZJBBDNFX>(StringComparer.Ordinal);
+            ushort endYear = End_Year == 0 ? GVar.SVar.ZPAUDAccountEndYear : End_Year;
+            int column = 0;
+            for (int year = Math.Max(GVar.SVar.ZPAUDAccountBeginYear, endYear - 5); year <= endYear; year++)
+            {
+                ZPPUBAUDZJBB_SearchClass set = pellavel.Module.pub.ZPUtilsaudBB.Get_ZPPUBAUDZJBB_SearchClass(Session, GVar.SVar.CurrentZPAUDAccountBookOid, (ushort)year, 12);
+                if (set == null)
+                {
+                    continue;
+                }
+                column++;
+                captions.Add(new ZPPUBDTCaptionThree(Session) { FieldName = "J" + column, Name = year + "年", ExcelCol = column });
+                foreach (AuditReport line in set.ZPPUBAUDZJBBs.Where(l => l.ReportType == ReportType).OrderBy(l => l.SeqId))
+                {
+                    ZPPUBAUDZJBBDNFX row;
+                    if (!rows.TryGetValue(line.Code ?? "", out row))
+                    {
+                        row = new ZPPUBAUDZJBBDNFX(Session) { Code = line.Code, Name = line.Name };
+                        rows.Add(line.Code ?? "", row);
+                        result.Add(row);
+                    }
+                    row.SetMemberValue("J" + column, line.QMOK);
+                }
+            }
+            OnChanged("SearchClassResult");
+            OnChanged("XPZPPUBDTCaptionThrees");
         }
     }
 }

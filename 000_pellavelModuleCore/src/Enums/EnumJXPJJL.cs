@@ -7,6 +7,7 @@ namespace pellavel.Module
         优秀 = 1,
         良好 = 2,
         平均 = 3,
-        较低 = 4
+        较低 = 4,
+        较差 = 5
     }
 }

@@ -56,6 +56,11 @@ namespace pellavel.Module
         public static bool ZP_GetObject(EnumDll dll, string funID, object para1, object para2, object para3, object para4, object para5,
             ref object result1, ref object result2, ref object result3, ref object result4, ref object result5)
         {
+            if (dll == EnumDll.ZPCommon && funID == "KMHZCX")
+            {
+                result3 = ZPCommonFun.KMHZCX((pellavel.Module.Public.ZPAUDAccountBook)para1, (string)para2, (ushort)para3, (ushort)para4);
+                return true;
+            }
             ModuleBase m = FindModule(dll);
             return m != null && m.ZP_GetObject(funID, para1, para2, para3, para4, para5, ref result1, ref result2, ref result3, ref result4, ref result5);
         }
