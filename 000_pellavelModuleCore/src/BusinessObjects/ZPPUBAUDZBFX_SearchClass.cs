@@ -98,7 +98,7 @@ namespace pellavel.Module
                 BCXValue = Analyse(Session, Indicators(ZPPUBZBFXMaster.Name, ZPPUBZBFXMaster.ZPPUBZBFXitems),
                     Begin_Year, Begin_Month, End_Year, End_Month, ZBFXNY == EnumAudZBFXNY.Year, () => new ZPPUBAUDZBFX(Session), result, captions);
                 ValueMember = "J1";
-                MemberCaption = captions.Cast<ZPPUBDTCaptionThree>().Where(c => c.FieldName == "J1").Select(c => c.Name).FirstOrDefault();
+                MemberCaption = captions.Where(c => c.FieldName == "J1").Select(c => c.Name).FirstOrDefault();
             }
             OnChanged("SearchClassResult");
             OnChanged("XPZPPUBDTCaptionThrees");
