@@ -153,7 +153,7 @@ namespace Audit.Tests
             Assert.Equal("1,250.50", doc.GetText(doc.Fields.Single().ResultRange));
         }
 
-        [Fact(Skip = "waits for issue 6: a dialog's accept runs the handler the code attached")]
+        [Fact]
         public void E_AuthoringFormulas_WritesThemToTheSelectedCellsCommentOrAField_AndWorksThemOut()
         {
             var t = new TestApp();
@@ -251,7 +251,7 @@ namespace Audit.Tests
             Assert.Equal(template.Oid, ((ZPPUBGZDGTPLItem)Shell.Current.View.CurrentObject).Oid);
         }
 
-        [Fact(Skip = "waits for issue 6: a dialog's accept runs the handler the code attached")]
+        [Fact]
         public void G_SavingTheWorkbook_MakesUnlockedSheetRecords_ThenLocksAndAliasesGoToTheActiveSheet()
         {
             var t = new TestApp();

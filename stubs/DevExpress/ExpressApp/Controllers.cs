@@ -1,6 +1,6 @@
 // Stand-in for the controllers and frames of DevExpress.ExpressApp (application framework): a frame
 // creates every registered controller for its view; a view controller is active when its target
-// type, view type, view id and nesting fit and its Active list holds.
+// type, view type, view id and nesting fit and its Active list holds, and it activates without throwing.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -110,8 +110,9 @@ namespace DevExpress.ExpressApp
             {
                 if (!c.Fits()) { c.Active.SetItemValue("FitsView", false); continue; }
                 c.Active.SetItemValue("FitsView", true);
-                c.Activate();
-                active.Add(c);
+                // A controller that throws while activating stays inactive; the others go on.
+                try { c.Activate(); active.Add(c); }
+                catch (Exception e) { c.Active.SetItemValue("FitsView", false); Shell.WriteError(e); }
             }
             view.CreateControls();
             foreach (Controller c in active) if (c.Active) c.ControlsCreated();
