@@ -68,12 +68,11 @@ namespace DevExpress.XtraRichEdit.API.Native
         public Field this[int index] { get { return Items[index]; } }
 
         /// <summary>A field with the given code and an empty result, at a position.</summary>
-        public Field Create(DocumentPosition pos, string code)
+        public void Create(DocumentPosition pos, string code)
         {
             string c = (code ?? "").TrimStart();
             FieldStart start = new FieldStart(doc.Tree, c.StartsWith("MERGEFIELD") ? FieldType.FieldMergeField : c.StartsWith("DOCVARIABLE") ? FieldType.FieldDocVariable : FieldType.FieldNone);
             doc.Put(pos.Pos, (code ?? "").Length + 3, start, new Run(doc.Tree, code ?? ""), new FieldSeparator(doc.Tree), new FieldEnd(doc.Tree));
-            return new Field(doc, start);
         }
 
         /// <summary>DOCVARIABLE fields show their variable's value.</summary>
@@ -148,8 +147,8 @@ namespace DevExpress.XtraRichEdit.API.Native
         public int Count { get { return table.Rows.Count; } }
         public TableRow this[int index] { get { return new TableRow(table.Rows[index]); } }
         /// <summary>A row of empty cells, as many as the given row has, after it.</summary>
-        public TableRow InsertAfter(int index) { return doc.AddRow(table.Rows[index]); }
-        public TableRow Append() { return doc.AddRow(table.Rows[table.Rows.Count - 1]); }
+        public void InsertAfter(int index) { doc.AddRow(table.Rows[index]); }
+        public void Append() { doc.AddRow(table.Rows[table.Rows.Count - 1]); }
     }
 
     public class Table
@@ -326,7 +325,7 @@ namespace DevExpress.XtraRichEdit.API.Native
             }
         }
 
-        internal TableRow AddRow(WT.Row after)
+        internal void AddRow(WT.Row after)
         {
             int pos = SpanOf(after, true).End.Pos;
             WT.Row row = (WT.Row)after.Clone(false);
@@ -334,7 +333,6 @@ namespace DevExpress.XtraRichEdit.API.Native
             foreach (WT.Cell c in row.Cells) c.AppendChild(new W.Paragraph(Tree));
             after.ParentNode.InsertAfter(row, after);
             Shift(pos, row.Cells.Count);
-            return new TableRow(row);
         }
 
         /// <summary>Moves the positions back over the characters (at the positions given, in order) that were taken out.</summary>
@@ -358,12 +356,10 @@ namespace DevExpress.XtraRichEdit.API.Native
             }));
         }
 
-        public DocumentRange InsertText(DocumentPosition pos, string text)
+        public void InsertText(DocumentPosition pos, string text)
         {
-            int p = pos.Pos;
             text = text ?? "";
-            Put(p, text.Length, new Run(Tree, text));
-            return Span(p, p + text.Length);
+            Put(pos.Pos, text.Length, new Run(Tree, text));
         }
 
         /// <summary>Takes the characters out; a paragraph whose end goes is joined with the next
