@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using DevExpress.ExpressApp;
 using DevExpress.Xpo;
 using pellavel.Module;
 
@@ -37,8 +36,6 @@ namespace pellavel.Module.audDB
         private DateTime? _AuditDate2;
         private ZPPUBMyUser _AuditUser3;
         private DateTime? _AuditDate3;
-        private ZPPUBMyUser _ArchiveUser;
-        private DateTime? _ArchiveDate;
         private string _FHYJ1;
         private string _FHYJ2;
         private string _FHYJ3;
@@ -49,10 +46,7 @@ namespace pellavel.Module.audDB
         {
             base.AfterConstruction();
             CreateDate = DateTime.Now;
-            if (SecuritySystem.CurrentUserId != null)
-            {
-                CreateUser = Session.GetObjectByKey<ZPPUBMyUser>(SecuritySystem.CurrentUserId);
-            }
+            CreateUser = ZPUtilsCore.Get_CurrentUser(Session);
         }
 
         /// <summary>A paper made for a template item gets a copy of the item's document, and its kind.</summary>
@@ -99,10 +93,6 @@ namespace pellavel.Module.audDB
         public ZPPUBMyUser AuditUser3 { get { return _AuditUser3; } set { SetPropertyValue<ZPPUBMyUser>("AuditUser3", ref _AuditUser3, value); } }
         [System.ComponentModel.DisplayName("三级复核日期")]
         public DateTime? AuditDate3 { get { return _AuditDate3; } set { SetPropertyValue<DateTime?>("AuditDate3", ref _AuditDate3, value); } }
-        [System.ComponentModel.DisplayName("归档人")]
-        public ZPPUBMyUser ArchiveUser { get { return _ArchiveUser; } set { SetPropertyValue<ZPPUBMyUser>("ArchiveUser", ref _ArchiveUser, value); } }
-        [System.ComponentModel.DisplayName("归档日期")]
-        public DateTime? ArchiveDate { get { return _ArchiveDate; } set { SetPropertyValue<DateTime?>("ArchiveDate", ref _ArchiveDate, value); } }
         [System.ComponentModel.DisplayName("一级复核意见")]
         public string FHYJ1 { get { return _FHYJ1; } set { SetPropertyValue<string>("FHYJ1", ref _FHYJ1, value); } }
         [System.ComponentModel.DisplayName("二级复核意见")]
