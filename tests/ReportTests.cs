@@ -672,7 +672,7 @@ namespace Audit.Tests
 
             var lines = fetch("@数据源(比较表,,2)").Cast<ZPPUBAUDZJBBDNFX>().ToList();
             Assert.Equal(10, lines.Count);
-            Assert.Equal(new[] { "货币资金:51000:66800", "资产总计:181800:177600" }, lines.Where(l => l.Code == "1" || l.Code == "4").Select(l => l.Name + ":" + l.J1 + ":" + l.J2));
+            Assert.Equal(new[] { "货币资金:51000:66800", "资产总计:181800:177600" }, lines.Where(l => l.Name == "货币资金" || l.Name == "资产总计").Select(l => l.Name + ":" + l.J1 + ":" + l.J2));
             Assert.Equal("2:Name:项目 3:J1:2023年 4:J2:2024年", columns());
         }
 

@@ -64,19 +64,15 @@ namespace pellavel.Module
         /// <summary>
         /// Works out the template's indicators for each month from the begin to the end period into
         /// the result and its captions, as the indicator analysis does (ZPPUBAUDZBFX_SearchClass).
-        /// Without a template the result stays empty.
         /// </summary>
         public void DoSearch()
         {
             result = new XPCollection<ZPPUBAUDBBZBFX>(Session, false);
             captions = new XPCollection<ZPPUBDTCaptionThree>(Session, false);
-            if (ZPPUBCWZBMBMaster != null)
-            {
-                ZPPUBAUDZBFX_SearchClass.Analyse(Session, ZPPUBAUDZBFX_SearchClass.Indicators(ZPPUBCWZBMBMaster.Name, ZPPUBCWZBMBMaster.ZPPUBZBFXitems),
-                    Begin_Year, Begin_Month, End_Year, End_Month, false, () => new ZPPUBAUDBBZBFX(Session), result, captions);
-                ValueMember = "J1";
-                MemberCaption = captions.Where(c => c.FieldName == "J1").Select(c => c.Name).FirstOrDefault();
-            }
+            ZPPUBAUDZBFX_SearchClass.Analyse(Session, ZPPUBAUDZBFX_SearchClass.Indicators(ZPPUBCWZBMBMaster.Name, ZPPUBCWZBMBMaster.ZPPUBZBFXitems),
+                Begin_Year, Begin_Month, End_Year, End_Month, false, () => new ZPPUBAUDBBZBFX(Session), result, captions);
+            ValueMember = "J1";
+            MemberCaption = captions.Where(c => c.FieldName == "J1").Select(c => c.Name).FirstOrDefault();
             OnChanged("SearchClassResult");
             OnChanged("XPZPPUBDTCaptionThrees");
         }

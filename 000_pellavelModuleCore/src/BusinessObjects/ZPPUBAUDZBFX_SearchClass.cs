@@ -86,20 +86,16 @@ namespace pellavel.Module
         /// <summary>
         /// Works out the template's indicators for each period, each month from the begin to the end
         /// period, or each year (ZBFXNY Year), into the result and its captions; the analysis value
-        /// (BCXValue) is the first indicator's value in the last period. Without a template the
-        /// result stays empty.
+        /// (BCXValue) is the first indicator's value in the last period.
         /// </summary>
         public void DoSearch()
         {
             result = new XPCollection<ZPPUBAUDZBFX>(Session, false);
             captions = new XPCollection<ZPPUBDTCaptionThree>(Session, false);
-            if (ZPPUBZBFXMaster != null)
-            {
-                BCXValue = Analyse(Session, Indicators(ZPPUBZBFXMaster.Name, ZPPUBZBFXMaster.ZPPUBZBFXitems),
-                    Begin_Year, Begin_Month, End_Year, End_Month, ZBFXNY == EnumAudZBFXNY.Year, () => new ZPPUBAUDZBFX(Session), result, captions);
-                ValueMember = "J1";
-                MemberCaption = captions.Where(c => c.FieldName == "J1").Select(c => c.Name).FirstOrDefault();
-            }
+            BCXValue = Analyse(Session, Indicators(ZPPUBZBFXMaster.Name, ZPPUBZBFXMaster.ZPPUBZBFXitems),
+                Begin_Year, Begin_Month, End_Year, End_Month, ZBFXNY == EnumAudZBFXNY.Year, () => new ZPPUBAUDZBFX(Session), result, captions);
+            ValueMember = "J1";
+            MemberCaption = captions.Where(c => c.FieldName == "J1").Select(c => c.Name).FirstOrDefault();
             OnChanged("SearchClassResult");
             OnChanged("XPZPPUBDTCaptionThrees");
         }
@@ -145,7 +141,7 @@ namespace pellavel.Module
                 captions.Add(new ZPPUBDTCaptionThree(session) { FieldName = "J" + n, Name = indicators[n - 1].Key, ExcelCol = n });
             }
             decimal last = 0;
-            for (int period = beginYear * 12 + Math.Max(beginMonth, (ushort)1) - 1; period <= endYear * 12 + endMonth - 1; period++)
+            for (int period = beginYear * 12 + beginMonth - 1; period <= endYear * 12 + endMonth - 1; period++)
             {
                 ushort year = (ushort)(period / 12), month = (ushort)(period % 12 + 1);
                 if (byYear && month != 12 && period != endYear * 12 + endMonth - 1)

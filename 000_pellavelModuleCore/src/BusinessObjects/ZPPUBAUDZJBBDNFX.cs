@@ -13,7 +13,6 @@ namespace pellavel.Module
     [NonPersistent]
     public class ZPPUBAUDZJBBDNFX : ZPAudLiteBase
     {
-        private string _Code;
         private string _Name;
         private decimal _J1;
         private decimal _J2;
@@ -23,8 +22,6 @@ namespace pellavel.Module
         private decimal _J6;
         public ZPPUBAUDZJBBDNFX(Session session) : base(session) { }
 
-        [System.ComponentModel.DisplayName("行次")]
-        public string Code { get { return _Code; } set { SetPropertyValue<string>("Code", ref _Code, value); } }
         [System.ComponentModel.DisplayName("项目")]
         public string Name { get { return _Name; } set { SetPropertyValue<string>("Name", ref _Name, value); } }
         public decimal J1 { get { return _J1; } set { SetPropertyValue<decimal>("J1", ref _J1, value); } }

@@ -57,9 +57,8 @@ namespace pellavel.Module
             captions = new XPCollection<ZPPUBDTCaptionThree>(Session, false);
             captions.Add(new ZPPUBDTCaptionThree(Session) { FieldName = "Name", Name = "项目", ExcelCol = 0 });
             Dictionary<string, ZPPUBAUDZJBBDNFX> rows = new Dictionary<string, ZPPUBAUDZJBBDNFX>(StringComparer.Ordinal);
-            ushort endYear = End_Year == 0 ? GVar.SVar.ZPAUDAccountEndYear : End_Year;
             int column = 0;
-            for (int year = Math.Max(GVar.SVar.ZPAUDAccountBeginYear, endYear - 5); year <= endYear; year++)
+            for (int year = Math.Max(GVar.SVar.ZPAUDAccountBeginYear, End_Year - 5); year <= End_Year; year++)
             {
                 ZPPUBAUDZJBB_SearchClass set = pellavel.Module.pub.ZPUtilsaudBB.Get_ZPPUBAUDZJBB_SearchClass(Session, GVar.SVar.CurrentZPAUDAccountBookOid, (ushort)year, 12);
                 if (set == null)
@@ -73,7 +72,7 @@ namespace pellavel.Module
                     ZPPUBAUDZJBBDNFX row;
                     if (!rows.TryGetValue(line.Code ?? "", out row))
                     {
-                        row = new ZPPUBAUDZJBBDNFX(Session) { Code = line.Code, Name = line.Name };
+                        row = new ZPPUBAUDZJBBDNFX(Session) { Name = line.Name };
                         rows.Add(line.Code ?? "", row);
                         result.Add(row);
                     }
