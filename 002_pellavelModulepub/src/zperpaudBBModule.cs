@@ -848,7 +848,7 @@ namespace pellavel.Module.pub
                 ZPPUBAUDZJBB_SearchClass tempZPPUBAUDZJBB_SearchClass = curos.FindObject<ZPPUBAUDZJBB_SearchClass>(CriteriaOperator.Parse(Str));
 
                 #region 代码段
-                bool makeLines = tempZPPUBAUDZJBB_SearchClass == null;
+                bool makeLines = tempZPPUBAUDZJBB_SearchClass == null || isShow;
                 if (tempZPPUBAUDZJBB_SearchClass != null)
                 {
 
@@ -858,7 +858,6 @@ namespace pellavel.Module.pub
                         XPCollection deleteObjs = new XPCollection(((XPObjectSpace)curos).Session, typeof(AuditReport), CriteriaOperator.Parse(Str));
                         ((XPObjectSpace)curos).Session.Delete(deleteObjs);
                         curos.CommitChanges();
-                        makeLines = true;
                     }
                 }
                 if (tempZPPUBAUDZJBB_SearchClass == null)
