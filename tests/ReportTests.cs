@@ -152,9 +152,7 @@ namespace Audit.Tests
 
         static object Ask(EnumDll dll, string funID, object p1 = null, object p2 = null, object p3 = null, object p4 = null, object p5 = null)
         {
-            object r1 = null, r2 = null, r3 = null, r4 = null, r5 = null;
-            Assert.True(ZPUtilsFun.ZP_GetObject(dll, funID, p1, p2, p3, p4, p5, ref r1, ref r2, ref r3, ref r4, ref r5));
-            return r1;
+            return AskAll(dll, funID, p1, p2, p3, p4, p5)[0];
         }
 
         /// <summary>The current year's report set, as the notes module asks for it.</summary>
