@@ -152,9 +152,7 @@ namespace Audit.Tests
 
         static object Ask(EnumDll dll, string funID, object p1 = null, object p2 = null, object p3 = null, object p4 = null, object p5 = null)
         {
-            object r1 = null, r2 = null, r3 = null, r4 = null, r5 = null;
-            Assert.True(ZPUtilsFun.ZP_GetObject(dll, funID, p1, p2, p3, p4, p5, ref r1, ref r2, ref r3, ref r4, ref r5));
-            return r1;
+            return AskAll(dll, funID, p1, p2, p3, p4, p5)[0];
         }
 
         /// <summary>The current year's report set, as the notes module asks for it.</summary>
@@ -672,7 +670,7 @@ namespace Audit.Tests
 
             var lines = fetch("@数据源(比较表,,2)").Cast<ZPPUBAUDZJBBDNFX>().ToList();
             Assert.Equal(10, lines.Count);
-            Assert.Equal(new[] { "货币资金:51000:66800", "资产总计:181800:177600" }, lines.Where(l => l.Code == "1" || l.Code == "4").Select(l => l.Name + ":" + l.J1 + ":" + l.J2));
+            Assert.Equal(new[] { "货币资金:51000:66800", "资产总计:181800:177600" }, lines.Where(l => l.Name == "货币资金" || l.Name == "资产总计").Select(l => l.Name + ":" + l.J1 + ":" + l.J2));
             Assert.Equal("2:Name:项目 3:J1:2023年 4:J2:2024年", columns());
         }
 
