@@ -111,10 +111,6 @@ namespace SpreadsheetGear
         public override string ToString() { return ""; }
     }
 }
-namespace SpreadsheetGear.Windows { internal static class NamespaceHolder { } }
-namespace SpreadsheetGear.Shapes { internal static class NamespaceHolder { } }
-namespace SpreadsheetGear.Drawing { internal static class NamespaceHolder { } }
-namespace SpreadsheetGear.Charts { internal static class NamespaceHolder { } }
 
 namespace SpreadsheetGear.Windows.Forms
 {

@@ -10,7 +10,7 @@ namespace pellavel.Module
     {
         /// <summary>
         /// The account summary (科目汇总查询) of a subject over the years to a month, as the common
-        /// functions (KMHZCX) make it; null when no module of this program makes it.
+        /// functions (KMHZCX) make it; null when the book has no such subject.
         /// </summary>
         public static View ZPAUD_DisKMHZCX(ZPAUDAccountBook book, string kmmc, ushort beginYear, ushort endYear, ushort month, string filter, bool result)
         {

@@ -3,8 +3,6 @@ namespace DevExpress.ExpressApp.Layout { internal static class NamespaceHolder {
 namespace DevExpress.ExpressApp.Core { internal static class NamespaceHolder { } }
 namespace DevExpress.ExpressApp.Security { internal static class NamespaceHolder { } }
 namespace DevExpress.ExpressApp.Security.Strategy { internal static class NamespaceHolder { } }
-namespace DevExpress.ExpressApp.SystemModule { internal static class NamespaceHolder { } }
-namespace DevExpress.Persistent.Validation { internal static class NamespaceHolder { } }
 namespace DevExpress.Persistent.BaseImpl { internal static class NamespaceHolder { } }
 namespace DevExpress.EasyTest.Framework { internal static class NamespaceHolder { } }
 namespace DevExpress.Utils { internal static class NamespaceHolder { } }

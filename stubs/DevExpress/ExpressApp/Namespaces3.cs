@@ -21,8 +21,5 @@ namespace DevExpress.XtraGrid.Views.Layout { internal static class NamespaceHold
 namespace DevExpress.XtraNavBar { internal static class NamespaceHolder { } }
 namespace DevExpress.XtraReports { internal static class NamespaceHolder { } }
 namespace DevExpress.XtraReports.UI { internal static class NamespaceHolder { } }
-namespace DevExpress.XtraRichEdit { internal static class NamespaceHolder { } }
-namespace DevExpress.XtraRichEdit.API { internal static class NamespaceHolder { } }
-namespace DevExpress.XtraRichEdit.API.Native { internal static class NamespaceHolder { } }
 namespace DevExpress.XtraTreeList { internal static class NamespaceHolder { } }
 namespace DevExpress.XtraTreeList.Columns { internal static class NamespaceHolder { } }
