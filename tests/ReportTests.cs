@@ -736,6 +736,25 @@ namespace Audit.Tests
         }
 
         [Fact]
+        public void J12_AccountSummaryOfASubjectTheBookLacks_SaysSoAndOpensNothing()
+        {
+            var t = new TestApp();
+            Data(t);
+            ReportSet(t);
+            ListView statement = Nested("SearchClassResultZC");
+            AuditReport line = statement.Objects.Cast<AuditReport>().Single(l => l.Code == "1");
+            line.Kmmc = "应付债券";
+            statement.Select(new System.Collections.ArrayList { line });
+            View shown = Shell.Current.View;
+
+            Assert.Contains("账套中没有科目：应付债券", t.Run("do ZPPUBAUDZJBB_LVVC_LCKM_SimpleAction"));
+            Assert.Same(shown, Shell.Current.View);
+            var args = new ActionBaseEventArgs(null);
+            Ask(EnumDll.AudBB, "Dbl_ZJBB", statement, args);
+            Assert.Null(args.ShowViewParameters.CreatedView);
+        }
+
+        [Fact]
         public void J12_NotesOfTheSelectedReportSetOpenFromTheSetList()
         {
             var t = new TestApp();

@@ -240,6 +240,17 @@ namespace Audit.Tests
         }
 
         [Fact]
+        public void S2_TheBatchScreensActionWithNoCurrentBook_AsksForABook()
+        {
+            var t = new TestApp();
+            object r1 = null, r2 = null, r3 = null, r4 = null, r5 = null;
+            Assert.True(t.App.Modules.FindModule<zperpaudPZCCModule>().ZP_GetObject("PZPLCY", "1002", null, null, null, null, ref r1, ref r2, ref r3, ref r4, ref r5));
+
+            Assert.Contains("请选择账套!", t.Run("do ZPPUBAUDPLCY_SearchClassVC_CY_SimpleAction"));
+            Assert.Empty(t.NewObjectSpace().GetObjects<SampledVoucher>());
+        }
+
+        [Fact]
         public void S1_CutOffSearchGivesTheAccountsEntriesAroundTheYearEnd()
         {
             var t = new TestApp();

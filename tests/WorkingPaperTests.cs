@@ -151,6 +151,60 @@ namespace Audit.Tests
             Assert.EndsWith("银行存款|1500.50", Rows(paper.File.Content)[1]);
         }
 
+        /// <summary>The notes list's 生成正式附注 and then 删除空表 on a notes template with the given document (none when null), notes 01 with data and 09 without; answers what 删除空表 said.</summary>
+        static string DeleteEmptyNoteTables(TestApp t, Document doc)
+        {
+            IObjectSpace os = t.NewObjectSpace();
+            ZPPUBMBGroup group = CurrentBook(t, os);
+            Guid period = ZPUtilsFunOpen.Get_ZJBB(os, GVar.SVar.ZPAUDAccountEndYear);
+            var template = os.CreateObject<ZPPUBGZDGTPLItem>();
+            template.Code = "FZ";
+            template.Name = "财务报表附注";
+            group.ZPPUBGZDGTPLItemFZ = template.Oid;
+            Note(os, period, "01", "银行存款", "1500.50");
+            Note(os, period, "09");
+            if (doc != null) DocFile(os, template, EnumDocType.Word, "附注.doc", Save(doc));
+            os.CommitChanges();
+            t.RunLicensed("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDFZ_SimpleAction");
+            return t.RunAnswering("y\n", "do ZPPUBAUDFZ_DelTable_SimpleAction");
+        }
+
+        [Fact]
+        public void K_DeletingEmptyNoteTables_ReadsTheNoteCodeAsTheFormulasFirstArgument()
+        {
+            var t = new TestApp();
+            var doc = new Document();
+            foreach (string formula in new[] { "@附注体(01,1)", "@附注体(09,1)", "@附注体(01)" }) doc.AppendChild(FormulaTable(doc, formula));
+
+            DeleteEmptyNoteTables(t, doc);
+
+            var kept = new Document(new MemoryStream(t.NewObjectSpace().GetObjects<ZPPUBAUDGZDG>().Single().File.Content));
+            Assert.Equal(2, kept.GetChildNodes(NodeType.Table, true).Cast<Node>().Count());
+        }
+
+        [Fact]
+        public void K_DeletingEmptyNoteTables_OfANotesPaperWithoutADocument_AsksForTheNotesFirst()
+        {
+            Assert.Contains("请先生成附注（底稿）！", DeleteEmptyNoteTables(new TestApp(), null));
+        }
+
+        [Fact]
+        public void B_GeneratingAWordPaper_FillsItsFieldsAndMarksTheFileMade()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            CurrentBook(t, os);
+            var doc = new Document();
+            doc.AppendChild(FieldParagraph(doc, "@比例(1)+100"));
+            ZPPUBAUDGZDG paper = Paper(os, "说明", EnumDocType.Word, "说明.doc", Save(doc));
+            os.CommitChanges();
+
+            Assert.True(ZPUtilsFun.ZP_GetObject(EnumDll._104, "GZDG_HTSC", paper, null, null));
+
+            ZPPUBDocFileData file = t.NewObjectSpace().GetObjectByKey<ZPPUBDocFileData>(paper.File.Oid);
+            Assert.Equal(new object[] { true, "100.00" }, new object[] { file.CalOK, FieldResults(file.Content).Single() });
+        }
+
         /// <summary>
         /// An .xlsx package as a spreadsheet program writes it: one sheet "底稿" with the cells given
         /// (the &lt;c&gt; elements), its comments part holding a comment for each (reference, text)

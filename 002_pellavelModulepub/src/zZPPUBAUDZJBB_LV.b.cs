@@ -451,8 +451,12 @@ namespace pellavel.Module.pub
             ZPUtilsFun.ZP_GetObject(EnumDll.ZPCommon, "KMHZCX", ZPAUDAccountBook, curZPPUBAUDZJBB.Kmmc, Begin_Year, End_Year, curZPPUBAUDZJBB.ZPPUBAUDZJBB_SearchClass.End_Month,
                 ref FO, ref Res, ref View1);
 
-            // View1 is filled through a ref parameter by the "KMHZCX" call, and it is cast to
-            // DetailView without a null check.
+            // View1 is filled through a ref parameter by the "KMHZCX" call; it stays null when the
+            // book lacks the subject, which the call has already said.
+            if (View1 == null)
+            {
+                return;
+            }
             showViewParameters.CreatedView = (DetailView)View1;
             XafUtils.ZPPopupDVView(showViewParameters, EnumXAFWin.x800x600);
             // 在明细中使用;

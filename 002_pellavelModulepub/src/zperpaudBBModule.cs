@@ -733,6 +733,10 @@ namespace pellavel.Module.pub
                 ZPAUDAccountBook pAcc = AuditUtils.Get_ZPAUDAccountBook(null);
                 curZPSV.ShowViewParameters.CreatedView = ZPUtilsFunOpen.ZPAUD_DisKMHZCX(pAcc, curObj.Kmmc, pAcc.AuditEndYear, pAcc.AuditEndYear,
                     (ushort)12, "", true);
+                if (curZPSV.ShowViewParameters.CreatedView == null)
+                {
+                    return true;
+                }
                 XafUtils.ZPPopupDVView(curZPSV.ShowViewParameters, EnumXAFWin.Listwin);
                 ((DetailView)curZPSV.ShowViewParameters.CreatedView).ViewEditMode = DevExpress.ExpressApp.Editors.ViewEditMode.View;
                 return true;

@@ -167,7 +167,7 @@ namespace pellavel.Module.pub
                     {
                         continue;
                     }
-                    string fzbh = ZPUtilsCore.ZPGetMSStrFromTO(bds, "(", ")");
+                    string fzbh = ZPUtilsCore.ZPGetMSStrFromTO(bds, "(", ")").Split(',', ';')[0].Trim();
                     if (string.IsNullOrEmpty(fzbh))
                     {
                         continue;

@@ -418,10 +418,10 @@ namespace pellavel.Module.pub
                 {
                     return true;
                 }
-                // Only records whose SelDocType is neither Excel nor Word are generated here. They
+                // Spreadsheet and Word records are generated here. They
                 // are reloaded in a fresh object space so the commit does not save changes pending
                 // in the caller's space.
-                if (gzdg.SelDocType != EnumDocType.Excel && gzdg.SelDocType != EnumDocType.Word)
+                if (gzdg.SelDocType == EnumDocType.Excel || gzdg.SelDocType == EnumDocType.Word)
                 {
                     IObjectSpace os = base.Application.CreateObjectSpace();
                     gzdg = os.GetObjectByKey<ZPPUBAUDGZDG>(gzdg.Oid);

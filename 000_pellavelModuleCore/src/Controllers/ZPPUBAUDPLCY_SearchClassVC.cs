@@ -34,6 +34,10 @@ namespace pellavel.Module
         {
             ZPPUBAUDPLCY_SearchClass curObj = (ZPPUBAUDPLCY_SearchClass)this.View.CurrentObject;
             ZPAUDAccountBook curZPAUDAccountBook = AuditUtils.Get_ZPAUDAccountBook(null);
+            if (ZPUtilsAudALL.ZPAUDAccountBookNullTest(curZPAUDAccountBook))
+            {
+                return;
+            }
             IObjectSpace objSpace = this.Application.CreateObjectSpace();
 
             // The run's records are numbered on after the highest one of the book, so they are the

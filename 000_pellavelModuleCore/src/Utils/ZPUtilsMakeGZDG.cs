@@ -14,8 +14,9 @@ namespace pellavel.Module
     {
         /// <summary>
         /// Answers in paper the paper of the template item whose key is tplItemOid for the current
-        /// project and book and the year, and in isNew whether it was made now: a new paper takes its
-        /// code, name and document from the item and is committed. False when there is no such item.
+        /// project and book and the year, and in isNew whether it was made now or has no document yet
+        /// (not generated): a new paper takes its code, name and document from the item and is
+        /// committed. False when there is no such item.
         /// </summary>
         public static bool MakeGZDGOid(object tplItemOid, object year, ref object paper, ref object isNew)
         {
@@ -28,7 +29,7 @@ namespace pellavel.Module
             ushort paperYear = Convert.ToUInt16(year);
             ZPPUBAUDGZDG gzdg = os.FindObject<ZPPUBAUDGZDG>(CriteriaOperator.Parse("ZPPUBDBCWCX=? && ZPAUDAccountBookOid=? && Year=? && ZPPUBGZDGTPLItem=?",
                 GVar.SVar.CurrentZPPUBDBCWCXOid, GVar.SVar.CurrentZPAUDAccountBookOid, paperYear, item.Oid));
-            isNew = gzdg == null;
+            isNew = gzdg == null || gzdg.File == null;
             if (gzdg == null)
             {
                 gzdg = os.CreateObject<ZPPUBAUDGZDG>();
