@@ -364,7 +364,7 @@ namespace pellavel.Module.pub
                 {
                     GVar.SVar.CurrentZPAUDAccountBookOid = new Guid(ss.ZPAUDAccountBookOid);
                 }
-                // The 未审 pass runs first and then the 被审 pass; the 被审 call is made twice in a row.
+                // The 重新运算 pass runs first and then the 仅确认期初修改 pass; the 仅确认期初修改 call is made twice in a row.
                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.重新运算, ss,true,false);
                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, ss, true, false);
                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, ss, true, false);

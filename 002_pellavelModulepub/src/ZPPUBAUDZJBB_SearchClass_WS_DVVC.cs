@@ -52,7 +52,7 @@ namespace pellavel.Module.pub
 
             ZPPUBAUDZJBB_SearchClass thisZPPUBAUDZJBB_SearchClass = (ZPPUBAUDZJBB_SearchClass)View.CurrentObject;
   
-            // The cash-flow display flag is set only at accounting level SF or above and only for
+            // The cash-flow display flag is set only at accounting level 小企业会计准则 or above and only for
             // the listed editions. Other cases clear it.
             if(sysKJZD >= EnumKJZD.小企业会计准则)
             {
@@ -80,7 +80,7 @@ namespace pellavel.Module.pub
             if(lrpe != null)
             {
 
-                // At level SF or above, the income-statement tab and menu captions switch to the
+                // At level 小企业会计准则 or above, the income-statement tab and menu captions switch to the
                 // revenue-and-expenditure wording.
                 if(sysKJZD >= EnumKJZD.小企业会计准则)
                     lrpe.Caption = "收入支出表(S)";
@@ -624,7 +624,7 @@ namespace pellavel.Module.pub
                 bool ISSBNCQM = ZpmainRemoteClient.sys_ZPPUBSignClass.ISSBNCQM;
                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.重新运算, aud_SearchClass, ISSBNCQM, true);
 
-                // YYZB2 runs twice in a row. Any change to it should keep the result the same
+                // 仅确认期初修改 runs twice in a row. Any change to it should keep the result the same
                 // however many times it is applied.
                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, aud_SearchClass, ISSBNCQM, true);
                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, aud_SearchClass, ISSBNCQM, true);
@@ -655,7 +655,7 @@ namespace pellavel.Module.pub
 
                 IObjectSpace os = this.Application.CreateObjectSpace();
                 // The cash-flow report is found by the current-book criterion, the end year, and
-                // the direction JF or DF. Only the first match is opened.
+                // the direction In or Out. Only the first match is opened.
                 string cri = ZPUtilsAudALL.Get_Current_CWCX_Account_TJ() + string.Format("  && End_Year={0} && JDFX='{1}'  ", GVar.SVar.ZPAUDAccountEndYear,
                    YSFX.ToString());
 
@@ -1059,7 +1059,7 @@ namespace pellavel.Module.pub
             {
                 bool ISSBNCQM = ZpmainRemoteClient.sys_ZPPUBSignClass.ISSBNCQM;
                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, XAFZPPUBAUDZJBB_SearchClass, ISSBNCQM, false);
-                // ZBYS runs twice in a row before the commit.
+                // 仅确认期初修改 runs twice in a row before the commit.
                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, XAFZPPUBAUDZJBB_SearchClass, ISSBNCQM, false);
                 View.ObjectSpace.CommitChanges();
                 View.ObjectSpace.Refresh();

@@ -71,7 +71,7 @@ namespace pellavel.Module.pub
             ZPPUBAUDZJBB_SearchClass vObj = (ZPPUBAUDZJBB_SearchClass)ZPUtilsCore.CurrentObj(View);
             string vStr = vZPPUBMBGroup.ZPPUBGZDGTPLItemBBName;
             // The workpaper name is the template name plus a period suffix: the whole account-book
-            // span for UCZQJ, only the end year and month for TFMR, and nothing for any other
+            // span for Range, only the end year and month for Month, and nothing for any other
             // mode.
             if (vObj.KJQJMode == AuditCutoffMode.Range)
             {
@@ -83,9 +83,9 @@ namespace pellavel.Module.pub
                 vStr += ZPUtilsDate.ZPYearMonthStr(vObj.End_Year, vObj.End_Month);
             }
             ZPUtilsFun.ZP_GetObjectM(EnumDll.Module_Client_GZDG, "MakeGZDGOidDGMC", vZPPUBMBGroup.ZPPUBGZDGTPLItemBB.ToString(), vObj.KJQJMode,
-                vObj.End_Year, vObj.End_Month, EnumXAFWin.DV, true, false,
+                vObj.End_Year, vObj.End_Month, EnumXAFWin.Win, true, false,
                 vStr);
-            // The success message is shown only under the Sybase variant; other variants finish
+            // The success message is shown only under the ZP40_WS variant; other variants finish
             // silently.
             if (ZpmainRemoteClient.XAFVer == EnumXAF.ZP40_WS)
             {

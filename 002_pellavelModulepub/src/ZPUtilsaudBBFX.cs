@@ -102,7 +102,7 @@ namespace pellavel.Module.pub
                 impOS.CommitChanges();
 
                 bool SNCQMbz = ZpmainRemoteClient.sys_ZPPUBSignClass.ISSBNCQM;
-                // The TBQM recalculation is issued twice in a row, after the Plan pass.
+                // The 仅确认期初修改 recalculation is issued twice in a row, after the 重新运算 pass.
                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.重新运算, curZPPUBAUDZJBB_SearchClass, SNCQMbz, false);
                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, curZPPUBAUDZJBB_SearchClass, SNCQMbz, false);
                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.仅确认期初修改, curZPPUBAUDZJBB_SearchClass, SNCQMbz, false);

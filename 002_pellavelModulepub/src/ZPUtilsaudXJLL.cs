@@ -626,7 +626,7 @@ namespace pellavel.Module.pub
             //自动计算时，取年度
             if (BDSDTCal == EnumBDSDTCal.年月 || BDSDTCal == EnumBDSDTCal.年)
             {
-                // In the DueNext and NextExit modes the year comes from param1 and any N part is
+                // In the 年月 and 年 modes the year comes from param1 and any N part is
                 // ignored.
                 CalEndYear = (ushort)System.Convert.ToInt16(param1);
             }

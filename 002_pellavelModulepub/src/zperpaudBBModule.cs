@@ -105,7 +105,7 @@ namespace pellavel.Module.pub
                 ZPPUBAUDZJBB_SearchClass TempSearchClass = setFJ_os.FindObject<ZPPUBAUDZJBB_SearchClass>(CriteriaOperator.Parse(str1));
                 if (TempSearchClass == null)
                 {
-                    // Modes below One are silent runs, so a missing report produces no message.
+                    // Modes below ShowMessage are silent runs, so a missing report produces no message.
                     // The method still returns true, so the caller must treat unset results as "no
                     // data".
                     if (EnumCurXLS_KZ < EnumExcelMakeModel.ShowMessage)
@@ -132,7 +132,7 @@ namespace pellavel.Module.pub
                         str1 += " && SeqId>=" + QSBDSitem.MaxJLS;
                     }
                 }
-                // OneN only opens the matching rows in a list view and returns before any results
+                // ShowObject only opens the matching rows in a list view and returns before any results
                 // are set.
                 if (EnumCurXLS_KZ == EnumExcelMakeModel.ShowObject)
                 {
@@ -893,7 +893,7 @@ namespace pellavel.Module.pub
 
                 bool ISSBNCQM = ZpmainRemoteClient.sys_ZPPUBSignClass.ISSBNCQM;
 
-                // Capital flow is recalculated before the application mode passes, and these
+                // 重新运算 runs before the 仅确认期初修改 passes, and these
                 // passes run in this order.
                 ZPUtilsaudBBCal.ZJBB_DoRecal(EnumYSMode.重新运算, tempZPPUBAUDZJBB_SearchClass, ISSBNCQM, true);
 

@@ -566,7 +566,7 @@ namespace pellavel.Module.pub
                     {
                         // Existing auxiliary balances are only zeroed when ClearQC is 是.
                         // Otherwise, rows that are not in the sheet keep their old YE0.
-                        if (gjQCBZ == EnumXAFYesNo.Yes)
+                        if (gjQCBZ == EnumXAFYesNo.是)
                         {
                             ncheckBalance1.YE0 = 0;
                         }
