@@ -263,8 +263,8 @@ namespace pellavel.Module.Public
             {
                 return;
             }
-            // This returns the cached GlobalAuditVars ledger first when it is the current one, so
-            // the refresh may re-apply that cached object.
+            // This returns the cached GlobalAuditVars ledger first when one is set, so the refresh
+            // may re-apply that cached object.
             ZPAUDAccountBook objZPAUDAccountBook = Get_ZPAUDAccountBook(null);
             if (objZPAUDAccountBook == null || objZPAUDAccountBook.Oid == Guid.Empty)
             {
@@ -497,7 +497,7 @@ namespace pellavel.Module.Public
             ZPUtilsRunPara.Remove_DictViewXXCT(EnumViewXXCT.往来辅助科目信息.ToString(), EnumViewXXCT.往来辅助科目信息);
             ((ILogOut)ZpmainRemoteClient.ZPApplication).SetStatus(ZPUtilsCore.ZPGetStatusBarText(true));
             // This object belongs to the object space created above, not the caller's.
-            // Get_ZPAUDAccountBook will return it ahead of any lookup while it is the current book.
+            // Get_ZPAUDAccountBook will return it ahead of any lookup.
             GlobalAuditVars.SVar.JYZPAUDAccountBook = objZPAUDAccountBook;
         }
         /// <summary>
@@ -1157,12 +1157,12 @@ namespace pellavel.Module.Public
             return Get_ZPAUDAccountBook((DevExpress.Xpo.Session)null);
         }
         /// <summary>
-        /// The cached ledger, while it is the current one, takes priority and is returned from
-        /// whatever object space set it.
+        /// The cached ledger takes priority over the current Oid and is returned from whatever
+        /// object space set it.
         /// </summary>
         public static ZPAUDAccountBook Get_ZPAUDAccountBook(DevExpress.Xpo.Session impSession)
         {
-            if (GlobalAuditVars.SVar.JYZPAUDAccountBook != null && GlobalAuditVars.SVar.JYZPAUDAccountBook.Oid == GVar.SVar.CurrentZPAUDAccountBookOid)
+            if (GlobalAuditVars.SVar.JYZPAUDAccountBook != null)
             {
                 return GlobalAuditVars.SVar.JYZPAUDAccountBook;
             }
