@@ -266,7 +266,7 @@ namespace Audit.Tests
             Bind(view);
 
             Assert.True(Call("OffSave", oid, true));
-            var records = t.NewObjectSpace().GetObjects<ZPPUBAUDGZDGSheet>().OrderBy(r => r.SeqId).ToList();
+            var records = t.NewObjectSpace().GetObjects<ZPPUBAUDGZDGSheet>(null).OrderBy(r => r.SeqId).ToList();
             Assert.Equal(new[] { "审定表 A1-1 普通", "明细表 A1-2 普通" }, records.Select(r => r.SheetName + " " + r.Code + " " + r.XAFLock));
 
             Assert.Contains("审定表锁定完成", Said(() => Call("LOCK16", oid)));

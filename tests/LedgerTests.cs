@@ -264,7 +264,7 @@ namespace Audit.Tests
             SelectNested<ZPAUDAccountSYJYCY>("ZPAUDAccountSYJYCYs", r => r.SYKMDM == "6001");
             t.Run("do ZPAUDAccountSYJYCY_LVVC_SGTJ_SimpleAction");
             Assert.Equal(new[] { -100m, 0m, 0m, -90m }, new[] { sales.ProfitClosingActual, sales.ClosingAmount, sales.ActualAmountAfterCheck, sales.AmountDifference });
-            Assert.Equal(AuditBalanceKind.Transfer, t.NewObjectSpace().GetObjects<ZPAUDAccountSYJYPZ>().Single(l => l.KMDMCode == "6001").AudBYLRFLXZ);
+            Assert.Equal(AuditBalanceKind.Transfer, t.NewObjectSpace().GetObjects<ZPAUDAccountSYJYPZ>(null).Single(l => l.KMDMCode == "6001").AudBYLRFLXZ);
         }
 
         [Fact]
@@ -272,7 +272,7 @@ namespace Audit.Tests
         {
             var t = new TestApp();
             CarryOverBook(t);
-            Ask((EnumDll)89, "Year_JYPro", t.NewObjectSpace().GetObjects<ZPAUDAccountBook>().Single(), (ushort)2020, false, true);
+            Ask((EnumDll)89, "Year_JYPro", t.NewObjectSpace().GetObjects<ZPAUDAccountBook>(null).Single(), (ushort)2020, false, true);
 
             // An income row takes the carried-over amount as debit and the checked amount as credit.
             SelectNested<ZPAUDAccountSYJYCY>("ZPAUDAccountSYJYCYs", r => r.SYKMDM == "6001");
@@ -292,7 +292,7 @@ namespace Audit.Tests
         {
             var t = new TestApp();
             CarryOverBook(t);
-            Ask((EnumDll)89, "Year_JYPro", t.NewObjectSpace().GetObjects<ZPAUDAccountBook>().Single(), (ushort)2020, false, true);
+            Ask((EnumDll)89, "Year_JYPro", t.NewObjectSpace().GetObjects<ZPAUDAccountBook>(null).Single(), (ushort)2020, false, true);
 
             SelectNested<ZPAUDAccountSYJYCY>("ZPAUDAccountSYJYCYs", r => r.SYKMDM == "6001");
             t.Run("do ZPAUDAccountSYJYCY_LVVC_MXZ_SimpleAction");
@@ -472,9 +472,9 @@ namespace Audit.Tests
             SelectNested<ZPAUDAccountZZHSCY>("ZPAUDAccountZZHSCYs", r => true);
             t.RunAnswering("y\n", "do ZPAUDAccountZZHSCY_LVVC_Del_singleChoiceAction 0");
             var check = t.NewObjectSpace();
-            Assert.Equal(kept.Oid, check.GetObjects<ZPAUDCheckBalance>().Single().Oid);
+            Assert.Equal(kept.Oid, check.GetObjects<ZPAUDCheckBalance>(null).Single().Oid);
             Assert.False(check.GetObjectByKey<ZPAUDVoucherSubject>(receivable.Oid).Check1);
-            Assert.Empty(check.GetObjects<ZPAUDAccountZZHSCY>());
+            Assert.Empty(check.GetObjects<ZPAUDAccountZZHSCY>(null));
         }
 
         [Fact]
@@ -545,11 +545,11 @@ namespace Audit.Tests
                 t.RunAnswering("y\n", "accept");
             }
             var check = t.NewObjectSpace();
-            var balance = check.GetObjects<ZPAUDCheckBalance>().Single();
+            var balance = check.GetObjects<ZPAUDCheckBalance>(null).Single();
             Assert.Equal(50m, balance.YE0);
             Assert.Equal(b.Oid, balance.ZPAUDAccountBook.Oid);
             Assert.Equal("1122", balance.KMDMCode);
-            Assert.Equal(b.Oid, check.GetObjects<ZPAUDCheckCode>().Single().ZPAUDAccountBook.Oid);
+            Assert.Equal(b.Oid, check.GetObjects<ZPAUDCheckCode>(null).Single().ZPAUDAccountBook.Oid);
         }
 
         [Fact]
@@ -708,7 +708,7 @@ namespace Audit.Tests
             Ask((EnumDll)89, "Year_JYPro", os.GetObject(b), (ushort)2020, false, false);
 
             t.RunLicensed("open ZPAUDAccountYear_ListView_KMDZ", "select 1", "do ZPAUDAccountYear_ListView_KMDZ_LVVC_singleChoiceAction 3.7");
-            var v = t.NewObjectSpace().GetObjects<ZPAUDVoucherMaster>().Cast<ZPAUDVoucherMaster>().Single();
+            var v = t.NewObjectSpace().GetObjects<ZPAUDVoucherMaster>(null).Cast<ZPAUDVoucherMaster>().Single();
             Assert.Equal("本年利润及利润分配结转", v.ReMark);
             Assert.Equal((ushort)31, v.Day);
             var lines = v.ZPAUDVoucherItems.ToList();

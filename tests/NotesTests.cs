@@ -85,7 +85,7 @@ namespace Audit.Tests
 
         static bool Navigate(TestApp t, string viewId)
         {
-            return t.App.Modules.FindModule<zperpaudFZModule>().ZPRun_NAV(null, "", viewId, (AppEnumViewSSMK)0, null, null, null, null);
+            return t.App.Modules.OfType<zperpaudFZModule>().First().ZPRun_NAV(null, "", viewId, (AppEnumViewSSMK)0, null, null, null, null);
         }
 
         [Fact]
@@ -102,7 +102,7 @@ namespace Audit.Tests
             Assert.Contains("请先执行【工作模版组合】", Shell.Out.ToString());
             Assert.Null(Shell.Current);
 
-            var group = os.GetObjects<ZPPUBMBGroup>().Single();
+            var group = os.GetObjects<ZPPUBMBGroup>(null).Single();
             group.ZPPUBSubjectTPLMaster = os.CreateObject<ZPPUBSubjectTPLMaster>();
             os.CommitChanges();
             Assert.True(Navigate(t, "ZPPUBAUDFZ_ListView_BN"));
@@ -126,7 +126,7 @@ namespace Audit.Tests
             note.FZXH = "(三)";
             Note(os, Guid.NewGuid(), Item(os, "0301", null), null).FZT = "其他期间";
             os.CommitChanges();
-            var module = t.App.Modules.FindModule<zperpaudFZModule>();
+            var module = t.App.Modules.OfType<zperpaudFZModule>().First();
             Func<EnumAudQSMBBDSLX, EnumExcelMakeModel, object> text = (type, model) =>
             {
                 object r1 = "前", r2 = null, r3 = null, r4 = null, r5 = null;
@@ -159,7 +159,7 @@ namespace Audit.Tests
             string output = t.Run("select 1", "do ZPPUBAUDFZ_SCXH_SimpleAction");
 
             Assert.Contains("done ZPPUBAUDFZ_SCXH_SimpleAction", output);
-            var numbers = t.NewObjectSpace().GetObjects<ZPPUBAUDFZ>().ToDictionary(n => n.Code, n => n);
+            var numbers = t.NewObjectSpace().GetObjects<ZPPUBAUDFZ>(null).ToDictionary(n => n.Code, n => n);
             Assert.Equal(6, numbers.Count);
             Assert.Equal("(一)", numbers["01"].FZXH);
             Assert.Equal("(1)", numbers["0101"].FZXH);
@@ -222,14 +222,14 @@ namespace Audit.Tests
 
             var nested = ((DetailView)Shell.Current.View).Items.Single(i => i.PropertyName == "ZPPUBAUDFZThrees").ListView;
             var grid = (GridView)((DevExpress.XtraGrid.GridControl)nested.Editor.Control).FocusedView;
-            GridColumn s1 = grid.Columns["S1"], j2 = grid.Columns["J2"], j1 = grid.Columns["J1"];
+            GridColumn s1 = grid.Columns.Find(c => c.FieldName == "S1"), j2 = grid.Columns.Find(c => c.FieldName == "J2"), j1 = grid.Columns.Find(c => c.FieldName == "J1");
             Assert.True(s1.Visible && s1.Caption == "本期" && s1.VisibleIndex == 3);
             Assert.Equal(DevExpress.Data.SummaryItemType.None, s1.SummaryItem.SummaryType);
             Assert.True(j2.Visible && j2.Caption == "金额" && j2.VisibleIndex == 4);
             Assert.Equal(DevExpress.Data.SummaryItemType.Sum, j2.SummaryItem.SummaryType);
             Assert.False(j1.Visible);
-            Assert.False(grid.Columns["J40"].Visible);
-            Assert.True(grid.Columns["Name"].Visible);
+            Assert.False(grid.Columns.Find(c => c.FieldName == "J40").Visible);
+            Assert.True(grid.Columns.Find(c => c.FieldName == "Name").Visible);
         }
     }
 }

@@ -143,7 +143,7 @@ namespace Audit.Tests
             Assert.Equal(Guid.Empty, GVar.SVar.CurrentZPAUDAccountBookOid);
 
             // The chooser opens on the current project and its books, but its OK is refused too.
-            Assert.True(t.App.Modules.FindModule<zperpaudZTModule>().ZPRun_NAV(null, "", "ZPPUBDBCWCXContainer_DetailView", AppEnumViewSSMK.项目视图, null, null, null, null));
+            Assert.True(t.App.Modules.OfType<zperpaudZTModule>().First().ZPRun_NAV(null, "", "ZPPUBDBCWCXContainer_DetailView", AppEnumViewSSMK.项目视图, null, null, null, null));
             var chooser = (ZPPUBDBCWCXContainer)Shell.Current.View.CurrentObject;
             Assert.Equal(p.Oid, chooser.SelDBDefine.Oid);
             ListView books = ((DetailView)Shell.Current.View).Items.Single(i => i.PropertyName == "ZPAUDAccountBooks").ListView;
@@ -174,9 +174,9 @@ namespace Audit.Tests
             Assert.Contains(b.Oid.ToString(), File.ReadAllText(p.SrvDbFileName));
             Assert.DoesNotContain(b.Oid.ToString(), File.ReadAllText(t.DataFile));
             Assert.True(AuditUtils.ZPPUBDBCWCX_Select(EnumDataZHMode.主库, "", false));
-            Assert.Empty(t.NewObjectSpace().GetObjects<ZPAUDAccountBook>());
+            Assert.Empty(t.NewObjectSpace().GetObjects<ZPAUDAccountBook>(null));
             Assert.True(AuditUtils.ZPPUBDBCWCX_Select(p, false));
-            Assert.Single(t.NewObjectSpace().GetObjects<ZPAUDAccountBook>());
+            Assert.Single(t.NewObjectSpace().GetObjects<ZPAUDAccountBook>(null));
 
             // A project without a data file cannot be switched to: the main store stays in use.
             Assert.False(AuditUtils.ZPPUBDBCWCX_Select(bare, true));
@@ -354,7 +354,7 @@ namespace Audit.Tests
             os.CommitChanges();
             foreach (string days in new[] { "10", "5" })
                 t.Run("new AuditProject", "set Year 2023", "set ElapsedDate " + days, "set EntityCompany " + unit.Oid, "commit", "close");
-            foreach (AuditProject p in os.GetObjects<AuditProject>())
+            foreach (AuditProject p in os.GetObjects<AuditProject>(null))
             {
                 var m = os.CreateObject<AuditTeam>();
                 m.ZPPUBDBCWCX = p; m.CreateUser = ann;
@@ -380,7 +380,7 @@ namespace Audit.Tests
             Ask("AudVersion_Set");
 
             Assert.Equal(0, Ask("AudVersion_Test"));
-            Assert.Single(t.NewObjectSpace().GetObjects<ZPAUDDBVersion>());
+            Assert.Single(t.NewObjectSpace().GetObjects<ZPAUDDBVersion>(null));
         }
 
         [Fact]
@@ -392,7 +392,7 @@ namespace Audit.Tests
             ZPAUDAccountBook b = Book(os, "账套A", p);
             os.CommitChanges();
             Ask("AutoLJ_CWbook", p.Oid, b.Oid);
-            var module = t.App.Modules.FindModule<zperpaudZTModule>();
+            var module = t.App.Modules.OfType<zperpaudZTModule>().First();
 
             Assert.True(module.ZPRun_NAV(null, "", "ZPAUDAccountBook_ListView_MX", AppEnumViewSSMK.账套视图, null, null, null, null));
             Assert.True(module.ZPRun_NAV(null, "", "ZPPUBDBCWCX_ListView_TJ", AppEnumViewSSMK.项目视图, null, null, null, null));
@@ -452,7 +452,7 @@ namespace Audit.Tests
 
             Assert.Contains("current view: ProjectAccountBook_ListView", output);
             Assert.False(GVar.SVar.IsDbDr);
-            var rows = t.NewObjectSpace().GetObjects<ProjectAccountBook>().ToDictionary(r => r.ZPAUDAccountBookOid);
+            var rows = t.NewObjectSpace().GetObjects<ProjectAccountBook>(null).ToDictionary(r => r.ZPAUDAccountBookOid);
             Assert.Equal(2, rows.Count);
             Assert.Equal(kept.Oid, rows[a.Oid.ToString()].Oid);
             Assert.Equal("账套A", rows[a.Oid.ToString()].ZPAUDAccountBookName);
@@ -585,7 +585,7 @@ namespace Audit.Tests
 
             AuditUtils.ZPPUBCWCXBook_All_Refresh();
 
-            var links = t.NewObjectSpace().GetObjects<ProjectBook>().ToDictionary(l => l.ZPAUDAccountBookOid);
+            var links = t.NewObjectSpace().GetObjects<ProjectBook>(null).ToDictionary(l => l.ZPAUDAccountBookOid);
             Assert.Equal(2, links.Count);
             Assert.Equal(link.Oid, links[a.Oid.ToString()].Oid);
             Assert.Equal("账套A", links[a.Oid.ToString()].ZPAUDAccountBookName);
@@ -593,7 +593,7 @@ namespace Audit.Tests
 
             AuditUtils.EnsureProjectAccountBookLinks(null, p, new DateTime(2024, 1, 1));
             AuditUtils.EnsureProjectAccountBookLinks(null, p, new DateTime(2024, 2, 1));
-            var rows = t.NewObjectSpace().GetObjects<ProjectAccountBook>();
+            var rows = t.NewObjectSpace().GetObjects<ProjectAccountBook>(null);
             Assert.Equal(2, rows.Count);
             Assert.All(rows, r => Assert.Equal(new DateTime(2024, 2, 1), r.ModifiedDate));
             Assert.All(rows, r => Assert.Equal(company.Oid, r.CreateCompany.Oid));

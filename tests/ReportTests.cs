@@ -194,7 +194,7 @@ namespace Audit.Tests
             Guid set = ReportSet(t);
 
             Assert.Equal(set, ReportSet(t));
-            Assert.Single(t.NewObjectSpace().GetObjects<ZPPUBAUDZJBB_SearchClass>());
+            Assert.Single(t.NewObjectSpace().GetObjects<ZPPUBAUDZJBB_SearchClass>(null));
             t.RunLicensed(WS);
             var shown = (ZPPUBAUDZJBB_SearchClass)Shell.Current.View.CurrentObject;
             Assert.Equal(set, shown.Oid);
@@ -290,7 +290,7 @@ namespace Audit.Tests
             Assert.Equal(new decimal[] { 1000, 0, 0, 400, 1000, 400 }, new[] { items[0].JEJF, items[0].JEDF, items[1].JEJF, items[1].JEDF, entry.JEJF, entry.JEDF });
 
             t.Run("close", Flow + "3.1", "close", Recalc);
-            Assert.Equal(2, t.NewObjectSpace().GetObjects<ZPPUBAUDTZFLMaster>().Single().ZPPUBAUDTZFLItems.Count);
+            Assert.Equal(2, t.NewObjectSpace().GetObjects<ZPPUBAUDTZFLMaster>(null).Single().ZPPUBAUDTZFLItems.Count);
             l = Lines(t, set);
             Assert.Equal(new decimal[] { 101000, 100400 }, new[] { l["Z3"].NCOK, l["Z7"].NCOK });
 
@@ -306,7 +306,7 @@ namespace Audit.Tests
 
             Assert.Contains("view: ZPPUBAUDZJBBNCSDBFX_ListView (16 objects)", t.RunLicensed(WS, Flow + "61"));
 
-            Assert.Equal(new ushort[] { 2023, 2024 }, t.NewObjectSpace().GetObjects<ZPPUBAUDZJBB_SearchClass>().Select(x => x.End_Year).OrderBy(y => y));
+            Assert.Equal(new ushort[] { 2023, 2024 }, t.NewObjectSpace().GetObjects<ZPPUBAUDZJBB_SearchClass>(null).Select(x => x.End_Year).OrderBy(y => y));
             var rows = Shown<PriorYearCompareLine>().ToDictionary(r => r.ZPPUBReportTPL.ReportType + r.ZPPUBReportTPL.Code);
             Assert.Equal(new decimal[] { 30800, 30800, 800, 800 }, new[] { rows["Z2"].SBNC, rows["Z2"].SN_SBQM, rows["S1"].SBNC, rows["S1"].SN_SBQM });
             Assert.All(rows.Values, r => Assert.Equal(r.SN_SBQM, r.SBNC));
@@ -392,13 +392,13 @@ namespace Audit.Tests
             t.RunLicensed("open ZPAUDAccountBook_ListView_Tools", "select 1");
             t.RunAnswering("y\n", "do ZPAUDAccountBookSelVC_Tools_SimpleAction 6");
 
-            var sets = t.NewObjectSpace().GetObjects<ZPPUBAUDZJBB_SearchClass>().OrderBy(x => x.End_Year).ToList();
+            var sets = t.NewObjectSpace().GetObjects<ZPPUBAUDZJBB_SearchClass>(null).OrderBy(x => x.End_Year).ToList();
             Assert.Equal(new ushort[] { 2023, 2024 }, sets.Select(x => x.End_Year));
             Assert.Equal(current, sets[1].Oid);
             var l = Lines(t, current);
             Assert.Equal(new decimal[] { 21000, 5000, 16000 }, new[] { l["X1"].QMWS, l["X2"].QMWS, l["X3"].QMWS });
             Assert.Equal(181800m, Lines(t, sets[0].Oid)["Z4"].QMWS);
-            var ratios = t.NewObjectSpace().GetObjects<AuditReportRatio>();
+            var ratios = t.NewObjectSpace().GetObjects<AuditReportRatio>(null);
             Assert.Equal(26, ratios.Count);
             Func<ushort, string, decimal> share = (y, k) => Math.Round(ratios.Single(r => r.End_Year == y && r.ReportType + r.ZPPUBReportTPL.Code == k).BNSBFB, 8);
             Assert.Equal(Pct(51000, 181800), share(2023, "Z1"));
@@ -480,11 +480,11 @@ namespace Audit.Tests
         {
             var t = new TestApp();
             Data(t);
-            var module = t.App.Modules.FindModule<zperpaudBBModule>();
+            var module = t.App.Modules.OfType<zperpaudBBModule>().First();
 
             Assert.True(module.ZPRun_NAV(null, "", "ZPPUBAUDZJBB_SearchClass_DetailView_WS", AppEnumViewSSMK.账套视图, null, null, null, null));
             Assert.Null(Shell.Current);
-            Assert.Empty(t.NewObjectSpace().GetObjects<ZPPUBAUDZJBB_SearchClass>());
+            Assert.Empty(t.NewObjectSpace().GetObjects<ZPPUBAUDZJBB_SearchClass>(null));
             Assert.Contains("账套使用未注册授权或已经到期", Shell.Out.ToString());
 
             ReportSet(t);
@@ -493,7 +493,7 @@ namespace Audit.Tests
 
             string output = t.Run("close", "do ZPPUBAUDZJBB_SearchClass_LVVC_singleChoiceAction 6", "do ZPPUBAUDZJBB_SearchClass_LVVC_WS_SimpleAction");
             Assert.Contains("账套使用未注册授权或已经到期", output);
-            Assert.Single(t.NewObjectSpace().GetObjects<ZPPUBAUDZJBB_SearchClass>());
+            Assert.Single(t.NewObjectSpace().GetObjects<ZPPUBAUDZJBB_SearchClass>(null));
             Assert.Equal("ZPPUBAUDZJBB_SearchClass_ListView", Shell.Current.View.Id);
             Assert.Equal(Guid.Empty, GVar.SVar.CurrentZPAUDAccountBookOid);
         }
@@ -557,7 +557,7 @@ namespace Audit.Tests
             Seed s = Data(t);
             IObjectSpace os = t.NewObjectSpace();
             os.GetObject(s.Book).AuditEndMonth = 6;
-            ZPAUDVoucherSubject fixedAssets = os.GetObjects<ZPAUDVoucherSubject>().Single(x => x.Year == 2024 && x.Code == "1601");
+            ZPAUDVoucherSubject fixedAssets = os.GetObjects<ZPAUDVoucherSubject>(null).Single(x => x.Year == 2024 && x.Code == "1601");
             for (int m = 9; m <= 12; m++) fixedAssets.SetMemberValue("YE" + m, 105000m);
             os.CommitChanges();
             Ask(EnumDll.audZT, "AutoLJ_CWbook", s.Project.Oid, s.Book.Oid);
@@ -629,7 +629,7 @@ namespace Audit.Tests
             Assert.Equal(new object[] { DevExpress.ExpressApp.ChartType.Bar, "资金", "YueStr", "J1", "资金" }, AskAll(EnumDll.audBS, "ZBFX_ChartXX", search));
 
             Ask(EnumDll.audGZT, "ZBFX_DB_DNFX", true, true);
-            Assert.Equal(new[] { "2023:51000", "2024:66800" }, t.NewObjectSpace().GetObjects<ZPPUBAUDZBFX_DB>().OrderBy(d => d.Year).Select(d => d.Year + ":" + d.BCXValue));
+            Assert.Equal(new[] { "2023:51000", "2024:66800" }, t.NewObjectSpace().GetObjects<ZPPUBAUDZBFX_DB>(null).OrderBy(d => d.Year).Select(d => d.Year + ":" + d.BCXValue));
         }
 
         [Fact]
@@ -680,7 +680,7 @@ namespace Audit.Tests
             var t = new TestApp();
             Data(t);
             IObjectSpace os = t.NewObjectSpace();
-            var master = os.GetObjects<ZPPUBReportTPLMaster>().Single();
+            var master = os.GetObjects<ZPPUBReportTPLMaster>(null).Single();
             var benchmarks = os.CreateObject<ZPPUBReportTPLJXPJMaster>();
             benchmarks.Year = 2024;
             // name, formula, benchmarks (a lower ratio is better when the first is the smallest)
@@ -715,7 +715,7 @@ namespace Audit.Tests
             IObjectSpace os = t.NewObjectSpace();
             var sub = os.CreateObject<ZPAUDVoucherSubject>();
             sub.ZPAUDAccountBook = os.GetObject(s.Book); sub.Year = 2024; sub.Code = "100101"; sub.Name = "人民币现金";
-            sub.Parent = os.GetObjects<ZPAUDVoucherSubject>().Single(x => x.Year == 2024 && x.Code == "1001");
+            sub.Parent = os.GetObjects<ZPAUDVoucherSubject>(null).Single(x => x.Year == 2024 && x.Code == "1001");
             os.CommitChanges();
             ReportSet(t);
 
@@ -809,7 +809,7 @@ namespace Audit.Tests
             Ask(EnumDll.AudBB, "HYBB_Make", item.Oid, (ushort)2024, (ushort)12);
             Ask(EnumDll.AudBB, "HYBB_Make", item.Oid, (ushort)2024, (ushort)12);
 
-            AuditDocumentLink link = os.GetObjects<AuditDocumentLink>().Single();
+            AuditDocumentLink link = os.GetObjects<AuditDocumentLink>(null).Single();
             Assert.Equal(new object[] { item.Oid, (ushort)2024, (ushort)12, s.Project.Oid, s.Book.Oid.ToString() },
                 new object[] { link.ZPPUBGZDGTPLItem.Oid, link.End_Year, link.End_Month, link.ZPPUBDBCWCX, link.ZPAUDAccountBookOid });
             link.File = os.CreateObject<ZPPUBDocFileData>();
@@ -830,7 +830,7 @@ namespace Audit.Tests
             Data(t);
             Ask(EnumDll.AudBB, "CWJK_SCBB", (ushort)2024, (ushort)6, false);
             IObjectSpace os = t.NewObjectSpace();
-            ZPPUBAUDZJBB_SearchClass set = os.GetObjects<ZPPUBAUDZJBB_SearchClass>().Single();
+            ZPPUBAUDZJBB_SearchClass set = os.GetObjects<ZPPUBAUDZJBB_SearchClass>(null).Single();
             Assert.Equal(new object[] { AuditCutoffMode.eight, (ushort)6, Template.Length }, new object[] { set.KJQJMode, set.End_Month, set.ZPPUBAUDZJBBs.Count });
 
             Ask(EnumDll.AudBB, "CWJK_SCBB", (ushort)2024, (ushort)6, true);

@@ -88,13 +88,13 @@ namespace Audit.Tests
         /// <summary>PZ_CC with the given rows of a list under the voucher's detail view selected (entries, or ledger rows with model 1), the first one clicked.</summary>
         static string SampleRows(TestApp t, IObjectSpace os, ZPAUDVoucherMaster m, IList picked, string mode, string answer, int model)
         {
-            var lv = t.App.CreateListView(os, picked[0].GetType(), true);
+            var lv = t.App.CreateListView(t.App.FindListViewId(picked[0].GetType()), t.App.CreateCollectionSource(os, picked[0].GetType(), null), true);
             lv.Select(picked);
             var dv = t.App.CreateDetailView(os, "ZPAUDVoucherMaster_DetailView", true, m);
             object r1 = null, r2 = null, r3 = null, r4 = null, r5 = null;
             string before = Shell.Out.ToString();
             Shell.In = new System.IO.StringReader(answer);
-            Assert.True(t.App.Modules.FindModule<zperpaudPZCCModule>().ZP_GetObject("PZ_CC", mode, picked[0], lv, dv, model, ref r1, ref r2, ref r3, ref r4, ref r5));
+            Assert.True(t.App.Modules.OfType<zperpaudPZCCModule>().First().ZP_GetObject("PZ_CC", mode, picked[0], lv, dv, model, ref r1, ref r2, ref r3, ref r4, ref r5));
             return Shell.Out.ToString().Substring(before.Length);
         }
 
@@ -113,7 +113,7 @@ namespace Audit.Tests
 
         static SampledVoucher[] Samples(TestApp t)
         {
-            return t.NewObjectSpace().GetObjects<SampledVoucher>().OrderBy(s => s.SeqId).ToArray();
+            return t.NewObjectSpace().GetObjects<SampledVoucher>(null).OrderBy(s => s.SeqId).ToArray();
         }
 
         [Fact]
@@ -132,12 +132,12 @@ namespace Audit.Tests
             Assert.All(samples, s => Assert.Equal("货币资金", s.TJKMMC));
             Assert.All(samples, s => Assert.Equal("记-8", s.OldPZH));
             Assert.All(samples, s => Assert.Equal(b.Oid.ToString(), s.ZPAUDAccountBookOid));
-            var run = Assert.Single(t.NewObjectSpace().GetObjects<AuditSampleRun>());
+            var run = Assert.Single(t.NewObjectSpace().GetObjects<AuditSampleRun>(null));
             Assert.Equal(EnumAudPZCYType.OtherSpotCheck, run.AudPZCYType);
             Assert.Equal(EnumAudPZCCLY.ZPAUDVoucherMaster, run.AudPZCCLY);
             Assert.Equal(1, run.CYPZCount);
             Assert.Equal(2, run.SampledVouchers.Count);
-            var flagged = t.NewObjectSpace().GetObjects<ZPAUDVoucherItem>().Where(i => i.BZCC).Select(i => i.FLXH).OrderBy(x => x);
+            var flagged = t.NewObjectSpace().GetObjects<ZPAUDVoucherItem>(null).Where(i => i.BZCC).Select(i => i.FLXH).OrderBy(x => x);
             Assert.Equal(new[] { 1, 3 }, flagged);
         }
 
@@ -204,7 +204,7 @@ namespace Audit.Tests
             Assert.Contains("新增【2条】", SampleRows(t, os, m, new ArrayList { rows[0], rows[2] }, "", "y\n", 1));
 
             Assert.Equal(new[] { 100m, 300m }, Samples(t).Select(s => s.JEJF).OrderBy(x => x));
-            var flagged = t.NewObjectSpace().GetObjects<ZPAUDVoucherItem>().Where(i => i.BZCC).Select(i => i.FLXH).OrderBy(x => x);
+            var flagged = t.NewObjectSpace().GetObjects<ZPAUDVoucherItem>(null).Where(i => i.BZCC).Select(i => i.FLXH).OrderBy(x => x);
             Assert.Equal(new[] { 1, 3 }, flagged);
             Assert.Equal(new[] { true, false, true }, rows.Select(r => t.NewObjectSpace().GetObjectByKey<LedgerDetail>(r.Oid).BZCC));
             Assert.Contains("当前分录已经抽查过了", SampleRows(t, os, m, new ArrayList { rows[2] }, "", "y\n", 1));
@@ -218,7 +218,7 @@ namespace Audit.Tests
             for (int n = 1; n <= 6; n++) Voucher(t, b, 2020, (ushort)n, 10, "记-" + n, 100m * n);
             Tables(t);
             SampleByHand(t, t.NewObjectSpace().FindObject<ZPAUDVoucherMaster>(CriteriaOperator.Parse("OldPZH='记-2'")), "", "y\n", 1);
-            Assert.True(t.App.Modules.FindModule<zperpaudPZCCModule>().ZPRun_NAV(null, "", "ZPPUBAUDPLCY_SearchClass_DetailView_DJ", (AppEnumViewSSMK)0, null, null, null, null));
+            Assert.True(t.App.Modules.OfType<zperpaudPZCCModule>().First().ZPRun_NAV(null, "", "ZPPUBAUDPLCY_SearchClass_DetailView_DJ", (AppEnumViewSSMK)0, null, null, null, null));
 
             t.Run("set KMCode 1002", "set Begin_Year 2020", "set Begin_Month 1", "set Begin_Day 1", "set End_Year 2020", "set End_Month 12", "set End_Day 31", "set JE1 150",
                 "do ZPPUBAUDPLCY_SearchClassVC_CY_SimpleAction");
@@ -244,10 +244,10 @@ namespace Audit.Tests
         {
             var t = new TestApp();
             object r1 = null, r2 = null, r3 = null, r4 = null, r5 = null;
-            Assert.True(t.App.Modules.FindModule<zperpaudPZCCModule>().ZP_GetObject("PZPLCY", "1002", null, null, null, null, ref r1, ref r2, ref r3, ref r4, ref r5));
+            Assert.True(t.App.Modules.OfType<zperpaudPZCCModule>().First().ZP_GetObject("PZPLCY", "1002", null, null, null, null, ref r1, ref r2, ref r3, ref r4, ref r5));
 
             Assert.Contains("请选择账套!", t.Run("do ZPPUBAUDPLCY_SearchClassVC_CY_SimpleAction"));
-            Assert.Empty(t.NewObjectSpace().GetObjects<SampledVoucher>());
+            Assert.Empty(t.NewObjectSpace().GetObjects<SampledVoucher>(null));
         }
 
         [Fact]
@@ -260,7 +260,7 @@ namespace Audit.Tests
             Voucher(t, b, 2021, 1, 2, "记-1", 3m);
             object r1 = null, r2 = null;
 
-            var module = t.App.Modules.FindModule<zperpaudPZCCModule>();
+            var module = t.App.Modules.OfType<zperpaudPZCCModule>().First();
             object r3 = null, r4 = null, r5 = null;
             Assert.True(module.ZP_GetObject("FJQS_TCCCGJ", t.NewObjectSpace(), (ushort)2020, EnumExcelMakeModel.Default, "1002", null, ref r1, ref r2, ref r3, ref r4, ref r5));
             var rows = ((IEnumerable)r1).Cast<AccountVoucherSearchItem>().ToList();
@@ -280,7 +280,7 @@ namespace Audit.Tests
         {
             var t = new TestApp();
             Book(t);
-            var module = t.App.Modules.FindModule<zperpaudPZCCModule>();
+            var module = t.App.Modules.OfType<zperpaudPZCCModule>().First();
             Func<string, ZPPUBAUDPLCY_SearchClass> open = id =>
             {
                 Assert.True(module.ZPRun_NAV(null, "", id, (AppEnumViewSSMK)0, null, null, null, null));
@@ -323,7 +323,7 @@ namespace Audit.Tests
             var book = t.NewObjectSpace().GetObject(b);
             Assert.True(AuditVoucherSampling.PerformVoucherSampling(EnumAudPZCYType.OtherSpotCheck, EnumAudPZCCLY.ZPPUBAUDCJGJList, book, search(), "1002", null, 2020, 0));
 
-            var run = t.NewObjectSpace().GetObjects<AuditSampleRun>().Single(r => r.AudPZCCLY == EnumAudPZCCLY.ZPPUBAUDCJGJList);
+            var run = t.NewObjectSpace().GetObjects<AuditSampleRun>(null).Single(r => r.AudPZCCLY == EnumAudPZCCLY.ZPPUBAUDCJGJList);
             Assert.Equal(5, run.YBZL);
             Assert.Equal(3, run.YBL);
             Assert.Equal(1000m, run.KJSCC1);
@@ -339,7 +339,7 @@ namespace Audit.Tests
             var none = search();
             none.JE1 = 10000m;
             Assert.False(AuditVoucherSampling.PerformVoucherSampling(EnumAudPZCYType.OtherSpotCheck, EnumAudPZCCLY.ZPPUBAUDCJGJList, book, none, "1002", null, 2020, 0));
-            Assert.Contains(t.NewObjectSpace().GetObjects<AuditSampleRun>(), r => r.ReMark == "样本总量为0");
+            Assert.Contains(t.NewObjectSpace().GetObjects<AuditSampleRun>(null), r => r.ReMark == "样本总量为0");
         }
 
         [Fact]

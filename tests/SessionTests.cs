@@ -42,12 +42,12 @@ namespace Audit.Tests
             os.CreateObject<ZPPUBAUDFZ>();
             os.Rollback();
             Assert.Equal("head", note.FZT);
-            Assert.Single(os.GetObjects<ZPPUBAUDFZ>());
+            Assert.Single(os.GetObjects<ZPPUBAUDFZ>(null));
             os.Delete(note);
             os.CommitChanges();
             IObjectSpace other = t.NewObjectSpace();
-            Assert.Empty(other.GetObjects<ZPPUBAUDFZ>());
-            Assert.Empty(other.GetObjects<ZPPUBAUDFZThree>());
+            Assert.Empty(other.GetObjects<ZPPUBAUDFZ>(null));
+            Assert.Empty(other.GetObjects<ZPPUBAUDFZThree>(null));
         }
 
         [Fact]

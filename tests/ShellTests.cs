@@ -67,7 +67,7 @@ namespace Audit.Tests
             string output = t.RunLicensed("open ZPAUDAccountYear_DetailView Oid='" + y.Oid + "'", "select ZPAUDAccountSYJYCYs 2", "do ZPAUDAccountSYJYCY_LVVC_Write_SimpleAction");
 
             Assert.Contains("done ZPAUDAccountSYJYCY_LVVC_Write_SimpleAction", output);
-            var subjects = t.NewObjectSpace().GetObjects<ZPAUDVoucherSubject>().ToDictionary(s => s.Code);
+            var subjects = t.NewObjectSpace().GetObjects<ZPAUDVoucherSubject>(null).ToDictionary(s => s.Code);
             string selected = ((ZPAUDAccountSYJYCY)((DetailView)Shell.Current.View).Items.Single(i => i.PropertyName == "ZPAUDAccountSYJYCYs").ListView.SelectedObjects[0]).SYKMDM;
             Assert.Equal(new[] { 280m, 300m }, new[] { subjects[selected].J1, subjects[selected].D1 });
             Assert.Equal(0m, subjects.Values.Single(s => s.Code != selected).D1);

@@ -24,7 +24,7 @@ namespace Audit.Tests
         static ZPPUBMBGroup CurrentBook(TestApp t, IObjectSpace os)
         {
             NotesTests.CurrentPeriod(t, true);
-            return os.GetObjects<ZPPUBMBGroup>().Single();
+            return os.GetObjects<ZPPUBMBGroup>(null).Single();
         }
 
         /// <summary>A paragraph holding a merge field with the code " MERGEFIELD alias \formula \* MERGEFORMAT".</summary>
@@ -138,7 +138,7 @@ namespace Audit.Tests
             os.CommitChanges();
 
             t.RunLicensed("open ZPPUBAUDFZ_ListView_BN", "do ZPPUBAUDFZ_SimpleAction");
-            ZPPUBAUDGZDG paper = t.NewObjectSpace().GetObjects<ZPPUBAUDGZDG>().Single();
+            ZPPUBAUDGZDG paper = t.NewObjectSpace().GetObjects<ZPPUBAUDGZDG>(null).Single();
             Assert.Equal(new object[] { "FZ", "财务报表附注", EnumDocType.Word, (ushort)2024 }, new object[] { paper.Code, paper.Name, paper.SelDocType, paper.Year });
             Assert.EndsWith("银行存款|1500.50", Rows(paper.File.Content)[1]);
             Assert.Equal(6, Rows(paper.File.Content).Length);
@@ -146,7 +146,7 @@ namespace Audit.Tests
 
             t.RunAnswering("y\n", "do ZPPUBAUDFZ_ReSC_SimpleAction");
             t.RunAnswering("y\n", "do ZPPUBAUDFZ_DelTable_SimpleAction");
-            paper = t.NewObjectSpace().GetObjects<ZPPUBAUDGZDG>().Single();
+            paper = t.NewObjectSpace().GetObjects<ZPPUBAUDGZDG>(null).Single();
             Assert.Equal(3, Rows(paper.File.Content).Length);
             Assert.EndsWith("银行存款|1500.50", Rows(paper.File.Content)[1]);
         }
@@ -178,7 +178,7 @@ namespace Audit.Tests
 
             DeleteEmptyNoteTables(t, doc);
 
-            var kept = new Document(new MemoryStream(t.NewObjectSpace().GetObjects<ZPPUBAUDGZDG>().Single().File.Content));
+            var kept = new Document(new MemoryStream(t.NewObjectSpace().GetObjects<ZPPUBAUDGZDG>(null).Single().File.Content));
             Assert.Equal(2, kept.GetChildNodes(NodeType.Table, true).Cast<Node>().Count());
         }
 
@@ -290,7 +290,7 @@ namespace Audit.Tests
             Assert.True(ZPUtilsFun.ZP_GetObject(EnumDll._104, "QZD", source.Oid.ToString()));
             Assert.True(ZPUtilsFun.ZP_GetObject(EnumDll._104, "QZD", source.Oid.ToString()));
 
-            ZPPUBAUDGZDG evidence = t.NewObjectSpace().GetObjects<ZPPUBAUDGZDG>().Single(p => p.QZDOid == source.Oid.ToString());
+            ZPPUBAUDGZDG evidence = t.NewObjectSpace().GetObjects<ZPPUBAUDGZDG>(null).Single(p => p.QZDOid == source.Oid.ToString());
             Assert.Equal(new object[] { "货币资金_取证单", "未达账项", EnumDocType.Word, true, typeof(ZPPUBAUDGZDG).FullName, evidence.Oid.ToString() },
                 new object[] { evidence.Name, evidence.SJWT, evidence.SelDocType, evidence.File.CalOK, evidence.File.SrcTypeName, evidence.File.SrcOid });
             Assert.Equal(new[] { Environment.UserName, "100.00" }, FieldResults(evidence.File.Content));
@@ -310,7 +310,7 @@ namespace Audit.Tests
 
             Assert.True(ZPUtilsFun.ZP_GetObject(EnumDll._104, "TYDGBB_Pro", template.Oid));
 
-            ZPPUBTYDGBB report = t.NewObjectSpace().GetObjects<ZPPUBTYDGBB>().Single();
+            ZPPUBTYDGBB report = t.NewObjectSpace().GetObjects<ZPPUBTYDGBB>(null).Single();
             Assert.Equal(new object[] { "BB01", "资金报表", "资金报表.xlsx", EnumDocType.Excel, typeof(ZPPUBTYDGBB).FullName, report.Oid.ToString() },
                 new object[] { report.Code, report.Name, report.File.FileName, report.File.DocType, report.File.SrcTypeName, report.File.SrcOid });
             Assert.Equal(content, report.File.Content);
@@ -379,7 +379,7 @@ namespace Audit.Tests
             // Past the trial check Excel_DGHTSC saves the sheets and aliases of the stored workbook.
             ZPUtilAllExcel.Run_SaveSheetAndAlias(Factory.GetWorkbookSet().Workbooks.OpenFromMemory(paper.File.Content), EnumExcelBarMode.审计工作底稿Sheet, paper.File.SrcOid);
 
-            ZPPUBAUDFZ note = t.NewObjectSpace().GetObjects<ZPPUBAUDFZ>().Single();
+            ZPPUBAUDFZ note = t.NewObjectSpace().GetObjects<ZPPUBAUDFZ>(null).Single();
             Assert.Equal(new object[] { period, "01" }, new object[] { note.ZPPUBAUDZJBB_SearchClass, note.ZPPUBFZTPLitem.Code });
             Assert.Equal(new[] { "银行存款 1500.5", "库存现金 200" }, note.ZPPUBAUDFZThrees.OrderBy(r => r.SeqId).Select(r => r.Name + " " + r.J1).ToArray());
         }
@@ -406,7 +406,7 @@ namespace Audit.Tests
             object result = null, none = null;
             ZPUtilsFun.ZP_GetObject(EnumDll._104, "ZP_PDF_SC", view, "底稿合并", "u1", true, view.Objects.Cast<ZPLiteBase>().ToList(), ref result, ref none);
 
-            ZPPUBFileMake made = t.NewObjectSpace().GetObjects<ZPPUBFileMake>().Single();
+            ZPPUBFileMake made = t.NewObjectSpace().GetObjects<ZPPUBFileMake>(null).Single();
             Assert.Equal(new[] { "u1", "底稿合并.pdf" }, new[] { made.UserOid, made.File.FileName });
             Assert.Equal(3, PdfReader.Open(new MemoryStream(made.File.Content), PdfDocumentOpenMode.Import).PageCount);
         }

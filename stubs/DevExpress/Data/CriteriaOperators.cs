@@ -31,7 +31,6 @@ namespace DevExpress.Data.Filtering
 
         public override string ToString() { return CriteriaFormatter.Format(this); }
         public string LegacyToString() { return ToString(); }
-        public static string ToString(CriteriaOperator criteria) { return criteria is null ? string.Empty : criteria.ToString(); }
 
         public override bool Equals(object obj) { return obj is CriteriaOperator other && other.ToString() == ToString(); }
         public override int GetHashCode() { return ToString().GetHashCode(); }

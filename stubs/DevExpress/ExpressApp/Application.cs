@@ -12,10 +12,7 @@ using DevExpress.ExpressApp.SystemModule;
 
 namespace DevExpress.ExpressApp
 {
-    public class ModuleList : List<ModuleBase>
-    {
-        public T FindModule<T>() where T : ModuleBase { return this.OfType<T>().FirstOrDefault(); }
-    }
+    public class ModuleList : List<ModuleBase> { }
 
     public class ModuleTypeList : List<Type> { }
 
@@ -135,11 +132,6 @@ namespace DevExpress.ExpressApp
         public CollectionSourceBase CreateCollectionSource(IObjectSpace objectSpace, Type objectType, string listViewId)
         {
             return new CollectionSource(objectSpace, objectType);
-        }
-
-        public ListView CreateListView(IObjectSpace objectSpace, Type objectType, bool isRoot)
-        {
-            return new ListView(FindListViewId(objectType), new CollectionSource(objectSpace, objectType), isRoot);
         }
 
         public ListView CreateListView(string listViewId, CollectionSourceBase collectionSource, bool isRoot)

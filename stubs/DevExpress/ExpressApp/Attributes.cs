@@ -56,15 +56,15 @@ namespace DevExpress.Persistent.Base
 
 namespace DevExpress.ExpressApp.Templates
 {
-    public enum ActionItemPaintStyle { Default, Caption, Image, CaptionAndImage }
+    public enum ActionItemPaintStyle { Default, Image, CaptionAndImage }
 }
 
 namespace DevExpress.ExpressApp
 {
-    public enum TemplateContext { View, PopupWindow, ApplicationWindow, LookupWindow, LookupControl }
+    public enum TemplateContext { View, PopupWindow }
 }
 
 namespace DevExpress.Data
 {
-    public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
+    public enum SummaryItemType { Sum, None }
 }

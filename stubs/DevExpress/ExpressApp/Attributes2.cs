@@ -4,7 +4,7 @@ using System;
 
 namespace DevExpress.Persistent.Validation
 {
-    public enum DefaultContexts { Save = 0, Delete = 1 }
+    public enum DefaultContexts { Save = 0 }
 
     [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = true)]
     public sealed class RuleRequiredFieldAttribute : Attribute

@@ -66,12 +66,6 @@ namespace DevExpress.ExpressApp
         internal override void ControlsCreated() { OnViewControlsCreated(); }
     }
 
-    public class ViewController<ViewT> : ViewController where ViewT : View
-    {
-        public ViewController() { TypeOfView = typeof(ViewT); }
-        public new ViewT View { get { return (ViewT)base.View; } }
-    }
-
     public class WindowController : Controller
     {
         public Window Window { get { return Frame as Window; } }

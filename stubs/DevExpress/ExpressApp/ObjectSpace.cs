@@ -16,14 +16,11 @@ namespace DevExpress.ExpressApp
         T GetObjectByKey<T>(object key);
         object GetObjectByKey(Type type, object key);
         T FindObject<T>(CriteriaOperator criteria);
-        T FindObject<T>(CriteriaOperator criteria, bool inTransaction);
         object FindObject(Type type, CriteriaOperator criteria);
         T GetObject<T>(T obj);
         object GetObject(object obj);
-        IList<T> GetObjects<T>();
         IList<T> GetObjects<T>(CriteriaOperator criteria);
         IList GetObjects(Type type, CriteriaOperator criteria);
-        IList GetObjects(Type type);
         object GetKeyValue(object obj);
         bool IsModified { get; }
         void Delete(object obj);
@@ -46,7 +43,6 @@ namespace DevExpress.ExpressApp.Xpo
         public T GetObjectByKey<T>(object key) { return Session.GetObjectByKey<T>(key); }
         public object GetObjectByKey(Type type, object key) { return Session.GetObjectByKey(type, key); }
         public T FindObject<T>(CriteriaOperator criteria) { return Session.FindObject<T>(criteria); }
-        public T FindObject<T>(CriteriaOperator criteria, bool inTransaction) { return Session.FindObject<T>(criteria); }
         public object FindObject(Type type, CriteriaOperator criteria) { return Session.FindObject(type, criteria); }
         public T GetObject<T>(T obj) { return (T)GetObject((object)obj); }
         public object GetObject(object obj)
@@ -56,10 +52,8 @@ namespace DevExpress.ExpressApp.Xpo
             if (p != null && p.Session == Session) return obj;
             return Session.GetObjectByKey(obj.GetType(), Session.GetKeyValue(obj));
         }
-        public IList<T> GetObjects<T>() { return GetObjects<T>(null); }
         public IList<T> GetObjects<T>(CriteriaOperator criteria) { return Session.Query(typeof(T), criteria, null, 0).Cast<T>().ToList(); }
         public IList GetObjects(Type type, CriteriaOperator criteria) { return Session.Query(type, criteria, null, 0); }
-        public IList GetObjects(Type type) { return GetObjects(type, null); }
         public object GetKeyValue(object obj) { return Session.GetKeyValue(obj); }
         public bool IsModified { get { return Session.GetObjectsToSave().Count > 0 || Session.GetObjectsToDelete().Count > 0; } }
         public void Delete(object obj)

@@ -12,7 +12,6 @@ namespace DevExpress.ExpressApp.DC
     public interface ITypeInfo
     {
         Type Type { get; }
-        string Name { get; }
         string FullName { get; }
         IEnumerable<IMemberInfo> Members { get; }
         IMemberInfo FindMember(string name);
@@ -56,7 +55,6 @@ namespace DevExpress.ExpressApp.DC
         List<IMemberInfo> members;
         public ReflectionTypeInfo(Type type) { Type = type; }
         public Type Type { get; }
-        public string Name { get { return Type.Name; } }
         public string FullName { get { return Type.FullName; } }
         public IEnumerable<IMemberInfo> Members
         {

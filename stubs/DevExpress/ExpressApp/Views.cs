@@ -12,7 +12,7 @@ using DevExpress.ExpressApp.Utils;
 
 namespace DevExpress.ExpressApp
 {
-    public enum ViewType { Any, ListView, DetailView, DashboardView }
+    public enum ViewType { Any, ListView, DetailView }
     public enum Nesting { Any, Root, Nested }
 
     /// <summary>The model node of a view. There are no model files, so no view carries a custom

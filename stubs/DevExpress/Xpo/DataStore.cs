@@ -10,22 +10,18 @@ using DevExpress.Xpo.DB;
 
 namespace DevExpress.Xpo.DB
 {
-    public enum AutoCreateOption { None, DatabaseAndSchema, SchemaOnly, SchemaAlreadyExists }
+    public enum AutoCreateOption { None, DatabaseAndSchema, SchemaAlreadyExists }
     public enum SortingDirection { Ascending, Descending }
 }
 
 namespace DevExpress.Xpo
 {
-    public interface IDataLayer : IDisposable
-    {
-        string ConnectionString { get; }
-    }
+    public interface IDataLayer : IDisposable { }
 
     public class SimpleDataLayer : IDataLayer
     {
         internal readonly ObjectStore Store;
         public SimpleDataLayer(string connectionString) { Store = ObjectStore.For(connectionString); }
-        public string ConnectionString => Store.ConnectionString;
         public void Dispose() { }
 
         /// <summary>Sends the objects of some classes to another data layer, as a data store proxy

@@ -30,7 +30,6 @@ namespace DevExpress.Xpo
         [Browsable(false)] public Session Session { get { return session; } }
         [Browsable(false)] public bool IsLoading { get; internal set; }
         [Browsable(false)] public bool IsDeleted { get; internal set; }
-        [Browsable(false)] public object This { get { return this; } }
 
         public virtual void AfterConstruction() { }
 
@@ -41,7 +40,6 @@ namespace DevExpress.Xpo
         }
 
         protected void OnChanged(string propertyName) { OnChanged(propertyName, null, null); }
-        protected void OnChanged() { OnChanged(""); }
 
         protected bool SetPropertyValue<T>(string propertyName, ref T propertyValueHolder, T newValue)
         {
@@ -84,18 +82,6 @@ namespace DevExpress.Xpo
             return (XPCollection<T>)c;
         }
 
-        protected XPCollection GetCollection(string propertyName)
-        {
-            XPBaseCollection c;
-            if (!collections.TryGetValue(propertyName, out c))
-            {
-                PropertyInfo p = ClassInfoCache.Get(GetType()).Find(propertyName);
-                Type element = p.PropertyType.IsGenericType ? p.PropertyType.GetGenericArguments()[0] : typeof(object);
-                collections[propertyName] = c = new XPCollection(session, element, this, propertyName);
-            }
-            return (XPCollection)c;
-        }
-
         public object GetMemberValue(string propertyName)
         {
             PropertyInfo p = ClassInfoCache.Get(GetType()).Find(propertyName);
@@ -111,7 +97,6 @@ namespace DevExpress.Xpo
 
         public virtual void Save() { session.Save(this); }
         public virtual void Delete() { session.Delete(this); }
-        public void Reload() { session.Reload(this); }
     }
 
     [NonPersistent]

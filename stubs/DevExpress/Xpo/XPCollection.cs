@@ -17,10 +17,6 @@ namespace DevExpress.Xpo
         public SortProperty(CriteriaOperator property, SortingDirection direction) { Property = property; Direction = direction; }
         public CriteriaOperator Property { get; set; }
         public SortingDirection Direction { get; set; }
-        public string PropertyName
-        {
-            get { var p = Property as OperandProperty; return p != null ? p.PropertyName : CriteriaOperator.ToString(Property); }
-        }
     }
 
     public class SortingCollection : List<SortProperty>

@@ -47,8 +47,5 @@ namespace DevExpress.XtraGrid.Columns
         public GridSummaryItem SummaryItem { get; } = new GridSummaryItem();
     }
 
-    public class GridColumnCollection : List<GridColumn>
-    {
-        public GridColumn this[string fieldName] { get { return Find(c => c.FieldName == fieldName); } }
-    }
+    public class GridColumnCollection : List<GridColumn> { }
 }

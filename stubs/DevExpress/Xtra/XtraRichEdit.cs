@@ -404,7 +404,7 @@ namespace DevExpress.XtraRichEdit
 {
     using DevExpress.XtraRichEdit.API.Native;
 
-    public enum DocumentFormat { Doc, OpenXml, Rtf, PlainText }
+    public enum DocumentFormat { Doc }
 
     /// <summary>A document without a control.</summary>
     public partial class RichEditDocumentServer
