@@ -1,24 +1,20 @@
 // Stand-in for Microsoft.Office.Interop.Excel (automation of an installed spreadsheet program):
-// the types and members the code names, typed dynamic. There is no such program here; nothing
-// creates these objects, so the branches that use them do not run.
+// the types and members the code names, the members typed dynamic, the constants as enums. There
+// is no such program here; nothing creates these objects, so the branches that use them do not run.
 using System;
 using System.Collections;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    public enum XlFixedFormatType { xlTypePDF, xlTypeXPS }
-    public enum XlFixedFormatQuality { xlQualityStandard, xlQualityMinimum }
-    public partial class XlSaveAsAccessMode
-    {
-        public static dynamic xlNoChange { get; set; }
-    }
+    public enum XlFixedFormatType { xlTypePDF }
+    public enum XlFixedFormatQuality { xlQualityStandard }
+    public enum XlSaveAsAccessMode { xlNoChange }
     public partial class Application
     {
         public dynamic DisplayAlerts { get; set; }
         public dynamic AlertBeforeOverwriting { get; set; }
         public dynamic Workbooks { get; set; }
         public dynamic Quit(params object[] args) { return null; }
-        public dynamic Quit(ref object a0, ref object a1, ref object a2) { return null; }
     }
     public partial class _Name
     {
@@ -33,14 +29,8 @@ namespace Microsoft.Office.Interop.Excel
     {
         public dynamic Add(params object[] args) { return null; }
     }
-    public partial class XlDirection
-    {
-        public static dynamic xlDown { get; set; }
-    }
-    public partial class XlReferenceStyle
-    {
-        public static dynamic xlA1 { get; set; }
-    }
+    public enum XlDirection { xlDown }
+    public enum XlReferenceStyle { xlA1 }
     public partial class Comment
     {
         public dynamic Parent { get; set; }

@@ -1,6 +1,6 @@
 // Stand-in for Microsoft.Office.Interop.Word (automation of an installed word processor): the
-// types and members the code names, typed dynamic. There is no such program here; nothing creates
-// these objects, so the branches that use them do not run.
+// types and members the code names, the members typed dynamic, the constants as enums. There is no
+// such program here; nothing creates these objects, so the branches that use them do not run.
 using System;
 using System.Collections;
 
@@ -11,54 +11,19 @@ namespace Microsoft.Office.Interop.Word
     {
         public dynamic Text { get; set; }
     }
-    public partial class WdExportCreateBookmarks
-    {
-        public static dynamic wdExportCreateWordBookmarks { get; set; }
-    }
-    public partial class WdExportItem
-    {
-        public static dynamic wdExportDocumentContent { get; set; }
-    }
-    public partial class WdExportRange
-    {
-        public static dynamic wdExportAllDocument { get; set; }
-    }
-    public partial class WdExportOptimizeFor
-    {
-        public static dynamic wdExportOptimizeForPrint { get; set; }
-    }
-    public partial class WdExportFormat
-    {
-        public static dynamic wdExportFormatPDF { get; set; }
-    }
-    public partial class WdStatistic
-    {
-        public static dynamic wdStatisticPages { get; set; }
-    }
-    public partial class WdParagraphAlignment
-    {
-        public static dynamic wdAlignParagraphRight { get; set; }
-    }
-    public partial class WdFieldType
-    {
-        public static dynamic wdFieldMergeField { get; set; }
-    }
-    public partial class WdUnits
-    {
-        public static dynamic wdRow { get; set; }
-    }
-    public partial class WdCollapseDirection
-    {
-        public static dynamic wdCollapseStart { get; set; }
-    }
-    public partial class _Application
-    {
-        public dynamic Application { get; set; }
-    }
+    public enum WdExportCreateBookmarks { wdExportCreateWordBookmarks }
+    public enum WdExportItem { wdExportDocumentContent }
+    public enum WdExportRange { wdExportAllDocument }
+    public enum WdExportOptimizeFor { wdExportOptimizeForPrint }
+    public enum WdExportFormat { wdExportFormatPDF }
+    public enum WdStatistic { wdStatisticPages }
+    public enum WdParagraphAlignment { wdAlignParagraphRight }
+    public enum WdFieldType { wdFieldMergeField }
+    public enum WdUnits { wdRow }
+    public enum WdCollapseDirection { wdCollapseStart }
     public partial class Application : _Application
     {
         public dynamic Selection { get; set; }
-        public dynamic Quit(params object[] args) { return null; }
     }
     public partial class Tables
     {
@@ -69,10 +34,7 @@ namespace Microsoft.Office.Interop.Word
     {
         public dynamic Open(ref object a0, ref object a1, ref object a2, ref object a3, ref object a4, ref object a5, ref object a6, ref object a7, ref object a8, ref object a9, ref object a10, ref object a11, ref object a12, ref object a13, ref object a14, ref object a15) { return null; }
     }
-    public partial class WdAlertLevel
-    {
-        public static dynamic wdAlertsNone { get; set; }
-    }
+    public enum WdAlertLevel { wdAlertsNone }
     public partial class _Document
     {
         public dynamic Fields { get; set; }
@@ -81,6 +43,7 @@ namespace Microsoft.Office.Interop.Word
     }
     public partial class _Application
     {
+        public dynamic Application { get; set; }
         public dynamic Visible { get; set; }
         public dynamic DisplayAlerts { get; set; }
         public dynamic Documents { get; set; }
@@ -92,7 +55,6 @@ namespace Microsoft.Office.Interop.Word
         public dynamic Rows { get; set; }
         public dynamic Range { get; set; }
         public dynamic Cell(params object[] args) { return null; }
-        public dynamic this[params object[] index] { get { return null; } set { } }
     }
     public partial class Cell
     {
