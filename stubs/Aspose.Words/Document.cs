@@ -14,7 +14,7 @@ namespace Aspose.Words
 {
     public enum NodeType { Any, Document, Paragraph, Run, Table, Row, Cell, FieldStart, FieldSeparator, FieldEnd }
 
-    public enum SaveFormat { Doc, Docx, Pdf }
+    public enum SaveFormat { Doc }
 
     public abstract class Node
     {
@@ -31,16 +31,6 @@ namespace Aspose.Words
                 if (ParentNode == null) return null;
                 int i = ParentNode.Children.IndexOf(this);
                 return i + 1 < ParentNode.Children.Count ? ParentNode.Children[i + 1] : null;
-            }
-        }
-
-        public Node PreviousSibling
-        {
-            get
-            {
-                if (ParentNode == null) return null;
-                int i = ParentNode.Children.IndexOf(this);
-                return i > 0 ? ParentNode.Children[i - 1] : null;
             }
         }
 
@@ -142,7 +132,6 @@ namespace Aspose.Words
     {
         readonly List<Node> items;
         internal NodeCollection(List<Node> items) { this.items = items; }
-        public Node this[int index] { get { return items[index]; } }
         public IEnumerator<Node> GetEnumerator() { return items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
     }
@@ -271,7 +260,7 @@ namespace Aspose.Words
         }
     }
 
-    /// <summary>Writes into a document; the callers create it and pass it along.</summary>
+    /// <summary>The library's writer into a document; the callers only create it and pass it along.</summary>
     public class DocumentBuilder
     {
         public DocumentBuilder(Document doc) { }

@@ -6,7 +6,7 @@ using Aspose.Words;
 
 namespace Aspose.Words.Fields
 {
-    public enum FieldType { FieldNone, FieldMergeField, FieldFormula, FieldDocVariable }
+    public enum FieldType { FieldNone, FieldMergeField, FieldDocVariable }
 
     public abstract class FieldChar : Node
     {
