@@ -264,7 +264,7 @@ namespace Audit.Tests
             IWorkbook book = Factory.GetWorkbookSet().Workbooks.OpenFromMemory(paper.File.Content);
             ZPUtils.ExcelBarMode_Set(paper.File);
             ZPExcelDGFun.ZPPUBAUDGZDG_MakePro(EnumExcelMakeModel.目前工作表, paper.File.SrcTypeName, paper.File.SrcOid, book, "", null);
-            IRange cells = book.Worksheets[0].Cells;
+            IRange cells = book.Worksheets.First().Cells;
             Assert.Equal(new object[] { "编制人", Environment.UserName, "100.00", "货币资金审定表" },
                 new[] { cells[0, 0].Value, cells[0, 1].Value, cells[1, 1].Value, cells[2, 1].Value });
             Assert.Equal("=SUM(A2:A3)", cells[0, 2].Formula);
@@ -342,7 +342,7 @@ namespace Audit.Tests
 
             // Past the trial check each comment formula of the stored workbook is resolved as Excel_DGBGQM_Pro does.
             ZPPUBParaOther para = ZPUtilsObj.Get_ZPPUBParaOther(((DevExpress.ExpressApp.Xpo.XPObjectSpace)t.NewObjectSpace()).Session);
-            IRange cells = Factory.GetWorkbookSet().Workbooks.OpenFromMemory(paper.File.Content).Worksheets[0].Cells;
+            IRange cells = Factory.GetWorkbookSet().Workbooks.OpenFromMemory(paper.File.Content).Worksheets.First().Cells;
             var texts = Enumerable.Range(0, 5).Select(r =>
             {
                 string bds = cells[r, 0].Comment.ToString();

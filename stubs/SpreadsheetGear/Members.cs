@@ -41,14 +41,8 @@ namespace SpreadsheetGear
         public dynamic PageSetup { get { return Inert.Instance; } set { } }
         public dynamic Shapes { get { return Inert.Instance; } set { } }
     }
-    public partial class PasteOperation
-    {
-        public static dynamic None { get { return Inert.Instance; } set { } }
-    }
-    public partial class PasteType
-    {
-        public static dynamic All { get { return Inert.Instance; } set { } }
-    }
+    public enum PasteOperation { None }
+    public enum PasteType { All }
     public partial class IRange
     {
         /// <summary>Copies the block's values, formulas, comments and merged blocks to the same
@@ -73,7 +67,7 @@ namespace SpreadsheetGear
         }
         public dynamic Width { get { return Inert.Instance; } set { } }
         public dynamic Height { get { return Inert.Instance; } set { } }
-        public dynamic CellCount { get { return Inert.Instance; } set { } }
+        public long CellCount { get { return (long)RowCount * ColumnCount; } }
         public dynamic Borders { get { return Inert.Instance; } set { } }
     }
     public partial class IComment

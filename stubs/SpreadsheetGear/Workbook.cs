@@ -17,7 +17,7 @@ namespace SpreadsheetGear
 {
     public enum SheetVisibility { Visible, Hidden, VeryHidden }
 
-    public enum FileFormat { OpenXMLWorkbook, Excel8, CSV, UnicodeText }
+    public enum FileFormat { OpenXMLWorkbook, Excel8 }
 
     public static class Factory
     {
@@ -146,7 +146,6 @@ namespace SpreadsheetGear
         internal IWorksheet Active;
         internal IWorksheets(IWorkbook workbook) { this.workbook = workbook; }
         public int Count { get { return sheets.Count; } }
-        public IWorksheet this[int index] { get { return sheets[index]; } }
         public IWorksheet this[string name] { get { return sheets.FirstOrDefault(s => s.Name == name); } }
         internal void Attach(IWorksheet sheet)
         {
@@ -401,7 +400,7 @@ namespace SpreadsheetGear
         }
     }
 
-    public enum ValueType { Empty, Number, Text, Logical, Error }
+    public enum ValueType { Empty, Number, Text, Logical }
 
     /// <summary>The defined names of a workbook (or of a sheet).</summary>
     public partial class INames : IEnumerable<IName>
@@ -411,7 +410,6 @@ namespace SpreadsheetGear
         readonly IWorksheet worksheet;
         internal INames(IWorkbook workbook, IWorksheet worksheet) { this.workbook = workbook; this.worksheet = worksheet; }
         internal IWorkbook Workbook { get { return workbook ?? (worksheet == null ? null : worksheet.Workbook); } }
-        public IName this[int index] { get { return names[index]; } }
         public IName this[string name] { get { return names.FirstOrDefault(n => n.Name == name); } }
         public IName Add(string name, string refersTo)
         {
