@@ -112,7 +112,8 @@ namespace Audit.Tests
 
             Me(os).IsAdmin = true;
             os.CommitChanges();
-            Assert.Contains("选择此账套：账套B操作完成！", t.Run("do ZPAUDAccountBookSelVC_SimpleAction"));
+            string selected = t.Run("do ZPAUDAccountBookSelVC_SimpleAction");
+            Assert.Contains("选择此账套：账套B操作完成！", selected);
             Assert.Equal(b.Oid, GVar.SVar.CurrentZPAUDAccountBookOid);
             Assert.Equal(2, GVar.SVar.ZPAUDAccountEndMonth);
             Assert.Equal("PJH~记|PJH2~收|", GVar.SVar.PJHStr);
@@ -121,7 +122,7 @@ namespace Audit.Tests
             ZPPUBParaUser para = ZPUtilsCore.Get_ZPPUBParaUser();
             Assert.Equal(p.Oid.ToString(), para.ZPPUBDBCWCXOid);
             Assert.Equal(b.Oid.ToString(), para.ZPAUDAccountBookOid);
-            Assert.Contains("账套:账套B", t.App.StatusText);
+            Assert.Contains("status: 项目:云项目  账套:账套B", selected);
         }
 
         [Fact]

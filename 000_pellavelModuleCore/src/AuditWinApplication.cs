@@ -10,19 +10,14 @@ namespace pellavel.Module
     /// </summary>
     public class AuditWinApplication : WinApplication, ILogOut
     {
-        private string status = "";
-
-        public string StatusText { get { return status; } }
-
         public void SetStatus(string text)
         {
-            status = text ?? "";
-            Shell.WriteLine("status: " + status);
+            Shell.WriteLine("status: " + (text ?? ""));
         }
 
+        /// <summary>The status text is printed when it is set; no status line stays to be cleared.</summary>
         public void StopDisplayMsg()
         {
-            status = "";
         }
 
         /// <summary>
