@@ -96,12 +96,8 @@ namespace pellavel.Module
             {
                 return;
             }
-            XafApplication app = ZpmainRemoteClient.ZPApplication;
             string viewId = Shell.ViewIdName(obj.GetType()) + "_DetailView";
-            viewId = detailViewSuffix.StartsWith(viewId) ? detailViewSuffix : viewId + detailViewSuffix;
-            ShowViewParameters svp = new ShowViewParameters(app.CreateDetailView(os, viewId, true, obj));
-            svp.TargetWindow = TargetWindow.NewWindow;
-            app.ShowViewStrategy.ShowView(svp, new ShowViewSource(null, null));
+            ShowObject(os, obj, detailViewSuffix.StartsWith(viewId) ? detailViewSuffix : viewId + detailViewSuffix, EnumXAFWin.Open);
         }
 
         /// <summary>Makes the view of the parameters a popup: a modal window, which the host gives OK

@@ -28,7 +28,7 @@ namespace pellavel.Module
         /// <summary>True for an amount that is not zero in cents.</summary>
         public static bool ZPTestNOJE00(decimal amount)
         {
-            return Math.Round(amount, 2) != 0;
+            return !ZPTestJE00(amount);
         }
 
         /// <summary>True for an amount that is zero in cents.</summary>
@@ -186,19 +186,9 @@ namespace pellavel.Module
         /// </summary>
         public static string ZPGetMSStrFromTOClear(string str, string from, string to, ref string rest)
         {
-            rest = "";
-            if (string.IsNullOrEmpty(str))
-            {
-                return "";
-            }
-            int i = str.IndexOf(from, StringComparison.Ordinal);
-            int j = i < 0 ? -1 : str.IndexOf(to, i + from.Length, StringComparison.Ordinal);
-            if (j < 0)
-            {
-                return str;
-            }
-            rest = str.Substring(i + from.Length, j - i - from.Length);
-            return str.Substring(0, i) + str.Substring(j + to.Length);
+            string cleared = ZPUtilsCore.ZPGetMSStrFromTOReplace(str, from, to, "");
+            rest = cleared == (str ?? "") ? "" : ZPUtilsCore.ZPGetMSStrFromTO(str, from, to);
+            return cleared;
         }
 
         /// <summary>The fixed key (as text) of a built-in record, the same on every machine.</summary>

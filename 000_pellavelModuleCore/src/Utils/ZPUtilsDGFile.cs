@@ -49,10 +49,7 @@ namespace pellavel.Module
         /// <summary>Writes a stored document to a file of its name under the program's temporary folder, to be opened, and tells the user where.</summary>
         public static void DocFileData_DisPro(IObjectSpace os, ZPPUBDocFileData file, EnumXAFWin win)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "Audit");
-            Directory.CreateDirectory(dir);
-            string fileName = Path.Combine(dir, string.IsNullOrEmpty(file.FileName) ? file.Oid + ".xlsx" : Path.GetFileName(file.FileName));
-            File.WriteAllBytes(fileName, file.Content ?? new byte[0]);
+            string fileName = ZPUtilsFile.ZPWriteDocFile(file.DocType, file.Content, string.IsNullOrEmpty(file.FileName) ? file.Oid + ".xlsx" : Path.GetFileName(file.FileName));
             ZPUtils.ShowFileName(fileName);
         }
 

@@ -153,7 +153,7 @@ namespace pellavel.Module
         /// <summary>A file name without the characters a file name may not hold.</summary>
         public static string ZPValidAllFileName(string fileName)
         {
-            return delFileNovstr(fileName ?? "");
+            return delFileNovstr(fileName);
         }
 
         /// <summary>The kind of a document by its file name: Excel files, PDF files, pictures, and documents a word processor opens (the others).</summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 
@@ -24,7 +23,7 @@ namespace pellavel.Module
             {
                 return "1=0";
             }
-            return "[" + memberName + ".Oid] In (" + string.Join(",", nodes.Select(n => "'" + n.Oid + "'")) + ")";
+            return "[" + memberName + ".Oid] In (" + ZPUtils.ZPGetListZPLiteBaseStr(nodes) + ")";
         }
 
         /// <summary>Adds every record below the given one in its tree (the records whose Parent leads to it) to the list, once each.</summary>
