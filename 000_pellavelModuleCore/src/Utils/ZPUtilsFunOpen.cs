@@ -14,11 +14,7 @@ namespace pellavel.Module
         /// </summary>
         public static View ZPAUD_DisKMHZCX(ZPAUDAccountBook book, string kmmc, ushort beginYear, ushort endYear, ushort month, string filter, bool result)
         {
-            object fo = filter;
-            object res = result;
-            object view = null;
-            ZPUtilsFun.ZP_GetObject(EnumDll.ZPCommon, "KMHZCX", book, kmmc, beginYear, endYear, month, ref fo, ref res, ref view);
-            return view as View;
+            return ZPCommonFun.KMHZCX(book, kmmc, beginYear, endYear);
         }
 
         /// <summary>Criteria text of the current book: "ZPAUDAccountBook.Oid='...'" (the key is a Guid, not user text).</summary>
