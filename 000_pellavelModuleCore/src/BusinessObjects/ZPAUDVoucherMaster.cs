@@ -24,7 +24,6 @@ namespace pellavel.Module
         private string _PZZY;
         private ZPAUDVoucherCategory _PZLB;
         private decimal _JHJ;
-        private decimal _DHJ;
         private bool _JHPH;
         private int _PostBZ;
         private string _ReMark;
@@ -64,8 +63,6 @@ namespace pellavel.Module
         public ZPAUDVoucherCategory PZLB { get { return _PZLB; } set { SetPropertyValue<ZPAUDVoucherCategory>("PZLB", ref _PZLB, value); } }
         [System.ComponentModel.DisplayName("借方合计")]
         public decimal JHJ { get { return _JHJ; } set { SetPropertyValue<decimal>("JHJ", ref _JHJ, value); } }
-        [System.ComponentModel.DisplayName("贷方合计")]
-        public decimal DHJ { get { return _DHJ; } set { SetPropertyValue<decimal>("DHJ", ref _DHJ, value); } }
         [System.ComponentModel.DisplayName("借贷平衡")]
         public bool JHPH { get { return _JHPH; } set { SetPropertyValue<bool>("JHPH", ref _JHPH, value); } }
         [System.ComponentModel.DisplayName("记账标志")]
@@ -77,7 +74,7 @@ namespace pellavel.Module
         [System.ComponentModel.DisplayName("凭证类型")]
         public string PZLXH2 { get { return _PZLXH2; } set { SetPropertyValue<string>("PZLXH2", ref _PZLXH2, value); } }
 
-        /// <summary>Works out the voucher's debit and credit totals from its lines, and whether they balance.</summary>
+        /// <summary>Works out the voucher's debit total from its lines, and whether its debits and credits balance.</summary>
         public void MastercalculatePro()
         {
             decimal debit = 0, credit = 0;
@@ -87,7 +84,6 @@ namespace pellavel.Module
                 credit += item.JEDF;
             }
             JHJ = debit;
-            DHJ = credit;
             JHPH = debit == credit;
         }
     }

@@ -5,8 +5,8 @@ namespace pellavel.Module
 {
     /// <summary>
     /// The auxiliary-accounting list of one subject up to a period (辅助核算清单): the parameters
-    /// a working-paper formula fills in, and the rows DoSearch finds. This program keeps no
-    /// auxiliary-accounting balances, so a search finds no rows.
+    /// a working-paper formula fills in, and the rows DoSearch finds. This program does not work
+    /// these rows out (it does not read ZPAUDCheckBalance), so a search finds no rows.
     /// </summary>
     [NonPersistent]
     public class ZPAUD_KMFZHSQD_SearchClass : ZPLiteBase
