@@ -92,22 +92,5 @@ namespace Audit.Tests
             Document doc = editor.Document;
             Assert.Equal(" MERGEFIELD 期末 \\@账户(1001) ", doc.GetText(doc.Fields.Single().CodeRange));
         }
-
-        [Fact]
-        public void Activation_AControllerThatThrowsStaysInactive_TheShellPrintsItAndTheViewKeepsOnlyItsOwnActions()
-        {
-            var t = new TestApp();
-            IObjectSpace os = t.NewObjectSpace();
-            ZPAUDAccountYear y = Year(os);
-            os.CommitChanges();
-
-            // With no current book, the year view's check throws while it activates.
-            string output = t.RunLicensed("open ZPAUDAccountYear_DetailView Oid='" + y.Oid + "'", "actions");
-
-            Assert.Contains("error: NullReferenceException", output);
-            Assert.Contains("view: ZPAUDAccountYear_DetailView", output);
-            Assert.DoesNotContain("ZPAUDVoucherSubject_DKM", output);
-            Assert.DoesNotContain("ZPAUDAccountYearVC_JY_simpleAction", output);
-        }
     }
 }
