@@ -11,7 +11,7 @@ namespace DevExpress.Data.Filtering
     internal static class CriteriaFormatter
     {
         // Binding strength, loosest first; a child binding looser than its slot gets parentheses.
-        const int OrLevel = 1, AndLevel = 2, NotLevel = 3, CompareLevel = 4, BitLevel = 5, AddLevel = 6, MulLevel = 7, UnaryLevel = 8, Primary = 9;
+        const int OrLevel = 1, AndLevel = 2, NotLevel = 3, CompareLevel = 4, AddLevel = 5, MulLevel = 6, UnaryLevel = 7, Primary = 8;
 
         public static string Format(CriteriaOperator op)
         {
@@ -32,9 +32,8 @@ namespace DevExpress.Data.Filtering
                 case BinaryOperator b:
                     switch (b.OperatorType)
                     {
-                        case BinaryOperatorType.BitwiseAnd: case BinaryOperatorType.BitwiseOr: case BinaryOperatorType.BitwiseXor: return BitLevel;
                         case BinaryOperatorType.Plus: case BinaryOperatorType.Minus: return AddLevel;
-                        case BinaryOperatorType.Multiply: case BinaryOperatorType.Divide: case BinaryOperatorType.Modulo: return MulLevel;
+                        case BinaryOperatorType.Multiply: case BinaryOperatorType.Divide: return MulLevel;
                         default: return CompareLevel;
                     }
                 case InOperator _:
@@ -99,13 +98,13 @@ namespace DevExpress.Data.Filtering
                     Write(sb, b.RightOperand, level + 1);
                     break;
                 case InOperator io:
-                    Write(sb, io.LeftOperand, BitLevel);
+                    Write(sb, io.LeftOperand, AddLevel);
                     sb.Append(" In (");
                     WriteList(sb, io.Operands);
                     sb.Append(')');
                     break;
                 case BetweenOperator bt:
-                    Write(sb, bt.TestExpression, BitLevel);
+                    Write(sb, bt.TestExpression, AddLevel);
                     sb.Append(" Between(");
                     WriteList(sb, new[] { bt.BeginExpression, bt.EndExpression });
                     sb.Append(')');
@@ -138,7 +137,7 @@ namespace DevExpress.Data.Filtering
                 case UnaryOperatorType.Not:
                     if (IsNullTest(u.Operand))
                     {
-                        Write(sb, ((UnaryOperator)u.Operand).Operand, BitLevel);
+                        Write(sb, ((UnaryOperator)u.Operand).Operand, AddLevel);
                         sb.Append(" Is Not Null");
                     }
                     else
@@ -148,11 +147,11 @@ namespace DevExpress.Data.Filtering
                     }
                     break;
                 case UnaryOperatorType.IsNull:
-                    Write(sb, u.Operand, BitLevel);
+                    Write(sb, u.Operand, AddLevel);
                     sb.Append(" Is Null");
                     break;
                 default:
-                    sb.Append(u.OperatorType == UnaryOperatorType.Minus ? "-" : u.OperatorType == UnaryOperatorType.Plus ? "+" : "~");
+                    sb.Append(u.OperatorType == UnaryOperatorType.Minus ? "-" : "+");
                     Write(sb, u.Operand, UnaryLevel);
                     break;
             }
@@ -191,11 +190,7 @@ namespace DevExpress.Data.Filtering
                 case BinaryOperatorType.LessOrEqual: return "<=";
                 case BinaryOperatorType.GreaterOrEqual: return ">=";
                 case BinaryOperatorType.Like: return "Like";
-                case BinaryOperatorType.BitwiseAnd: return "&";
-                case BinaryOperatorType.BitwiseOr: return "|";
-                case BinaryOperatorType.BitwiseXor: return "^";
                 case BinaryOperatorType.Divide: return "/";
-                case BinaryOperatorType.Modulo: return "%";
                 case BinaryOperatorType.Multiply: return "*";
                 case BinaryOperatorType.Plus: return "+";
                 default: return "-";

@@ -66,7 +66,7 @@ namespace DevExpress.Data.Filtering
         }
     }
 
-    public enum BinaryOperatorType { Equal, NotEqual, Greater, Less, LessOrEqual, GreaterOrEqual, Like, BitwiseAnd, BitwiseOr, BitwiseXor, Divide, Modulo, Multiply, Plus, Minus }
+    public enum BinaryOperatorType { Equal, NotEqual, Greater, Less, LessOrEqual, GreaterOrEqual, Like, Divide, Multiply, Plus, Minus }
 
     public class BinaryOperator : CriteriaOperator
     {
@@ -84,7 +84,7 @@ namespace DevExpress.Data.Filtering
         public BinaryOperatorType OperatorType { get; set; }
     }
 
-    public enum UnaryOperatorType { Not, IsNull, Minus, Plus, BitwiseNot }
+    public enum UnaryOperatorType { Not, IsNull, Minus, Plus }
 
     public class UnaryOperator : CriteriaOperator
     {
@@ -149,13 +149,7 @@ namespace DevExpress.Data.Filtering
         public string ParameterName { get; set; }
     }
 
-    public enum FunctionOperatorType
-    {
-        None, Custom, Iif, IsNull, IsNullOrEmpty, Trim, Len, Substring, Upper, Lower, Concat, Ascii, Char, ToStr, Replace, Reverse, Insert,
-        CharIndex, Remove, Abs, Round, Floor, Ceiling, ToInt, ToLong, ToFloat, ToDouble, ToDecimal, StartsWith, EndsWith, Contains,
-        GetDate, GetDay, GetMonth, GetYear, GetDayOfWeek, GetDayOfYear, LocalDateTimeToday, LocalDateTimeNow, Now, Today,
-        AddDays, AddMonths, AddYears, PadLeft, PadRight
-    }
+    public enum FunctionOperatorType { None, Custom, StartsWith, Contains }
 
     public class FunctionOperator : CriteriaOperator
     {
@@ -173,7 +167,7 @@ namespace DevExpress.Data.Filtering
         internal string CustomName { get { return OperatorType == FunctionOperatorType.Custom && Operands.Count > 0 ? Convert.ToString((Operands[0] as OperandValue)?.Value) : null; } }
     }
 
-    public enum Aggregate { Exists, Count, Max, Min, Avg, Sum, Single }
+    public enum Aggregate { Exists, Count, Max, Min, Avg, Sum }
 
     /// <summary>An aggregate over a collection property; with a null <see cref="CollectionProperty"/> it is top-level (over the queried objects).</summary>
     public class AggregateOperand : CriteriaOperator

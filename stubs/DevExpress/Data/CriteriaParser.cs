@@ -8,7 +8,7 @@ namespace DevExpress.Data.Filtering
 {
     /// <summary>
     /// Recursive-descent reader of XPO criteria text. Levels, loosest first:
-    /// Or, And, Not, comparison (= &lt;&gt; &lt; &gt; Like In Between Is Null), bitwise, + -, * / %, unary, primary.
+    /// Or, And, Not, comparison (= &lt;&gt; &lt; &gt; Like In Between Is Null), + -, * /, unary, primary.
     /// </summary>
     internal sealed class CriteriaParser
     {
@@ -96,7 +96,7 @@ namespace DevExpress.Data.Filtering
 
         CriteriaOperator ParseComparison()
         {
-            var left = ParseBitwise();
+            var left = ParseAdditive();
             while (true)
             {
                 BinaryOperatorType type;
@@ -127,14 +127,14 @@ namespace DevExpress.Data.Filtering
                     left = negate ? new NotOperator(special) : special;
                     continue;
                 }
-                left = new BinaryOperator(left, ParseBitwise(), type);
+                left = new BinaryOperator(left, ParseAdditive(), type);
             }
         }
 
         /// <summary>Like, In (...) and Between(a, b) after a left operand; null when none follows.</summary>
         CriteriaOperator ParseSpecialComparison(CriteriaOperator left)
         {
-            if (EatWord("like")) return new BinaryOperator(left, ParseBitwise(), BinaryOperatorType.Like);
+            if (EatWord("like")) return new BinaryOperator(left, ParseAdditive(), BinaryOperatorType.Like);
             if (EatWord("in"))
             {
                 Expect("(");
@@ -148,18 +148,6 @@ namespace DevExpress.Data.Filtering
                 return new BetweenOperator(left, args[0], args[1]);
             }
             return null;
-        }
-
-        CriteriaOperator ParseBitwise()
-        {
-            var left = ParseAdditive();
-            while (true)
-            {
-                if (Eat("&", "&")) left = new BinaryOperator(left, ParseAdditive(), BinaryOperatorType.BitwiseAnd);
-                else if (Eat("|", "|")) left = new BinaryOperator(left, ParseAdditive(), BinaryOperatorType.BitwiseOr);
-                else if (Eat("^", ".")) left = new BinaryOperator(left, ParseAdditive(), BinaryOperatorType.BitwiseXor);
-                else return left;
-            }
         }
 
         CriteriaOperator ParseAdditive()
@@ -180,7 +168,6 @@ namespace DevExpress.Data.Filtering
             {
                 if (Eat("*")) left = new BinaryOperator(left, ParseUnary(), BinaryOperatorType.Multiply);
                 else if (Eat("/")) left = new BinaryOperator(left, ParseUnary(), BinaryOperatorType.Divide);
-                else if (Eat("%")) left = new BinaryOperator(left, ParseUnary(), BinaryOperatorType.Modulo);
                 else return left;
             }
         }
@@ -194,7 +181,6 @@ namespace DevExpress.Data.Filtering
                     ? new OperandValue(negated) : new UnaryOperator(UnaryOperatorType.Minus, operand);
             }
             if (Eat("+")) return new UnaryOperator(UnaryOperatorType.Plus, ParseUnary());
-            if (Eat("~")) return new UnaryOperator(UnaryOperatorType.BitwiseNot, ParseUnary());
             if (Eat("!", "=") || EatWord("not")) return new NotOperator(ParseUnary());
             return ParsePrimary();
         }
@@ -296,8 +282,6 @@ namespace DevExpress.Data.Filtering
                 return MakeAggregate(name.Substring(0, dot), type, args, null);
             }
             if (TryAggregate(name, out Aggregate topLevel)) return MakeAggregate(null, topLevel, args, null);
-            if (string.Equals(name, "IsNull", StringComparison.OrdinalIgnoreCase) && args.Count == 1)
-                return new UnaryOperator(UnaryOperatorType.IsNull, args[0]);
             if (Enum.TryParse(name, true, out FunctionOperatorType fn) && fn != FunctionOperatorType.None && fn != FunctionOperatorType.Custom)
                 return new FunctionOperator(fn, args);
             return new FunctionOperator(name, args.ToArray());

@@ -278,7 +278,6 @@ namespace DevExpress.Data.Filtering.Helpers
                 case UnaryOperatorType.Plus: return v;
             }
             if (v == null) return null;
-            if (type == UnaryOperatorType.BitwiseNot) return ~Convert.ToInt64(Underlying(v), Inv);
             return IsFloating(v) ? (object)-Convert.ToDouble(v, Inv) : -Convert.ToDecimal(Underlying(v), Inv);
         }
 
@@ -328,16 +327,6 @@ namespace DevExpress.Data.Filtering.Helpers
                 if (r is TimeSpan span2 && type == BinaryOperatorType.Minus) return dl - span2;
                 if (r is DateTime dr && type == BinaryOperatorType.Minus) return dl - dr;
             }
-            switch (type)
-            {
-                case BinaryOperatorType.BitwiseAnd:
-                case BinaryOperatorType.BitwiseOr:
-                case BinaryOperatorType.BitwiseXor:
-                    if (l is bool bl && r is bool br)
-                        return type == BinaryOperatorType.BitwiseAnd ? bl & br : type == BinaryOperatorType.BitwiseOr ? bl | br : bl ^ br;
-                    long x = Convert.ToInt64(Underlying(l), Inv), y = Convert.ToInt64(Underlying(r), Inv);
-                    return type == BinaryOperatorType.BitwiseAnd ? x & y : type == BinaryOperatorType.BitwiseOr ? x | y : x ^ y;
-            }
             if (IsFloating(l) || IsFloating(r))
             {
                 double a = Convert.ToDouble(Underlying(l), Inv), b = Convert.ToDouble(Underlying(r), Inv);
@@ -346,8 +335,7 @@ namespace DevExpress.Data.Filtering.Helpers
                     case BinaryOperatorType.Plus: return a + b;
                     case BinaryOperatorType.Minus: return a - b;
                     case BinaryOperatorType.Multiply: return a * b;
-                    case BinaryOperatorType.Divide: return a / b;
-                    default: return a % b;
+                    default: return a / b;
                 }
             }
             decimal m = Convert.ToDecimal(Underlying(l), Inv), n = Convert.ToDecimal(Underlying(r), Inv);
@@ -356,8 +344,7 @@ namespace DevExpress.Data.Filtering.Helpers
                 case BinaryOperatorType.Plus: return m + n;
                 case BinaryOperatorType.Minus: return m - n;
                 case BinaryOperatorType.Multiply: return m * n;
-                case BinaryOperatorType.Divide: return m / n;
-                default: return m % n;
+                default: return m / n;
             }
         }
 
@@ -365,111 +352,18 @@ namespace DevExpress.Data.Filtering.Helpers
 
         static object EvalFunction(FunctionOperator f, Scope scope)
         {
-            var ops = f.Operands;
-            object Arg(int i) => i < ops.Count ? Eval(ops[i], scope) : null;
             switch (f.OperatorType)
             {
-                case FT.Iif:
-                    int k = 0;
-                    for (; k + 1 < ops.Count; k += 2)
-                        if (ToBool(Arg(k)) == true) return Arg(k + 1);
-                    return k < ops.Count ? Arg(k) : null;
-                case FT.IsNull:
-                    object first = Arg(0);
-                    return ops.Count < 2 ? first == null : first ?? Arg(1);
                 case FT.Custom:
                     throw new InvalidOperationException("Unknown custom function '" + f.CustomName + "' in criteria.");
                 case FT.None:
                     throw new InvalidOperationException("Function type None cannot be evaluated.");
-                case FT.LocalDateTimeToday: case FT.Today: return DateTime.Today;
-                case FT.LocalDateTimeNow: case FT.Now: return DateTime.Now;
             }
-            object[] a = ops.Select(o => Eval(o, scope)).ToArray();
-            object a0 = a.Length > 0 ? a[0] : null;
-            string s = a0 == null ? null : TextOf(a0);
+            object[] a = f.Operands.Select(o => Eval(o, scope)).ToArray();
             string Text(int i) => i < a.Length && a[i] != null ? TextOf(a[i]) : null;
-            int Int(int i, int fallback) => i < a.Length && a[i] != null ? Convert.ToInt32(Underlying(a[i]), Inv) : fallback;
-
-            switch (f.OperatorType)
-            {
-                case FT.IsNullOrEmpty: return string.IsNullOrEmpty(s);
-                case FT.Trim: return s?.Trim();
-                case FT.Len: return s?.Length;
-                case FT.Upper: return s?.ToUpperInvariant();
-                case FT.Lower: return s?.ToLowerInvariant();
-                case FT.Concat: return string.Concat(a.Select(v => v == null ? "" : TextOf(v)));
-                case FT.Ascii: return string.IsNullOrEmpty(s) ? null : (object)(int)s[0];
-                case FT.Char: return a0 == null ? null : (object)(char)Int(0, 0);
-                case FT.ToStr: return s;
-                case FT.Reverse: return s == null ? null : new string(s.Reverse().ToArray());
-                case FT.Substring:
-                    if (s == null) return null;
-                    int start = Math.Min(Math.Max(Int(1, 0), 0), s.Length);
-                    return s.Substring(start, Math.Min(Math.Max(Int(2, s.Length - start), 0), s.Length - start));
-                case FT.Replace:
-                    string find = Text(1);
-                    return s == null || string.IsNullOrEmpty(find) ? s : s.Replace(find, Text(2) ?? "");
-                case FT.Insert:
-                    return s == null ? null : s.Insert(Math.Min(Math.Max(Int(1, 0), 0), s.Length), Text(2) ?? "");
-                case FT.CharIndex:
-                    string hay = Text(1);
-                    if (a0 == null || hay == null) return null;
-                    int from = Math.Min(Math.Max(Int(2, 0), 0), hay.Length);
-                    return hay.IndexOf(s, from, Math.Min(Math.Max(Int(3, hay.Length - from), 0), hay.Length - from), StringComparison.Ordinal);
-                case FT.Remove:
-                    if (s == null) return null;
-                    int at = Math.Min(Math.Max(Int(1, 0), 0), s.Length);
-                    return s.Remove(at, Math.Min(Math.Max(Int(2, s.Length - at), 0), s.Length - at));
-                case FT.PadLeft:
-                case FT.PadRight:
-                    if (s == null) return null;
-                    char pad = a.Length > 2 && a[2] != null ? TextOf(a[2]).FirstOrDefault() : ' ';
-                    return f.OperatorType == FT.PadLeft ? s.PadLeft(Int(1, 0), pad) : s.PadRight(Int(1, 0), pad);
-                case FT.StartsWith: return s != null && Text(1) != null && s.StartsWith(Text(1), StringComparison.Ordinal);
-                case FT.EndsWith: return s != null && Text(1) != null && s.EndsWith(Text(1), StringComparison.Ordinal);
-                case FT.Contains: return s != null && Text(1) != null && s.IndexOf(Text(1), StringComparison.Ordinal) >= 0;
-            }
-
-            if (a0 == null) return null;
-            switch (f.OperatorType)
-            {
-                case FT.Abs: return Numeric(a0, Math.Abs, Math.Abs, v => Math.Abs(v), v => Math.Abs(v));
-                case FT.Round:
-                    int digits = Int(1, 0);
-                    return Numeric(a0, v => Math.Round(v, digits), v => Math.Round(v, digits), null, null);
-                case FT.Floor: return Numeric(a0, Math.Floor, Math.Floor, null, null);
-                case FT.Ceiling: return Numeric(a0, Math.Ceiling, Math.Ceiling, null, null);
-                case FT.ToInt: return Convert.ToInt32(Underlying(a0), Inv);
-                case FT.ToLong: return Convert.ToInt64(Underlying(a0), Inv);
-                case FT.ToFloat: return Convert.ToSingle(Underlying(a0), Inv);
-                case FT.ToDouble: return Convert.ToDouble(Underlying(a0), Inv);
-                case FT.ToDecimal: return Convert.ToDecimal(Underlying(a0), Inv);
-            }
-
-            DateTime date = a0 is DateTime d ? d : Convert.ToDateTime(a0, Inv);
-            switch (f.OperatorType)
-            {
-                case FT.GetDate: return date.Date;
-                case FT.GetDay: return date.Day;
-                case FT.GetMonth: return date.Month;
-                case FT.GetYear: return date.Year;
-                case FT.GetDayOfWeek: return (int)date.DayOfWeek;
-                case FT.GetDayOfYear: return date.DayOfYear;
-                case FT.AddDays: return a.Length > 1 && a[1] != null ? (object)date.AddDays(Convert.ToDouble(Underlying(a[1]), Inv)) : null;
-                case FT.AddMonths: return a.Length > 1 && a[1] != null ? (object)date.AddMonths(Int(1, 0)) : null;
-                case FT.AddYears: return a.Length > 1 && a[1] != null ? (object)date.AddYears(Int(1, 0)) : null;
-            }
-            throw new NotSupportedException("Function " + f.OperatorType + " is not supported.");
-        }
-
-        /// <summary>Applies a numeric function keeping the value's kind: int/long stay integral when an integral form is given.</summary>
-        static object Numeric(object v, Func<decimal, decimal> dec, Func<double, double> dbl, Func<int, int> i32, Func<long, long> i64)
-        {
-            v = Underlying(v);
-            if (IsFloating(v)) return dbl(Convert.ToDouble(v, Inv));
-            if (v is int i) return i32 != null ? i32(i) : i;
-            if (v is long l) return i64 != null ? i64(l) : l;
-            return dec(Convert.ToDecimal(v, Inv));
+            string s = Text(0), part = Text(1);
+            if (s == null || part == null) return false;
+            return f.OperatorType == FT.StartsWith ? s.StartsWith(part, StringComparison.Ordinal) : s.IndexOf(part, StringComparison.Ordinal) >= 0;
         }
 
         // ---- aggregates ----
@@ -503,9 +397,6 @@ namespace DevExpress.Data.Filtering.Helpers
             {
                 case Agg.Exists: return false;
                 case Agg.Count: return expression is null ? matched.Count : matched.Count(s => Eval(expression, s) != null);
-                case Agg.Single:
-                    if (matched.Count > 1) throw new InvalidOperationException("Single() found more than one element.");
-                    return matched.Count == 0 ? null : expression is null ? matched[0].Target : Eval(expression, matched[0]);
             }
             var values = matched.Select(s => expression is null ? Normalize(s.Target) : Eval(expression, s)).Where(v => v != null).ToList();
             if (values.Count == 0) return null;
