@@ -485,9 +485,11 @@ namespace pellavel.Module.pub
                                         if (reportType == EnumReportType.Q)
                                         {
                                             // For equity sheets, the six columns starting at the
-                                            // key column are read in a fixed order. For example,
+                                            // first key column are read in a fixed order. For example,
                                             // with a key of 3, columns 3 to 8 give NCWS, SBNC,
                                             // QMWS, SBQM, SYZQYHJ and QYQMYS.
+                                            if (cols.Key != kMColDrQc.Keys.Min())
+                                                continue;
                                             int colPos = cols.Key;
 
                                             if (colPos <= maxcols)
