@@ -1036,10 +1036,12 @@ namespace pellavel.Module.pub
             {
                 tempInt = Convert.ToInt16(tempstr2);
                 // A Y value below 1 is added to the month, so Y-1 on month 5 gives 4 and Y0 keeps
-                // 5. A positive value is the month itself.
+                // 5; Y-1 in month 1 gives month 12 of the year before. A positive value is the month itself.
                 if (tempInt < 1)
                 {
-                    tmpMonth = (ushort)(tmpMonth + tempInt);
+                    int tmpTotalMonths = tmpYear * 12 + (tmpMonth - 1) + tempInt;
+                    tmpYear = (ushort)(tmpTotalMonths / 12);
+                    tmpMonth = (ushort)(tmpTotalMonths % 12 + 1);
                 }
                 else
                 {
