@@ -282,6 +282,10 @@ namespace pellavel.Module.pub
         {
             // Pending edits in the outer view are committed first, because the recompute reads the
             // search class's HY and HYOid and the refresh afterwards reloads from storage.
+            if (this.Frame is NestedFrame)
+            {
+                parentView = ((NestedFrame)Frame).ViewItem.View;
+            }
             if (parentView != null)
             {
                 parentView.ObjectSpace.CommitChanges();
