@@ -442,7 +442,7 @@ namespace pellavel.Module.pub
                                             // available for data is derived from the continuation
                                             // row index and the start row; a negative result is
                                             // later replaced by 2 before rows are inserted.
-                                            dymbjls = n3Row - SbRow - SbRow - 1;
+                                            dymbjls = n3Row - SbRow - 1;
                                         }
                                         else
                                         {
@@ -491,6 +491,10 @@ namespace pellavel.Module.pub
                                                         {
                                                             ZPWordExcelSYJ.curXPBaseCollection = ((XPBaseCollection)tmpCol);
                                                             curZPPUBFZTPLitem = (ZPPUBFZTPLitem)tmpZPPUBFZTPLitem;
+                                                        }
+                                                        else
+                                                        {
+                                                            continue;
                                                         }
                                                     }
 
@@ -594,6 +598,7 @@ namespace pellavel.Module.pub
                                                 }
                                             }
                                             iCol = 0;
+                                            ZPWordExcelSYJ.QYColFieldDictionary.Clear();
                                             DevExpress.ExpressApp.DC.ITypeInfo currXAFTypeInfo;
                                             if (ZPWordExcelSYJ.curXPBaseCollection != null)
                                             {
@@ -764,10 +769,10 @@ namespace pellavel.Module.pub
                                             if (blnQX)
                                             {
                                                 i3 = 0;
-                                                // The second pass starts at the continuation row
-                                                // moved down by XJ, which is 1 only when extra rows
-                                                // were inserted and 0 otherwise.
-                                                XH = n3Row + XJ;
+                                                // The second pass starts at the continuation row,
+                                                // which keeps its index because extra rows are
+                                                // inserted after it.
+                                                XH = n3Row;
                                                 if (XH < n3Row)
                                                 {
                                                     XH = n3Row;
@@ -808,7 +813,7 @@ namespace pellavel.Module.pub
                                                                     // The first cell of the first continuation row is
                                                                     // written through the continuation merge field, like
                                                                     // the start field in the first pass.
-                                                                    if ((iCol == 0) && (XH == n3Row + XJ))
+                                                                    if ((iCol == 0) && (XH == n3Row))
                                                                     {
                                                                         ZPUtilsZPASPWord.Cell_Set_Value(builder, CurCell, strValue, NextField);
                                                                     }
@@ -826,6 +831,10 @@ namespace pellavel.Module.pub
                                                             }
                                                         }
                                                         i3++;
+                                                        if (i3 >= selectRows)
+                                                        {
+                                                            break;
+                                                        }
                                                     }
                                                     XH++;
 
