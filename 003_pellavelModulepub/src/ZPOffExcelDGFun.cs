@@ -478,8 +478,8 @@ namespace pellavel.Module.pub
                         {
                             _jll += recInt - tmp;
                             cs = qsbds.BDS;
-                            string comment = ZPUtils.ZPString_WZ_Replace(cs, ",", qsbds.WZ, (qsbds.QYYLRow + (recInt - tmp)).ToString());
-                            Microsoft.Office.Interop.Excel.Range _range = totalRange.Cells[start_row, qsbds.Col];
+                            string comment = ZPUtils.ZPString_WZ_Replace(cs, ",", qsbds.WZ, recInt.ToString());
+                            Microsoft.Office.Interop.Excel.Range _range = sheet.Cells[start_row, qsbds.Col];
                             Microsoft.Office.Interop.Excel.Comment originalComment = _range.Comment;
                             if (originalComment != null)
                             {
