@@ -159,8 +159,8 @@ namespace pellavel.Module.pub
                                                 // With a continuation block, the space left for
                                                 // records depends on both the continuation row and
                                                 // the start row. For example, WZRowCount 10 and
-                                                // iStartRow 3 give 10 - 3 - 3 = 4.
-                                                RowsCountMax = WZRowCount - iStartRow - iStartRow;
+                                                // iStartRow 3 give 10 - 3 = 7.
+                                                RowsCountMax = WZRowCount - iStartRow;
                                             }
                                             else
                                             {
@@ -202,12 +202,16 @@ namespace pellavel.Module.pub
                                                         // In the non-selected HBMbPrt mode, the collection
                                                         // and template item are fetched through
                                                         // HBBBFZ_Value. When it returns no collection,
-                                                        // curXPBaseCollection keeps its previous value.
+                                                        // the field is skipped.
                                                         ZPUtilsFun.ZP_GetObject(EnumDll.Lite, "HBBBFZ_Value", ZPPUBAUDFZ_mx, ref cXPBaseCollection, ref oZPPUBFZTPLitem);
                                                         if (cXPBaseCollection != null)
                                                         {
                                                             ZPWordExcelSYJ.curXPBaseCollection = (DevExpress.Xpo.XPBaseCollection)cXPBaseCollection;
                                                             sZPPUBFZTPLitem = (ZPPUBFZTPLitem)oZPPUBFZTPLitem;
+                                                        }
+                                                        else
+                                                        {
+                                                            continue;
                                                         }
                                                     }
                                                     // Records are sorted by sequence id so that the row
@@ -257,10 +261,10 @@ namespace pellavel.Module.pub
                                                                 object objCollapseStart = Microsoft.Office.Interop.Word.WdCollapseDirection.wdCollapseStart;
                                                                 wordApplication.Application.Selection.InsertRowsBelow(ref misValue);
                                                                 impSelection.Collapse(ref objCollapseStart);
-                                                                // FiedContinueNum only records that rows were
-                                                                // inserted. It is at most 1, and the continuation
+                                                                // FiedContinueNum holds the number of rows
+                                                                // inserted, and the continuation
                                                                 // fill below uses it to move its start row.
-                                                                FiedContinueNum++;
+                                                                FiedContinueNum = iRowsCount - RowsCountMax;
                                                                 if (TableContains)
                                                                 {
                                                                     fieldContinue.Select();
@@ -278,6 +282,7 @@ namespace pellavel.Module.pub
                                                                 rowClassInfo = DevExpress.ExpressApp.XafTypesInfo.Instance.FindTypeInfo(impTypeName);
                                                             }
                                                             curCol = 1;
+                                                            ZPWordExcelSYJ.QYColFieldDictionary.Clear();
                                                             // The column map is built once per run from the
                                                             // template items in ExcelCol order. Later list
                                                             // fields reuse it, and only the continuation map is
@@ -308,9 +313,8 @@ namespace pellavel.Module.pub
                                                                         // mapped column goes into both maps, so each block
                                                                         // repeats it as a key. Columns beyond the table
                                                                         // width go only to the continuation map.
-                                                                        // QYColFieldDictionary is never cleared in this
-                                                                        // method, so a duplicate ExcelCol key from an
-                                                                        // earlier run makes Add throw.
+                                                                        // QYColFieldDictionary is cleared before each
+                                                                        // list field is mapped.
                                                                         if (TableContains)
                                                                         {
                                                                             if (curCol == 1)
@@ -431,7 +435,7 @@ namespace pellavel.Module.pub
                                                             {
                                                                 rowRg = 0;
                                                                 // The continuation rows start at the marker row.
-                                                                // When rows were inserted, they start one row lower.
+                                                                // When rows were inserted, they start that many rows lower.
                                                                 rowFlag = WZRowCount + FiedContinueNum;
                                                                 if (rowFlag < WZRowCount)
                                                                 {
