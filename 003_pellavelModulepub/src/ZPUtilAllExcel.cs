@@ -211,6 +211,11 @@ namespace pellavel.Module.pub
                      if (!oSPAlias.ContainsKey(xName)) oSPAlias.Add(xName, tmpZPPUBGZDGTPLItemShtAlias);
                  }
                  Dictionary<string, ZPPUBGZDGShtAlias> oAlias = new Dictionary<string, ZPPUBGZDGShtAlias>();
+                 XPCollection<ZPPUBGZDGShtAlias> tmpZPPUBGZDGShtAliases = new XPCollection<ZPPUBGZDGShtAlias>((tmpObjectSpace as XPObjectSpace).Session, CriteriaOperator.Parse("ZPPUBAUDGZDG=?", tmpZPPUBAUDGZDG.Oid));
+                 foreach (ZPPUBGZDGShtAlias xZPPUBGZDGShtAlias in tmpZPPUBGZDGShtAliases)
+                 {
+                     if (xZPPUBGZDGShtAlias.AliasName != null && !oAlias.ContainsKey(xZPPUBGZDGShtAlias.AliasName)) oAlias.Add(xZPPUBGZDGShtAlias.AliasName, xZPPUBGZDGShtAlias);
+                 }
 
                  foreach (IName tmpIName in activeWorkbook.Names)
                  {
@@ -354,9 +359,8 @@ namespace pellavel.Module.pub
                                      else if (tmpZPPUBGZDGTPLItemShtAlias.AudShtAlias == EnumAudShtAlias.工作底稿取值)
                                      {
                                          ZPPUBGZDGShtAlias tmpZPPUBGZDGShtAlias = null;
-                                         // The entry in oAlias is never populated anywhere in this
-                                         // method. Each matching name therefore creates a new
-                                         // workpaper alias row.
+                                         // oAlias holds the stored workpaper alias rows by name, so
+                                         // a matching name updates its row instead of adding another.
                                          if (oSPAlias.ContainsKey(tName) && (tmpIName.RefersToRange.Worksheet != null))
                                          {
                                              if (!oAlias.ContainsKey(tName))
@@ -364,6 +368,7 @@ namespace pellavel.Module.pub
                                                  tmpZPPUBGZDGShtAlias = tmpObjectSpace.CreateObject<ZPPUBGZDGShtAlias>();
                                                  tmpZPPUBGZDGShtAlias.AliasName = tName;
                                                  tmpZPPUBGZDGShtAlias.ZPPUBAUDGZDG = tmpZPPUBAUDGZDG;
+                                                 oAlias.Add(tName, tmpZPPUBGZDGShtAlias);
                                              }
                                              else
                                              {
@@ -376,10 +381,10 @@ namespace pellavel.Module.pub
                                          if (tmpZPPUBGZDGShtAlias == null && oAlias.ContainsKey(tName)) tmpZPPUBGZDGShtAlias = oAlias[tName];
                                          if (tmpZPPUBGZDGShtAlias != null)
                                          {
-                                             // The sheet name recorded is the active sheet's name,
-                                             // not the sheet the name refers to. So Code lookup
-                                             // depends on which sheet is active during the save.
-                                             sName = activeWorkbook.ActiveSheet.Name;
+                                             // The sheet name recorded is that of the sheet the name
+                                             // refers to, falling back to the active sheet when the
+                                             // range has no worksheet.
+                                             sName = (tmpIRange.Worksheet != null) ? tmpIRange.Worksheet.Name : activeWorkbook.ActiveSheet.Name;
                                              tmpZPPUBGZDGShtAlias.SheetName = sName;
                                              tmpZPPUBGZDGShtAlias.SheetRange = tmpIName.RefersTo;
                                              IRange curIRange = tmpIName.RefersToRange;
@@ -515,7 +520,7 @@ namespace pellavel.Module.pub
             }
         }
         /// <summary>
-        /// Converts through Int16, so values outside -32768..32767 fail both attempts and return 0.
+        /// Converts through Int32, so values outside the int range fail both attempts and return 0.
         /// Fractions are rounded by Convert, for example 2.5 becomes 2 and 3.5 becomes 4.
         /// </summary>
         public static int Get_Range_int(IRange usedRange, int row, int col)
@@ -526,13 +531,13 @@ namespace pellavel.Module.pub
             object tempObj = usedRange[row, col].Value;
             try
             {
-                return Convert.ToInt16(tempObj);
+                return Convert.ToInt32(tempObj);
             }
             catch
             {
                 try
                 {
-                    return Convert.ToInt16(usedRange[row, col].Text);
+                    return Convert.ToInt32(usedRange[row, col].Text);
                 }
                 catch
                 {
