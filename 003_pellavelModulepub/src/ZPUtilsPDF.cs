@@ -246,7 +246,20 @@ namespace pellavel.Module.pub
                     }
 
                 }
-                catch { }
+                catch
+                {
+                    if (excelWorkbook != null)
+                    {
+                        try { excelWorkbook.Close(false, missino, missino); } catch { }
+                        excelWorkbook = null;
+                    }
+                    if (wordDoc != null)
+                    {
+                        object closeNoSave = false;
+                        try { wordDoc.Close(ref closeNoSave, ref missino, ref missino); } catch { }
+                        wordDoc = null;
+                    }
+                }
             }
             // Both Office applications are quit after the loop; otherwise their processes stay
             // open in the background.
