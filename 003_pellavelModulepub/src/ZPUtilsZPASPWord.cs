@@ -156,12 +156,11 @@ namespace pellavel.Module.pub
                             // same row, so the order does not matter.
                             for (int i = 0; i < (sourceCount - 1); i++)
                             {
-                                // When the field row is the last row of the table, a blank Row
-                                // with no cells is appended. Writing to such a row later throws,
-                                // and the catch at the cell lookup skips that column.
+                                // When the field row is the last row of the table, a copy of the
+                                // field row is appended, so every item has cells to write into.
                                 if (AfterNextRow == null)
                                 {
-                                    Row newRow = new Row(mySouWordDoc);
+                                    Row newRow = (Row)AfterRow.Clone(true);
                                     myWordTable.Rows.Add(newRow);
                                 }
                                 else
