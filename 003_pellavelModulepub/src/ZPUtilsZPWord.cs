@@ -144,7 +144,11 @@ namespace pellavel.Module.pub
                 for (int iCol = 1; iCol < columnCount; iCol++)
                 {
                     decimal iTotal = 0;
-                    TableCell curCell = myWordTable[iRow , iCol];
+                    TableCell curCell = null;
+                    try
+                    {
+                        curCell = myWordTable[iRow , iCol];
+                    } catch { }
                     if (curCell != null)
                     {
                         String Value = document.GetText(curCell.Range);
