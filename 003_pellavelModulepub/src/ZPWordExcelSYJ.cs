@@ -1310,7 +1310,7 @@ namespace pellavel.Module.pub
                         }
 
                     }
-                    if (ZPUtilsRunPara.Get_DictViewXXCT_Guid(EnumViewXXCT.审计检查.ToString(), EnumViewXXCT.审计检查) != Guid.Empty)
+                    if (ZPUtilsRunPara.Get_DictViewXXCT_Guid(EnumViewXXCT.审计检查.ToString(), EnumViewXXCT.审计检查) == Guid.Empty)
                     {
                         return;
                     }
