@@ -325,11 +325,9 @@ namespace pellavel.Module.pub
                                         }
                                         else
                                         {
-                                            // The stored value is set back to the old length and
-                                            // not to Val_Str.Length. If the new text has a
-                                            // different length, later runs will read the wrong
-                                            // span.
-                                            document.Variables[VariableName] = LengthVal;
+                                            // The stored value is set to the new length, so later
+                                            // runs read the span of the text inserted now.
+                                            document.Variables[VariableName] = Val_Str.Length;
                                             document.Delete(tmp_DocumentRange);
                                         }
                                     }
@@ -574,11 +572,10 @@ namespace pellavel.Module.pub
                                     {
                                         if (LastRowChanged)
                                         {
-                                            // The start row is subtracted twice here. With the
-                                            // start row at 1 and the "@续上" row at 6, OldNum is 6 -
-                                            // 1 - 1 - 1 = 3. A negative result is replaced by 2
-                                            // further down.
-                                            OldNum = TmpRowNum - tmpStartRow - tmpStartRow - 1;
+                                            // With the start row at 1 and the "@续上" row at 6,
+                                            // OldNum is 6 - 1 - 1 = 4. A negative result is
+                                            // replaced by 2 further down.
+                                            OldNum = TmpRowNum - tmpStartRow - 1;
                                         }
                                         else
                                         {
@@ -630,6 +627,10 @@ namespace pellavel.Module.pub
                                                     ZPWordExcelSYJ.curXPBaseCollection = (XPBaseCollection)tmpXPBaseCollection;
                                                     tmpFZTPLitem = (ZPPUBFZTPLitem)pTmpFZTPLitem;
                                                 }
+                                                else
+                                                {
+                                                    continue;
+                                                }
                                             }
 
                                             SortingCollection Sorting = new SortingCollection();
@@ -672,12 +673,12 @@ namespace pellavel.Module.pub
                                         int addLine = 0;
                                         // Rows are inserted only when there are more records than
                                         // existing rows. With allJLS 12 and OldNum 7, five rows
-                                        // are added after startRow. addLine only ever becomes 1,
-                                        // no matter how many rows were added.
+                                        // are added after startRow. addLine becomes the number of
+                                        // rows added.
                                         if (allJLS > OldNum)
                                         {
                                             int AllNum = allJLS - OldNum;
-                                            addLine++;
+                                            addLine = AllNum;
                                             if (LastRowChanged)
                                             {
                                                 // With a "@續上" row present, each pass inserts one
@@ -700,6 +701,7 @@ namespace pellavel.Module.pub
                                         }
 
                                         mergeCol = 0;
+                                        ZPWordExcelSYJ.QYColFieldDictionary.Clear();
                                         // ColFieldDictionary is cleared only at the start of
                                         // ZPPUBAUDGZDG_MakePro. The column map built from the
                                         // first table is therefore reused for every later table in
@@ -855,7 +857,7 @@ namespace pellavel.Module.pub
                                         {
                                             m = 0;
                                             // The "@续上" rows begin at the row that held that
-                                            // field, moved down by addLine, which is at most 1.
+                                            // field, moved down by addLine, the count of rows added.
                                             // The check below only matters if addLine were ever
                                             // negative.
                                             RowsCount = TmpRowNum + addLine;
