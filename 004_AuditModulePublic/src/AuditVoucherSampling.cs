@@ -147,9 +147,9 @@ namespace Audit.Module.Public
                     else
                     {
                         // Within one year the middle months are strict, and the two edge months
-                        // are bounded by day. If begin and end month are the same, the two day
-                        // clauses are ORed, so all days of that month from either bound match.
-                        cxTJCriteria = string.Format(" (Year={0} &&  ( (Month<{1} && Month>{2}) || (Month={3} && Day>={4}) || (Month={5} && Day<={6}) ))", curZPPUBAUDCY.End_Year, curZPPUBAUDCY.End_Month, curZPPUBAUDCY.Begin_Month, curZPPUBAUDCY.Begin_Month, curZPPUBAUDCY.Begin_Day, curZPPUBAUDCY.End_Month, curZPPUBAUDCY.End_Day);
+                        // are bounded by day. If begin and end month are the same, both day
+                        // bounds apply to that month.
+                        cxTJCriteria = string.Format(" (Year={0} &&  ( (Month<{1} && Month>{2}) || (Month={3} && Day>={4} && (Month<{5} || Day<={6})) || (Month={5} && Day<={6} && (Month>{3} || Day>={4})) ))", curZPPUBAUDCY.End_Year, curZPPUBAUDCY.End_Month, curZPPUBAUDCY.Begin_Month, curZPPUBAUDCY.Begin_Month, curZPPUBAUDCY.Begin_Day, curZPPUBAUDCY.End_Month, curZPPUBAUDCY.End_Day);
                     }
                 }
                 else
@@ -800,14 +800,14 @@ namespace Audit.Module.Public
             finally
             {
                 // The commit runs on every exit path, including early returns and exceptions, so a
-                // run with its remark is kept; a failed commit is ignored and the call still
-                // returns ret.
+                // run with its remark is kept; a failed commit makes the call return false.
                 try
                 {
                     uow.CommitChanges();
                 }
                 catch
                 {
+                    ret = false;
                 }
                 if (uow != null)
                 {
