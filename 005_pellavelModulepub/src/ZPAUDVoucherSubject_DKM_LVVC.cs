@@ -127,7 +127,7 @@ namespace pellavel.Module.pub
 
         /// <summary>
         /// Moves every selected subject under the chosen parent, then recomputes leaf flags, levels
-        /// and totals for the affected tree.
+        /// and totals for the affected trees.
         /// </summary>
         private void SomeMethod(object objParent)
         {
@@ -148,6 +148,7 @@ namespace pellavel.Module.pub
             }
             XPCollection<ZPAUDVoucherSubject> theZPAUDVoucherSubjectCollection = new XPCollection<ZPAUDVoucherSubject>(((XPObjectSpace)theObjectSpace).Session, cret, new SortProperty[] { });
             ZPAUDVoucherSubject curRoot = null;
+            List<ZPAUDVoucherSubject> oldRoots = new List<ZPAUDVoucherSubject>();
             foreach (ZPAUDVoucherSubject tzpz in theZPAUDVoucherSubjectCollection)
             {
                 // The chosen parent is skipped if it is also selected, so it never becomes its own
@@ -155,6 +156,10 @@ namespace pellavel.Module.pub
                 if (tzpz.Oid == theNewParent.Oid)
                 {
                     continue;
+                }
+                if (tzpz.Parent != null && tzpz.Root != null && !oldRoots.Contains(tzpz.Root))
+                {
+                    oldRoots.Add(tzpz.Root);
                 }
                 tzpz.Parent = theNewParent;
                 if (curRoot == null)
@@ -178,6 +183,14 @@ namespace pellavel.Module.pub
             allNodes.Add(theNewParent);
             allNodes.Add(curRoot);
             ZPUtilsTree.ZPGetAllChildrenZPLiteBase(curRoot, allNodes);
+            foreach (ZPAUDVoucherSubject oldRoot in oldRoots)
+            {
+                if (oldRoot.Parent == null && oldRoot != curRoot)
+                {
+                    allNodes.Add(oldRoot);
+                    ZPUtilsTree.ZPGetAllChildrenZPLiteBase(oldRoot, allNodes);
+                }
+            }
             foreach (ZPAUDVoucherSubject zzPAUDVoucherSubject in allNodes)
             {
                 // A node without children is flagged as a leaf, and any other node is not.
@@ -199,6 +212,16 @@ namespace pellavel.Module.pub
             // Changes are committed before the totals run, so that the recalculation reads the new
             // parents.
             theObjectSpace.CommitChanges();
+            foreach (ZPAUDVoucherSubject oldRoot in oldRoots)
+            {
+                if (oldRoot.Parent == null && oldRoot != curRoot)
+                {
+                    ZPUtilsAudALL.ZDKM_HZ_Pro(null, oldRoot.ZPAUDAccountBook.Oid.ToString(), oldRoot.Year, 1, 12,
+                        oldRoot.ZPAUDAccountBook.KMDCHZBZ, oldRoot);
+                    ZPUtilsAudALL.ZDKM_HZ_Pro(null, oldRoot.ZPAUDAccountBook.Oid.ToString(), oldRoot.Year, 1, 12,
+                        oldRoot.ZPAUDAccountBook.KMDCHZBZ, oldRoot);
+                }
+            }
             ZPUtilsAudALL.ZDKM_HZ_Pro(null, curRoot.ZPAUDAccountBook.Oid.ToString(), curRoot.Year, 1, 12,
                 curRoot.ZPAUDAccountBook.KMDCHZBZ, curRoot);
             ZPUtilsAudALL.ZDKM_HZ_Pro(null, curRoot.ZPAUDAccountBook.Oid.ToString(), curRoot.Year, 1, 12,
@@ -344,6 +367,10 @@ namespace pellavel.Module.pub
             dicColLX.Add("期初借", EnumAudDRCol.借方);
             dicColLX.Add("年初贷", EnumAudDRCol.贷方);
             dicColLX.Add("期初贷方", EnumAudDRCol.贷方);
+            dicColLX.Add("借方年初", EnumAudDRCol.借方);
+            dicColLX.Add("借方期初", EnumAudDRCol.借方);
+            dicColLX.Add("贷方年初", EnumAudDRCol.贷方);
+            dicColLX.Add("贷方期初", EnumAudDRCol.贷方);
             dicColLX.Add("年初余", EnumAudDRCol.年初);
             dicColLX.Add("期初余", EnumAudDRCol.年初);
             dicColLX.Add("年初", EnumAudDRCol.年初);
@@ -549,7 +576,7 @@ namespace pellavel.Module.pub
                     temzPAUBalanceSubject.YE0 = 0;
                     // Subjects are keyed by OldCode. When two subjects share a code, only the
                     // first one loaded receives the imported value.
-                    if (!theZPAUDVoucherSubject.ContainsKey(temzPAUBalanceSubject.OldCode))
+                    if (temzPAUBalanceSubject.OldCode != null && !theZPAUDVoucherSubject.ContainsKey(temzPAUBalanceSubject.OldCode))
                     {
                         theZPAUDVoucherSubject.Add(temzPAUBalanceSubject.OldCode, temzPAUBalanceSubject);
                     }
