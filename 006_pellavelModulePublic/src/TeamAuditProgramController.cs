@@ -164,8 +164,8 @@ namespace pellavel.Module.Public
                 return;
             }
             // Same filter as the all-members list, narrowed to records whose creator is the
-            // creator of the current team row.
-            String sbatch_children_soid = String.Format("ZPPUBDBCWCX='{0}' && ZPAUDAccountBookOid='{1}' && CreateUser.Oid='{2}' ", this.impZPPUBDBCWCX.Oid, GVar.SVar.CurrentZPAUDAccountBookOid, this.curZPPUBCWCXTeam.CreateUser.Oid);
+            // current user.
+            String sbatch_children_soid = String.Format("ZPPUBDBCWCX='{0}' && ZPAUDAccountBookOid='{1}' && CreateUser.Oid='{2}' ", this.impZPPUBDBCWCX.Oid, GVar.SVar.CurrentZPAUDAccountBookOid, SecuritySystem.CurrentUserId);
             XafUtils.ShowListObject(null, ZPUtilsEnum.ZPGetClassType_Add(EnumClass.ZPPUBAUDSJCXMaster), "ZPPUBAUDSJCXMaster_ListView", sbatch_children_soid, false, true);
         }
         #endregion
