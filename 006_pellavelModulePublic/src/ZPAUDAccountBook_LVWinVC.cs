@@ -277,6 +277,11 @@ namespace pellavel.Module.Public
             List<ZPAUDAccountBook>HzData=new List<ZPAUDAccountBook>();
             ArrayList OidList = new ArrayList();
             ZPAUDAccountBook CurBookObj = (ZPAUDAccountBook)SetLV.CurrentObject;
+            if (CurBookObj == null)
+            {
+                ZPUtilsCore.ZPShowErrMessage("当前选择记录还没有导入！");
+                return;
+            }
             // The year and month limits come from the current row before the loops below reassign
             // CurBookObj. Every exported ledger therefore uses the focused ledger's audit period.
             UInt16 Begin_Year = CurBookObj.AuditBeginYear;
