@@ -259,9 +259,9 @@ namespace pellavel.Module.Public
             }
             else if (funID == "CWXM_XMDGGL")
             {
-                // Throws a NullReferenceException when no project is current, since the result is
-                // not checked.
-                result1 = AuditUtils.GetCurrentProject(null).XMDGGL;
+                // With no current project result1 is null.
+                AuditProject curZPPUBDBCWCX = AuditUtils.GetCurrentProject(null);
+                result1 = curZPPUBDBCWCX != null ? (object)curZPPUBDBCWCX.XMDGGL : null;
                 return true;
             }
             else if (funID == "Get_XMQXTeam_Users")
