@@ -269,6 +269,32 @@ namespace Audit.Tests
         }
 
         [Fact]
+        public void ExcelImportOfAnEquitySheetReadsSixColumnsFromTheFirstValueColumn()
+        {
+            var t = new TestApp();
+            Seed s = Data(t);
+            IObjectSpace os = t.NewObjectSpace();
+            var q = os.CreateObject<ZPPUBReportTPL>();
+            q.ZPPUBReportTPLMaster = os.GetObject(s.Lines["Z1"].ZPPUBReportTPLMaster);
+            q.ReportType = EnumReportType.Q; q.SeqId = s.Lines.Count + 1; q.Code = "1"; q.Name = "本年年初余额";
+            os.CommitChanges();
+            Guid set = ReportSet(t);
+            string csv = Path.Combine(Path.GetTempPath(), "audit-import-" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllLines(csv, new[] { "所有者权益变动表,,,,,,", "项目,实收资本,资本公积,盈余公积,未分配利润,合计,预算", "本年年初余额,1,2,3,4,5,6" }, Encoding.UTF8);
+            try
+            {
+                t.RunLicensed(WS, Flow + "DRXLS", "set FileName " + csv, "set ReportType Q", "set ClearQC Yes", "accept");
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+
+            AuditReport l = Lines(t, set)["Q1"];
+            Assert.Equal(new decimal[] { 1, 2, 3, 4, 5, 6 }, new[] { l.NCWS, l.SBNC, l.QMWS, l.SBQM, l.SYZQYHJ, l.QYQMYS });
+        }
+
+        [Fact]
         public void J5_OpeningDifferenceEntryBringsAuditedFiguresToTheReport_ReplacedOnRerun_NoneWithoutDifference()
         {
             var t = new TestApp();
@@ -453,6 +479,10 @@ namespace Audit.Tests
             Assert.Equal(30000m, value("年初未审数,Z,2,N2023", EnumBDSDTCal.月, "", "12"));
             Assert.Equal(0m, value("期末未审数,Z,99", EnumBDSDTCal.年, "2024", ""));
             Assert.Contains("不存在行次：Z->99", Shell.Out.ToString());
+
+            // Y-1 in January reads December of the year before.
+            GVar.SVar.CaclEndYear = 2024; GVar.SVar.CaclEndMonth = 1;
+            Assert.Equal(181800m, value("期末未审数,Z,4,Y-1", EnumBDSDTCal.年, "2024", ""));
         }
 
         [Fact]
