@@ -385,6 +385,33 @@ namespace Audit.Tests
         }
 
         [Fact]
+        public void SavingAPaperTwice_KeepsOneValueAliasRow_NamingTheSheetTheAliasRefersTo()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            CurrentBook(t, os);
+            var item = os.CreateObject<ZPPUBGZDGTPLItem>();
+            item.ZPPUBGZDGTPLMaster = os.CreateObject<ZPPUBGZDGTPLMaster>();
+            var alias = new ZPPUBGZDGTPLItemShtAlias(((DevExpress.ExpressApp.Xpo.XPObjectSpace)os).Session);
+            alias.ZPPUBGZDGTPLItem = item;
+            alias.AliasName = "ZPAlias0002_期末数";
+            alias.AudShtAlias = EnumAudShtAlias.工作底稿取值;
+            ZPPUBAUDGZDG paper = Paper(os, "货币资金", EnumDocType.Excel, "货币资金.xlsx", Xlsx(
+                "<c r=\"A1\" t=\"inlineStr\"><is><t>货币资金</t></is></c>", "<definedName name=\"ZPAlias0002_期末数\">Sheet1!$A$1</definedName>"));
+            paper.ZPPUBGZDGTPLItem = item;
+            os.CommitChanges();
+
+            // The alias refers to a second sheet; the first, 底稿, stays the active one.
+            IWorkbook book = Factory.GetWorkbookSet().Workbooks.OpenFromMemory(paper.File.Content);
+            book.Worksheets.AddAfter(book.Worksheets.First()).Cells[0, 0].Value = 1500.5;
+            ZPUtilAllExcel.Run_SaveSheetAndAlias(book, EnumExcelBarMode.审计工作底稿Sheet, paper.File.SrcOid);
+            ZPUtilAllExcel.Run_SaveSheetAndAlias(book, EnumExcelBarMode.审计工作底稿Sheet, paper.File.SrcOid);
+
+            ZPPUBGZDGShtAlias saved = Assert.Single(t.NewObjectSpace().GetObjects<ZPPUBGZDGShtAlias>(null));
+            Assert.Equal(new object[] { "ZPAlias0002_期末数", "Sheet1", 1500.5m }, new object[] { saved.AliasName, saved.SheetName, saved.DYGValue });
+        }
+
+        [Fact]
         public void O_PdfAttachmentsOfTheSelectedPapers_MergeIntoOneFileOfTheUser()
         {
             var t = new TestApp();
