@@ -618,5 +618,37 @@ namespace Audit.Tests
             Assert.EndsWith("MERGEFORMAT 现金|200", rows[1]);
             Assert.Equal(new[] { "银行存款|300", "其他货币资金|400" }, rows.Skip(2).ToArray());
         }
+
+        [Fact]
+        public void WordPaperGeneration_WithAContinuationField_FillsTheContinuationBlockFromTheContinuationRowOn()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            CurrentBook(t, os);
+            Guid period = ZPUtilsFunOpen.Get_ZJBB(os, GVar.SVar.ZPAUDAccountEndYear);
+            Note(os, period, "01", "现金", "200", "银行存款", "300", "其他货币资金", "400");
+            var source = os.CreateObject<ZPPUBQSGSMb>();
+            source.Name = "附注表";
+            source.AudQSMBLX = EnumAudQSMBLX.底稿专用表;
+            var doc = new Document();
+            // Header, formula row, two empty rows, and the continuation row.
+            Aspose.Words.Tables.Table table = FormulaTable(doc, "@数据源(附注表,01,1)");
+            table.AppendChild(table.Rows[2].Clone(true));
+            var continuation = (Aspose.Words.Tables.Row)table.Rows[2].Clone(true);
+            continuation.Cells[0].AppendChild(FieldParagraph(doc, "@续上()"));
+            table.AppendChild(continuation);
+            doc.AppendChild(table);
+            ZPPUBAUDGZDG paper = Paper(os, "货币资金", EnumDocType.Word, "货币资金.doc", Save(doc));
+            os.CommitChanges();
+
+            ZPUtilsFun.ZP_GetObject(EnumDll._104, "WNCX_DGHTSC", EnumDocType.Word, os, paper.File, "货币资金", true);
+
+            string[] rows = Rows(t.NewObjectSpace().GetObjectByKey<ZPPUBDocFileData>(paper.File.Oid).Content);
+            // The first block fills the formula row and the two rows below it; the continuation block
+            // starts on the continuation row (through its field), its leading column from the first record on.
+            Assert.Equal(new[] { "银行存款|300", "其他货币资金|400" }, rows.Skip(2).Take(2).ToArray());
+            Assert.EndsWith("MERGEFORMAT 现金|", rows[4]);
+            Assert.Equal(new[] { "银行存款|" }, rows.Skip(5).ToArray());
+        }
     }
 }
