@@ -343,6 +343,25 @@ namespace Audit.Tests
         }
 
         [Fact]
+        public void StatisticalSamplingWithinOneMonthTakesOnlyTheDaysBetweenBothBounds()
+        {
+            var t = new TestApp();
+            var b = Book(t);
+            Voucher(t, b, 2020, 6, 5, "记-5", 100m);
+            Voucher(t, b, 2020, 6, 15, "记-15", 200m);
+            Tables(t);
+            var cy = t.NewObjectSpace().CreateObject<ZPPUBAUDPLCY_SearchClass>();
+            cy.Begin_Year = 2020; cy.Begin_Month = 6; cy.Begin_Day = 10;
+            cy.End_Year = 2020; cy.End_Month = 6; cy.End_Day = 20;
+            cy.AudRedPZ = EnumAudRedPZ.SelAudPZBule;
+            cy.JDFX = EnumAudJDFXCX.AudJDFXJF;
+
+            Assert.True(AuditVoucherSampling.PerformVoucherSampling(EnumAudPZCYType.OtherSpotCheck, EnumAudPZCCLY.ZPPUBAUDCJGJList, t.NewObjectSpace().GetObject(b), cy, "1002", null, 2020, 0));
+
+            Assert.Equal(new[] { "记-15" }, Samples(t).Select(s => s.OldPZH));
+        }
+
+        [Fact]
         public void S5_CheckMarksStayHiddenWhileTheEditionRefusesAndPastItTickAndClearTheSelectedRows()
         {
             var t = new TestApp();
