@@ -617,6 +617,29 @@ namespace Audit.Tests
         }
 
         [Fact]
+        public void MovingASubjectUnderAParentOfAnotherTreeMakesItsFormerParentALeaf()
+        {
+            var t = new TestApp();
+            var os = t.NewObjectSpace();
+            var b = Book(os, "账套A");
+            var cash = Subject(os, b, 2020, "1001", "库存现金", 0);
+            cash.DCBZ = false;
+            var petty = Subject(os, b, 2020, "100101", "备用金", 0);
+            petty.Parent = cash;
+            var bank = Subject(os, b, 2020, "1002", "银行存款", 0);
+            os.CommitChanges();
+            Select(t, b);
+
+            t.RunLicensed("open ZPAUDVoucherSubject_ListView_KMSZ_ZZPP Year=2020");
+            Func<ZPAUDVoucherSubject, string> row = s => "select " + (((ListView)Shell.Current.View).Objects.Cast<ZPAUDVoucherSubject>().ToList().FindIndex(o => o.Oid == s.Oid) + 1);
+            t.Run(row(petty), "do ZPAUDVoucherSubject_DKM_ParentSZ");
+            t.Run(row(bank), "accept");
+            var check = t.NewObjectSpace();
+            Assert.Equal(bank.Oid, check.GetObjectByKey<ZPAUDVoucherSubject>(petty.Oid).Parent.Oid);
+            Assert.True(check.GetObjectByKey<ZPAUDVoucherSubject>(cash.Oid).DCBZ);
+        }
+
+        [Fact]
         public void J6_CrossYearAdjustmentGivesAnEarlierYearsSubjectTheEndYearsCodeOfTheSameNameAndCanBeUndone()
         {
             var t = new TestApp();
