@@ -382,8 +382,8 @@ namespace pellavel.Module.pub
             {
                 AuditProject curZPPUBDBCWCX = (AuditProject)para1;
                 string curAccOid = (string)para2;
-                ushort curbegYear = (ushort)((ushort)para3);
-                ushort curendYear = (ushort)((ushort)para4);
+                ushort curbegYear = (ushort)para3;
+                ushort curendYear = (ushort)para4;
 
                 // A fresh object space is used so these changes commit separately from whatever
                 // view called this.
@@ -755,7 +755,7 @@ namespace pellavel.Module.pub
             else if (funID == "GetXJLLValue")//GetXJLLValue
             {
                 // The decimal result is returned as a string formatted with the current culture.
-                decimal tempdeCurYue = ZPUtilsaudXJLL.GetXJLLValue((string)para1, (EnumBDSDTCal)((EnumBDSDTCal)para2), (string)para3, (string)para4, (string)para5);
+                decimal tempdeCurYue = ZPUtilsaudXJLL.GetXJLLValue((string)para1, (EnumBDSDTCal)para2, (string)para3, (string)para4, (string)para5);
 
 
                 result1 = tempdeCurYue.ToString();
@@ -770,7 +770,7 @@ namespace pellavel.Module.pub
             }
             else if (funID == "GetHYBBValue")//GetHYBBValue
             {
-                decimal tempdeCurYue = ZPUtilsaudBB.GetHYBBValue((string)para1, (EnumBDSDTCal)((EnumBDSDTCal)para2), (string)para3, (string)para4, (string)para5);
+                decimal tempdeCurYue = ZPUtilsaudBB.GetHYBBValue((string)para1, (EnumBDSDTCal)para2, (string)para3, (string)para4, (string)para5);
                 result1 = tempdeCurYue.ToString();
                 return true;
             }

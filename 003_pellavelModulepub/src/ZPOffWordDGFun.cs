@@ -373,7 +373,7 @@ namespace pellavel.Module.pub
                                                                 // without using a row number. However, rowFlag still
                                                                 // moves on, so a skipped record leaves a blank table
                                                                 // row.
-                                                                if (!sLiteBase.GetType().IsSubclassOf(typeof(ZPLiteBase)) || ((ZPLiteBase)(object)sLiteBase).ZPPUBSYSFlag != (int)EnumYesNo.Yes)
+                                                                if (!sLiteBase.GetType().IsSubclassOf(typeof(ZPLiteBase)) || ((ZPLiteBase)sLiteBase).ZPPUBSYSFlag != (int)EnumYesNo.Yes)
                                                                 {
                                                                     foreach (KeyValuePair<int, string> fieldClass in ZPWordExcelSYJ.ColFieldDictionary)
                                                                     {
@@ -389,7 +389,7 @@ namespace pellavel.Module.pub
                                                                             }
                                                                             else
                                                                             {
-                                                                                sText = ((object)ZPUtilsObj.GetMemberDisValue(EnumDateGS.CHN, theZPPUBQSGSBDS_JX.JEDW, true, sLiteBase, ZPWordExcelSYJ.collectclassInfo, sFieldName)).ToString();
+                                                                                sText = ZPUtilsObj.GetMemberDisValue(EnumDateGS.CHN, theZPPUBQSGSBDS_JX.JEDW, true, sLiteBase, ZPWordExcelSYJ.collectclassInfo, sFieldName).ToString();
                                                                             }
                                                                             // Empty values are not written, so the cell keeps
                                                                             // whatever text is left after the clear above.
@@ -444,7 +444,7 @@ namespace pellavel.Module.pub
                                                                 foreach (DevExpress.Xpo.XPBaseObject sLiteBase in ZPWordExcelSYJ.curXPBaseCollection)
                                                                 {
                                                                     curCol = 1;
-                                                                    if (!sLiteBase.GetType().IsSubclassOf(typeof(ZPLiteBase)) || ((ZPLiteBase)(object)sLiteBase).ZPPUBSYSFlag != (int)EnumYesNo.Yes)
+                                                                    if (!sLiteBase.GetType().IsSubclassOf(typeof(ZPLiteBase)) || ((ZPLiteBase)sLiteBase).ZPPUBSYSFlag != (int)EnumYesNo.Yes)
                                                                     {
                                                                         foreach (KeyValuePair<int, string> fieldClass in ZPWordExcelSYJ.QYColFieldDictionary)
                                                                         {
@@ -457,7 +457,7 @@ namespace pellavel.Module.pub
                                                                                 }
                                                                                 else
                                                                                 {
-                                                                                    sText = ((object)ZPUtilsObj.GetMemberDisValue(EnumDateGS.CHN, theZPPUBQSGSBDS_JX.JEDW, true, sLiteBase, ZPWordExcelSYJ.collectclassInfo, sFieldName)).ToString();
+                                                                                    sText = ZPUtilsObj.GetMemberDisValue(EnumDateGS.CHN, theZPPUBQSGSBDS_JX.JEDW, true, sLiteBase, ZPWordExcelSYJ.collectclassInfo, sFieldName).ToString();
                                                                                 }
                                                                                 Microsoft.Office.Interop.Word.Cell mycell = ZPUtilsOffice.Word_Get_Cell(theTable, rowFlag, curCol);
                                                                                 if (mycell != null)

@@ -785,7 +785,7 @@ namespace pellavel.Module.pub
                                             // still take up one table row. They also do not count
                                             // toward m, so the row number runs ahead of the record
                                             // number.
-                                            if (ZPPUBLiteObject.GetType().IsSubclassOf(typeof(ZPLiteBase)) && ((ZPLiteBase)(object)ZPPUBLiteObject).ZPPUBSYSFlag == 5)//重要
+                                            if (ZPPUBLiteObject.GetType().IsSubclassOf(typeof(ZPLiteBase)) && ((ZPLiteBase)ZPPUBLiteObject).ZPPUBSYSFlag == 5)//重要
                                             {
                                                 RowsCount = RowsCount + 1;
                                                 continue;
@@ -871,7 +871,7 @@ namespace pellavel.Module.pub
                                             foreach (XPBaseObject ZPPUBLiteObject in ZPWordExcelSYJ.curXPBaseCollection)
                                             {
                                                 mergeCol = 0;
-                                                if (ZPPUBLiteObject.GetType().IsSubclassOf(typeof(ZPLiteBase)) && ((ZPLiteBase)(object)ZPPUBLiteObject).ZPPUBSYSFlag == 5)//重要
+                                                if (ZPPUBLiteObject.GetType().IsSubclassOf(typeof(ZPLiteBase)) && ((ZPLiteBase)ZPPUBLiteObject).ZPPUBSYSFlag == 5)//重要
                                                 {
                                                     RowsCount = RowsCount + 1;
                                                     continue;
