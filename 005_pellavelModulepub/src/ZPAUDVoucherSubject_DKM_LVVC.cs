@@ -129,7 +129,7 @@ namespace pellavel.Module.pub
         /// Moves every selected subject under the chosen parent, then recomputes leaf flags, levels
         /// and totals for the affected trees.
         /// </summary>
-        private void SomeMethod(object objParent)
+        private void SetParentOfSelectedSubjects(object objParent)
         {
             if (objParent == null)
             {
@@ -233,13 +233,13 @@ namespace pellavel.Module.pub
         {
             ListView theselectView = (ListView)sender;
             object obj = ZPUtilsCore.eCurrentObj(theselectView.CurrentObject);
-            SomeMethod(obj);
+            SetParentOfSelectedSubjects(obj);
         }
 
         private void AcceptAction_Execute(object sender, SimpleActionExecuteEventArgs e)
         {
             object obj = ZPUtilsCore.eCurrentObj(e.CurrentObject);
-            SomeMethod(obj);
+            SetParentOfSelectedSubjects(obj);
         }
 
         private void ZPAUDVoucherSubject_DKM_ParentSZ_Execute(object sender, SimpleActionExecuteEventArgs e)
