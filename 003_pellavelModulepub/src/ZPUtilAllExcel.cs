@@ -1408,13 +1408,13 @@ namespace pellavel.Module.pub
         }
         private static void Insert_CurSheet_listView_ProcessSelectedItem(object sender, EventArgs e)
         {
-            Insert_CurSheet_SomeMethod(ZPUtilsCore.eSelectedObj(((DevExpress.ExpressApp.ListView)sender).SelectedObjects));
+            Insert_CurSheet_Pro(ZPUtilsCore.eSelectedObj(((DevExpress.ExpressApp.ListView)sender).SelectedObjects));
         }
         private static void Insert_CurSheet_AcceptAction_Execute(object sender, SimpleActionExecuteEventArgs e)
         {
-            Insert_CurSheet_SomeMethod(ZPUtilsCore.eSelectedObj(e.SelectedObjects));
+            Insert_CurSheet_Pro(ZPUtilsCore.eSelectedObj(e.SelectedObjects));
         }
-        private static void Insert_CurSheet_SomeMethod(System.Collections.IList selectedObjects)
+        private static void Insert_CurSheet_Pro(System.Collections.IList selectedObjects)
         {
             // The workbook view stays locked for the whole import and is released in the finally
             // block even on error.

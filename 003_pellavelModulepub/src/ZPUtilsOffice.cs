@@ -135,22 +135,22 @@ namespace pellavel.Module.pub
         private static void Insert_SJJL_listView_ProcessSelectedItem(object sender, EventArgs e)
         {
             DevExpress.ExpressApp.ListView tmpListView = (DevExpress.ExpressApp.ListView)sender;
-            Insert_SJJL_SomeMethod(ZPUtilsCore.eCurrentObj(tmpListView.CurrentObject));
+            Insert_SJJL_Pro(ZPUtilsCore.eCurrentObj(tmpListView.CurrentObject));
         }
         private static void Insert_SJBS_listView_ProcessSelectedItem(object sender, EventArgs e)
         {
             DevExpress.ExpressApp.ListView tmpListView = (DevExpress.ExpressApp.ListView)sender;
-            Insert_SJBS_SomeMethod(ZPUtilsCore.eCurrentObj(tmpListView.CurrentObject));
+            Insert_SJBS_Pro(ZPUtilsCore.eCurrentObj(tmpListView.CurrentObject));
         }
         public static void Insert_SJJL_AcceptAction_Execute(Object sender, SimpleActionExecuteEventArgs e)
         {
-            Insert_SJJL_SomeMethod(ZPUtilsCore.eCurrentObj(e.CurrentObject));
+            Insert_SJJL_Pro(ZPUtilsCore.eCurrentObj(e.CurrentObject));
         }
         public static void Insert_SJBS_AcceptAction_Execute(Object sender, SimpleActionExecuteEventArgs e)
         {
-            Insert_SJBS_SomeMethod(ZPUtilsCore.eCurrentObj(e.CurrentObject));
+            Insert_SJBS_Pro(ZPUtilsCore.eCurrentObj(e.CurrentObject));
         }
-        private static void Insert_SJJL_SomeMethod(object obj)
+        private static void Insert_SJJL_Pro(object obj)
         {
             if (obj == null)
             {
@@ -170,7 +170,7 @@ namespace pellavel.Module.pub
                 Off_InSertCellValue(activeRangeSelection, curZPPUBEnumItem.Name);
             }
         }
-        private static void Insert_SJBS_SomeMethod(object obj)
+        private static void Insert_SJBS_Pro(object obj)
         {
             if (obj == null)
             {
@@ -759,13 +759,13 @@ namespace pellavel.Module.pub
         private static void Insert_DGMBXYH_listView_ProcessSelectedItem(object sender, EventArgs e)
         {
             DevExpress.ExpressApp.ListView tmpListView = (DevExpress.ExpressApp.ListView)sender;
-            Insert_DGMBXYH_SomeMethod(ZPUtilsCore.eCurrentObj(tmpListView.CurrentObject));
+            Insert_DGMBXYH_Pro(ZPUtilsCore.eCurrentObj(tmpListView.CurrentObject));
         }
         public static void Insert_DGMBXYH_AcceptAction_Execute(Object sender, SimpleActionExecuteEventArgs e)
         {
-            Insert_DGMBXYH_SomeMethod(ZPUtilsCore.eCurrentObj(e.CurrentObject));
+            Insert_DGMBXYH_Pro(ZPUtilsCore.eCurrentObj(e.CurrentObject));
         }
-        private static void Insert_DGMBXYH_SomeMethod(object obj)
+        private static void Insert_DGMBXYH_Pro(object obj)
         {
             if (obj == null)
             {

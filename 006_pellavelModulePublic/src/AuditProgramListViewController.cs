@@ -25,12 +25,12 @@ namespace pellavel.Module.Public
         {
             // Double-click in the template lookup list; feeds the same merge as the dialog's
             // Accept button, so both paths add steps identically.
-            ZPPUBSJFAMaster_SomeMethod(ZPUtilsCore.eSelectedObj(((ListView)sender).SelectedObjects));
+            ZPPUBSJFAMaster_Pro(ZPUtilsCore.eSelectedObj(((ListView)sender).SelectedObjects));
         }
 
         private void ZPPUBSJFAMaster_AcceptAction_Execute(object sender, SimpleActionExecuteEventArgs e)
         {
-            ZPPUBSJFAMaster_SomeMethod(ZPUtilsCore.eSelectedObj(e.SelectedObjects));
+            ZPPUBSJFAMaster_Pro(ZPUtilsCore.eSelectedObj(e.SelectedObjects));
         }
         /// <summary>
         /// Merges every line of the chosen templates into the project's steps. Items already
@@ -38,7 +38,7 @@ namespace pellavel.Module.Public
         /// after the current highest SeqId. Example: existing SeqIds 1, 2, 5 and two new items give
         /// 6 and 7.
         /// </summary>
-        private void ZPPUBSJFAMaster_SomeMethod(IList selectedObjects)
+        private void ZPPUBSJFAMaster_Pro(IList selectedObjects)
         {
             // Starts at zero, so a project with no steps numbers its first new step 1.
             uint newSeqId = 0;
@@ -170,19 +170,19 @@ namespace pellavel.Module.Public
 
         private void ZPPUBSJFAItem_listView_ProcessSelectedItem(object sender, EventArgs e)
         {
-            ZPPUBSJFAItem_SomeMethod(ZPUtilsCore.eSelectedObj(((ListView)sender).SelectedObjects));
+            ZPPUBSJFAItem_Pro(ZPUtilsCore.eSelectedObj(((ListView)sender).SelectedObjects));
         }
 
         private void ZPPUBSJFAItem_AcceptAction_Execute(object sender, SimpleActionExecuteEventArgs e)
         {
-            ZPPUBSJFAItem_SomeMethod(ZPUtilsCore.eSelectedObj(e.SelectedObjects));
+            ZPPUBSJFAItem_Pro(ZPUtilsCore.eSelectedObj(e.SelectedObjects));
         }
 
         /// <summary>
         /// Same merge as for templates, but each selected object is itself an item rather than a
         /// template holding item lines.
         /// </summary>
-        private void ZPPUBSJFAItem_SomeMethod(IList selectedObjects)
+        private void ZPPUBSJFAItem_Pro(IList selectedObjects)
         {
             uint newSeqId = 0;
             Dictionary<Guid, AuditProgramStep> curDictionary = new Dictionary<Guid, AuditProgramStep>();
