@@ -102,7 +102,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void A_BindingTheEditors_LaterCallsWorkOnTheWorkbookAndDocumentGiven()
+        public void BindingTheEditors_LaterCallsWorkOnTheWorkbookAndDocumentGiven()
         {
             var t = new TestApp();
             WorkbookView view = Editor("底稿");
@@ -123,7 +123,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void C_FillingTheOpenDocuments_ComputesCommentFormulasIntoCellsAndFieldsIntoResults()
+        public void FillingTheOpenDocuments_ComputesCommentFormulasIntoCellsAndFieldsIntoResults()
         {
             var t = new TestApp();
             ZPPUBAUDGZDG paper = Paper(t);
@@ -154,7 +154,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void E_AuthoringFormulas_WritesThemToTheSelectedCellsCommentOrAField_AndWorksThemOut()
+        public void AuthoringFormulas_WritesThemToTheSelectedCellsCommentOrAField_AndWorksThemOut()
         {
             var t = new TestApp();
             ZPPUBAUDGZDG paper = Paper(t);
@@ -206,7 +206,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void F_IndexNumbersAndNavigation_PutPickedCodesInTheSelectedCell_AndOpenWhatTheCellNames()
+        public void IndexNumbersAndNavigation_PutPickedCodesInTheSelectedCell_AndOpenWhatTheCellNames()
         {
             var t = new TestApp();
             ZPPUBAUDGZDG paper = Paper(t);
@@ -252,7 +252,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void G_SavingTheWorkbook_MakesUnlockedSheetRecords_ThenLocksAndAliasesGoToTheActiveSheet()
+        public void SavingTheWorkbook_MakesUnlockedSheetRecords_ThenLocksAndAliasesGoToTheActiveSheet()
         {
             var t = new TestApp();
             ZPPUBAUDGZDG paper = Paper(t);
@@ -286,7 +286,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void H_CopyingSheetsOfOtherPapers_PutsThemAfterTheActiveSheetWithCellsCommentsAndMerges()
+        public void CopyingSheetsOfOtherPapers_PutsThemAfterTheActiveSheetWithCellsCommentsAndMerges()
         {
             var t = new TestApp();
             Paper(t);
@@ -324,7 +324,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void I_ReviewOpinions_GetThePaperAndTheActiveSheetsNameRangeAndIndexNumber()
+        public void ReviewOpinions_GetThePaperAndTheActiveSheetsNameRangeAndIndexNumber()
         {
             var t = new TestApp();
             ZPPUBAUDGZDG paper = Paper(t);

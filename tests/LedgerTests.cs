@@ -146,7 +146,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J1_OpeningTheYearFromTheShellChecksTheTrialBalanceMonthByMonth()
+        public void OpeningTheYearFromTheShellChecksTheTrialBalanceMonthByMonth()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -172,7 +172,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J2_GetKJZDAnswersTheReportModuleFromTheYearRecordOrElseFromTheSubjectClasses()
+        public void GetKJZDAnswersTheReportModuleFromTheYearRecordOrElseFromTheSubjectClasses()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -195,7 +195,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J2_SubjectClassesFollowTheAccountingStandardOfTheYearsBook()
+        public void SubjectClassesFollowTheAccountingStandardOfTheYearsBook()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -223,7 +223,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J2_AYearNotYetCheckedLeavesTheResultsAndAsksForTheCheck()
+        public void AYearNotYetCheckedLeavesTheResultsAndAsksForTheCheck()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -237,7 +237,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J3_TheCarryOverCheckOfAYearWithPostingsFindsTheSubjectMonthsThatDifferAndRecountsAHandConfirmedLine()
+        public void TheCarryOverCheckOfAYearWithPostingsFindsTheSubjectMonthsThatDifferAndRecountsAHandConfirmedLine()
         {
             var t = new TestApp();
             var b = CarryOverBook(t);
@@ -268,7 +268,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J3_UpdatingTheSelectedOrAllSubjectsWritesTheCheckedAmountsAndRestoringPutsBackTheLedgers()
+        public void UpdatingTheSelectedOrAllSubjectsWritesTheCheckedAmountsAndRestoringPutsBackTheLedgers()
         {
             var t = new TestApp();
             CarryOverBook(t);
@@ -288,7 +288,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J3_TheDetailLedgerOfADifferenceRowShowsTheSubjectsVoucherLinesOfThatMonth()
+        public void TheDetailLedgerOfADifferenceRowShowsTheSubjectsVoucherLinesOfThatMonth()
         {
             var t = new TestApp();
             CarryOverBook(t);
@@ -303,7 +303,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J3_TheCarryOverCheckOfARangeOfYearsRunsEachYearAndWritesTheCheckedAmounts()
+        public void TheCarryOverCheckOfARangeOfYearsRunsEachYearAndWritesTheCheckedAmounts()
         {
             var t = new TestApp();
             var b = CarryOverBook(t);
@@ -317,7 +317,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J2_SubjectDifferencesFlagChangedAmountsAndNewOrDroppedBalancesButNotEqualAmounts()
+        public void SubjectDifferencesFlagChangedAmountsAndNewOrDroppedBalancesButNotEqualAmounts()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -342,7 +342,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J4_TheManualMappingListShowsTheEndYearsSubjectsNoTemplateItemWasFoundFor()
+        public void TheManualMappingListShowsTheEndYearsSubjectsNoTemplateItemWasFoundFor()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -363,7 +363,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J4_BatchMappingMapsEveryListedYearAndThenListsWhatStillNeedsAManualMapping()
+        public void BatchMappingMapsEveryListedYearAndThenListsWhatStillNeedsAManualMapping()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -386,7 +386,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J4_OpeningBalanceAdjustmentMapsFirstLevelSubjectsToTheTemplateOnceAndNeedsATemplate()
+        public void OpeningBalanceAdjustmentMapsFirstLevelSubjectsToTheTemplateOnceAndNeedsATemplate()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -448,7 +448,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J8_DeletingTheAuxiliaryBalancesOfACheckRowRemovesThatYearsBalancesAndTheSubjectsCheckFlag()
+        public void DeletingTheAuxiliaryBalancesOfACheckRowRemovesThatYearsBalancesAndTheSubjectsCheckFlag()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -478,7 +478,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J9_RollingCheckBalancesOrEveryAuditedYearForwardCarriesYearEndsIntoTheNextYear()
+        public void RollingCheckBalancesOrEveryAuditedYearForwardCarriesYearEndsIntoTheNextYear()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -509,7 +509,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J10_TheQuickCheckOfAllYearsCountsUnbalancedVouchersOpeningsAndLinesAMonth()
+        public void TheQuickCheckOfAllYearsCountsUnbalancedVouchersOpeningsAndLinesAMonth()
         {
             var t = new TestApp();
             var b = CarryOverBook(t);
@@ -527,7 +527,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J5_ImportingAuxiliaryOpeningsGivesNewCodesAndBalancesTheBookAndAReimportUpdatesThem()
+        public void ImportingAuxiliaryOpeningsGivesNewCodesAndBalancesTheBookAndAReimportUpdatesThem()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -553,7 +553,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J5_CancellingCrossYearSubjectAdjustmentFromTheBookToolsRestoresTheCodes()
+        public void CancellingCrossYearSubjectAdjustmentFromTheBookToolsRestoresTheCodes()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -573,7 +573,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J5_ImportingOpeningBalancesFromASheetSetsDebitMinusCreditAndClearsSubjectsNotInIt()
+        public void ImportingOpeningBalancesFromASheetSetsDebitMinusCreditAndClearsSubjectsNotInIt()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -640,7 +640,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J6_CrossYearAdjustmentGivesAnEarlierYearsSubjectTheEndYearsCodeOfTheSameNameAndCanBeUndone()
+        public void CrossYearAdjustmentGivesAnEarlierYearsSubjectTheEndYearsCodeOfTheSameNameAndCanBeUndone()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -671,7 +671,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J7_CounterpartsOfOneCompanyUnderDifferentSuffixesAreMergedAndTheMergeCanBeCancelled()
+        public void CounterpartsOfOneCompanyUnderDifferentSuffixesAreMergedAndTheMergeCanBeCancelled()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -717,7 +717,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J9_RollingToTheNextYearCarriesYearEndBalancesIntoMatchingCodesOnly()
+        public void RollingToTheNextYearCarriesYearEndBalancesIntoMatchingCodesOnly()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -738,7 +738,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J9_YearEndProfitTransferBooksAVoucherOfTheBookThatReversesTheProfitAndLossBalances()
+        public void YearEndProfitTransferBooksAVoucherOfTheBookThatReversesTheProfitAndLossBalances()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();
@@ -768,7 +768,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J11_TwoBookComparisonRefusesAMissingOrRepeatedBookAndThenTheUnlicensedRun()
+        public void TwoBookComparisonRefusesAMissingOrRepeatedBookAndThenTheUnlicensedRun()
         {
             var t = new TestApp();
             var os = t.NewObjectSpace();

@@ -37,7 +37,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void F1_NoteListOfAPeriodOpensByItsOid()
+        public void NoteListOfAPeriodOpensByItsOid()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -89,7 +89,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void F1_CurrentPeriodNotesOpenFromNavigationAndHeaderFooterActionOnlyWithASubjectTemplate()
+        public void CurrentPeriodNotesOpenFromNavigationAndHeaderFooterActionOnlyWithASubjectTemplate()
         {
             var t = new TestApp();
             Guid period = CurrentPeriod(t, false);
@@ -115,7 +115,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void F7_NoteTextForFormulasFollowsTheStatementType()
+        public void NoteTextForFormulasFollowsTheStatementType()
         {
             var t = new TestApp();
             Guid period = CurrentPeriod(t, true);
@@ -142,7 +142,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void F5_NumberingByCodeLevelCreatesHeadingsAndNumbersIncludedNotes()
+        public void NumberingByCodeLevelCreatesHeadingsAndNumbersIncludedNotes()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -171,7 +171,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void F8_RowEditsRecountTheNoteUnlessImporting()
+        public void RowEditsRecountTheNoteUnlessImporting()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -202,7 +202,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void F9_BodyRowColumnsFollowTheNoteTemplate()
+        public void BodyRowColumnsFollowTheNoteTemplate()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();

@@ -66,7 +66,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J1_AutoLJ_CWbookMakesProjectAndBookCurrentWithoutSavingTheChoice()
+        public void AutoLJ_CWbookMakesProjectAndBookCurrentWithoutSavingTheChoice()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -89,7 +89,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J1_BookSelectActionSetsTheCurrentBookAndRemembersIt_RefusedToNonAdminOnMysqlProject()
+        public void BookSelectActionSetsTheCurrentBookAndRemembersIt_RefusedToNonAdminOnMysqlProject()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -126,7 +126,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J1_TheBookGateRefusesWhileTheLicenceRefuses()
+        public void TheBookGateRefusesWhileTheLicenceRefuses()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -155,7 +155,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J2_ABookMadeUnderASqliteProjectLandsInTheProjectsOwnStore()
+        public void ABookMadeUnderASqliteProjectLandsInTheProjectsOwnStore()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -186,7 +186,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J3_LookupsAnswerFromTheCurrentProjectAndNewObjectsTakeTheirListsDefaults()
+        public void LookupsAnswerFromTheCurrentProjectAndNewObjectsTakeTheirListsDefaults()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -228,7 +228,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J4_SetXMQXTeamAddsLeadersAndSubTeamOnceAndListsTheirUsers()
+        public void SetXMQXTeamAddsLeadersAndSubTeamOnceAndListsTheirUsers()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -253,7 +253,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J4_TeamUsersAreListedOnceThoughTheyHoldTwoEntries()
+        public void TeamUsersAreListedOnceThoughTheyHoldTwoEntries()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -279,7 +279,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J4_ProjectAccessAndApprovalLevelFollowTheTeam()
+        public void ProjectAccessAndApprovalLevelFollowTheTeam()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -314,7 +314,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J5_YearlyWorkStatisticsCountProjectsRolesAndRatingsPerMember()
+        public void YearlyWorkStatisticsCountProjectsRolesAndRatingsPerMember()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -344,7 +344,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J5_UnitStatisticsCountProjectsPerAuthorisingCompanyOfTheirUnit()
+        public void UnitStatisticsCountProjectsPerAuthorisingCompanyOfTheirUnit()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -371,7 +371,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J6_DatabaseVersionIsOldUntilSetThenCurrent()
+        public void DatabaseVersionIsOldUntilSetThenCurrent()
         {
             var t = new TestApp();
             Assert.Equal(1, Ask("AudVersion_Test"));
@@ -385,7 +385,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J7_NavigationToBookAndProjectViewsIsRefusedUnderTheLicence()
+        public void NavigationToBookAndProjectViewsIsRefusedUnderTheLicence()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -404,7 +404,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J8_ArchivingAProjectSetsItsStageToGDOnceAndKeepsAGivenReportDate()
+        public void ArchivingAProjectSetsItsStageToGDOnceAndKeepsAGivenReportDate()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -429,7 +429,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J8_RebuildingTheBookListUpsertsRowsOfTheProjectsBooksAndDropsVanishedOnes()
+        public void RebuildingTheBookListUpsertsRowsOfTheProjectsBooksAndDropsVanishedOnes()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -466,7 +466,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J9_BooksAreMatchedToCompaniesByName_Item4OnlyUnsetOnes_Item5All()
+        public void BooksAreMatchedToCompaniesByName_Item4OnlyUnsetOnes_Item5All()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -494,7 +494,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J10_ExportForV11WritesTheSelectedBookAndOnlyItsSubjects()
+        public void ExportForV11WritesTheSelectedBookAndOnlyItsSubjects()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -524,7 +524,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J11_VoucherPeriodSettingSpansCreationToCurrentMonthOnlyOnTheSettingsView()
+        public void VoucherPeriodSettingSpansCreationToCurrentMonthOnlyOnTheSettingsView()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -540,7 +540,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J12_ReadingATemplateAddsItsMissingStepsAfterTheHighestNumberedOne()
+        public void ReadingATemplateAddsItsMissingStepsAfterTheHighestNumberedOne()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -570,7 +570,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J13_ProjectBookLinksAreRebuiltFromTheBooksAndSaved()
+        public void ProjectBookLinksAreRebuiltFromTheBooksAndSaved()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();

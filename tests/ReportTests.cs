@@ -186,7 +186,7 @@ namespace Audit.Tests
         static decimal Pct(decimal part, decimal total) { return Math.Round(part * 100 / total, 8); }
 
         [Fact]
-        public void J1_GetZJBBOidMakesTheYearsReportSetOnce_WithBalancedStatementsReadFromTheBook()
+        public void GetZJBBOidMakesTheYearsReportSetOnce_WithBalancedStatementsReadFromTheBook()
         {
             var t = new TestApp();
             Data(t);
@@ -208,7 +208,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J2_RecalculationPostsUnpostedEntriesByTypeAndSide_WithoutStacking_AndStopsOnDuplicateLines()
+        public void RecalculationPostsUnpostedEntriesByTypeAndSide_WithoutStacking_AndStopsOnDuplicateLines()
         {
             var t = new TestApp();
             Seed s = Data(t);
@@ -239,7 +239,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J3_ExcelImportReadsReportFiguresByNormalisedNames_KeptThroughRecalculation_SZBBSetsThemToTheBook()
+        public void ExcelImportReadsReportFiguresByNormalisedNames_KeptThroughRecalculation_SZBBSetsThemToTheBook()
         {
             var t = new TestApp();
             Data(t);
@@ -295,7 +295,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J5_OpeningDifferenceEntryBringsAuditedFiguresToTheReport_ReplacedOnRerun_NoneWithoutDifference()
+        public void OpeningDifferenceEntryBringsAuditedFiguresToTheReport_ReplacedOnRerun_NoneWithoutDifference()
         {
             var t = new TestApp();
             Data(t);
@@ -324,7 +324,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J4_PriorYearComparisonMakesLastYearsSetAndPairsItsClosingWithThisYearsOpening()
+        public void PriorYearComparisonMakesLastYearsSetAndPairsItsClosingWithThisYearsOpening()
         {
             var t = new TestApp();
             Data(t);
@@ -339,7 +339,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J4_SubjectCheckListsSubjectsWithMovementsThatNoFormulaNames()
+        public void SubjectCheckListsSubjectsWithMovementsThatNoFormulaNames()
         {
             var t = new TestApp();
             Data(t);
@@ -356,7 +356,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J4_TrialBalanceCheckSetsLedgerClassTotalsBesideTheStatementTotals_OnceTheYearIsChecked()
+        public void TrialBalanceCheckSetsLedgerClassTotalsBesideTheStatementTotals_OnceTheYearIsChecked()
         {
             var t = new TestApp();
             Data(t);
@@ -379,7 +379,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J6_AuditedStructureListSharesLinesOfTheirSectionTotal_AndRecalculatesFromTheList()
+        public void AuditedStructureListSharesLinesOfTheirSectionTotal_AndRecalculatesFromTheList()
         {
             var t = new TestApp();
             Seed s = Data(t);
@@ -408,7 +408,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J7_MultiYearAnalysisFromTheBookToolsRecalculatesEachYearOnce_WithCashFlowLinesAndRatios()
+        public void MultiYearAnalysisFromTheBookToolsRecalculatesEachYearOnce_WithCashFlowLinesAndRatios()
         {
             var t = new TestApp();
             Data(t);
@@ -432,7 +432,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J11_CashFlowAnalysisSplitsCashVouchersIntoCategories_AndTheYearAndMonthChecksBalance()
+        public void CashFlowAnalysisSplitsCashVouchersIntoCategories_AndTheYearAndMonthChecksBalance()
         {
             var t = new TestApp();
             Data(t);
@@ -466,7 +466,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J9_GetHYBBValueReadsTheNamedFieldOfALineInTheYearTheFormulaNames()
+        public void GetHYBBValueReadsTheNamedFieldOfALineInTheYearTheFormulaNames()
         {
             var t = new TestApp();
             Data(t);
@@ -486,7 +486,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J10_QuickSettingsRaiseLaterYearsAndBudgets_OnlyOnTheBudgetList()
+        public void QuickSettingsRaiseLaterYearsAndBudgets_OnlyOnTheBudgetList()
         {
             var t = new TestApp();
             Data(t);
@@ -529,7 +529,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J6_UnauditedStructureListShowsUnauditedFigures_AfterTheAuditedOne()
+        public void UnauditedStructureListShowsUnauditedFigures_AfterTheAuditedOne()
         {
             var t = new TestApp();
             Seed s = Data(t);
@@ -547,7 +547,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J2_RecalculationAfterANewEntryCarriesItIntoTheTotals()
+        public void RecalculationAfterANewEntryCarriesItIntoTheTotals()
         {
             var t = new TestApp();
             Seed s = Data(t);
@@ -563,7 +563,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J5_ClosingDifferenceEntryOfAFormulaLineNamesItsFirstSubject()
+        public void ClosingDifferenceEntryOfAFormulaLineNamesItsFirstSubject()
         {
             var t = new TestApp();
             Data(t);
@@ -581,7 +581,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J1_ReportSetOfABookEndingMidYearReadsTheBalanceOfItsEndMonth()
+        public void ReportSetOfABookEndingMidYearReadsTheBalanceOfItsEndMonth()
         {
             var t = new TestApp();
             Seed s = Data(t);
@@ -632,7 +632,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J8_IndicatorAnalysisWorksOutTheTemplatesIndicatorsByMonth_AndBookTool7StoresEachYearsValue()
+        public void IndicatorAnalysisWorksOutTheTemplatesIndicatorsByMonth_AndBookTool7StoresEachYearsValue()
         {
             var t = new TestApp();
             Data(t);
@@ -663,7 +663,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J9_WorkingPaperFetchesGiveReportLines_IndicatorsOfTheMonth_AndTheStatementByYear_WithTheirColumns()
+        public void WorkingPaperFetchesGiveReportLines_IndicatorsOfTheMonth_AndTheStatementByYear_WithTheirColumns()
         {
             var t = new TestApp();
             Data(t);
@@ -705,7 +705,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J10_PerformanceBenchmarksGradeTheIndicatorLinesByTheMemosTiers()
+        public void PerformanceBenchmarksGradeTheIndicatorLinesByTheMemosTiers()
         {
             var t = new TestApp();
             Data(t);
@@ -738,7 +738,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J12_AccountSummaryOfALineOpensItsFirstSubjectReadOnly_WithItsBalancesAndSubSubjects()
+        public void AccountSummaryOfALineOpensItsFirstSubjectReadOnly_WithItsBalancesAndSubSubjects()
         {
             var t = new TestApp();
             Seed s = Data(t);
@@ -766,7 +766,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J12_AccountSummaryOfASubjectTheBookLacks_SaysSoAndOpensNothing()
+        public void AccountSummaryOfASubjectTheBookLacks_SaysSoAndOpensNothing()
         {
             var t = new TestApp();
             Data(t);
@@ -785,7 +785,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J12_NotesOfTheSelectedReportSetOpenFromTheSetList()
+        public void NotesOfTheSelectedReportSetOpenFromTheSetList()
         {
             var t = new TestApp();
             Data(t);
@@ -807,7 +807,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J12_DoubleClickOnASetOpensItsUnauditedScreenReadOnly_RebuildingMissingLines()
+        public void DoubleClickOnASetOpensItsUnauditedScreenReadOnly_RebuildingMissingLines()
         {
             var t = new TestApp();
             Data(t);
@@ -827,7 +827,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J13_FormalReportLinkIsMadeOnceForTheBookAndPeriod_AndOpensItsFile()
+        public void FormalReportLinkIsMadeOnceForTheBookAndPeriod_AndOpensItsFile()
         {
             var t = new TestApp();
             Seed s = Data(t);

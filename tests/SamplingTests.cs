@@ -117,7 +117,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void S3_SamplingSelectedEntriesFilesThemUnderTheVouchersAccountInOneRun()
+        public void SamplingSelectedEntriesFilesThemUnderTheVouchersAccountInOneRun()
         {
             var t = new TestApp();
             var b = Book(t);
@@ -142,7 +142,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void S3_AnEntryIsSampledOnceAndLaterRunsNumberOnFromTheLast()
+        public void AnEntryIsSampledOnceAndLaterRunsNumberOnFromTheLast()
         {
             var t = new TestApp();
             var b = Book(t);
@@ -159,7 +159,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void S3_WholeVoucherModeTakesEveryEntryOnceAndDecliningMakesNothing()
+        public void WholeVoucherModeTakesEveryEntryOnceAndDecliningMakesNothing()
         {
             var t = new TestApp();
             var b = Book(t);
@@ -175,7 +175,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void S3_OsModeSeparatesEntriesAfterTheAuditPeriod()
+        public void OsModeSeparatesEntriesAfterTheAuditPeriod()
         {
             var t = new TestApp();
             var b = Book(t);
@@ -191,7 +191,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void S3_SamplingFromLedgerRowsFlagsTheRowsAndTheirEntries()
+        public void SamplingFromLedgerRowsFlagsTheRowsAndTheirEntries()
         {
             var t = new TestApp();
             var b = Book(t);
@@ -211,7 +211,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void S2_TheBatchScreensActionSamplesByItsConditionsAndShowsTheSampledList()
+        public void TheBatchScreensActionSamplesByItsConditionsAndShowsTheSampledList()
         {
             var t = new TestApp();
             var b = Book(t);
@@ -240,7 +240,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void S2_TheBatchScreensActionWithNoCurrentBook_AsksForABook()
+        public void TheBatchScreensActionWithNoCurrentBook_AsksForABook()
         {
             var t = new TestApp();
             object r1 = null, r2 = null, r3 = null, r4 = null, r5 = null;
@@ -251,7 +251,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void S1_CutOffSearchGivesTheAccountsEntriesAroundTheYearEnd()
+        public void CutOffSearchGivesTheAccountsEntriesAroundTheYearEnd()
         {
             var t = new TestApp();
             var b = Book(t);
@@ -276,7 +276,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void S2_BatchSamplingScreensTakeTheirMethodFromTheMenuEntry()
+        public void BatchSamplingScreensTakeTheirMethodFromTheMenuEntry()
         {
             var t = new TestApp();
             Book(t);
@@ -302,7 +302,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void S4_StatisticalSamplingReadsTheSizeTableSkipsSampledVouchersAndTakesEveryKth()
+        public void StatisticalSamplingReadsTheSizeTableSkipsSampledVouchersAndTakesEveryKth()
         {
             var t = new TestApp();
             var b = Book(t);
@@ -362,7 +362,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void S5_CheckMarksStayHiddenWhileTheEditionRefusesAndPastItTickAndClearTheSelectedRows()
+        public void CheckMarksStayHiddenWhileTheEditionRefusesAndPastItTickAndClearTheSelectedRows()
         {
             var t = new TestApp();
             var b = Book(t);

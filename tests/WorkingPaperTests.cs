@@ -116,7 +116,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void K_NotesDocument_IsMadeFromTheNotesTemplate_ReMade_AndLosesTheTablesOfNotesWithoutData()
+        public void NotesDocument_IsMadeFromTheNotesTemplate_ReMade_AndLosesTheTablesOfNotesWithoutData()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -170,7 +170,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void K_DeletingEmptyNoteTables_ReadsTheNoteCodeAsTheFormulasFirstArgument()
+        public void DeletingEmptyNoteTables_ReadsTheNoteCodeAsTheFormulasFirstArgument()
         {
             var t = new TestApp();
             var doc = new Document();
@@ -183,13 +183,13 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void K_DeletingEmptyNoteTables_OfANotesPaperWithoutADocument_AsksForTheNotesFirst()
+        public void DeletingEmptyNoteTables_OfANotesPaperWithoutADocument_AsksForTheNotesFirst()
         {
             Assert.Contains("请先生成附注（底稿）！", DeleteEmptyNoteTables(new TestApp(), null));
         }
 
         [Fact]
-        public void B_GeneratingAWordPaper_FillsItsFieldsAndMarksTheFileMade()
+        public void GeneratingAWordPaper_FillsItsFieldsAndMarksTheFileMade()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -247,7 +247,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void B_StoredXlsxPaper_PastTheTrialCheck_GetsItsCommentFormulasComputed_TextFormulasAsText_CellFormulasKept()
+        public void StoredXlsxPaper_PastTheTrialCheck_GetsItsCommentFormulasComputed_TextFormulasAsText_CellFormulasKept()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -271,7 +271,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void B2_EvidenceSheetOfAPaper_IsMadeOnceFromTheEvidenceTemplatesDocument_AndGenerated()
+        public void EvidenceSheetOfAPaper_IsMadeOnceFromTheEvidenceTemplatesDocument_AndGenerated()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -297,7 +297,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void B3_GeneralReportOfATemplateItem_GetsACopyOfTheItemsDocument_ThenStopsAtTheTrialCheck()
+        public void GeneralReportOfATemplateItem_GetsACopyOfTheItemsDocument_ThenStopsAtTheTrialCheck()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -319,7 +319,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void J_ReviewInformation_PastTheTrialCheck_WritesThePapersReviewersDatesAndOpinions()
+        public void ReviewInformation_PastTheTrialCheck_WritesThePapersReviewersDatesAndOpinions()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -355,7 +355,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void F4_NoteHarvest_PastTheTrialCheck_MakesTheNoteRowsFromAPapersAliasedRange()
+        public void NoteHarvest_PastTheTrialCheck_MakesTheNoteRowsFromAPapersAliasedRange()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -412,7 +412,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void O_PdfAttachmentsOfTheSelectedPapers_MergeIntoOneFileOfTheUser()
+        public void PdfAttachmentsOfTheSelectedPapers_MergeIntoOneFileOfTheUser()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -439,7 +439,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void B_HarvestingNoteDataFromExcelPapers_IsRefusedByTheEditionCheckForEachSpreadsheetPaper()
+        public void HarvestingNoteDataFromExcelPapers_IsRefusedByTheEditionCheckForEachSpreadsheetPaper()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -465,7 +465,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void B_WordPaperGeneration_WritesOneValueFormulasIntoTheirFields_KeepsOtherFields_AndMarksTheFileMade()
+        public void WordPaperGeneration_WritesOneValueFormulasIntoTheirFields_KeepsOtherFields_AndMarksTheFileMade()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -493,7 +493,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void B_WordPaperGeneration_LeavesUnreadableContentAndPapersWithoutSourceUnfilled()
+        public void WordPaperGeneration_LeavesUnreadableContentAndPapersWithoutSourceUnfilled()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -521,7 +521,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void L_FontBatch_RewritesTheFontsOfWordTemplatesOnly()
+        public void FontBatch_RewritesTheFontsOfWordTemplatesOnly()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -559,7 +559,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void N_PrintFill_FillsTheFieldsFromTheObjectAndSavesTheDocument()
+        public void PrintFill_FillsTheFieldsFromTheObjectAndSavesTheDocument()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
@@ -580,7 +580,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void E3_FormulaCheck_GivesOneValueFormulasTheirValue_AndNamesAMissingDataSourceTemplate()
+        public void FormulaCheck_GivesOneValueFormulasTheirValue_AndNamesAMissingDataSourceTemplate()
         {
             var t = new TestApp();
             object value = null;
@@ -594,7 +594,7 @@ namespace Audit.Tests
         }
 
         [Fact]
-        public void B_WordPaperGeneration_FillsANoteTableFromADataSourceFormula_AddingRowsBelowTheFormulaRow()
+        public void WordPaperGeneration_FillsANoteTableFromADataSourceFormula_AddingRowsBelowTheFormulaRow()
         {
             var t = new TestApp();
             IObjectSpace os = t.NewObjectSpace();
