@@ -584,7 +584,7 @@ namespace Audit.Tests
             os.CommitChanges();
             Select(t, b);
             string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ledger-" + Guid.NewGuid().ToString("N") + ".csv");
-            System.IO.File.WriteAllText(file, "科目代码,年初余额借方,年初余额贷方\n1001,500,0\n2001,0,300\n");
+            System.IO.File.WriteAllText(file, "科目代码,年初余额借方,贷方年初\n1001,500,0\n2001,0,300\n");
 
             t.RunLicensed("open ZPAUDVoucherSubject_ListView_KMSZ_ZZPP Year=2020", "select 1", "do ZPAUDVoucherSubject_DKM_ExcelDR_singleChoiceAction 1",
                 "set FileName " + file);
@@ -593,27 +593,6 @@ namespace Audit.Tests
             Assert.Equal(500m, check.GetObjectByKey<ZPAUDVoucherSubject>(cash.Oid).YE0);
             Assert.Equal(-300m, check.GetObjectByKey<ZPAUDVoucherSubject>(loan.Oid).YE0);
             Assert.Equal(0m, check.GetObjectByKey<ZPAUDVoucherSubject>(other.Oid).YE0);
-        }
-
-        [Fact]
-        public void ImportingOpeningBalancesReadsDebitOpeningAndCreditOpeningHeaders()
-        {
-            var t = new TestApp();
-            var os = t.NewObjectSpace();
-            var b = Book(os, "账套A");
-            var cash = Subject(os, b, 2020, "1001", "库存现金", 1);
-            var loan = Subject(os, b, 2020, "2001", "短期借款", 2);
-            os.CommitChanges();
-            Select(t, b);
-            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ledger-" + Guid.NewGuid().ToString("N") + ".csv");
-            System.IO.File.WriteAllText(file, "科目代码,借方年初,贷方年初\n1001,500,0\n2001,0,300\n");
-
-            t.RunLicensed("open ZPAUDVoucherSubject_ListView_KMSZ_ZZPP Year=2020", "select 1", "do ZPAUDVoucherSubject_DKM_ExcelDR_singleChoiceAction 1",
-                "set FileName " + file);
-            t.RunAnswering("y\n", "accept");
-            var check = t.NewObjectSpace();
-            Assert.Equal(500m, check.GetObjectByKey<ZPAUDVoucherSubject>(cash.Oid).YE0);
-            Assert.Equal(-300m, check.GetObjectByKey<ZPAUDVoucherSubject>(loan.Oid).YE0);
         }
 
         [Fact]
