@@ -519,6 +519,9 @@ namespace Audit.Tests
 
             ReportSet(t);
             Assert.Contains("权限不足，不能执行此功能", t.RunLicensed(WS, "do ZPPUBAUDZJBB_SearchClass_WS_DVVC_ZSBB_SimpleAction"));
+            // The audited screen offers its two actions, which the same check refuses.
+            string ys = t.RunLicensed("open ZPPUBAUDZJBB_SearchClass_DetailView_YS End_Year=2024", "do ZPPUBAUDZJBB_SearchClass_YS_DVVC_YS_RQTZ_SimpleAction", "do ZPPUBAUDZJBB_SearchClass_YS_DVVC_ZSBB_SimpleAction");
+            Assert.Equal(2, ys.Split(new[] { "权限不足，不能执行此功能" }, StringSplitOptions.None).Length - 1);
             Assert.Contains("current view: ZPPUBAUDFZ_ListView_BN", t.RunLicensed("open ZPPUBAUDZJBB_SearchClass_ListView", "select 1", "do ZPPUBAUDZJBB_SearchClass_LVVC_FZ_SimpleAction"));
 
             string output = t.Run("close", "do ZPPUBAUDZJBB_SearchClass_LVVC_singleChoiceAction 6", "do ZPPUBAUDZJBB_SearchClass_LVVC_WS_SimpleAction");

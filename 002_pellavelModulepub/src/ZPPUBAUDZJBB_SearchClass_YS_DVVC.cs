@@ -28,9 +28,7 @@ namespace pellavel.Module.pub
         protected override void OnActivated()
         {
             base.OnActivated();
-            // && binds tighter than ||, so any view whose Id contains "LR" enables both actions
-            // even when the query-view test passes; only "ZC" views depend on that test.
-            bool vb = !ZPUtilsCore.Test_QueryView(View) && View.Id.Contains("ZC") || View.Id.Contains("LR");
+            bool vb = !ZPUtilsCore.Test_QueryView(View) && View.Id.EndsWith("_YS");
         
             ZPPUBAUDZJBB_SearchClass_YS_DVVC_RQTZ_SimpleAction.Active.SetItemValue("ZPEnaled", vb);
             ZPPUBAUDZJBB_SearchClass_YS_DVVC_ZSBB_SimpleAction.Active.SetItemValue("ZPEnaled", vb);
