@@ -435,7 +435,7 @@ namespace Audit.Tests
         public void CashFlowAnalysisSplitsCashVouchersIntoCategories_AndTheYearAndMonthChecksBalance()
         {
             var t = new TestApp();
-            Data(t);
+            Seed s = Data(t);
             ReportSet(t);
 
             Assert.Contains("current view: ZPPUBAUDXJLL_DetailView", t.RunLicensed(WS, Flow + "2.1"));
@@ -458,6 +458,23 @@ namespace Audit.Tests
             Assert.Equal(12, months.Count);
             Assert.All(months, m => Assert.Equal(0m, m.CheckResult));
             Assert.Equal(new decimal[] { 500, 200, 500, 0 }, new[] { months[0].CashInflow, months[0].CashOutflow, months[5].CashInflow, months[5].CashOutflow });
+
+            // Rebuilding the lines stops midway at a cash voucher whose other line lacks its subject: the lines built before stay.
+            var lines = inflow.ZPPUBAUDXJLLDJDDs.Select(d => d.Oid).OrderBy(o => o).ToList();
+            IObjectSpace os = t.NewObjectSpace();
+            var pz = os.CreateObject<ZPAUDVoucherMaster>();
+            pz.OldPZH = "9"; pz.JZDate = new DateTime(2024, 2, 15);
+            foreach (bool debit in new[] { true, false })
+            {
+                var item = os.CreateObject<ZPAUDVoucherItem>();
+                item.ZPAUDVoucherMaster = pz; item.ZPAUDAccountBook = os.GetObject(s.Book); item.Year = 2024; item.Month = 2; item.Day = 15; item.PZH = "9"; item.JDFX = debit;
+                if (debit) { item.KMDM = os.GetObjects<ZPAUDVoucherSubject>(null).Single(k => k.Year == 2024 && k.Code == "1001"); item.KMDMCode = "1001"; item.JEJF = 300; }
+                else item.JEDF = 300;
+            }
+            os.CommitChanges();
+            t.Run("close");
+            Assert.NotNull(Record.Exception(() => t.RunAnswering("y\n", "do ZPPUBAUDXJLL_DVVC_DJDD_SimpleAction")));
+            Assert.Equal(lines, t.NewObjectSpace().GetObjectByKey<CashFlowReport>(inflow.Oid).ZPPUBAUDXJLLDJDDs.Select(d => d.Oid).OrderBy(o => o));
 
             // A working paper of 2023 asks for the sums of a category's items of the year it names.
             GVar.SVar.CaclEndYear = 2023;

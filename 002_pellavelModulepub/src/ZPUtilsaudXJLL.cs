@@ -81,6 +81,7 @@ namespace pellavel.Module.pub
             }
 
             UnitOfWork PersistUOW = null;
+            bool vOK = false;
             try
             {
                 // A separate unit of work on the same data layer, so the deletions and new lines
@@ -400,18 +401,20 @@ namespace pellavel.Module.pub
                     AudXjll.LROK = true;
                 else
                     AudXjll.LCOK = true;
-
+                vOK = true;
             }
             finally
             {
-                // Any commit error is swallowed, so a failed save still returns true. If the unit
-                // of work was never created, the commit throws a NullReferenceException.
+                // The deletions and new lines are committed only when the build completed; after
+                // an error they are discarded. A commit error is shown and the method returns false.
                 try
                 {
-                    PersistUOW.CommitChanges();
+                    if (vOK) PersistUOW.CommitChanges();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    ZPUtilsCore.ZPShowErrMessage(ex.Message);
+                    vOK = false;
                 }
                 if (PersistUOW != null)
                 {
@@ -420,7 +423,7 @@ namespace pellavel.Module.pub
                 }
             }
 
-            return true;
+            return vOK;
 
         }
 
