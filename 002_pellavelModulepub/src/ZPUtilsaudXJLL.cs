@@ -575,8 +575,9 @@ namespace pellavel.Module.pub
                 {
                     PersistUOW.CommitChanges();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    ZPUtilsCore.ZPShowErrMessage(ex.Message);
                 }
                 if (PersistUOW != null)
                 {
