@@ -2813,7 +2813,7 @@ namespace pellavel.Module.pub
                             string tmpSEQ = "";
                             // The item-name column is required. Without it the whole save stops
                             // before anything is committed.
-                            EnumExcelCol tmpEnumExcelCol = myZPPUBZHGLBBMBSZDict[EnumWZSJBBZD.KCCGFZYP_MC].ExcelCol;
+                            EnumExcelCol tmpEnumExcelCol = myZPPUBZHGLBBMBSZDict.ContainsKey(EnumWZSJBBZD.KCCGFZYP_MC) ? myZPPUBZHGLBBMBSZDict[EnumWZSJBBZD.KCCGFZYP_MC].ExcelCol : EnumExcelCol.Null;
                             if (tmpEnumExcelCol == EnumExcelCol.Null)
                             {
                                 ZPUtilsCore.ZPShowErrMessage("需要先设置品名！");
@@ -2894,7 +2894,7 @@ namespace pellavel.Module.pub
                 {
                     int curSEQ_ExcelRow = SEQ_ZPPUBZHGLBBMBSZ.ExcelRow;
                     tmpRef_Type = ZPUtilsEnum.ZPGetClassType(EnumClass.ZPPUBZHGLWZCXXJ_WZComponent);
-                    ZPPUBZHGLBBMBSZ tmpszpphbbbgzdg = myZPPUBZHGLBBMBSZDict[EnumWZSJBBZD.SDSQSHTZ];
+                    ZPPUBZHGLBBMBSZ tmpszpphbbbgzdg = myZPPUBZHGLBBMBSZDict.ContainsKey(EnumWZSJBBZD.SDSQSHTZ) ? myZPPUBZHGLBBMBSZDict[EnumWZSJBBZD.SDSQSHTZ] : null;
                     // The marker text (Remark) is required. It locates the first row of the
                     // audited block in the purchase-item column.
                     if (tmpszpphbbbgzdg == null || string.IsNullOrEmpty(tmpszpphbbbgzdg.Remark))
