@@ -271,6 +271,34 @@ namespace Audit.Tests
         }
 
         [Fact]
+        public void StoredXlsxPaper_PastTheTrialCheck_FillsAContinuousDataSourceAtTheColumnsOfItsItems()
+        {
+            var t = new TestApp();
+            IObjectSpace os = t.NewObjectSpace();
+            CurrentBook(t, os);
+            // A voucher source in 连续 mode with items on columns B, C and E keeps their gaps.
+            var source = os.CreateObject<ZPPUBQSGSMb>();
+            source.Name = "往来款项";
+            source.AudQSMBLX = EnumAudQSMBLX.款项往来余额分析表;
+            source.AudSJYColDY = EnumAudSJYColDY.连续;
+            foreach (var c in new[] { Tuple.Create(EnumExcelCol.B, "PZH"), Tuple.Create(EnumExcelCol.C, "PZZY"), Tuple.Create(EnumExcelCol.E, "JEJF") })
+            {
+                var item = os.CreateObject<ZPPUBQSGSMbItem>();
+                item.ZPPUBQSGSMb = source; item.ExcelCol = c.Item1; item.ZPPUBWNCXTableItemName = c.Item2;
+            }
+            var voucher = os.CreateObject<SampledVoucher>();
+            voucher.AudPZCCGJLX = AuditItemKind.所有借方记录; voucher.TJKMMC2 = "应收账款"; voucher.PZH = "记-8"; voucher.PZZY = "收回货款"; voucher.JEJF = 1200;
+            ZPPUBAUDGZDG paper = Paper(os, "往来", EnumDocType.Excel, "往来.xlsx", Xlsx("", "", "A2", "@数据源(往来款项,应收账款,,3)"));
+            os.CommitChanges();
+
+            IWorkbook book = Factory.GetWorkbookSet().Workbooks.OpenFromMemory(paper.File.Content);
+            ZPUtils.ExcelBarMode_Set(paper.File);
+            ZPExcelDGFun.ZPPUBAUDGZDG_MakePro(EnumExcelMakeModel.目前工作表, paper.File.SrcTypeName, paper.File.SrcOid, book, "", null);
+            IRange cells = book.Worksheets.First().Cells;
+            Assert.Equal("记-8|收回货款||1200|", string.Join("|", Enumerable.Range(1, 5).Select(c => Convert.ToString(cells[1, c].Value))));
+        }
+
+        [Fact]
         public void EvidenceSheetOfAPaper_IsMadeOnceFromTheEvidenceTemplatesDocument_AndGenerated()
         {
             var t = new TestApp();

@@ -250,8 +250,8 @@ namespace pellavel.Module.pub
                                     }
                                     // In def mode the column is the item's ExcelCol itself. In
                                     // plus mode the first item is placed at its ExcelCol and each
-                                    // later one moves by the ExcelCol gap plus the one added by
-                                    // col++. For example, ExcelCol 2 then 5 gives columns 2 and 6.
+                                    // later one moves by the ExcelCol gap from the column before
+                                    // it. For example, ExcelCol 2 then 5 gives columns 2 and 5.
                                     // In any other mode the columns run on from the expression's
                                     // own column.
                                     if (czPPUBQSGSBDS_JX.ZPPUBQSGSMb.AudSJYColDY == EnumAudSJYColDY.def)
@@ -266,7 +266,7 @@ namespace pellavel.Module.pub
                                         }
                                         else
                                         {
-                                            col = (col + ((int) item.ExcelCol)) - lastExcelCol;
+                                            col = (col + ((int) item.ExcelCol)) - lastExcelCol - 1;
                                         }
                                         lastExcelCol = (int) item.ExcelCol;
                                     }

@@ -292,8 +292,7 @@ namespace pellavel.Module.pub
                                 // With regular column definition, each item's ExcelCol is its
                                 // absolute column. In the merged relative mode, the first item
                                 // sets the start column and later items keep only their ExcelCol
-                                // gap. Example: ExcelCols 3, 5 and 6 starting from col 10 give
-                                // columns 10, 12 and 13.
+                                // gap. Example: ExcelCols 3, 5 and 6 give columns 3, 5 and 6.
                                 if (qsbds.ZPPUBQSGSMb.AudSJYColDY == EnumAudSJYColDY.按常规列定义)
                                 {
                                     col = (int)mbItem.ExcelCol;
@@ -306,7 +305,7 @@ namespace pellavel.Module.pub
                                     }
                                     else
                                     {
-                                        col += ((int)mbItem.ExcelCol - tmpmb);
+                                        col += ((int)mbItem.ExcelCol - tmpmb - 1);
                                     }
                                     tmpmb = (int)mbItem.ExcelCol;
                                 }

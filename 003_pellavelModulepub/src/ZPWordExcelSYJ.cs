@@ -180,15 +180,15 @@ namespace pellavel.Module.pub
                     else if( curZPPUBQSGSBDS_JX.ZPPUBQSGSMb.AudSJYColDY == EnumAudSJYColDY.连续)
                     {
                         // Worked example for 连续 with ExcelCols 3, 4 and 7. The first item takes
-                        // column 3 and the running column becomes 4. The second takes 4+4-3=5, and
-                        // the running column becomes 6. The third takes 6+7-4=9.
+                        // column 3 and the running column becomes 4. The second takes 4+4-3-1=4, and
+                        // the running column becomes 5. The third takes 5+7-4-1=7.
                         if (benginCol == -1)
                         {
                             col = (int)TMb.ExcelCol;
                         }
                         else
                         {
-                            col = col + (int)TMb.ExcelCol - benginCol;
+                            col = col + (int)TMb.ExcelCol - benginCol - 1;
                         }
                         benginCol = (int)TMb.ExcelCol;
                     }
