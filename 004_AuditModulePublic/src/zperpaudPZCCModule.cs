@@ -252,7 +252,7 @@ namespace Audit.Module.Public
                             str_TJKMMC = ZPUtilsCore.ZPObjToString(crctCX.GetMemberValue("TJKMMC"));
                         }
 
-                        if (String.IsNullOrEmpty(str_TJKMMC))
+                        if (String.IsNullOrEmpty(str_TJKMMC) && crctCX != null)
                         {
                             str_TJKMMC = ZPUtilsAudCX.ZPAudKMDMTOTJKMMC(curZPPUBAccount, ZPUtilsCore.ZPObjToString(crctCX.GetMemberValue("End_Year")), ZPUtilsCore.ZPObjToString(crctCX.GetMemberValue("KMCode")));
                         }
