@@ -360,6 +360,17 @@ namespace Audit.Tests
             var shown = ((ListView)Shell.Current.View).Objects.Cast<ZPAUDVoucherSubject>().ToList();
             // 3131 has postings (NEWMCZCYZJ), 2001 has none (NO); 1001 is mapped by name.
             Assert.Equal(new[] { "2001:NO", "3131:NEWMCZCYZJ" }, shown.Select(x => x.Code + ":" + x.KMDZTYPE).OrderBy(x => x));
+
+            // A book whose template group has no subject template, its year already mapped, gets the missing-template message.
+            var bare = Book(os, "账套B");
+            bare.ZPPUBMBGroup = os.CreateObject<ZPPUBMBGroup>().Oid;
+            var mapped = os.CreateObject<ZPAUDAccountYear>();
+            mapped.ZPAUDAccountBook = bare;
+            mapped.Year = 2020;
+            mapped.KMDZOK = true;
+            os.CommitChanges();
+            Ask((EnumDll)89, "KMDZPro", bare, (ushort)2020, EnumXAFShowForm.默认);
+            Assert.Contains("账套B没有设置“对应科目对照模版”", Shell.Out.ToString());
         }
 
         [Fact]

@@ -257,8 +257,10 @@ namespace pellavel.Module.pub
                 os.CommitChanges();
             }
             // The comparison is against the template Oid stored on the year. Switching the book to
-            // another template forces a fresh level-1 mapping.
+            // another template forces a fresh level-1 mapping; a book without one goes there too,
+            // for the missing-template message.
             if (!curZPAUDAccountYear.KMDZOK ||
+                null == AuditUtils.Get_ZPPUBMBGroup(impZPAUDAccountBook).ZPPUBSubjectTPLMaster ||
                 curZPAUDAccountYear.ZPPUBSubjectTPLMaster != AuditUtils.Get_ZPPUBMBGroup(impZPAUDAccountBook).ZPPUBSubjectTPLMaster.Oid)
             {
                 // Level 1 must be mapped before detail levels. The detail matching keys on
