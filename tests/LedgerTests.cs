@@ -658,6 +658,17 @@ namespace Audit.Tests
             Assert.Equal("101", t.NewObjectSpace().GetObjectByKey<ZPAUDVoucherSubject>(old.Oid).OldCode);
             t.Run("do ZPAUDAccountKMKNTZDVVC_GXKMKT_simpleAction");
             Assert.Equal("1001", t.NewObjectSpace().GetObjectByKey<ZPAUDVoucherSubject>(old.Oid).OldCode);
+
+            // Once the audit period ends a year later, redoing the adjustment records that year as the header's base year.
+            var later = t.NewObjectSpace();
+            var book = later.GetObjectByKey<ZPAUDAccountBook>(b.Oid);
+            book.CurYear = book.AuditEndYear = 2021;
+            Subject(later, book, 2021, "1001", "现金", 10);
+            later.CommitChanges();
+            Select(t, b);
+            t.RunLicensed("open ZPAUDAccountKMKNTZ_DetailView ZPAUDAccountBook.Oid='" + b.Oid + "' && Year=2019");
+            t.Run("do ZPAUDAccountKMKNTZDVVC_TZ_simpleAction");
+            Assert.Equal(2021, t.NewObjectSpace().GetObjectByKey<ZPAUDAccountKMKNTZ>(header.Oid).JZYear);
         }
 
         [Fact]

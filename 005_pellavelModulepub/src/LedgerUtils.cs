@@ -352,9 +352,10 @@ namespace pellavel.Module.pub
                     Redo = true;
                 }
             }
-            // JZYear is set on the object in ospace. The unit of work below loads its own copy, so
-            // this value is saved only if ospace is committed later.
+            // JZYear is set on the object in ospace and committed at once, since the unit of work
+            // below loads its own copy from the store.
             impZPAUDAccountKMKNTZ.JZYear = jzYear;
+            ospace.CommitChanges();
             if (Redo)
             {
                 UnitOfWork uow = null;
