@@ -715,6 +715,12 @@ namespace Audit.Tests
             check = t.NewObjectSpace();
             Assert.Equal("A01", Get(c1).OldCode);
             Assert.Equal(EnumAudHBDWBZ.NO, Get(c2).HBDWBZ);
+
+            // When the data can't be written, the merge fails to its caller instead of passing as done.
+            System.IO.File.Delete(t.DataFile);
+            System.IO.Directory.CreateDirectory(t.DataFile);
+            Assert.Throws<UnauthorizedAccessException>(() => Ask(EnumDll.TotalVoucher, "HSDXTZ_Pro", EnumXAFShowForm.默认));
+            System.IO.Directory.Delete(t.DataFile);
         }
 
         [Fact]

@@ -699,18 +699,12 @@ namespace pellavel.Module.pub
                         }
                         impZPAUDAccountKMKNTZ.KMKNTZ = AccountInvestmentCategory.InvestedRelated;
                     }
+                    // Committed only once the whole table is built. An error here or earlier goes
+                    // to the caller, and no partly built table is saved.
+                    uow.CommitChanges();
                 }
                 finally
                 {
-                    // This commit runs after an exception too. A failed commit is ignored, so a
-                    // partly built table can be saved with no error shown.
-                    try
-                    {
-                        uow.CommitChanges();
-                    }
-                    catch
-                    {
-                    }
                     if (uow != null)
                     {
                         uow.Dispose();
@@ -915,18 +909,12 @@ namespace pellavel.Module.pub
                         }
                     }
                 }
+                // As in the unification step, the commit runs only when all codes are done, and
+                // an error goes to the caller.
+                uow.CommitChanges();
             }
             finally
             {
-                try
-                {
-                    // As in the unification step, this commit also runs after an exception, and
-                    // its errors are ignored.
-                    uow.CommitChanges();
-                }
-                catch
-                {
-                }
                 if (uow != null)
                 {
                     uow.Dispose();
@@ -1369,19 +1357,13 @@ namespace pellavel.Module.pub
                         }
                     }
                 }
+                // As in the other steps, the commit runs only when the matching is done, and an
+                // error goes to the caller, which then does not mark the mapping done.
+                uow.CommitChanges();
             }
             finally
             {
                 ZPUtilsCore.StopDisplayMsg();
-                // The busy message is stopped first. Then the commit runs and its errors are
-                // ignored, as in the other steps.
-                try
-                {
-                    uow.CommitChanges();
-                }
-                catch
-                {
-                }
                 if (uow != null)
                 {
                     uow.Dispose();
