@@ -360,6 +360,17 @@ namespace Audit.Tests
             var shown = ((ListView)Shell.Current.View).Objects.Cast<ZPAUDVoucherSubject>().ToList();
             // 3131 has postings (NEWMCZCYZJ), 2001 has none (NO); 1001 is mapped by name.
             Assert.Equal(new[] { "2001:NO", "3131:NEWMCZCYZJ" }, shown.Select(x => x.Code + ":" + x.KMDZTYPE).OrderBy(x => x));
+
+            // A book whose template group has no subject template, its year already mapped, gets the missing-template message.
+            var bare = Book(os, "账套B");
+            bare.ZPPUBMBGroup = os.CreateObject<ZPPUBMBGroup>().Oid;
+            var mapped = os.CreateObject<ZPAUDAccountYear>();
+            mapped.ZPAUDAccountBook = bare;
+            mapped.Year = 2020;
+            mapped.KMDZOK = true;
+            os.CommitChanges();
+            Ask((EnumDll)89, "KMDZPro", bare, (ushort)2020, EnumXAFShowForm.默认);
+            Assert.Contains("账套B没有设置“对应科目对照模版”", Shell.Out.ToString());
         }
 
         [Fact]
@@ -647,6 +658,17 @@ namespace Audit.Tests
             Assert.Equal("101", t.NewObjectSpace().GetObjectByKey<ZPAUDVoucherSubject>(old.Oid).OldCode);
             t.Run("do ZPAUDAccountKMKNTZDVVC_GXKMKT_simpleAction");
             Assert.Equal("1001", t.NewObjectSpace().GetObjectByKey<ZPAUDVoucherSubject>(old.Oid).OldCode);
+
+            // Once the audit period ends a year later, redoing the adjustment records that year as the header's base year.
+            var later = t.NewObjectSpace();
+            var book = later.GetObjectByKey<ZPAUDAccountBook>(b.Oid);
+            book.CurYear = book.AuditEndYear = 2021;
+            Subject(later, book, 2021, "1001", "现金", 10);
+            later.CommitChanges();
+            Select(t, b);
+            t.RunLicensed("open ZPAUDAccountKMKNTZ_DetailView ZPAUDAccountBook.Oid='" + b.Oid + "' && Year=2019");
+            t.Run("do ZPAUDAccountKMKNTZDVVC_TZ_simpleAction");
+            Assert.Equal(2021, t.NewObjectSpace().GetObjectByKey<ZPAUDAccountKMKNTZ>(header.Oid).JZYear);
         }
 
         [Fact]
@@ -693,6 +715,12 @@ namespace Audit.Tests
             check = t.NewObjectSpace();
             Assert.Equal("A01", Get(c1).OldCode);
             Assert.Equal(EnumAudHBDWBZ.NO, Get(c2).HBDWBZ);
+
+            // When the data can't be written, the merge fails to its caller instead of passing as done.
+            System.IO.File.Delete(t.DataFile);
+            System.IO.Directory.CreateDirectory(t.DataFile);
+            Assert.Throws<UnauthorizedAccessException>(() => Ask(EnumDll.TotalVoucher, "HSDXTZ_Pro", EnumXAFShowForm.默认));
+            System.IO.Directory.Delete(t.DataFile);
         }
 
         [Fact]

@@ -257,8 +257,10 @@ namespace pellavel.Module.pub
                 os.CommitChanges();
             }
             // The comparison is against the template Oid stored on the year. Switching the book to
-            // another template forces a fresh level-1 mapping.
+            // another template forces a fresh level-1 mapping; a book without one goes there too,
+            // for the missing-template message.
             if (!curZPAUDAccountYear.KMDZOK ||
+                null == AuditUtils.Get_ZPPUBMBGroup(impZPAUDAccountBook).ZPPUBSubjectTPLMaster ||
                 curZPAUDAccountYear.ZPPUBSubjectTPLMaster != AuditUtils.Get_ZPPUBMBGroup(impZPAUDAccountBook).ZPPUBSubjectTPLMaster.Oid)
             {
                 // Level 1 must be mapped before detail levels. The detail matching keys on
@@ -350,9 +352,10 @@ namespace pellavel.Module.pub
                     Redo = true;
                 }
             }
-            // JZYear is set on the object in ospace. The unit of work below loads its own copy, so
-            // this value is saved only if ospace is committed later.
+            // JZYear is set on the object in ospace and committed at once, since the unit of work
+            // below loads its own copy from the store.
             impZPAUDAccountKMKNTZ.JZYear = jzYear;
+            ospace.CommitChanges();
             if (Redo)
             {
                 UnitOfWork uow = null;
@@ -696,18 +699,12 @@ namespace pellavel.Module.pub
                         }
                         impZPAUDAccountKMKNTZ.KMKNTZ = AccountInvestmentCategory.InvestedRelated;
                     }
+                    // Committed only once the whole table is built. An error here or earlier goes
+                    // to the caller, and no partly built table is saved.
+                    uow.CommitChanges();
                 }
                 finally
                 {
-                    // This commit runs after an exception too. A failed commit is ignored, so a
-                    // partly built table can be saved with no error shown.
-                    try
-                    {
-                        uow.CommitChanges();
-                    }
-                    catch
-                    {
-                    }
                     if (uow != null)
                     {
                         uow.Dispose();
@@ -912,18 +909,12 @@ namespace pellavel.Module.pub
                         }
                     }
                 }
+                // As in the unification step, the commit runs only when all codes are done, and
+                // an error goes to the caller.
+                uow.CommitChanges();
             }
             finally
             {
-                try
-                {
-                    // As in the unification step, this commit also runs after an exception, and
-                    // its errors are ignored.
-                    uow.CommitChanges();
-                }
-                catch
-                {
-                }
                 if (uow != null)
                 {
                     uow.Dispose();
@@ -1366,19 +1357,13 @@ namespace pellavel.Module.pub
                         }
                     }
                 }
+                // As in the other steps, the commit runs only when the matching is done, and an
+                // error goes to the caller, which then does not mark the mapping done.
+                uow.CommitChanges();
             }
             finally
             {
                 ZPUtilsCore.StopDisplayMsg();
-                // The busy message is stopped first. Then the commit runs and its errors are
-                // ignored, as in the other steps.
-                try
-                {
-                    uow.CommitChanges();
-                }
-                catch
-                {
-                }
                 if (uow != null)
                 {
                     uow.Dispose();
