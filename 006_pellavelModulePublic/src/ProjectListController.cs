@@ -421,6 +421,11 @@ namespace pellavel.Module.Public
 				{
 					IObjectSpace os = ZpmainRemoteClient.ZPApplication.CreateObjectSpace();
 					AuditProject zpPUBDBCWCX = os.FindObject<AuditProject>(CriteriaOperator.Parse("Oid=?", dr_oid));
+					if (zpPUBDBCWCX == null)
+					{
+						ZPUtilsCore.ZPShowErrMessage("项目不存在！");
+						return;
+					}
 					if (zpPUBDBCWCX.DataZHMode >= EnumDataZHMode.MysqlZB)
 					{
 						ZPUtilsFun.ZP_GetObject(EnumDll.Ave, "Mysql_XMHF_Pro", zpPUBDBCWCX, Path.GetDirectoryName(strFileFrom2S));
