@@ -362,6 +362,26 @@ namespace Audit.Tests
         }
 
         [Fact]
+        public void StatisticalSamplingOfRedEntriesTakesOnlyTheNegativeAmounts()
+        {
+            var t = new TestApp();
+            var b = Book(t);
+            Voucher(t, b, 2020, 6, 5, "记-5", 100m);
+            Voucher(t, b, 2020, 6, 15, "记-15", -100m);
+            Tables(t);
+            var cy = t.NewObjectSpace().CreateObject<ZPPUBAUDPLCY_SearchClass>();
+            cy.Begin_Year = 2020; cy.Begin_Month = 1; cy.Begin_Day = 1;
+            cy.End_Year = 2020; cy.End_Month = 12; cy.End_Day = 31;
+            cy.AudRedPZ = EnumAudRedPZ.SelAudPZRed;
+            cy.JDFX = EnumAudJDFXCX.AudJDFXJF;
+            cy.JE1 = -500m;
+
+            Assert.True(AuditVoucherSampling.PerformVoucherSampling(EnumAudPZCYType.OtherSpotCheck, EnumAudPZCCLY.ZPPUBAUDCJGJList, t.NewObjectSpace().GetObject(b), cy, "1002", null, 2020, 0));
+
+            Assert.Equal(new[] { "记-15" }, Samples(t).Select(s => s.OldPZH));
+        }
+
+        [Fact]
         public void CheckMarksStayHiddenWhileTheEditionRefusesAndPastItTickAndClearTheSelectedRows()
         {
             var t = new TestApp();

@@ -229,7 +229,7 @@ namespace Audit.Module.Public
                     }
                 }
                 //红蓝方向
-                if (curZPPUBAUDCY.AudRedPZ == EnumAudRedPZ.SelAudPZRed)
+                if (curZPPUBAUDCY.AudRedPZ == EnumAudRedPZ.SelAudPZAll)
                 {
                     // JDFX true marks a debit line, compared on JEJF; false marks a credit line,
                     // compared on JEDF. With no side chosen, each line is tested on its own side's

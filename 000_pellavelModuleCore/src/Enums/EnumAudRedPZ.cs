@@ -1,9 +1,10 @@
 namespace pellavel.Module
 {
-    /// <summary>Which entries a sampling search keeps by sign: red, blue; any other value keeps negative amounts.</summary>
+    /// <summary>Which entries a sampling search keeps by sign: all (the default), red (negative amounts), blue (positive amounts).</summary>
     public enum EnumAudRedPZ
     {
-        SelAudPZRed = 0,
-        SelAudPZBule = 1
+        SelAudPZAll = 0,
+        SelAudPZRed = 1,
+        SelAudPZBule = 2
     }
 }
